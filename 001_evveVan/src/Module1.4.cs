@@ -1,0 +1,978 @@
+using System;
+using System.Runtime;
+using System.Runtime.InteropServices;
+
+using size_t = System.UInt32;
+using U1 = System.Byte;
+using U8 = System.Byte;
+using U2 = System.UInt16;
+using U4 = System.UInt32;
+using dtBool = System.Byte; // ** must mirror what DTSYS_BOOL_32BIT is set to!! **
+using dtReserved = System.UInt32; // must mirror type that index.h defines for reserved values
+using DTPOS = System.UInt32;
+using UCHR = System.Byte;
+using TEXT = System.SByte;
+using WCHR = System.UInt16;
+using WTEXT = System.Char;
+using DSO = System.UInt32;
+using DSHANDLE = System.UInt32;
+using DSLIST = System.UInt32;
+using DSWLIST = System.UInt32;
+
+using SIZE64 = System.UInt64;
+using va_list = VALIST_MARSHALER; // only used for pointers in this file
+
+using qcomp = dt_qsort_cmp;
+using qscmp = dt_qsort_cmp;
+
+using str9size = dtStr9size.STR9SIZE;
+using FEATURECODE = dtStr9size.STR9SIZE;
+using BOOLCODE = dtStr9size.STR9SIZE;
+
+partial class Module1
+{
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bil(TEXT* s)
+    {
+        // Tests for the two-byte UTF-8 encoding of the no-break space (U+00A0). Reads s[1], so s
+        // must have at least one readable byte after s[0]; a terminator at s[0] fails the first
+        // test and stops there.
+        return (U8)s[0] == 0xC2 && (U8)s[1] == 0xA0;
+    }
+    /// <summary>
+    /// Removes leading ASCII whitespace only, counting bytes and then deleting them in a single bij
+    /// call from position 0.
+    /// </summary>
+    internal static unsafe void bin(DString* a)
+    {
+        var s = (TEXT*)a->Value;
+        var numLeadingSpaces = 0;
+        while (Ascii_IsSpaceTabNewlineEtc(*(s)))
+        {
+            s++;
+            numLeadingSpaces++;
+        }
+        if (numLeadingSpaces > 0)
+            bij(a, 0, numLeadingSpaces);
+    }
+    /// <summary>
+    /// Like bin, but also treats the UTF-8 no-break space pair C2 A0 as leading whitespace,
+    /// counting two bytes per pair. For "\xC2\xA0 x", 3 bytes are removed.
+    /// </summary>
+    internal static unsafe void bio(DString* a)
+    {
+        var p = a->Value;
+        var numLeadingSpaces = 0;
+        var ch = *p;
+        while (ch != 0)
+        {
+            if (Ascii_IsSpaceTabNewlineEtc(ch))
+            {
+                numLeadingSpaces++;
+                p = (TEXT*)((TEXT*)(p) + 1);
+            }
+            else if ((U8)ch == 0xC2 && (U8)*((TEXT*)((TEXT*)p + 1)) == 0xA0)
+            {
+                numLeadingSpaces += 2;
+                p = p + 2;
+            }
+            else
+                break;
+            ch = *p;
+        }
+        if (numLeadingSpaces > 0)
+            bij(a, 0, numLeadingSpaces);
+    }
+    /// <summary>
+    /// Trailing spaces go first, so a string that is entirely whitespace is emptied before the
+    /// leading scan runs.
+    /// </summary>
+    internal static unsafe void bip(DString* a) // trim whitespace
+    {
+        bik(a); // delete trailing spaces
+        bin(a);   // skip over leading spaces
+    }
+    /// <summary>
+    /// Resynchronizes Length with the buffer after direct writes, capped at MaxLength when no
+    /// terminator is found.
+    /// </summary>
+    internal static unsafe void bir(DString* a)
+    {
+        a->Length = (int)(strnlen(a->Value, (size_t)a->MaxLength));
+    }
+    /// <summary>
+    /// Collapses in place: the write pointer never passes the read pointer, so no extra buffer is
+    /// needed. "  a \t b " becomes "a b " with one trailing space kept and Length set to 4.
+    /// </summary>
+    internal static unsafe void bit(DWString* a) // collapse whitespace runs, skipping leading whitespace
+    {
+        WTEXT ch;
+        bool prevCharIsWhitespace, isWhitespace;
+        var newStr = a->Value;
+        var writePtr = newStr; ;
+        var readPtr = newStr;
+        // Starting as if a space was just written suppresses any space at the start of the output.
+        prevCharIsWhitespace = true; // true because I want to skip over any initial leading space(s)
+        ch = *(readPtr);
+        while (ch != 0)
+        {
+            readPtr = readPtr + 1;
+            // Unsigned subtraction turns the 0x09..0x0D range test into one compare, since chars
+            // below 9 wrap to large values.
+            isWhitespace = (U4)(ch - 0x09) <= (0x0d - 0x09) || ch == 0x20; // tab, linefeed, return, ' ' etc..
+            if (!isWhitespace)
+            {
+                *(writePtr) = ch;
+                writePtr = writePtr + 1;
+                prevCharIsWhitespace = false;
+            }
+            else
+            {
+                if (!prevCharIsWhitespace)
+                {
+                    prevCharIsWhitespace = true;
+                    *(writePtr) = ' ';
+                    writePtr = writePtr + 1;
+                }
+            }
+            ch = *(readPtr);
+        }
+        *(writePtr) = '\0';
+        a->Length = (int)(writePtr - a->Value);
+    }
+    /// <summary>
+    /// Replaces every case-insensitive match of 'from' with 'to', rescanning from the start after
+    /// each replacement.
+    /// </summary>
+    internal static unsafe void biw(DString* a, TEXT* from, TEXT* to)
+    {
+        var lenFrom = (int)(strend(from) - from);
+        // If 'to' itself contains 'from', the rescan would match inserted text forever, so no
+        // replacement is done at all in that case.
+        if (stristr(to, from) == null)
+        {
+            var found = stristr(a->Value, from);
+            if (found != null)
+            {
+                do
+                {
+                    var pos = (int)((TEXT*)found - a->Value);
+                    bij(a, pos, lenFrom); // delete the 'from' string
+                    bii(a, to, pos);      // insert the 'to' string in its place
+                } while ((found = stristr(a->Value, from)) != null);
+            }
+        }
+    }
+    internal static unsafe DString* dih(DString* a, int i)
+    {
+        avw(a, i);
+        return a;
+    }
+    internal static unsafe int bjc(DString* a)
+    {
+        return atol(a->Value);
+    }
+    /// <summary>
+    /// Appends a date as y, sep, m, sep, d with minimum digit widths 4, 2 and 2, e.g. 2024, '-', 3,
+    /// 7 gives "2024-03-07".
+    /// </summary>
+    internal static unsafe void bjg(DString* a, int y, int m, int d, TEXT sep)
+    {
+        bji(a, y, 4);       // y
+        ayp(a, sep);
+        bji(a, m, 2);       // m
+        ayp(a, sep);
+        bji(a, d, 2);       // d
+    }
+    internal static unsafe void bjh(DString* a, int h, int m, int s)
+    {
+        bji(a, h, 2);       // h
+        ayp(a, (TEXT)':');
+        bji(a, m, 2);       // m
+        ayp(a, (TEXT)':');
+        bji(a, s, 2);       // s
+    }
+    internal static unsafe void bjs(DWString* a)
+    {
+        // Releases the buffer object stored at byte offset 12 inside the DWString; this offset
+        // must match the native struct layout.
+        ayh((cf*)((U8*)a + 12));
+    }
+    internal static unsafe char* bjt(DWString* a)
+    {
+        return SysAllocStringLen(a->Value, (U4)(a->Length));
+    }
+    /// <summary>
+    /// Case-insensitive search from offset; returns -1 for a null or empty search string or when it
+    /// is longer than the remaining text.
+    /// </summary>
+    internal static unsafe int bjw(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
+    {
+        var retVal = -1;
+        if (s != null)
+        {
+            var searchStrLen = (int)(strend(s) - s);
+            if (searchStrLen > 0)
+            {
+                // The last start checked is Length - searchStrLen, so a comparison never reads
+                // past the string's end.
+                for (var pos = offset; pos <= a->Length - searchStrLen; pos++)
+                {
+                    if (_wcsnicmp(s, a->Value + pos, (U4)searchStrLen) == 0)
+                    {
+                        retVal = pos;
+                        break;
+                    }
+                }
+            }
+        }
+        return retVal;
+    }
+    /// <summary>
+    /// Same as bjw but case-sensitive.
+    /// </summary>
+    internal static unsafe int bjx(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
+    {
+        var retVal = -1;
+        if (s != null)
+        {
+            var searchStrLen = (int)(strend(s) - s);
+            if (searchStrLen > 0)
+            {
+                for (var pos = offset; pos <= a->Length - searchStrLen; pos++)
+                {
+                    if (wcsncmp(s, a->Value + pos, (U4)searchStrLen) == 0)
+                    {
+                        retVal = pos;
+                        break;
+                    }
+                }
+            }
+        }
+        return retVal;
+    }
+    /// <summary>
+    /// Grows the buffer to hold newLen chars plus a terminator; on a failed reallocation it leaves
+    /// Value and AllocatedLen unchanged.
+    /// </summary>
+    internal static unsafe void bka(DWString* a, int newLen)
+    {
+        if (a->AllocatedLen <= newLen)
+        {
+            var buf = (cf*)((U8*)a + 12);
+            if (bpz(buf, newLen + 1) == 0)  // Reallocate the heap block
+            {
+                // After reallocation the data pointer at offset 16 may have moved, so Value is
+                // reloaded; the block size at the start of buf includes the terminator, hence -1.
+                a->Value = *(WTEXT**)((U8*)a + 16);
+                a->AllocatedLen = *(int*)buf - 1;
+            }
+        }
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bkb(DWString* a, int newLen)
+    {
+        if (a->AllocatedLen < newLen)
+        {
+            var buf = (cf*)((U8*)a + 12);
+            if (bpz(buf, newLen + 1) != 0)  // Reallocate the heap block
+                return false;
+            a->Value = *(WTEXT**)((U8*)a + 16);
+            a->AllocatedLen = *(int*)buf - 1;
+        }
+        return true;
+    }
+    internal static unsafe void bkc(DWString* a)
+    {
+        _wcslwr_s(a->Value, (size_t)a->Length);
+    }
+    internal static unsafe void bkd(DWString* a)
+    {
+        _wcsupr_s(a->Value, (size_t)a->Length);
+    }
+    /// <summary>
+    /// Wide form of biw, with the same guard against 'to' containing 'from'.
+    /// </summary>
+    internal static unsafe void bke(DWString* a, char* from, char* to)
+    {
+        var lenFrom = (int)(strend(from) - from);
+        if (dik(to, from) == null)
+        {
+            var found = dik(a->Value, from);
+            if (found != null)
+            {
+                do
+                {
+                    var pos = (int)(found - a->Value);
+                    bkg(a, pos, lenFrom);   // delete the 'from' string
+                    bkf(a, to, pos);        // insert the 'to' string in its place
+                } while ((found = dik(a->Value, from)) != null);
+            }
+        }
+    }
+    internal static unsafe void bkj(DWString* a)
+    {
+        bki(a);
+        bkh(a);
+    }
+    internal static unsafe DWString* dii(DWString* a, int i)
+    {
+        bkp(a, i);
+        return a;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bkq(DWString* a)
+    {
+        if (a == null)
+            return true;
+        var s = a->Value;
+        if (s == null || *(s) == 0)
+            return true;
+        var ch = *(s);
+        while (ch != 0)
+        {
+            if ((WTEXT)ch > 32)  // anything control/space related is 32 or less
+                return false;
+            else if (ch != 32
+            && (U4)(ch - 0x09) > (0x0d - 0x09) // not tab-newline-vertical tab-formfeed-return range (0x09-0x0d)
+            )
+                return false;
+            s = s + 1;
+            ch = *(s);
+        }
+        return true;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bkr([MarshalAs(UnmanagedType.U2)] char ch) // IsWhiteSpace_WCHR
+    {
+        return ch == 160 || (U2)(ch - 0x2000) <= 10 || ch == 8287 || ch == 12288;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bks(DWString* a)
+    {
+        if (a == null)
+            return true;
+        WTEXT ch;
+        var s = a->Value;
+        if (s == null || *(s) == 0)
+            return true;
+        ch = *(s);
+        while (ch != 0)
+        {
+            if ((WTEXT)ch > 32  // anything control/space related is 32 or less
+            || (ch != 32
+            && (U4)(ch - 0x09) > (0x0d - 0x09))) // not tab-newline-vertical tab-formfeed-return range (0x09-0x0d)
+            {
+                if (ch != '\u00a0'
+                    && (U2)(ch - 0x2000) > 10
+                    && ch != '\u205f'
+                    && ch != '\u3000')
+                    return false;
+            }
+            s = s + 1;
+            ch = *(s);
+        }
+        return true;
+    }
+    /// <summary>
+    /// Truncates the name at the first '?', dropping a query part.
+    /// </summary>
+    internal static unsafe void bkv(DFilename* a)
+    {
+        var s = dim(a->Value, '?');
+        if (s != null)
+        {
+            var pos = (int)(s - a->Value);
+            if (pos >= 0)
+                bhs((DString*)a, pos);
+        }
+    }
+    /// <summary>
+    /// Returns the text after the last '\\' or '/', or the whole string when there is none; null
+    /// for null or empty input.
+    /// </summary>
+    internal static unsafe TEXT* bkz(TEXT* fn, int fZeroLenOK)
+    {
+        if (fn != null && *fn != '\0')
+        {
+            // fnLen is the index of the last char. With fZeroLenOK at zero the last char is
+            // skipped, so "dir\\" is not matched at its trailing slash and the scan looks further
+            // left.
+            var fnLen = (int)(strend(fn) - fn) - 1;
+            if (fZeroLenOK == 0)
+                fnLen--;
+            // A one-char name with fZeroLenOK at zero leaves nothing to scan, so null is returned.
+            if (fnLen < 0)
+                return (TEXT*)0;
+            else
+            {
+                for (var pos = (int)(fnLen); pos >= 0; pos--)
+                {
+                    var ch = *(TEXT*)(pos + fn);
+                    if (ch == (TEXT)'\\' || ch == (TEXT)'/')
+                        return (TEXT*)(fn + pos + 1);
+                }
+            }
+            return (TEXT*)(fn);
+        }
+        return (TEXT*)0;
+    }
+    /// <summary>
+    /// Appends an extension, adding the '.' separator only when s lacks one: "txt" and ".txt" both
+    /// give ".txt".
+    /// </summary>
+    internal static unsafe void blc(DFilename* a, TEXT* s)
+    {
+        if (*(s) != '.') // need a '.' separator
+            ayp((DString*)a, (TEXT)'.');
+        var t = strend((TEXT*)s);
+        var extLen = (int)((TEXT*)t - (TEXT*)s);
+        avu((DString*)a, s, extLen);
+    }
+    /// <summary>
+    /// The tail is appended before the path is prefixed, so blf sees the full tail when deciding on
+    /// a delimiter.
+    /// </summary>
+    internal static unsafe void blg(DFilename* a, DString* path, DString* tail)
+    {
+        bky(a, tail); // append tail
+        blf(a, path); // insert ending path delimiter if needed; then add path prefix
+    }
+    /// <summary>
+    /// Returns 1 for a string of at least 4 chars shaped like "\\\\server\\...": two leading
+    /// backslashes, a non-backslash third char, and another backslash later.
+    /// </summary>
+    internal static unsafe int blj(TEXT* s)
+    {
+        TEXT* punc;
+        if (s != null && *(s) != 0)
+        {
+            if (strend((TEXT*)s) - s >= 4)
+            {
+                if (*(s) == '\\' && *((TEXT*)((U1*)s) + 1) == '\\')
+                {
+                    punc = s + 2;
+                    if (*(punc) == '\\')
+                        return 0;
+                    return dim((TEXT*)punc, '\\') != null ? 1 : 0;
+                }
+                return 0;
+            }
+        }
+        return 0;
+    }
+    internal static unsafe int blj(WTEXT* s)
+    {
+        WTEXT* punc;
+        if (s != null && *(s) != 0)
+        {
+            if (strend((WTEXT*)s) - s >= 4)
+            {
+                if (*(s) == '\\' && *(s + 1) == '\\')
+                {
+                    punc = s + 2;
+                    if (*(punc) == '\\')
+                        return 0;
+                    return wcschr((WTEXT*)punc, '\\') != null ? 1 : 0;
+                }
+                return 0;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// Returns 1 for a drive prefix such as "C:\\" or "C:/"; needs at least 3 chars.
+    /// </summary>
+    internal static unsafe int blp(TEXT* s)
+    {
+        if (s != null && *(s) != 0)
+        {
+            if (strend((TEXT*)s) - s >= 3)
+            {
+                return Ascii_IsAlpha((char)*(s)) && *((TEXT*)((U1*)s) + 1) == ':' && ((*((TEXT*)((U1*)s) + 2) == '\\') || (*((TEXT*)((U1*)s) + 2) == '/')) ? 1 : 0;
+            }
+        }
+        return 0;
+    }
+    /// <summary>
+    /// Relative means no leading slash and none of the drive, \\\\ share or blm forms. s must be
+    /// non-null because it is read before any check.
+    /// </summary>
+    internal static unsafe int blq(TEXT* s)
+    {
+        if (*(s) == '\\' || *(s) == '/') // leading slash
+            return 0;
+        return blp(s) == 0 && blj(s) == 0 && blm(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+    }
+    internal static unsafe int blp(WTEXT* s)
+    {
+        if (s != null && *(s) != 0)
+        {
+            if (strend((WTEXT*)s) - s >= 3)
+            {
+                return Ascii_IsAlpha(*(s)) && *(s + 1) == ':' && ((*(s + 2) == '\\') || (*(s + 2) == '/')) ? 1 : 0;
+            }
+        }
+        return 0;
+    }
+    internal static unsafe int blq(WTEXT* s)
+    {
+        if (*(s) == '\\' || *(s) == '/') // leading slash
+            return 0;
+        return blp(s) == 0 && blj(s) == 0 && blm(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+    }
+    /// <summary>
+    /// Returns 1 only for exactly "..".
+    /// </summary>
+    internal static unsafe int blr(TEXT* s)
+    {
+        TEXT* end;
+        return s != null && (end = strend(s)) - s == 2 && *(TEXT*)(s) == '.' && *(TEXT*)(s + 1) == '.' ? 1 : 0;
+    }
+    /// <summary>
+    /// Returns 1 only for exactly ".".
+    /// </summary>
+    internal static unsafe int bls(TEXT* s)
+    {
+        TEXT* end;
+        return s != null && (end = strend(s)) - s == 1 && *(TEXT*)(s) == '.' ? 1 : 0;
+    }
+    internal static unsafe int blv(TokenizedFilename* a)
+    {
+        return a->NumElements;
+    }
+    internal static unsafe TEXT* blw(TokenizedFilename* a, int iPos)
+    {
+        return iPos < 0 || iPos >= a->NumElements ? (TEXT*)0 : bnq((DStringSet*)a, iPos);
+    }
+    internal static unsafe int blx(TokenizedFilename* a)
+    {
+        return *(int*)((U8*)a + 40);
+    }
+    internal static unsafe void bma(TokenizedFilename* a)
+    {
+        bnd((DStringSet*)a);
+    }
+    /// <summary>
+    /// Tests for a "..\\" or "../" prefix; p must have at least 3 readable chars or a terminator
+    /// before them.
+    /// </summary>
+    internal static unsafe int bmc(TEXT* p)
+    {
+        return *(TEXT*)p == '.' && *(TEXT*)((TEXT*)p + 1) == '.' && ((*(TEXT*)((TEXT*)p + 2) == '\\') || (*(TEXT*)((TEXT*)p + 2) == '/')) ? 1 : 0;
+    }
+    /// <summary>
+    /// Returns 1 when both sets hold the same strings in the same order, comparing bytes as signed
+    /// chars.
+    /// </summary>
+    internal static unsafe int bmi(DStringSet* a, DStringSet* other)
+    {
+        if (a->NumElements != other->NumElements)
+            return 0;
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var otherStr = bnq(other, ix);
+            var thisStr = bnq(a, ix);
+            var thisChar = *(TEXT*)thisStr;
+            var otherChar = *(TEXT*)otherStr;
+            if (thisChar < otherChar)
+                return 0;
+            // diff is the fixed distance between the two strings, so advancing otherStr alone
+            // walks both in step.
+            var diff = (int)((TEXT*)thisStr - (TEXT*)otherStr);
+            while (true)
+            {
+                if (thisChar > otherChar)
+                    return 0;
+                if (thisChar == 0)
+                    break;
+                otherStr = otherStr + 1;
+                thisChar = *((TEXT*)(diff + otherStr));
+                otherChar = *otherStr;
+                if (thisChar < otherChar)
+                    return 0;
+            }
+        }
+        return 1;
+    }
+    /// <summary>
+    /// Joins the elements with delimiter (space when zero), wrapping an element in quote when it
+    /// contains the delimiter and quote is nonzero.
+    /// </summary>
+    internal static unsafe void bmu(DStringSet* a, DString* dest, TEXT delimiter, TEXT quote)
+    {
+        if (delimiter == 0)
+            delimiter = (TEXT)' ';
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            if (ix > 0)
+                ayp(dest, delimiter);
+            var needsQuoting = (dim(bnq(a, ix), (int)(delimiter)) != null) ? true : false;
+            if (needsQuoting && quote != 0)
+                ayp(dest, quote);
+            var pStr = bnq(a, ix);
+            if (pStr != null)
+            {
+                var pStrEnd = (TEXT*)strend(pStr);
+                var pStrLen = (int)((TEXT*)pStrEnd - (TEXT*)pStr);
+                avu(dest, pStr, pStrLen);
+            }
+            if (needsQuoting && quote != 0)
+                ayp(dest, quote);
+        }
+    }
+    /// <summary>
+    /// Measures a double-null-terminated list, counting the final terminator: "a\0bc\0\0" gives 6.
+    /// </summary>
+    internal static unsafe int bmx(TEXT* ptr)
+    {
+        var p = ptr;
+        while (*(ptr) != 0)
+            ptr = strend(ptr) + 1; // skip over to next string
+        return (int)((UCHR*)ptr - (UCHR*)p + 1);
+    }
+    /// <summary>
+    /// Adds a field/value pair only when both are non-blank, so the set always keeps its name,
+    /// value alternation.
+    /// </summary>
+    internal static unsafe void bmz(DStringSet* a, TEXT* f, TEXT* v)
+    {
+        if (!strIsBlank(f) && !strIsBlank(v))
+        {
+            ayo(a, f, -1);
+            ayo(a, v, -1);
+        }
+    }
+    internal static unsafe void bna(DWStringSet* a, TEXT* f, TEXT* v)
+    {
+        if (!strIsBlank(f) && !strIsBlank(v))
+        {
+            bud(a, f);
+            bud(a, v);
+        }
+    }
+    /// <summary>
+    /// Finds name f and copies the element after it into v; false when f is absent or is the last
+    /// element.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bnb(DStringSet* a, TEXT* f, DString* v)
+    {
+        int ix;
+        int ixNext;
+        var pos = bnj(a, f);
+        if (pos < 0)
+            return false;
+
+        ix = pos;
+        ixNext = ix + 1;
+        if (ixNext >= a->NumElements)
+            return false;
+        else
+        {
+            bhh(v, bnq(a, ixNext));
+            return true;
+        }
+    }
+    /// <summary>
+    /// Returns -1 for a blank element, otherwise its atol value.
+    /// </summary>
+    internal static unsafe int bnc(DStringSet* a, int i)
+    {
+        var s = bnq(a, i);
+        return strIsBlank(s) ? -1 : atol(s);
+    }
+    internal static unsafe void bne(DStringSet* a)
+    {
+        if (a->p != null)
+        {
+            dae(a->p);
+            a->p = null;
+        }
+    }
+    internal static unsafe int bng(DStringSet* a)
+    {
+        return a->NumElements;
+    }
+    /// <summary>
+    /// Exact case-sensitive search; returns the first matching index or -1.
+    /// </summary>
+    internal static unsafe int bnh(DStringSet* a, TEXT* s)
+    {
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var str = bnq(a, ix);
+            var curr = *s;
+            var other = *(TEXT*)str;
+            if (curr >= other)
+            {
+                var diff = (int)((TEXT*)s - (TEXT*)str);
+                while (curr <= other)
+                {
+                    if (curr == 0)
+                        return ix;
+                    ++str;
+                    curr = *(TEXT*)(diff + str);
+                    other = *(TEXT*)(str);
+                    if (curr < other)
+                        break;
+                }
+            }
+        }
+        return -1;
+    }
+    internal static unsafe int bni(DStringSet* a, TEXT* s)
+    {
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var pStr = bnq(a, ix);
+            if (Ascii_stricmp(s, pStr) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    /// <summary>
+    /// Prefix match: returns the first element that starts with s. An empty s matches index 0.
+    /// </summary>
+    internal static unsafe int bnk(DStringSet* a, TEXT* s)
+    {
+        var searchStrEnd = strend(s);
+        var searchStrLen = (U4)((U1*)searchStrEnd - (U1*)s);
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var pStr = bnq(a, ix);
+            if (strncmp(s, pStr, searchStrLen) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    /// <summary>
+    /// Like bnk, but the last element that starts with s wins.
+    /// </summary>
+    internal static unsafe int bnl(DStringSet* a, TEXT* s) // find match by searching last to first string in set  
+    {
+        var searchStrEnd = strend(s);
+        var searchStrLen = (int)((U1*)searchStrEnd - (U1*)s);
+        for (var ix = a->NumElements - 1; ix >= 0; ix--)
+        {
+            var pStr = bnq(a, ix);
+            if (strncmp(s, pStr, (U4)searchStrLen) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    /// <summary>
+    /// Case-insensitive prefix match, first to last.
+    /// </summary>
+    internal static unsafe int bnm(DStringSet* a, TEXT* s) // find match by searching first to last  
+    {
+        var searchStrEnd = strend(s);
+        var searchStrLen = (U4)((U1*)searchStrEnd - (U1*)s);
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var pStr = bnq(a, ix);
+            if (_strnicmp(s, pStr, searchStrLen) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    internal static unsafe TEXT* bnr(DStringSet* a)
+    {
+        return *(TEXT**)((U8*)a + 12);
+    }
+    internal static unsafe int bns(DStringSet* a)
+    {
+        return a->BytesAllocated;
+    }
+    internal static unsafe void ayo(DStringSet* a, DStringSet* other)
+    {
+        for (var ix = 0; ix < other->NumElements; ix++)
+            ayo(a, bnq(other, ix), -1);
+    }
+    /// <summary>
+    /// The map's string list sits at offset 48 and its raw buffer at 60; after copying, the lookup
+    /// tables must be rebuilt by boe.
+    /// </summary>
+    internal static unsafe DStringMap* bnx(DStringMap* a, DStringMap* other)
+    {
+        bmw((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
+        boe(a);
+        return a;
+    }
+    internal static unsafe void bnz(DStringMap* a, DStringMap* other)
+    {
+        bmw((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
+        boe(a); // Build its tables
+    }
+    /// <summary>
+    /// The old entry for aName is removed first, so a name appears once after the set.
+    /// </summary>
+    internal static unsafe void boa(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen)
+    {
+        bob(a, aName);
+        ayo((DStringSet*)((U8*)a + 48), aName, -1);
+        ayo((DStringSet*)((U8*)a + 48), aValue, valueLen);
+        boe(a);  // Rebuild its tables
+    }
+    internal static unsafe void bob(DStringMap* a, TEXT* aName)
+    {
+        var hasFound = boh(a, aName, 0);
+        if (hasFound >= 0)
+        {
+            // Pair n occupies elements 2n and 2n+1; removing at the same index twice drops the
+            // name and then its value, which shifted into place.
+            var index = hasFound << 1;
+            bnn((DStringSet*)((U8*)a + 48), index);
+            bnn((DStringSet*)((U8*)a + 48), index);
+            boe(a);
+        }
+    }
+    /// <summary>
+    /// Appends without removing duplicates; with fBuildTables at zero the caller must call boe
+    /// before lookups.
+    /// </summary>
+    internal static unsafe void boc(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen, int fBuildTables)
+    {
+        ayo((DStringSet*)((U8*)a + 48), aName, -1);
+        ayo((DStringSet*)((U8*)a + 48), aValue, valueLen);
+        if (fBuildTables != 0)
+            boe(a);
+    }
+    internal static unsafe void bod(DStringMap* a, TEXT* buf, int aLen)
+    {
+        bmw((DStringSet*)((U8*)a + 48), buf, aLen);
+        boe(a);
+    }
+    internal static unsafe TEXT* bof(DStringMap* a)
+    {
+        return *(TEXT**)((U8*)a + 60);
+    }
+    internal static unsafe int bog(DStringMap* a)
+    {
+        return a->NumPairs;
+    }
+    /// <summary>
+    /// Counts names equal to name ignoring case, growing the pointer table when ix passes MaxPairs.
+    /// </summary>
+    internal static unsafe int bom(DStringMap* a, TEXT* name)
+    {
+        var count = 0;
+        for (var ix = 0; ix < *(int*)((U8*)a + 88); ix++)
+        {
+            if (ix >= a->MaxPairs)
+                bqh((dk*)a, ix + 1);
+            if (ix >= a->NumPointers)
+                a->NumPointers = ix + 1;
+            var pStr = (*(TEXT***)((U8*)a + 8))[ix];
+            if (Ascii_stricmp(name, pStr) == 0)
+                ++count;
+        }
+        return count;
+    }
+    internal static unsafe DWStringSet* boo(DWStringSet* a, DWStringSet* other)
+    {
+        bop(a, other);
+        return a;
+    }
+    /// <summary>
+    /// Same pair rule as bmz, for wide strings.
+    /// </summary>
+    internal static unsafe void bor(DWStringSet* a, WTEXT* f, WTEXT* v)
+    {
+        if (!strIsBlank(f) && !strIsBlank(v))
+        {
+            boy(a, f, -1); // field name
+            boy(a, v, -1); // field value (string)
+        }
+    }
+    internal static unsafe void bov(DWStringSet* a, DWString* dest, [MarshalAs(UnmanagedType.U2)] char delimiter, [MarshalAs(UnmanagedType.U2)] char quote)
+    {
+        if (delimiter == 0)
+            delimiter = ' ';
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            if (ix > 0)
+                bun(dest, delimiter);
+            var needsQuoting = (wcschr(bpg(a, ix), delimiter) != null) ? true : false;
+            if (needsQuoting && quote != 0)
+                bun(dest, quote);
+            var pStr = bpg(a, ix);
+            buq(dest, pStr);
+            if (needsQuoting && quote != 0)
+                bun(dest, quote);
+        }
+    }
+    internal static unsafe int bpc(DWStringSet* a)
+    {
+        return a->NumElements;
+    }
+    /// <summary>
+    /// Wide form of bnh.
+    /// </summary>
+    internal static unsafe int bpd(DWStringSet* a, WTEXT* s)
+    {
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var str = bpg(a, ix);
+            var curr = *s;
+            var other = *(WTEXT*)str;
+            if (curr >= other)
+            {
+                var diff = (int)((WTEXT*)s - (WTEXT*)str);
+                while (curr <= other)
+                {
+                    if (curr == 0)
+                        return ix;
+                    str = str + 1;
+                    curr = *(WTEXT*)(diff + str);
+                    other = *str;
+                    if (curr < other)
+                        break;
+                }
+            }
+        }
+        return -1;
+    }
+    internal static unsafe int bpe(DWStringSet* a, WTEXT* s)
+    {
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var pStr = bpg(a, ix);
+            if (_wcsicmp(s, pStr) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    /// <summary>
+    /// The byte distance is halved to get a char count for wcsncmp.
+    /// </summary>
+    internal static unsafe int bpf(DWStringSet* a, WTEXT* s)
+    {
+        var searchStrEnd = strend(s);
+        var searchStrLen = ((U4)((U1*)searchStrEnd - (U1*)s)) >> 1;
+        for (var ix = 0; ix < a->NumElements; ix++)
+        {
+            var pStr = bpg(a, ix);
+            if (wcsncmp(s, pStr, searchStrLen) == 0)
+                return ix;
+        }
+        return -1;
+    }
+    internal static unsafe WTEXT* bph(DWStringSet* a)
+    {
+        return *(WTEXT**)((U8*)a + 12);
+    }
+    internal static unsafe int bpi(DWStringSet* a)
+    {
+        return a->BytesAllocated;
+    }
+    internal static unsafe void boy(DWStringSet* a, DWStringSet* other)
+    {
+        for (var ix = 0; ix < other->NumElements; ix++)
+            boy(a, bpg(other, ix), -1);
+    }
+    internal static unsafe int bpj(DUrl* a)
+    {
+        return blm(a->URL) != 0 ? 1 : 0;
+    }
+}
