@@ -1,4 +1,3 @@
-using SysCSLWDEV;
 namespace QUARANIA {
     [System.Runtime.InteropServices.ComVisible(false)]
     public class cMatterInfo : WDClasse {

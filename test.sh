@@ -1,0 +1,8 @@
+#!/bin/sh
+# Builds every part and runs all tests under Mono (64-bit), as ../shared/DESIGN.md describes.
+set -e
+cd "$(dirname "$0")"
+dotnet build parts.sln -c Release -nologo -v q
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+cd tests/bin/Release/net48
+MONO_IOMAP=all xvfb-run -a mono "$runner" Tests.dll -noshadow -xml results.xml "$@"
