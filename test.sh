@@ -5,4 +5,7 @@ cd "$(dirname "$0")"
 dotnet build parts.sln -c Release -nologo -v q
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 cd tests/bin/Release/net48
-MONO_IOMAP=all xvfb-run -a mono "$runner" Tests.dll -noshadow -xml results.xml "$@"
+status=0
+MONO_IOMAP=all xvfb-run -a mono "$runner" Tests.dll -noshadow -xml results.xml "$@" || status=$?
+python3 -c "import xml.etree.ElementTree as E; a=E.parse('results.xml').getroot().find('assembly'); print('Tests: %s passed, %s failed' % (a.get('passed'), int(a.get('failed')) + int(a.get('errors'))))"
+exit $status
