@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using MsgKit;
+using Xunit;
+
+namespace Tests
+{
+	public class MsgReaderTests
+	{
+		static readonly DateTime Sent = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc);
+
+		// Writes a .msg made with MsgKit to the temp folder and returns its path as a Windows
+		// caller gives it, with backslashes.
+		static string MakeMsg(string name, string senderAddress, string html, Action<Email> fill = null)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "_" + name);
+			using (var email = new Email(new Sender(senderAddress, "Ann Sender"), "Quarterly report"))
+			{
+				email.BodyText = "Plain text body";
+				email.BodyHtml = html;
+				email.SentOn = Sent;
+				fill?.Invoke(email);
+				email.Save(path);
+			}
+			return path.Replace('/', '\\');
+		}
+
+		static string Html(string head = "") =>
+			"<html " + head + "><head></head><body><p>Hello</p></body></html>";
+
+		[Fact]
+		public void LoadFileGivesTheMessageFields()
+		{
+			string file = MakeMsg("fields.msg", "ann@example.com", Html());
+			var reader = new MsgReader.MsgReader();
+			reader.LoadFile(file);
+
+			Assert.Equal("Quarterly report", reader.Subject);
+			Assert.Equal("Plain text body", reader.Body);
+			Assert.Contains("<p>Hello</p>", reader.HTMLBody);
+			Assert.Equal("Ann Sender", reader.Sender());
+			Assert.Equal("ann@example.com", reader.SenderAddress());
+			Assert.Equal(Sent.ToLocalTime().ToString(), reader.SentOn);
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void RecipientsGiveTypeNameAndEmail()
+		{
+			// An address without "@" is read twice, with Windows messages pumped between; the
+			// package gives no SMTP address for it, so the last value read is "".
+			string file = MakeMsg("recipients.msg", "/O=ACME/CN=ANN", Html(), e =>
+			{
+				e.Recipients.AddTo("to@example.com", "Tom To");
+				e.Recipients.AddCc("cc@example.com", "Cecil Cc");
+				e.Recipients.AddBcc("bcc@example.com", "Bea Bcc");
+			});
+			var reader = new MsgReader.MsgReader();
+			reader.LoadFile(file);
+
+			Assert.Equal("", reader.SenderAddress());
+			Assert.Equal(3, reader.RecipientCount);
+			Assert.Equal(new[] { "To", "Tom To", "to@example.com" }, new[] { reader.RecipientType(0), reader.RecipientName(0), reader.RecipientEmail(0) });
+			Assert.Equal(new[] { "CC", "Cecil Cc", "cc@example.com" }, new[] { reader.RecipientType(1), reader.RecipientName(1), reader.RecipientEmail(1) });
+			Assert.Equal(new[] { "BCC", "Bea Bcc", "bcc@example.com" }, new[] { reader.RecipientType(2), reader.RecipientName(2), reader.RecipientEmail(2) });
+			Assert.Equal(new[] { "", "", "" }, new[] { reader.RecipientType(3), reader.RecipientName(-1), reader.RecipientEmail(3) });
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void AttachmentsAreSavedUnderNumberedNames()
+		{
+			byte[] text = { 104, 105 }, picture = { 1, 2, 3, 0, 255 };
+			string file = MakeMsg("attachments.msg", "ann@example.com", Html(), e =>
+			{
+				e.Attachments.Add(new MemoryStream(text), "notes.txt");
+				e.Attachments.Add(new MemoryStream(picture), "pic.png", isInline: true, contentId: "pic1");
+			});
+
+			var reader = new MsgReader.MsgReader();
+			reader.LoadFile(file);
+			Assert.Equal(2, reader.AttachmentCount);
+			Assert.Matches(@"^\d{6}_notes\.txt$", reader.AttachmentFile(0));
+			Assert.Equal(text, File.ReadAllBytes(Path.Combine(Path.GetTempPath(), reader.AttachmentFile(0))));
+			Assert.Equal("", reader.AttachmentFile(2));
+			File.Delete(Path.Combine(Path.GetTempPath(), reader.AttachmentFile(0)));
+			File.Delete(Path.Combine(Path.GetTempPath(), reader.AttachmentFile(1)));
+
+			string guid = Guid.NewGuid().ToString("N");
+			var inFolder = new MsgReader.MsgReader();
+			inFolder.TempGuid = guid;
+			inFolder.LoadFile(file);
+			string folder = Path.Combine(Path.GetTempPath(), guid);
+			Assert.Equal(new[] { "000001_notes.txt", "000002_pic.png" }, new[] { inFolder.AttachmentFile(0), inFolder.AttachmentFile(1) });
+			Assert.Equal(picture, File.ReadAllBytes(Path.Combine(folder, "000002_pic.png")));
+			Directory.Delete(folder, true);
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void WordHtmlIsKeptWhenAllowed()
+		{
+			string html = Html("xmlns:w=\"urn:schemas-microsoft-com:office:word\"");
+			string file = MakeMsg("word.msg", "ann@example.com", html);
+			var reader = new MsgReader.MsgReader();
+			reader.AllowWordHTML = true;
+			reader.LoadFile(file);
+
+			Assert.Contains("urn:schemas-microsoft-com:office:word", reader.HTMLBody);
+			File.Delete(file);
+		}
+	}
+}
