@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Reflection;
+using static WDLRuntime.Runtime;
 
 //---------------------------------------------------------------------------
 internal unsafe partial class Module1
@@ -739,12 +740,30 @@ public static TdotnetStorage* CDotNetInstance_SetgcObjConstant(TdotnetStorage* T
 public static int CDotNetLoader_alfLoadAssembly(CDotNetLoader* This,sbyte* pszFullPath)
 {
   int nResult = 0;
+  Assembly pAssembly;
+  CDotNetAssembly* pNew;
+
+  try { pAssembly = Assembly.LoadFrom(CTString_String_getFormatSString(pszFullPath)); }
+  catch (Exception) { return nResult; }
+  pNew = (CDotNetAssembly*)@new(sizeof(CDotNetAssembly));
+  Native_TGCHandle_automatic(&pNew->m_pRefAssembly);
+  CDotNetAssembly_alfSetRefAssembly(&pNew->m_pRefAssembly, pAssembly);
+  CDotNetLoader_alfAddSingle(&This->m_tdbAssemblyInfo, &pNew);
+  nResult = 1;
 
   return nResult;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetAssembly* CDotNetLoader_alfFindAssembly(CDotNetLoader* This,sbyte* pszFileName)
 {
+  for (int i = 0; i < CDotNetLoader_alfGetAssemblyCount(This); i++)
+  {
+    CDotNetAssembly* pAssembly = *CDotNetLoader_alfGetAssemblyFromCollection(&This->m_tdbAssemblyInfo, i);
+
+    if (string.Equals(System.IO.Path.GetFileName(CTString_String_getFormatSString(CDotNetAssembly_alfGetAssemblyLocation(pAssembly))),
+                      CTString_String_getFormatSString(pszFileName), StringComparison.OrdinalIgnoreCase))
+      return (IDotNetAssembly*)pAssembly;
+  }
   return null;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
