@@ -121,7 +121,6 @@ public static void CDotNetAssembly_alfDestructor(CDotNetAssembly* This)
 public static void CDotNetConstructor_alfDestructor(CDotNetConstructor* This)
 {
   CTString_Destructor(&This->m_tszKey);
-  This->m_pszpConstructorName = null;
   Native_TgcContructorInfo_destructor(&This->m_gcConstructorInfo);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
@@ -139,7 +138,6 @@ public static void CDotNetMethod_alfDestructor(CDotNetMethod* This)
   CTString_Destructor(&This->m_tszName);
   CTString_Destructor(&This->m_tszReturnTypeName);
   CTString_Destructor(&This->m_tszFullReturnTypeName);
-  This->m_pszpMethodName = null;
   CDotNetMethod_alfSetObjMethodInfo_destructor(&This->m_gcMethodInfo);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
