@@ -300,7 +300,7 @@ typedef struct {
 } core_wl_entry;
 typedef struct core_wordlist {
     core_index *ix;
-    int flags;
+    int flags;                  /* 256 (dtsWlbListFields): one entry per word and field */
     core_filter *filter;        /* or NULL; the entry for this index applies */
     int n, cap;
     core_wl_entry *items;

@@ -605,6 +605,7 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
     core_buf stored = { 0 };
     for (const char *p = in->fields; p && *p;) {
         const char *v = p + strlen(p) + 1;
+        if (!*v) break;                       /* a name with no value ends the list */
         c.field = p;
         c.base = n;
         n += core_tokenize(v, strlen(v), cs, add_token, &c);
@@ -612,7 +613,6 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
             core_buf_add(&stored, p, strlen(p) + 1);
             core_buf_add(&stored, v, strlen(v) + 1);
         }
-        if (!*v) break;
         p = v + strlen(v) + 1;
     }
     d = &ix->docs[ix->ndocs - 1];
@@ -736,7 +736,7 @@ int core_index_add_folders(core_index *ix, const core_add_spec *spec, core_progr
     if (step(ix, fn, user, CORE_STEP_SCANNING)) return CANCELLED();
     for (int i = 0; i < spec->nfolders; i++)
         if (spec->folders[i] && *spec->folders[i]) scan(&c, spec->folders[i], 1);
-    qsort(c.files, c.n, sizeof *c.files, cmp_found);
+    if (c.n) qsort(c.files, c.n, sizeof *c.files, cmp_found);
 
     core_progress p = { .step = CORE_STEP_FILE };
     FILE *list = spec->list_out && *spec->list_out ? fopen(spec->list_out, "w") : NULL;
@@ -753,7 +753,7 @@ int core_index_add_folders(core_index *ix, const core_add_spec *spec, core_progr
         if (c.files[i].size > 0) p.bytes_to_do += c.files[i].size;
     }
     if (list) fclose(list);
-    qsort(c.files, c.n, sizeof *c.files, cmp_found);
+    if (c.n) qsort(c.files, c.n, sizeof *c.files, cmp_found);
     if (c.n == 0 && spec->nfolders > 0 && ix->ndocs == 0) err = core_fail(CORE_ER_NO_FILES, "No files to index");
 
     for (int i = 0; i < c.n && !err; i++) {
@@ -956,6 +956,7 @@ int core_run_index_job(const core_index_job *j)
 {
     core_index *ix = NULL;
     int err;
+    core_fail(CORE_OK, "%s", "");
     if (j->create) err = core_index_create(j->index_path, j->create_flags, j->starting_doc_id, &ix);
     else err = core_index_open(j->index_path, &ix);
     if (err) return err;
@@ -986,6 +987,12 @@ static int live_doc_index(const core_index *ix, int id)
 {
     const core_doc *d = core_index_doc_by_id(ix, id);
     return d && !d->deleted ? (int)(d - ix->docs) : -1;
+}
+
+static int cmp_id(const void *a, const void *b)
+{
+    int x = *(const int *)a, y = *(const int *)b;
+    return (x > y) - (x < y);
 }
 
 int core_list_index(core_index *ix, int flags, const char *to_match, size_t max_size, char **out, size_t *out_len)
@@ -1037,7 +1044,7 @@ int core_list_index(core_index *ix, int flags, const char *to_match, size_t max_
     }
     if (flags & CORE_LIST_FIELDS) {
         /* field names of indexed field words; count = occurrences, doc count = documents */
-        struct { const char *name; int count, docs, last; } *f = NULL;
+        struct { const char *name; int *ids, count, cap; } *f = NULL;
         int nf = 0;
         for (int i = 0; i < ix->nwords; i++) {
             core_word *w = ix->words[i];
@@ -1047,23 +1054,27 @@ int core_list_index(core_index *ix, int flags, const char *to_match, size_t max_
             if (k == nf) {
                 f = realloc(f, ++nf * sizeof *f);
                 f[k].name = w->field;
-                f[k].count = f[k].docs = 0;
-                f[k].last = 0;
+                f[k].ids = NULL;
+                f[k].count = f[k].cap = 0;
             }
-            for (int j = 0; j < w->npost; j++)
-                if (live_doc_index(ix, w->post[2 * j]) >= 0) f[k].count++;
+            for (int j = 0; j < w->npost; j++) {
+                if (live_doc_index(ix, w->post[2 * j]) < 0) continue;
+                if (f[k].count == f[k].cap) f[k].ids = realloc(f[k].ids, (f[k].cap = f[k].cap ? f[k].cap * 2 : 64) * sizeof(int));
+                f[k].ids[f[k].count++] = w->post[2 * j];
+            }
         }
-        for (int k = 0; k < nf; k++) {        /* documents holding the field */
-            for (int i = 0; i < ix->ndocs; i++)
-                if (!ix->docs[i].deleted && ix->docs[i].fields && core_pairs_get(ix->docs[i].fields, f[k].name))
-                    f[k].docs++;
-        }
-        for (int k = 0; k < nf && !b.truncated; k++) {
-            if (!f[k].count || (m && !core_wild_match(m, f[k].name, 0))) continue;
-            int l = snprintf(line, sizeof line, "%s", f[k].name);
-            if (flags & CORE_LIST_COUNT) l += snprintf(line + l, sizeof line - l, "%c%d", sep, f[k].count);
-            if (flags & CORE_LIST_DOC_COUNT) l += snprintf(line + l, sizeof line - l, "%c%d", sep, f[k].docs);
-            core_buf_addf(&b, "%s\n", line);
+        for (int k = 0; k < nf; k++) {
+            int docs = 0;
+            if (f[k].count) qsort(f[k].ids, f[k].count, sizeof(int), cmp_id);
+            for (int i = 0; i < f[k].count; i++)
+                if (!i || f[k].ids[i] != f[k].ids[i - 1]) docs++;
+            if (f[k].count && (!m || core_wild_match(m, f[k].name, 0)) && !b.truncated) {
+                int l = snprintf(line, sizeof line, "%s", f[k].name);
+                if (flags & CORE_LIST_COUNT) l += snprintf(line + l, sizeof line - l, "%c%d", sep, f[k].count);
+                if (flags & CORE_LIST_DOC_COUNT) l += snprintf(line + l, sizeof line - l, "%c%d", sep, docs);
+                core_buf_addf(&b, "%s\n", line);
+            }
+            free(f[k].ids);
         }
         free(f);
     }
@@ -1155,6 +1166,7 @@ core_index *core_cache_get(core_cache *c, const char *path, int *err)
                 }
                 if (!c->e[i].in_use && (lru < 0 || c->e[i].last_used < c->e[lru].last_used)) lru = i;
             }
+        core_index_word_at(ix, 0);            /* sort the words now: the index is shared read-only */
         if (c->n < c->max) {
             cache_entry e = { strdup(path), ix, 1, now, now, info_mtime(path) };
             c->e[c->n++] = e;

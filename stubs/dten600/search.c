@@ -226,6 +226,7 @@ int core_search(const core_search_spec *s, core_results **out)
 {
     term *t;
     *out = NULL;
+    core_fail(CORE_OK, "%s", "");
     int nt = parse_request(s->request, 1, &t);
     free(t);
     if (!nt) return core_fail(CORE_ER_SEARCH_EMPTY, "The search request is empty");
@@ -333,7 +334,7 @@ void core_results_sort(core_results *r, int key, const char *field)
     pthread_mutex_lock(&lock);            /* the comparison reads the statics */
     sort_key = key;
     sort_field = field ? field : "";
-    qsort(r->items, r->count, sizeof *r->items, cmp_item);
+    if (r->count) qsort(r->items, r->count, sizeof *r->items, cmp_item);
     pthread_mutex_unlock(&lock);
 }
 
@@ -391,13 +392,15 @@ void core_filter_free(core_filter *f)
     free(f);
 }
 
+/* Makes room for id; max_id is the highest id the filter covers. */
 static void bits_room(core_filter_index *x, int id)
 {
-    if (id <= x->max_id && x->bits) return;
-    int old = x->bits ? x->max_id / 8 + 1 : 0, now = id / 8 + 1;
-    x->bits = realloc(x->bits, now);
-    memset(x->bits + old, 0, now - old);
-    x->max_id = now * 8 - 1;
+    int have = x->bits ? x->max_id / 8 + 1 : 0, need = id / 8 + 1;
+    if (need > have) {
+        x->bits = realloc(x->bits, need);
+        memset(x->bits + have, 0, need - have);
+    }
+    if (id > x->max_id) x->max_id = id;
 }
 
 static int filter_push(core_filter *f, const char *path, int max_id)
@@ -406,6 +409,7 @@ static int filter_push(core_filter *f, const char *path, int max_id)
     core_filter_index *x = &f->ix[f->n];
     x->path = strdup(path);
     x->bits = NULL;
+    x->max_id = 0;
     bits_room(x, max_id > 0 ? max_id : 0);
     return f->n++;
 }
@@ -472,6 +476,7 @@ void core_filter_select_range(core_filter *f, int which, unsigned first, unsigne
     if (which < 0 || which >= f->n) return;
     core_filter_index *x = &f->ix[which];
     if (last > (unsigned)x->max_id) last = (unsigned)x->max_id;   /* ids the index has */
+    if (first < 1) first = 1;
     for (unsigned id = first; id <= last; id++) set_bit(x, (int)id, on);
 }
 
@@ -643,7 +648,7 @@ static void wl_count(core_wordlist *wl, const int *words, int nwords, int *count
             ids[n++] = d->id;
         }
     }
-    qsort(ids, n, sizeof(int), cmp_int_ids);
+    if (n) qsort(ids, n, sizeof(int), cmp_int_ids);
     *count = n;
     *docs = 0;
     for (int i = 0; i < n; i++)
@@ -736,6 +741,6 @@ void core_wl_sort(core_wordlist *wl, int how)
     static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
     pthread_mutex_lock(&lock);
     wl_how = how;
-    qsort(wl->items, wl->n, sizeof *wl->items, cmp_entry);
+    if (wl->n) qsort(wl->items, wl->n, sizeof *wl->items, cmp_entry);
     pthread_mutex_unlock(&lock);
 }
