@@ -163,7 +163,7 @@ typedef struct {
     const char *fields;         /* double-NUL name/value list, or NULL; values are indexed */
     const char *const *store;   /* names of fields to store; NULL or empty = all */
     int nstore;
-    int64_t size;               /* -1 = len */
+    int64_t size;               /* 0 = len */
     time_t modified, created;   /* 0 = now */
 } core_doc_input;
 int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id);
@@ -279,6 +279,7 @@ typedef struct {
     int (*on_file)(void *user, const char *name);         /* AbortValue; may be NULL */
     int (*on_found)(void *user, const core_result_item *it, int total_files, int total_hits); /* nonzero = veto */
 } core_search_spec;
+/* On CORE_ER_INTERRUPTED (cancelled by a callback) *out holds what was found before. */
 int core_search(const core_search_spec *s, core_results **out);
 
 core_results *core_results_new(void);

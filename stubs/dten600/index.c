@@ -209,7 +209,6 @@ static core_index *index_alloc(const char *path, int flags)
     ix->flags = flags;
     ix->created = ix->updated = time(NULL);
     ix->starting_id = ix->next_id = 1;
-    ix->capdocs = 0;
     name_rehash(ix);
     word_rehash(ix);
     return ix;
@@ -593,7 +592,7 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
     d->name = strdup(in->name);
     d->display_name = in->display_name && *in->display_name ? strdup(in->display_name) : NULL;
     d->title = title;
-    d->size = in->size >= 0 ? in->size : (int64_t)in->len;
+    d->size = in->size > 0 ? in->size : (int64_t)in->len;
     d->modified = in->modified ? in->modified : time(NULL);
     d->created = in->created ? in->created : d->modified;
     name_insert(ix, ix->ndocs - 1);
@@ -1158,20 +1157,21 @@ core_index *core_cache_get(core_cache *c, const char *path, int *err)
         ix = e->ix;
     }
     if (!ix && (*err = core_index_open(path, &ix)) == CORE_OK) {
-        if (c->n == c->max)                   /* room: close the least recently used idle one */
-            for (int i = 0, lru = -1; i <= c->n; i++) {
-                if (i == c->n) {
-                    if (lru >= 0) cache_drop(c, lru);
-                    break;
-                }
+        if (c->n == c->max) {                 /* room: close the least recently used idle one */
+            int lru = -1;
+            for (int i = 0; i < c->n; i++)
                 if (!c->e[i].in_use && (lru < 0 || c->e[i].last_used < c->e[lru].last_used)) lru = i;
-            }
+            if (lru >= 0) cache_drop(c, lru);
+        }
         core_index_word_at(ix, 0);            /* sort the words now: the index is shared read-only */
         if (c->n < c->max) {
             cache_entry e = { strdup(path), ix, 1, now, now, info_mtime(path) };
             c->e[c->n++] = e;
-        } else
-            ix = NULL, *err = core_fail(CORE_ER_ACC_INDEX, "The index cache is full");
+        } else {
+            core_index_close(ix);
+            ix = NULL;
+            *err = core_fail(CORE_ER_ACC_INDEX, "The index cache is full");
+        }
     }
     pthread_mutex_unlock(&c->lock);
     return ix;

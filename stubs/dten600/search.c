@@ -4,6 +4,7 @@
  * A filter restricts only the indexes it names; other indexes are searched whole.
  */
 #include "core.h"
+#include <ctype.h>
 #include <pthread.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -256,12 +257,12 @@ int core_search(const core_search_spec *s, core_results **out)
         if (!err) search_index(s, ix, s->nindexes, "", r);
         core_index_close(ix);
     }
-    if (err) {
+    if (err && err != CORE_ER_INTERRUPTED) {
         core_results_free(r);
         return err;
     }
-    *out = r;
-    return CORE_OK;
+    *out = r;                                     /* also what was found before a cancel */
+    return err;
 }
 
 /* ---- results ---- */
@@ -493,7 +494,8 @@ static void combine(core_filter *f, const core_filter *o, int op)
     for (int i = 0; i < f->n; i++) {
         core_filter_index *x = &f->ix[i];
         int j = core_filter_find(o, x->path);
-        for (int id = 0; id <= x->max_id; id++) {
+        int max = j >= 0 && o->ix[j].max_id > x->max_id ? o->ix[j].max_id : x->max_id;
+        for (int id = 0; id <= max; id++) {
             int a = core_filter_selected(f, i, id), b = j >= 0 && core_filter_selected(o, j, id);
             int v = op == 0 ? a && b : op == 1 ? a || b : a && !b;
             if (v != a) set_bit(x, id, v);
@@ -691,7 +693,16 @@ static int wl_list(core_wordlist *wl, int i, const char *pattern, const char *fi
 
 int core_wl_list_words(core_wordlist *wl, const char *start, int max_count)
 {
-    return wl_list(wl, wl->ix && start ? lower_bound(wl->ix, start) : 0, NULL, NULL, max_count);
+    char key[CORE_MAX_WORD + 1];
+    int i = 0;
+    if (wl->ix && start && *start) {
+        int cs = core_index_flags(wl->ix) & CORE_IX_CASE_SENSITIVE, n = 0;
+        for (; start[n] && n < CORE_MAX_WORD; n++)
+            key[n] = cs || (unsigned char)start[n] >= 0x80 ? start[n] : (char)tolower((unsigned char)start[n]);
+        key[n] = 0;
+        i = lower_bound(wl->ix, key);
+    }
+    return wl_list(wl, i, NULL, NULL, max_count);
 }
 
 int core_wl_list_matching(core_wordlist *wl, const char *pattern, int max_count)
