@@ -526,7 +526,7 @@ internal partial class Module1
         void* items = *(void**)((nint)array + 8);
         if (items != null)
         {
-            dae(items);
+            DeleteArray(items);
             *(int*)((nint)array + 8) = 0;
         }
     }
@@ -541,7 +541,7 @@ internal partial class Module1
         void* items = *(void**)((nint)array + 8);
         if (items != null)
         {
-            dae(items);
+            DeleteArray(items);
             *(int*)((nint)array + 8) = 0;
         }
         *(DJobBase***)((nint)array + 8) = tempNewArray;
@@ -583,7 +583,7 @@ internal partial class Module1
 
     internal static unsafe void SetInputStreamFileInfo(DInputStreamBase* stream, dtsFileInfo* info)
     {
-        cjm((dtsFileInfo*)((nint)stream + 52), info);
+        CopyFileInfo((dtsFileInfo*)((nint)stream + 52), info);
     }
 
     internal static unsafe sbyte* ByteBufferData(ce* buffer)
@@ -605,7 +605,7 @@ internal partial class Module1
         void* data = *(void**)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
         {
-            dae(data);
+            DeleteArray(data);
         }
         *(int*)((nint)buffer + 4) = 0;
         *(sbyte*)((nint)buffer + 8) = 0;
@@ -616,7 +616,7 @@ internal partial class Module1
     internal static unsafe bool AllocateByteBuffer(ce* buffer, int aCount)
     {
         FreeByteBuffer(buffer);
-        void* data = dab((uint)aCount);
+        void* data = NewArray((uint)aCount);
         *(void**)((nint)buffer + 4) = data;
         // If allocation fails, a request for more than 3 bytes falls back to a 3-byte buffer, yet
         // the method still returns false. A failed request for 3 or fewer leaves the buffer empty
@@ -725,7 +725,7 @@ internal partial class Module1
         {
             byteCount = -1;
         }
-        void* data = dab((uint)byteCount);
+        void* data = NewArray((uint)byteCount);
         *(void**)((nint)buffer + 4) = data;
         if (data != null)
         {
@@ -747,7 +747,7 @@ internal partial class Module1
         void* data = *(void**)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
         {
-            dae(data);
+            DeleteArray(data);
         }
         *(int*)((nint)buffer + 4) = 0;
         *(sbyte*)((nint)buffer + 8) = 0;
@@ -917,7 +917,7 @@ internal partial class Module1
         // then. The pointer is always cleared.
         if (text != null && *(byte*)((nint)str + 16) != 0)
         {
-            dae(text);
+            DeleteArray(text);
             *(sbyte*)((nint)str + 16) = 0;
         }
         *(int*)((nint)str + 12) = 0;

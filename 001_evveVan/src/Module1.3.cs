@@ -100,7 +100,7 @@ internal partial class Module1
             {
                 // Counts each close so that baw can report opens minus closes.
                 ot = ot + 1;
-                if (CloseHandle(h) == 0)
+                if (CloseHandle((void*)h) == 0)
                 {
                     *(int*)((nint)self + 32) = (int)GetLastError();
                 }
@@ -423,7 +423,7 @@ internal partial class Module1
         long info_filesize;
         info_filesize = *(long*)((nint)info + 1606);
         // A zero 64-bit size at +1606 falls back to the 32-bit size at +1024.
-        cji(dest, (info_filesize != 0) ? info_filesize : *(int*)((nint)info + 1024));
+        SetInputStreamSize(dest, (info_filesize != 0) ? info_filesize : *(int*)((nint)info + 1024));
         ayq((dtsFileDate*)((nint)dest + 12), (dtsFileDate*)((nint)self + 1080));
         ayq((dtsFileDate*)((nint)dest + 19), (dtsFileDate*)((nint)self + 1087));
         *(int*)((nint)dest + 46) = (int)bnr((DStringSet*)((nint)self + 4));
@@ -501,7 +501,7 @@ internal partial class Module1
 
         // The allocation is not checked for failure, so a null result would be written through
         // here.
-        cjm((dtsFileInfo*)((nint)return_value + 52), (dtsFileInfo*)((nint)self + 52));
+        CopyFileInfo((dtsFileInfo*)((nint)return_value + 52), (dtsFileInfo*)((nint)self + 52));
         *(int*)((nint)return_value + 1836) = *(int*)((nint)self + 1836);
         bhh((DString*)((nint)return_value + 1840), (DString*)((nint)self + 1840));
         bhh((DString*)((nint)return_value + 1816), (DString*)((nint)self + 1816));
@@ -577,7 +577,7 @@ internal partial class Module1
 
     internal unsafe static void bfn(DDataSourceFileInfo* self, dtsDataSourceFileInfo* other)
     {
-        ckz((dtsDataSourceFileInfo*)self, other);
+        CopyDataSourceFileInfo((dtsDataSourceFileInfo*)self, other);
         bgi((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)((nint)other + 4));
         bgi((DStringProperty*)((nint)self + 108), (sbyte*)*(int*)((nint)other + 20));
     }
@@ -716,7 +716,7 @@ internal partial class Module1
 
     internal unsafe static void bgj(DInputStreamBase* self, dtsFileInfo* info)
     {
-        cjm(info, (dtsFileInfo*)((nint)self + 52));
+        CopyFileInfo(info, (dtsFileInfo*)((nint)self + 52));
     }
 
     internal unsafe static int bgm(DMemoryInputStream* self)
@@ -949,7 +949,7 @@ internal partial class Module1
         void* buffer;
         // One extra byte is allocated for the terminator; if the allocation fails, the capacity
         // stays 0.
-        buffer = dab((uint)(aSize + 1));
+        buffer = NewArray((uint)(aSize + 1));
         *(int*)((nint)self + 12) = (int)buffer;
         if (buffer != null)
         {
@@ -1065,7 +1065,7 @@ internal partial class Module1
         chars = (uint)(*(int*)((nint)self + 4) + 1);
         // The byte count saturates instead of overflowing when doubled.
         bytes = ((chars <= 2147483647U) ? (chars << 1) : 4294967295U);
-        text = (char*)dab(bytes);
+        text = (char*)NewArray(bytes);
         {
             int text_chars;
             text_chars = *(int*)((nint)self + 4) + 1;

@@ -71,7 +71,7 @@ partial class Module1
                 numLeadingSpaces++;
                 p = (TEXT*)((TEXT*)(p) + 1);
             }
-            else if ((U8)ch == 0xC2 && (U8)*((TEXT*)((TEXT*)p + 1)) == 0xA0)
+            else if ((U8)ch == 0xC2 && (byte)*((TEXT*)((TEXT*)p + 1)) == 0xA0)
             {
                 numLeadingSpaces += 2;
                 p = p + 2;
@@ -686,7 +686,7 @@ partial class Module1
     {
         if (a->p != null)
         {
-            dae(a->p);
+            DeleteArray(a->p);
             a->p = null;
         }
     }

@@ -158,7 +158,7 @@ internal partial class Module1
         {
             byteCount = uint.MaxValue;
         }
-        char* data = (char*)dab(byteCount);
+        char* data = (char*)NewArray(byteCount);
         if (data == null)
         {
             return -1;
@@ -262,7 +262,7 @@ internal partial class Module1
         sbyte*** items = (sbyte***)((byte*)array + 8);
         if (*items != null)
         {
-            dae(*items);
+            DeleteArray(*items);
             *items = null;
         }
     }
@@ -272,7 +272,7 @@ internal partial class Module1
         char*** items = (char***)((byte*)array + 8);
         if (*items != null)
         {
-            dae(*items);
+            DeleteArray(*items);
             *items = null;
         }
     }
@@ -401,7 +401,7 @@ internal partial class Module1
             memory = @new(count);
             if (memory == null)
             {
-                dat();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -416,7 +416,7 @@ internal partial class Module1
             memory = @new(count);
             if (memory == null)
             {
-                dat();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -431,7 +431,7 @@ internal partial class Module1
             memory = @new(count);
             if (memory == null)
             {
-                dat();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -608,17 +608,17 @@ internal partial class Module1
 
     internal static unsafe void DestroyFailure(std.ios_base.failure* failure)
     {
-        dad((std.exception*)failure);
+        DestroyException((std.exception*)failure);
     }
 
     internal static unsafe void DestroySystemError(std.system_error* error)
     {
-        dad((std.exception*)error);
+        DestroyException((std.exception*)error);
     }
 
     internal static unsafe void DestroyRuntimeError(std.runtime_error* error)
     {
-        dad((std.exception*)error);
+        DestroyException((std.exception*)error);
     }
 
     internal static unsafe sbyte* GetUrlString(DUrl* url)
@@ -688,7 +688,7 @@ internal partial class Module1
     internal static unsafe void FreeFilenameBuf(TCFilenameBuf* buf)
     {
         // The pointer is cleared after freeing so a repeated call passes null to dae.
-        dae(*(sbyte**)buf);
+        DeleteArray(*(sbyte**)buf);
         *(sbyte**)buf = null;
     }
 

@@ -46,8 +46,8 @@ internal partial class Module1
 	{
 		// The old engine handle is freed before the copy is stored, so this object owns only the
 		// new handle.
-		dtsSR_Free(*(int*)((byte*)results + 4));
-		*(int*)((byte*)results + 4) = dtsSR_Copy(*(int*)((byte*)other + 4));
+		dtsSR_Free((void*)*(int*)((byte*)results + 4));
+		*(int*)((byte*)results + 4) = (int)dtsSR_Copy((void*)*(int*)((byte*)other + 4));
 		// Refreshes the cached state after the handle is replaced.
 		cap(results);
 		return results;
@@ -56,13 +56,13 @@ internal partial class Module1
 	{
 		// Offset 488 holds the current item index; sorting resets it to -1.
 		int item = *(int*)((byte*)results + 488);
-		void* hFile = dtsSR_MakePdfWebHighlightFile(*(int*)((byte*)results + 4), item, null);
+		void* hFile = dtsSR_MakePdfWebHighlightFile((void*)*(int*)((byte*)results + 4), item, null);
 		// The third argument 1 passes release of the returned handle along with the string.
 		cik(dest, hFile, 1);
 	}
 	internal unsafe static void GetSelections(DSearchResults* results, DIntArray* dest)
 	{
-		void* selections = dtsSR_GetSelections(*(int*)((byte*)results + 4));
+		void* selections = dtsSR_GetSelections((void*)*(int*)((byte*)results + 4));
 		if (selections != null)
 		{
 			CopyFromHandle(dest, selections, 1);
@@ -466,7 +466,7 @@ internal partial class Module1
 		if (handle != 0u)
 		{
 			*(int*)((byte*)thread + 8) = 0;
-			CloseHandle(handle);
+			CloseHandle((void*)handle);
 		}
 		*(int*)thread = 0;
 	}
@@ -500,7 +500,7 @@ internal partial class Module1
 		if (handle != 0u)
 		{
 			*(int*)((byte*)thread + 8) = 0;
-			CloseHandle(handle);
+			CloseHandle((void*)handle);
 		}
 	}
 	internal unsafe static void StartJobThread(DJobThread* thread)
@@ -710,7 +710,7 @@ internal partial class Module1
 				if (handle != 0u)
 				{
 					*(int*)filter = 0;
-					dtsSF_Free(handle);
+					dtsSF_Free((void*)handle);
 				}
 				delete(filter);
 			}
@@ -734,7 +734,7 @@ internal partial class Module1
 		if (handle != 0u)
 		{
 			*(int*)filter = 0;
-			dtsSF_Free(handle);
+			dtsSF_Free((void*)handle);
 		}
 		if ((flags & 1u) != 0u)
 		{
@@ -745,7 +745,7 @@ internal partial class Module1
 	internal unsafe static void SortSearchResults(DSearchResults* results, int flags, sbyte* userField)
 	{
 		*(int*)((byte*)results + 488) = -1;
-		dtsSR_Sort(*(int*)((byte*)results + 4), flags, userField);
+		dtsSR_Sort((void*)*(int*)((byte*)results + 4), flags, userField);
 	}
 	internal unsafe static void FreeFilterHandle(dtsSearchFilter* filter)
 	{
@@ -753,7 +753,7 @@ internal partial class Module1
 		if (handle != 0u)
 		{
 			*(int*)filter = 0;
-			dtsSF_Free(handle);
+			dtsSF_Free((void*)handle);
 		}
 	}
 	internal unsafe static void DestroySearchFilter(dtsSearchFilter* filter)
@@ -762,7 +762,7 @@ internal partial class Module1
 		if (handle != 0u)
 		{
 			*(int*)filter = 0;
-			dtsSF_Free(handle);
+			dtsSF_Free((void*)handle);
 		}
 	}
 	internal unsafe static NumImage* FormatInt64(NumImage* image, long v)
@@ -778,7 +778,7 @@ internal partial class Module1
 	}
 	internal unsafe static void MakeReport(dtsSearchResults* results, dtsSearchReportJob* aJob)
 	{
-		dtsSR_MakeReport(*(int*)((byte*)results + 4), aJob);
+		dtsSR_MakeReport((void*)*(int*)((byte*)results + 4), aJob);
 	}
 	internal unsafe static void GetBitPosition(DBitVector* bits, int iBit, int* iArrayElement, int* mask)
 	{
@@ -812,7 +812,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)bits);
 		if (data != 0u)
 		{
-			dae(data);
+			DeleteArray((void*)data);
 			*(int*)bits = 0;
 		}
 		*(int*)((byte*)bits + 4) = 0;
@@ -830,7 +830,7 @@ internal partial class Module1
 	}
 	internal unsafe static void* UrlEncodeItem(dtsSearchResults* results, int iItem, int maxLen, int flags)
 	{
-		return dtsSR_UrlEncodeItem2(*(int*)((byte*)results + 4), iItem, maxLen, flags);
+		return dtsSR_UrlEncodeItem2((void*)*(int*)((byte*)results + 4), iItem, maxLen, flags);
 	}
 	internal unsafe static int GetCurrentItem(DSearchResults* results)
 	{
@@ -849,7 +849,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)((byte*)array + 8));
 		if (data != 0u)
 		{
-			dae(data);
+			DeleteArray((void*)data);
 			*(int*)((byte*)array + 8) = 0;
 		}
 		*(int*)array = 0;
@@ -978,9 +978,9 @@ internal partial class Module1
 		// The engine filter is allocated lazily on the first index added.
 		if (*(int*)filter == 0)
 		{
-			*(int*)filter = dtsSF_Alloc();
+			*(int*)filter = (int)dtsSF_Alloc();
 		}
-		return dtsSF_AddIndex(*(int*)filter, indexPath);
+		return dtsSF_AddIndex((void*)*(int*)filter, indexPath);
 	}
 	internal unsafe static void* GetFilterHandle(dtsSearchFilter* filter)
 	{
@@ -988,7 +988,7 @@ internal partial class Module1
 	}
 	internal unsafe static dtsSearchFilter* InitSearchFilter(dtsSearchFilter* filter)
 	{
-		*(int*)filter = dtsSF_Alloc();
+		*(int*)filter = (int)dtsSF_Alloc();
 		return filter;
 	}
 	internal unsafe static void* GetResultsHandle(dtsSearchResults* results)
@@ -1071,7 +1071,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)((byte*)array + 8));
 		if (data != 0u)
 		{
-			dae(data);
+			DeleteArray((void*)data);
 			*(int*)((byte*)array + 8) = 0;
 		}
 	}
@@ -1082,7 +1082,7 @@ internal partial class Module1
 		uint data = (uint)(*(int*)((byte*)array + 8));
 		if (data != 0u)
 		{
-			dae(data);
+			DeleteArray((void*)data);
 			*(int*)((byte*)array + 8) = 0;
 		}
 		*(int*)((byte*)array + 8) = (int)tempNewArray;
@@ -1096,7 +1096,7 @@ internal partial class Module1
 		if (length > 0)
 		{
 			cic((k*)array, length);
-			dtssIntArrayGetItems(hArray, *(int*)((byte*)array + 8), length);
+			dtssIntArrayGetItems(hArray, (int*)*(int*)((byte*)array + 8), length);
 			*(int*)((byte*)array + 4) = length;
 		}
 		if (fReleaseHandle != 0)
@@ -1106,7 +1106,7 @@ internal partial class Module1
 	}
 	internal unsafe static void* GetSelectionsHandle(dtsSearchResults* results)
 	{
-		return dtsSR_GetSelections(*(int*)((byte*)results + 4));
+		return dtsSR_GetSelections((void*)*(int*)((byte*)results + 4));
 	}
 	internal unsafe static sbyte* GetStringAt(DStringSetProperty* set, int i)
 	{
@@ -1114,11 +1114,11 @@ internal partial class Module1
 	}
 	internal unsafe static int GetDocInfoStrings(dtsSearchResults* results, int iItem, sbyte* buf, int bufSize)
 	{
-		return dtsSR_GetDocInfoStrings(*(int*)((byte*)results + 4), iItem, buf, bufSize);
+		return dtsSR_GetDocInfoStrings((void*)*(int*)((byte*)results + 4), iItem, buf, bufSize);
 	}
 	internal unsafe static int GetDocInfo(dtsSearchResults* results, int iItem, dtsSearchResultsItem* item)
 	{
-		return dtsSR_GetDocInfo(*(int*)((byte*)results + 4), iItem, item);
+		return dtsSR_GetDocInfo((void*)*(int*)((byte*)results + 4), iItem, item);
 	}
 	internal unsafe static int GetDocCount(dtsSearchResults* results)
 	{
@@ -1129,7 +1129,7 @@ internal partial class Module1
 	}
 	internal unsafe static void* MakePdfWebHighlightFile(dtsSearchResults* results, int iItem, sbyte* tempFilename)
 	{
-		return dtsSR_MakePdfWebHighlightFile(*(int*)((byte*)results + 4), iItem, tempFilename);
+		return dtsSR_MakePdfWebHighlightFile((void*)*(int*)((byte*)results + 4), iItem, tempFilename);
 	}
 	internal unsafe static DStringProperty* AssignStringProperty(DStringProperty* property, DStringProperty* other)
 	{
@@ -1141,8 +1141,8 @@ internal partial class Module1
 	{
 		if (fForceUpdate != 0 || *(int*)((byte*)results + 24) == 0)
 		{
-			dtsSR_GetCounts(*(int*)((byte*)results + 4), (int*)((byte*)results + 12), (int*)((byte*)results + 16), (int*)((byte*)results + 20));
-			dtsSR_GetSearchFlags(*(int*)((byte*)results + 4), (int*)((byte*)results + 36), (int*)((byte*)results + 40));
+			dtsSR_GetCounts((void*)*(int*)((byte*)results + 4), (int*)((byte*)results + 12), (int*)((byte*)results + 16), (int*)((byte*)results + 20));
+			dtsSR_GetSearchFlags((void*)*(int*)((byte*)results + 4), (int*)((byte*)results + 36), (int*)((byte*)results + 40));
 		}
 		*(int*)((byte*)results + 24) = 1;
 	}
@@ -1152,7 +1152,7 @@ internal partial class Module1
 	}
 	internal unsafe static void GetSearchRequest(dtsSearchResults* results, sbyte* dest, int maxLen)
 	{
-		dtsSR_GetSearchRequest(*(int*)((byte*)results + 4), dest, maxLen);
+		dtsSR_GetSearchRequest((void*)*(int*)((byte*)results + 4), dest, maxLen);
 	}
 	internal unsafe static void FreeResults(dtsSearchResults* results)
 	{
@@ -1160,7 +1160,7 @@ internal partial class Module1
 		// zeroed either way.
 		if (*(int*)((byte*)results + 8) != 0)
 		{
-			dtsSR_Free(*(int*)((byte*)results + 4));
+			dtsSR_Free((void*)*(int*)((byte*)results + 4));
 		}
 		*(int*)((byte*)results + 4) = 0;
 		*(int*)((byte*)results + 8) = 0;
@@ -1168,6 +1168,6 @@ internal partial class Module1
 	}
 	internal unsafe static void SortResults(dtsSearchResults* results, int flags, sbyte* userField)
 	{
-		dtsSR_Sort(*(int*)((byte*)results + 4), flags, userField);
+		dtsSR_Sort((void*)*(int*)((byte*)results + 4), flags, userField);
 	}
 }

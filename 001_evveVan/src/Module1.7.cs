@@ -1,3 +1,4 @@
+using evveVan.Engine;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -994,7 +995,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int GetResultsCount(dtsSearchResults* results)
     {
-        cin(results, 0);
+        UpdateCounts(results, 0);
         return *(int*)((IntPtr)results + 20);
     }
 
@@ -1040,7 +1041,7 @@ internal partial class Module1
         {
             if (*(byte*)cache != 0)
             {
-                dtsIndexCache_Free((uint)(*(int*)((IntPtr)cache + 4)));
+                dtsIndexCache_Free((void*)(uint)(*(int*)((IntPtr)cache + 4)));
             }
             *(int*)((IntPtr)cache + 4) = 0;
             *(sbyte*)cache = 0;
@@ -1051,7 +1052,7 @@ internal partial class Module1
     {
         if (*(int*)((IntPtr)cache + 4) != 0)
         {
-            dtsIndexCache_GetStatus((uint)(*(int*)((IntPtr)cache + 4)), status);
+            dtsIndexCache_GetStatus((void*)(uint)(*(int*)((IntPtr)cache + 4)), status);
         }
     }
 
@@ -1059,7 +1060,7 @@ internal partial class Module1
     {
         if (*(int*)((IntPtr)cache + 4) != 0)
         {
-            dtsIndexCache_SetOptions((uint)(*(int*)((IntPtr)cache + 4)), options);
+            dtsIndexCache_SetOptions((void*)(uint)(*(int*)((IntPtr)cache + 4)), options);
         }
     }
 
@@ -1068,7 +1069,7 @@ internal partial class Module1
     {
         if (*(int*)((IntPtr)cache + 4) != 0)
         {
-            return dtsIndexCache_CloseIndex((uint)(*(int*)((IntPtr)cache + 4)), filenamePattern) != 0;
+            return dtsIndexCache_CloseIndex((void*)(uint)(*(int*)((IntPtr)cache + 4)), filenamePattern) != 0;
         }
         return false;
     }
@@ -1077,7 +1078,7 @@ internal partial class Module1
     {
         if (*(int*)((IntPtr)cache + 4) != 0)
         {
-            return dtsIndexCache_GetOpenIndexes((uint)(*(int*)((IntPtr)cache + 4)));
+            return dtsIndexCache_GetOpenIndexes((void*)(uint)(*(int*)((IntPtr)cache + 4)));
         }
         return null;
     }
@@ -1094,7 +1095,7 @@ internal partial class Module1
         {
             if (*(byte*)cache != 0)
             {
-                dtsIndexCache_Free((uint)(*(int*)((IntPtr)cache + 4)));
+                dtsIndexCache_Free((void*)(uint)(*(int*)((IntPtr)cache + 4)));
             }
             *(int*)((IntPtr)cache + 4) = 0;
             *(sbyte*)cache = 0;
@@ -1111,7 +1112,7 @@ internal partial class Module1
         {
             if (*(byte*)cache != 0)
             {
-                dtsIndexCache_Free((uint)(*(int*)((IntPtr)cache + 4)));
+                dtsIndexCache_Free((void*)(uint)(*(int*)((IntPtr)cache + 4)));
             }
             *(int*)((IntPtr)cache + 4) = 0;
             *(sbyte*)cache = 0;
@@ -1150,15 +1151,15 @@ internal partial class Module1
             *(int*)((IntPtr)status + 700) = *(int*)((IntPtr)other + 700);
             if (*(int*)((IntPtr)status + 684) != 0)
             {
-                awd((InternalApiIndexJob.CIndexProgressWithBuffers*)status, (dtsIndexProgressInfo*)other);
+                CopyIndexProgress((InternalApiIndexJob.CIndexProgressWithBuffers*)status, (dtsIndexProgressInfo*)other);
             }
             if (*(int*)((IntPtr)status + 688) != 0)
             {
-                awc((InternalApiIndexJob.CMergeStatusWithBuffers*)((IntPtr)status + 420), (dtsMergeStatusInfo*)((IntPtr)other + 420));
+                CopyMergeStatus((InternalApiIndexJob.CMergeStatusWithBuffers*)((IntPtr)status + 420), (dtsMergeStatusInfo*)((IntPtr)other + 420));
             }
             if (*(int*)((IntPtr)status + 692) != 0)
             {
-                awb((InternalApiIndexJob.CVerifyStatusWithBuffers*)((IntPtr)status + 552), (dtsVerifyStatusInfo*)((IntPtr)other + 552));
+                CopyVerifyStatus((InternalApiIndexJob.CVerifyStatusWithBuffers*)((IntPtr)status + 552), (dtsVerifyStatusInfo*)((IntPtr)other + 552));
             }
             *(int*)((IntPtr)status + 696) = *(int*)((IntPtr)other + 696);
         }
@@ -1192,7 +1193,7 @@ internal partial class Module1
         // reports that flag.
         if (*(byte*)((IntPtr)source + 226) != 0)
         {
-            avu(dest, *(int*)((IntPtr)source + 228 + 12), *(int*)((IntPtr)source + 228 + 4));
+            avu(dest, (sbyte*)*(int*)((IntPtr)source + 228 + 12), *(int*)((IntPtr)source + 228 + 4));
         }
         return *(byte*)((IntPtr)source + 226) != 0;
     }
@@ -1202,7 +1203,7 @@ internal partial class Module1
     {
         if (*(byte*)((IntPtr)job + 4728 + 226) != 0)
         {
-            avu(dest, *(int*)((IntPtr)job + 4728 + 228 + 12), *(int*)((IntPtr)job + 4728 + 228 + 4));
+            avu(dest, (sbyte*)*(int*)((IntPtr)job + 4728 + 228 + 12), *(int*)((IntPtr)job + 4728 + 228 + 4));
         }
         return *(byte*)((IntPtr)job + 4728 + 226) != 0;
     }

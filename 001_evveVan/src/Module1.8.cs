@@ -375,7 +375,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.dae(num);
+			Module1.DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)self = 0;
@@ -638,7 +638,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.dae(num);
+			Module1.DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)self = 0;
@@ -653,7 +653,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.dae(num);
+			Module1.DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 	}
@@ -667,7 +667,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.dae(num);
+			Module1.DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)((nint)self + 8) = (int)tempNewArray;
@@ -679,12 +679,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* csx(dtsSearchFilter* self, int iIndex)
 	{
-		return dtsSF_GetIndexPath(*(int*)self, iIndex);
+		return dtsSF_GetIndexPath((void*)*(int*)self, iIndex);
 	}
 
 	internal static unsafe void* csy(dtsSearchFilter* self, int iIndex)
 	{
-		return dtsSF_GetItems(*(int*)self, iIndex);
+		return dtsSF_GetItems((void*)*(int*)self, iIndex);
 	}
 
 	/// <summary>
@@ -693,7 +693,7 @@ internal partial class Module1
 	internal static unsafe int csz(dtsSearchFilter* self, sbyte* name)
 	{
 		uint num = (uint)(*(int*)self);
-		return ((num == 0U) ? (-1) : dtsSF_Write(num, name));
+		return ((num == 0U) ? (-1) : dtsSF_Write((void*)num, name));
 	}
 
 	/// <summary>
@@ -709,7 +709,7 @@ internal partial class Module1
 		{
 			uint num2 = num;
 			*(int*)self = 0;
-			dtsSF_Free(num2);
+			dtsSF_Free((void*)num2);
 		}
 		void* ptr = dtsSF_Read(name);
 		*(int*)self = (int)ptr;
@@ -724,22 +724,22 @@ internal partial class Module1
 
 	internal static unsafe int ctb(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
-		return dtsSF_Equals(*(int*)self, *(int*)other);
+		return dtsSF_Equals((void*)*(int*)self, (void*)*(int*)other);
 	}
 
 	internal static unsafe void ctc(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
-		dtsSF_Or(*(int*)self, *(int*)other);
+		dtsSF_Or((void*)*(int*)self, (void*)*(int*)other);
 	}
 
 	internal static unsafe void ctd(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
-		dtsSF_AndNot(*(int*)self, *(int*)other);
+		dtsSF_AndNot((void*)*(int*)self, (void*)*(int*)other);
 	}
 
 	internal static unsafe void cte(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
-		dtsSF_And(*(int*)self, *(int*)other);
+		dtsSF_And((void*)*(int*)self, (void*)*(int*)other);
 	}
 
 	internal static unsafe dtsSearchJob* ctf(DSearchJob* self)
@@ -755,7 +755,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
 		{
-			dtsSF_SelectItemsBySearch(num, iIndex, searchJob, fSelected);
+			dtsSF_SelectItemsBySearch((void*)num, iIndex, searchJob, fSelected);
 		}
 	}
 
@@ -769,7 +769,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
 		{
-			dtsSF_SetSelections(num, iIndex, idList, idCount, fSelected);
+			dtsSF_SetSelections((void*)num, iIndex, idList, idCount, fSelected);
 		}
 	}
 
@@ -778,7 +778,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
 		{
-			dtsSF_SelectItems(num, iIndex, firstId, lastId, fSelected);
+			dtsSF_SelectItems((void*)num, iIndex, firstId, lastId, fSelected);
 		}
 	}
 
@@ -787,7 +787,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
 		{
-			dtsSF_SelectNone(num, iIndex);
+			dtsSF_SelectNone((void*)num, iIndex);
 		}
 	}
 
@@ -796,7 +796,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
 		{
-			dtsSF_SelectAll(num, iIndex);
+			dtsSF_SelectAll((void*)num, iIndex);
 		}
 	}
 
@@ -812,9 +812,9 @@ internal partial class Module1
 		{
 			uint num2 = num;
 			*(int*)self = 0;
-			dtsSF_Free(num2);
+			dtsSF_Free((void*)num2);
 		}
-		*(int*)self = dtsSF_Copy(*(int*)other);
+		*(int*)self = (int)dtsSF_Copy((void*)*(int*)other);
 	}
 
 	/// <summary>
@@ -824,13 +824,13 @@ internal partial class Module1
 	internal static unsafe dtsSearchFilter* chh(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		*(int*)self = 0;
-		*(int*)self = dtsSF_Copy(*(int*)other);
+		*(int*)self = (int)dtsSF_Copy((void*)*(int*)other);
 		return self;
 	}
 
 	internal static unsafe int ctn(dtsSearchFilter* self)
 	{
-		return dtsSF_GetIndexCount(*(int*)self);
+		return dtsSF_GetIndexCount((void*)*(int*)self);
 	}
 
 	internal static unsafe void* cto(dtsIndexCache* self)

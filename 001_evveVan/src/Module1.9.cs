@@ -5,7 +5,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe int SearchResultsGetCount(dtsSearchResults* self)
     {
-        cin(self, 0);
+        UpdateCounts(self, 0);
         return *(int*)((byte*)self + 16);
     }
 
@@ -78,7 +78,7 @@ internal partial class Module1 {
 
         // A negative index count from the engine counts as failure; zero indexes still count as
         // valid.
-        if (dtsSF_GetIndexCount(*(int*)self) < 0)
+        if (dtsSF_GetIndexCount((void*)*(int*)self) < 0)
             ok = 0;
         else
             ok = 1;
@@ -128,8 +128,8 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SearchResultsUnionWith(dtsSearchResults* self, dtsSearchResults* other)
     {
-        dtsSR_UnionWith(*(int*)((byte*)self + 4), *(int*)((byte*)other + 4));
-        cin(self, 1);
+        dtsSR_UnionWith((void*)*(int*)((byte*)self + 4), (void*)*(int*)((byte*)other + 4));
+        UpdateCounts(self, 1);
     }
 
     /// <summary>
@@ -138,8 +138,8 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SearchResultsIntersectionOf(dtsSearchResults* self, dtsSearchResults* A, dtsSearchResults* B)
     {
-      dtsSR_IntersectionOf(*(int*)((byte*)self + 4), *(int*)((byte*)A + 4), *(int*)((byte*)B + 4));
-      cin(self, 1);
+      dtsSR_IntersectionOf((void*)*(int*)((byte*)self + 4), (void*)*(int*)((byte*)A + 4), (void*)*(int*)((byte*)B + 4));
+      UpdateCounts(self, 1);
     }
 
     /// <summary>
@@ -180,7 +180,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SearchResultsMakePdfHighlightFile(dtsSearchResults* self, int iItem, sbyte* fn, sbyte* tempFilename)
     {
-        dtsSR_MakePdfHighlightFile(*(int*)((byte*)self + 4), iItem, fn, tempFilename); return;
+        dtsSR_MakePdfHighlightFile((void*)*(int*)((byte*)self + 4), iItem, fn, tempFilename); return;
     }
 
     /// <summary>
@@ -189,7 +189,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe int SearchResultsUrlEncodeItem(dtsSearchResults* self, int iItem, sbyte* dest, int maxLen)
     {
-        return dtsSR_UrlEncodeItem(*(int*)((byte*)self + 4), iItem, dest, maxLen);
+        return dtsSR_UrlEncodeItem((void*)*(int*)((byte*)self + 4), iItem, dest, maxLen);
     }
 
     /// <summary>
@@ -198,8 +198,8 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe int SearchResultsUrlDecodeItem(dtsSearchResults* self, sbyte* str)
     {
-        int res = dtsSR_UrlDecodeItem(*(int*)((byte*)self + 4), str);
-        cin(self, 1);
+        int res = dtsSR_UrlDecodeItem((void*)*(int*)((byte*)self + 4), str);
+        UpdateCounts(self, 1);
         return res;
     }
 
@@ -208,7 +208,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void* SearchResultsSerializeAsXml(dtsSearchResults* self, int iItem)
     {
-        return dtsSR_SerializeAsXml(*(int*)((byte*)self + 4), iItem);
+        return dtsSR_SerializeAsXml((void*)*(int*)((byte*)self + 4), iItem);
     }
 
     /// <summary>
@@ -216,7 +216,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void SearchResultsSerializeFromXml(dtsSearchResults* self, sbyte* s)
     {
-        dtsSR_SerializeFromXml(*(int*)((byte*)self + 4), s);
+        dtsSR_SerializeFromXml((void*)*(int*)((byte*)self + 4), s);
         *(int*)((byte*)self + 24) = 0;
     }
 
@@ -225,14 +225,14 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void ResultsSerializeFromXml(DSearchResults* self, sbyte* s)
     {
-        dtsSR_SerializeFromXml(*(int*)((byte*)self + 4), s);
+        dtsSR_SerializeFromXml((void*)*(int*)((byte*)self + 4), s);
         *(int*)((byte*)self + 24) = 0;
         cap(self);
     }
 
     internal static unsafe void SearchResultsSetSortKey(dtsSearchResults* self, int iItem, sbyte* key)
     {
-        dtsSR_SetSortKey(*(int*)((byte*)self + 4), iItem, key);
+        dtsSR_SetSortKey((void*)*(int*)((byte*)self + 4), iItem, key);
     }
 
     /// <summary>
@@ -242,13 +242,13 @@ internal partial class Module1 {
     internal static unsafe int SearchResultsAddItems(dtsSearchResults* self, sbyte* indexRetrievedFrom, int count, int* docIds)
     {
         *(int*)((byte*)self + 24) = 0;
-        return dtsSR_AddItems(*(int*)((byte*)self + 4), indexRetrievedFrom, count, docIds);
+        return dtsSR_AddItems((void*)*(int*)((byte*)self + 4), indexRetrievedFrom, count, docIds);
     }
 
     internal static unsafe int SearchResultsAddItem(dtsSearchResults* self, sbyte* indexRetrievedFrom, int docId, int hitCount, int* hits)
     {
         *(int*)((byte*)self + 24) = 0;
-        return dtsSR_AddItem(*(int*)((byte*)self + 4), indexRetrievedFrom, docId, hitCount, hits); 
+        return dtsSR_AddItem((void*)*(int*)((byte*)self + 4), indexRetrievedFrom, docId, hitCount, hits); 
     }
 
     /// <summary>
@@ -284,7 +284,7 @@ internal partial class Module1 {
         uint handle = (uint)(*(int*)self);
         if (handle != 0u)
         {
-          dtsJO_Free(handle);
+          dtsJO_Free((void*)handle);
           *(int*)self = 0;
         }
     }
@@ -298,10 +298,10 @@ internal partial class Module1 {
         uint handle = (uint)(*(int*)self);
         if (handle != 0u)
         {
-          dtsJO_Free(handle);
+          dtsJO_Free((void*)handle);
           *(int*)self = 0;
         }
-        *(int*)self = dtsJO_Create(options);
+        *(int*)self = (int)dtsJO_Create(options);
     }
     
     /// <summary>
@@ -313,7 +313,7 @@ internal partial class Module1 {
 
         handle = (uint)(*(int*)self);
         if (handle != 0u)
-            dtsJO_GetOptions(handle, options);
+            dtsJO_GetOptions((void*)handle, options);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -423,7 +423,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void* WordListBuilderDelete(dtsWordListBuilder* self, uint flags)
     {
-        dtsWLB_Free(*(int*)self);
+        dtsWLB_Free((void*)*(int*)self);
         if ((flags & 1u) != 0u)
           delete((void*)self);
         return (void*)self;
@@ -431,76 +431,76 @@ internal partial class Module1 {
 
     internal static unsafe void WordListBuilderSetFlags(dtsWordListBuilder* self, int wordListBuilderFlags)
     {
-        dtsWLB_SetFlags(*(int*)self, wordListBuilderFlags);
+        dtsWLB_SetFlags((void*)*(int*)self, wordListBuilderFlags);
     }
 
     internal static unsafe void WordListBuilderGetField(dtsWordListBuilder* self, int iWord, sbyte* buf, int bufSize)
     {
-        dtsWLB_GetField(*(int*)self, iWord, buf, bufSize);
+        dtsWLB_GetField((void*)*(int*)self, iWord, buf, bufSize);
     }
 
     internal static unsafe void WordListBuilderGetWord(dtsWordListBuilder* self, int iWord, sbyte* buf, int bufSize, int* count, int* docCount)
     {
-        dtsWLB_GetWord2(*(int*)self, iWord, buf, bufSize, count, docCount);
+        dtsWLB_GetWord2((void*)*(int*)self, iWord, buf, bufSize, count, docCount);
     }
 
     internal static unsafe void WordListBuilderFree(dtsWordListBuilder* self)
     {
-        dtsWLB_Free(*(int*)self);
+        dtsWLB_Free((void*)*(int*)self);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool WordListBuilderSort(dtsWordListBuilder* self, int sortFlags)
     {
-        return dtsWLB_Sort(*(int*)self, sortFlags);
+        return dtsWLB_Sort((void*)*(int*)self, sortFlags);
     }
 
     internal static unsafe void WordListBuilderListFields(dtsWordListBuilder* self, int maxCount)
     {
-        dtsWLB_ListFields(*(int*)self, maxCount);
+        dtsWLB_ListFields((void*)*(int*)self, maxCount);
     }
 
     internal static unsafe void WordListBuilderSetSearchFilter(dtsWordListBuilder* self, void* hFilter)
     {
-        dtsWLB_SetSearchFilter(*(int*)self, hFilter);
+        dtsWLB_SetSearchFilter((void*)*(int*)self, hFilter);
     }
 
     internal static unsafe void WordListBuilderListFieldValues(dtsWordListBuilder* self, sbyte* fieldName, sbyte* toMatch, int maxWords)
     {
-        dtsWLB_ListFieldValues(*(int*)self, fieldName, toMatch, maxWords);
+        dtsWLB_ListFieldValues((void*)*(int*)self, fieldName, toMatch, maxWords);
     }
 
     internal static unsafe void WordListBuilderListMatchingWords(dtsWordListBuilder* self, sbyte* toMatch, int maxWords, int searchFlags, int fuzziness)
     {
-        dtsWLB_ListMatchingWords(*(int*)self, toMatch, maxWords, searchFlags, fuzziness);
+        dtsWLB_ListMatchingWords((void*)*(int*)self, toMatch, maxWords, searchFlags, fuzziness);
     }
 
     internal static unsafe int WordListBuilderGetCount(dtsWordListBuilder* self)
     {
-        return dtsWLB_GetCount(*(int*)self);
+        return dtsWLB_GetCount((void*)*(int*)self);
     }
 
     internal static unsafe void WordListBuilderListWords(dtsWordListBuilder* self, sbyte* cursorWord, int aRange)
     {
-        dtsWLB_ListWords(*(int*)self, cursorWord, aRange);
+        dtsWLB_ListWords((void*)*(int*)self, cursorWord, aRange);
     }
 
     internal static unsafe void WordListBuilderCloseIndex(dtsWordListBuilder* self)
     {
         // Clears the open flag at offset 4 once the index is closed.
-        dtsWLB_CloseIndex(*(int*)self);
+        dtsWLB_CloseIndex((void*)*(int*)self);
         *(sbyte*)((byte*)self + 4) = 0;
     }
     
     internal static unsafe int WordListBuilderGetLastError(dtsWordListBuilder* self)
     {
-        return dtsWLB_GetLastError(*(int*)self);
+        return dtsWLB_GetLastError((void*)*(int*)self);
     }
 
     internal static unsafe int WordListBuilderOpenIndex(dtsWordListBuilder* self, sbyte* indexPath)
     {
         // An engine result of 0 means the index opened, so the open flag is set only in that case.
-        int result = dtsWLB_OpenIndex(*(int*)self, indexPath);
+        int result = dtsWLB_OpenIndex((void*)*(int*)self, indexPath);
         *(sbyte*)((byte*)self + 4) = (sbyte)(result == 0 ? 1 : 0);
         return result;
     }
@@ -510,7 +510,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe dtsWordListBuilder* WordListBuilderConstruct(dtsWordListBuilder* self)
     {
-        *(int*)self = dtsWLB_Alloc();
+        *(int*)self = (int)dtsWLB_Alloc();
         *(sbyte*)((byte*)self + 4) = 0;
         return self;
     }

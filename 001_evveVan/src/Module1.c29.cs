@@ -395,14 +395,14 @@ internal partial class Module1
 		files = (uint)(*(int*)self);
 		if (files != 0)
 		{
-			dae((void*)files);
+			DeleteArray((void*)files);
 			*(int*)self = 0;
 		}
 		uint indexes;
 		indexes = (uint)(*(int*)((byte*)self + 4));
 		if (indexes != 0)
 		{
-			dae((void*)indexes);
+			DeleteArray((void*)indexes);
 			*(int*)((byte*)self + 4) = 0;
 		}
 		if (aMaxSize != 0)
@@ -419,7 +419,7 @@ internal partial class Module1
 			{
 				filesSize = -1L;
 			}
-			dtsRetrievedFile* allocated = (dtsRetrievedFile*)dab((uint)filesSize);
+			dtsRetrievedFile* allocated = (dtsRetrievedFile*)NewArray((uint)filesSize);
 			bool completed = false;
 			dtsRetrievedFile* retVal;
 			try
@@ -460,7 +460,7 @@ internal partial class Module1
 				// never kept.
 				if (!completed)
 				{
-					dae((void*)allocated);
+					DeleteArray((void*)allocated);
 				}
 			}
 			*(int*)self = (int)retVal;
@@ -475,7 +475,7 @@ internal partial class Module1
 			{
 				indexesSize = uint.MaxValue;
 			}
-			*(int*)((byte*)self + 4) = (int)dab(indexesSize);
+			*(int*)((byte*)self + 4) = (int)NewArray(indexesSize);
 		}
 		*(int*)((byte*)self + 8) = aMaxSize;
 	}
@@ -524,7 +524,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void bwl(dtsMapHitsJob* self)
 	{
-		dae((void*)*(int*)((byte*)self + 40));
+		DeleteArray((void*)*(int*)((byte*)self + 40));
 		*(int*)((byte*)self + 40) = 0;
 		*(int*)((byte*)self + 44) = 0;
 	}
@@ -542,11 +542,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void bwo(dtsErrorInfo* self)
 	{
-		dae((void*)*(int*)((byte*)self + 8));
-		dae((void*)*(int*)((byte*)self + 12));
-		dae((void*)*(int*)((byte*)self + 16));
-		dae((void*)*(int*)((byte*)self + 20));
-		dae((void*)*(int*)((byte*)self + 24));
+		DeleteArray((void*)*(int*)((byte*)self + 8));
+		DeleteArray((void*)*(int*)((byte*)self + 12));
+		DeleteArray((void*)*(int*)((byte*)self + 16));
+		DeleteArray((void*)*(int*)((byte*)self + 20));
+		DeleteArray((void*)*(int*)((byte*)self + 24));
 	}
 
 	internal unsafe static int bwp(dtsErrorInfo* self)

@@ -80,7 +80,7 @@ internal partial class Module1
     /// the ThisCall declarations, these signatures fit an x86 process only. memmove copies
     /// correctly when the two ranges overlap; p2 counts bytes and p0 is returned.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "memmove", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* memmove(void* p0, void* p1, uint p2);
@@ -89,7 +89,7 @@ internal partial class Module1
     /// Throws std::bad_alloc on failure and never returns null. The memory must go back through
     /// delete, not DeleteArray.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "new", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* @new(uint p0);
@@ -97,7 +97,7 @@ internal partial class Module1
     /// <summary>
     /// A null p0 is allowed and does nothing.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "delete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void delete(void* p0);
@@ -114,7 +114,7 @@ internal partial class Module1
     /// ThisCall passes p0 as the this pointer. p0 is existing storage that is constructed in place
     /// from p1, and p0 is returned.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ConstructException", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.exception* ConstructException(std.exception* p0, std.exception* p1);
@@ -122,7 +122,7 @@ internal partial class Module1
     /// <summary>
     /// p1 is the address of a pointer to a C string, not the string itself.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ConstructException", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.exception* ConstructException(std.exception* p0, sbyte** p1, int p2);
@@ -131,7 +131,7 @@ internal partial class Module1
     /// Runs the destructor only and does not free p0's storage. Each constructed object needs
     /// exactly one such call.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "DestroyException", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroyException(std.exception* p0);
@@ -139,32 +139,32 @@ internal partial class Module1
     /// <summary>
     /// Raises a native C++ exception carrying object p0, described by p1. It never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_CxxThrowException", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__CxxUnregisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__CxxQueryExceptionSize", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__CxxDetectRethrow", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__CxxRegisterExceptionObject", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__CxxExceptionFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
@@ -173,6 +173,7 @@ internal partial class Module1
     /// Throws std::bad_alloc instead of returning null. Release with DeleteArray; mixing the single
     /// and array forms is undefined behaviour.
     /// </summary>
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "NewArray", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* NewArray(uint p0);
@@ -181,7 +182,7 @@ internal partial class Module1
     /// Only the owning thread may leave, once for each enter. Leaving a section the thread does not
     /// own can leave later waiters blocked.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "LeaveCriticalSection", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
@@ -190,7 +191,7 @@ internal partial class Module1
     /// Blocks until the section is free. The owning thread may enter again without blocking and
     /// must then leave the same number of times.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "EnterCriticalSection", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
@@ -198,7 +199,7 @@ internal partial class Module1
     /// <summary>
     /// A null p0 is allowed and does nothing. Pass only memory from NewArray.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "DeleteArray", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeleteArray(void* p0);
@@ -210,7 +211,7 @@ internal partial class Module1
     /// a caller that uses p2 must also check the last error. With p2 null, p1 alone limits the move
     /// to a signed 32-bit distance.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SetFilePointer", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SetFilePointer(void* p0, int p1, int* p2, uint p3);
@@ -219,7 +220,7 @@ internal partial class Module1
     /// Compares at most p2 characters and stops early at a null; p2 = 0 always returns 0. Only the
     /// sign of the result is defined, not -1 or 1.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "wcsncmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcsncmp(char* p0, char* p1, uint p2);
@@ -228,7 +229,7 @@ internal partial class Module1
     /// A nonzero p2 makes the copy fail when the target exists; zero overwrites it. Nonzero return
     /// means success.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "CopyFileA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CopyFileA(sbyte* p0, sbyte* p1, int p2);
@@ -237,12 +238,12 @@ internal partial class Module1
     /// Creates only the last path component, so parent folders must already exist. An existing
     /// folder fails with ERROR_ALREADY_EXISTS, which callers often treat as success.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "CreateDirectoryA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CreateDirectoryA(sbyte* p0, _SECURITY_ATTRIBUTES* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "DeleteFileA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeleteFileA(sbyte* p0);
@@ -251,7 +252,7 @@ internal partial class Module1
     /// Replaces the whole attribute set. To change one flag, read the attributes, change the bit
     /// and write them back.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SetFileAttributesA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetFileAttributesA(sbyte* p0, uint p1);
@@ -260,7 +261,7 @@ internal partial class Module1
     /// A null p0 means the process executable. The result is the character count without the null;
     /// a result equal to p2 means the path was cut short.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetModuleFileNameA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
@@ -270,7 +271,7 @@ internal partial class Module1
     /// testing any flag. Otherwise a missing file looks like a directory with every other attribute
     /// set.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetFileAttributesA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetFileAttributesA(sbyte* p0);
@@ -279,7 +280,7 @@ internal partial class Module1
     /// Failure returns INVALID_HANDLE_VALUE, which has every bit set, not null, so a null test
     /// misses it. A successful handle must be closed exactly once with CloseHandle.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "CreateFileA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateFileA(sbyte* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
@@ -288,7 +289,7 @@ internal partial class Module1
     /// dwOSVersionInfoSize in p0 must hold the structure size before the call, or the call fails.
     /// On newer Windows an application without a compatibility manifest is told an older version.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetVersionExA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetVersionExA(_OSVERSIONINFOA* p0);
@@ -297,7 +298,7 @@ internal partial class Module1
     /// Cuts or extends the file at the current file pointer, so SetFilePointer must move there
     /// first. The handle needs write access.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SetEndOfFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetEndOfFile(void* p0);
@@ -307,12 +308,12 @@ internal partial class Module1
     /// that is the only end-of-file signal. p4 stays null for handles not opened for overlapped
     /// I/O.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ReadFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ReadFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "Sleep", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
@@ -320,7 +321,7 @@ internal partial class Module1
     /// <summary>
     /// Nonzero means success, and *p3 receives the number of bytes written.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "WriteFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
@@ -329,12 +330,12 @@ internal partial class Module1
     /// Times are 100-nanosecond intervals in UTC, so one second is 10,000,000 units. Any of the
     /// three output pointers may be null to skip that time.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetFileTime", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetFileTime(void* p0, _FILETIME* p1, _FILETIME* p2, _FILETIME* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetFileInformationByHandle", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetFileInformationByHandle(void* p0, _BY_HANDLE_FILE_INFORMATION* p1);
@@ -342,7 +343,7 @@ internal partial class Module1
     /// <summary>
     /// A null pointer leaves that timestamp unchanged. The handle needs write-attribute access.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SetFileTime", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetFileTime(void* p0, _FILETIME* p1, _FILETIME* p2, _FILETIME* p3);
@@ -352,7 +353,7 @@ internal partial class Module1
     /// after each call for Marshal.GetLastWin32Error. Any call made in between can overwrite the
     /// value this reads, so it must come right after the failing call.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetLastError", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint GetLastError();
@@ -362,12 +363,12 @@ internal partial class Module1
     /// millisecond since process start. Example: end 4,500 minus start 3,000 is 1.5 seconds. An int
     /// tick count passes 2,147,483,647 after about 24.8 days. -1 means the time is unavailable.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "clock", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int clock();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetCurrentProcessId", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint GetCurrentProcessId();
@@ -376,7 +377,7 @@ internal partial class Module1
     /// The handle needs write access. The call blocks until cached data reaches the device, which
     /// can take long on slow media.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "FlushFileBuffers", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FlushFileBuffers(void* p0);
@@ -385,7 +386,7 @@ internal partial class Module1
     /// Returns the characters written without the null. 0 means the buffer could not hold the
     /// result, and its contents are then undefined. p1 must leave room for the null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "strftime", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint strftime(sbyte* p0, uint p1, sbyte* p2, tm* p3);
@@ -394,7 +395,7 @@ internal partial class Module1
     /// Seconds since the Unix epoch in UTC. The value is also stored in *p0 when p0 is non-null; -1
     /// means error.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_time64", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long _time64(long* p0);
@@ -403,7 +404,7 @@ internal partial class Module1
     /// Returns 0 on success or an errno value such as EINVAL. tm_year counts years since 1900 and
     /// tm_mon runs 0 to 11. The daylight-saving flag follows the current time-zone settings.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_localtime64_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _localtime64_s(tm* p0, long* p1);
@@ -412,7 +413,7 @@ internal partial class Module1
     /// Same return and field rules as _localtime64_s, but the time stays in UTC and tm_isdst is
     /// always 0.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_gmtime64_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _gmtime64_s(tm* p0, long* p1);
@@ -421,7 +422,7 @@ internal partial class Module1
     /// The inverse of _gmtime64_s. Out-of-range fields are normalized and written back, so day 32
     /// of a 31-day month becomes day 1 of the next month. -1 means error.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_mkgmtime64", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long _mkgmtime64(tm* p0);
@@ -431,7 +432,7 @@ internal partial class Module1
     /// Leading white space is skipped and parsing stops at the first non-digit, so "42abc" gives
     /// 42.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "atol", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int atol(sbyte* p0);
@@ -440,7 +441,7 @@ internal partial class Module1
     /// Returns the characters written including the null, or 0 on failure. p5 = 0 returns the size
     /// needed. A null p4 uses the locale's default format, and a null p2 formats the current date.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetDateFormatA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetDateFormatA(uint p0, uint p1, _SYSTEMTIME* p2, sbyte* p3, sbyte* p4, int p5);
@@ -448,7 +449,7 @@ internal partial class Module1
     /// <summary>
     /// Fails for FILETIME values at or above 0x8000000000000000.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "FileTimeToSystemTime", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FileTimeToSystemTime(_FILETIME* p0, _SYSTEMTIME* p1);
@@ -458,7 +459,7 @@ internal partial class Module1
     /// the other side of a daylight-saving change therefore comes out off by that shift, usually
     /// one hour.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "FileTimeToLocalFileTime", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FileTimeToLocalFileTime(_FILETIME* p0, _FILETIME* p1);
@@ -466,7 +467,7 @@ internal partial class Module1
     /// <summary>
     /// Fails when a field is out of range, such as month 13. wDayOfWeek is ignored.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SystemTimeToFileTime", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SystemTimeToFileTime(_SYSTEMTIME* p0, _FILETIME* p1);
@@ -474,7 +475,7 @@ internal partial class Module1
     /// <summary>
     /// Takes the base address MapViewOfFile returned. An address inside the view is not accepted.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "UnmapViewOfFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int UnmapViewOfFile(void* p0);
@@ -483,7 +484,7 @@ internal partial class Module1
     /// Each handle must be closed exactly once. A second close can hit an unrelated object that has
     /// since reused the same value. Registry keys and module handles have their own release calls.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "CloseHandle", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CloseHandle(void* p0);
@@ -493,7 +494,7 @@ internal partial class Module1
     /// granularity, 64 KB on usual systems. p4 = 0 maps from the offset to the end of the mapping.
     /// Returns null on failure.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "MapViewOfFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* MapViewOfFile(void* p0, uint p1, uint p2, uint p3, uint p4);
@@ -504,7 +505,7 @@ internal partial class Module1
     /// empty file. p0 set to INVALID_HANDLE_VALUE backs the mapping with the paging file, and then
     /// a size is required.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "CreateFileMappingA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateFileMappingA(void* p0, _SECURITY_ATTRIBUTES* p1, uint p2, uint p3, uint p4, sbyte* p5);
@@ -514,7 +515,7 @@ internal partial class Module1
     /// bytes are written unformatted and width is ignored; a short write sets badbit. p0 is
     /// returned for chaining.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "OstreamWrite", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_ostream* OstreamWrite(std.basic_ostream* p0, sbyte* p1, long p2);
@@ -523,7 +524,7 @@ internal partial class Module1
     /// Reads one character into *p1. At end of input it sets eofbit and failbit and leaves *p1
     /// unchanged.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IstreamGet", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_istream* IstreamGet(std.basic_istream* p0, sbyte* p1);
@@ -532,7 +533,7 @@ internal partial class Module1
     /// Reads p2 characters, or fewer at end of input, in which case eofbit and failbit are set. The
     /// count actually read is not returned by this call.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IstreamRead", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_istream* IstreamRead(std.basic_istream* p0, sbyte* p1, long p2);
@@ -540,7 +541,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the number of characters actually written, which may be less than p2 on failure.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "StreambufPutN", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long StreambufPutN(std.basic_streambuf* p0, sbyte* p1, long p2);
@@ -548,7 +549,7 @@ internal partial class Module1
     /// <summary>
     /// The fill character pads formatted output up to the width; the default is a space.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosFill", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte IosFill(std.basic_ios* p0);
@@ -557,7 +558,7 @@ internal partial class Module1
     /// Returns the previous width. A width applies only to the next formatted output, which then
     /// resets it to 0.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosWidth", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long IosWidth(std.ios_base* p0, long p1);
@@ -567,12 +568,12 @@ internal partial class Module1
     /// Only a failed write returns -1 (EOF), which keeps the two apart. p0 is the stream buffer
     /// passed as this.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "StreambufPutChar", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int StreambufPutChar(std.basic_streambuf* p0, sbyte p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosWidth", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long IosWidth(std.ios_base* p0);
@@ -582,18 +583,18 @@ internal partial class Module1
     /// side never set. This returns true from a throw until a handler catches it; destructors test
     /// it because throwing during that window calls terminate.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "UncaughtException", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern bool UncaughtException();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosFlags", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int IosFlags(std.ios_base* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "OstreamSuffix", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void OstreamSuffix(std.basic_ostream* p0);
@@ -601,12 +602,12 @@ internal partial class Module1
     /// <summary>
     /// May return null; a stream without a buffer has badbit set.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosRdbuf", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_streambuf* IosRdbuf(std.basic_ios* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SyserrorMap", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* SyserrorMap(int p0);
@@ -614,7 +615,7 @@ internal partial class Module1
     /// <summary>
     /// Throws std::length_error and never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ThrowLengthError", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowLengthError(sbyte* p0);
@@ -622,7 +623,7 @@ internal partial class Module1
     /// <summary>
     /// Throws std::out_of_range and never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ThrowOutOfRange", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowOutOfRange(sbyte* p0);
@@ -630,7 +631,7 @@ internal partial class Module1
     /// <summary>
     /// Throws std::bad_alloc and never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ThrowBadAlloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ThrowBadAlloc();
@@ -639,7 +640,7 @@ internal partial class Module1
     /// Adds p1 to the stream state. If the new state matches the exceptions mask, ios_base::failure
     /// is thrown; a true p2 rethrows the exception currently being handled instead.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosSetState", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void IosSetState(std.basic_ios* p0, int p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
@@ -647,7 +648,7 @@ internal partial class Module1
     /// <summary>
     /// Syncs the stream buffer, and a failed sync sets badbit. p0 is returned.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "OstreamFlush", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_ostream* OstreamFlush(std.basic_ostream* p0);
@@ -656,7 +657,7 @@ internal partial class Module1
     /// A tied stream is flushed before each input on this stream. The result is null when no stream
     /// is tied.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosTie", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.basic_ostream* IosTie(std.basic_ios* p0);
@@ -665,7 +666,7 @@ internal partial class Module1
     /// Same rules as atol: "42abc" gives 42, and text without a number gives 0 with no error
     /// report.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "atoi", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int atoi(sbyte* p0);
@@ -674,7 +675,7 @@ internal partial class Module1
     /// Case-insensitive, using the current locale's case rules. Only the sign of the result is
     /// defined.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_wcsicmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsicmp(char* p0, char* p1);
@@ -685,7 +686,7 @@ internal partial class Module1
     /// ERANGE means p2 was too small. This reads the C runtime's copy of the environment, which
     /// SetEnvironmentVariable does not update.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "getenv_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int getenv_s(uint* p0, sbyte* p1, uint p2, sbyte* p3);
@@ -695,12 +696,12 @@ internal partial class Module1
     /// otherwise it is the length without it. Where short names are disabled, the long name comes
     /// back unchanged.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetShortPathNameA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetShortPathNameA(sbyte* p0, sbyte* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_stricmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _stricmp(sbyte* p0, sbyte* p1);
@@ -710,7 +711,7 @@ internal partial class Module1
     /// negative and must go through byte first; for example, (sbyte)-23 becomes 233. The result
     /// depends on the current C locale.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "isalpha", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int isalpha(int p0);
@@ -719,7 +720,7 @@ internal partial class Module1
     /// The size comes before the buffer, the reverse of most calls here. The path ends with a
     /// backslash. A result larger than p0 is the size needed including the null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetTempPathA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetTempPathA(uint p0, sbyte* p1);
@@ -728,7 +729,7 @@ internal partial class Module1
     /// Same size rule as GetTempPathA. The current folder is process-wide, so another thread can
     /// change it between two calls.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetCurrentDirectoryA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetCurrentDirectoryA(uint p0, sbyte* p1);
@@ -738,7 +739,7 @@ internal partial class Module1
     /// file (6,442,450,944 bytes) gives 2,147,483,648 with *p1 = 1. With p1 null, sizes of 4 GiB or
     /// more cannot be told apart from failure.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetFileSize", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetFileSize(void* p0, uint* p1);
@@ -747,22 +748,22 @@ internal partial class Module1
     /// U2 marshals the character as 16 bits. Searching for the null character returns a pointer to
     /// the terminator, not null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "wcschr", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* wcschr(char* p0, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)] char p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "wcsstr", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe char* wcsstr(char* p0, char* p1);
+    internal static extern unsafe char* dik(char* p0, char* p1);
 
     /// <summary>
     /// Converts in place. p1 is the buffer size in characters including the null. With no
     /// terminator inside p1 characters the call returns EINVAL through the invalid-parameter
     /// handler, which by default ends the process.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_wcsupr_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsupr_s(char* p0, uint p1);
@@ -770,7 +771,7 @@ internal partial class Module1
     /// <summary>
     /// Same size and terminator rule as _wcsupr_s.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_wcslwr_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcslwr_s(char* p0, uint p1);
@@ -780,12 +781,12 @@ internal partial class Module1
     /// gives 4. With an explicit length, no terminator is written. p5 = 0 returns the size needed.
     /// A result of 0 means failure, including a buffer that is too small.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "MultiByteToWideChar", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_wcsnicmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsnicmp(char* p0, char* p1, uint p2);
@@ -795,7 +796,7 @@ internal partial class Module1
     /// non-null; embedded nulls are kept. The length prefix is in bytes, so 5 characters store 10.
     /// Returns null when out of memory; the result is freed with SysFreeString.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SysAllocStringLen", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* SysAllocStringLen(char* p0, uint p1);
@@ -804,7 +805,7 @@ internal partial class Module1
     /// True only when no state bit is set, eofbit included. After reading the last value of a
     /// stream, eof is set and this returns false although the value read is valid.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosGood", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -813,7 +814,7 @@ internal partial class Module1
     /// <summary>
     /// True when failbit or badbit is set; eofbit alone does not count.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "IosFail", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -825,7 +826,7 @@ internal partial class Module1
     /// returns LONG_MAX or LONG_MIN with errno set to ERANGE; long is 32 bits on Windows, which is
     /// why the result fits an int.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strtol", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strtol(sbyte* p0, sbyte** p1, int p2);
@@ -833,28 +834,28 @@ internal partial class Module1
     /// <summary>
     /// Same argument rule as isalpha: pass EOF or 0 to 255, never a negative sbyte that is not EOF.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "isalnum", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int isalnum(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strstr", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* strstr(sbyte* p0, sbyte* p1);
+    internal static extern unsafe sbyte* dil(sbyte* p0, sbyte* p1);
 
     /// <summary>
     /// p1 is converted to char. Searching for 0 returns a pointer to the terminator.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strchr", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* strchr(sbyte* p0, int p1);
+    internal static extern unsafe sbyte* dim(sbyte* p0, int p1);
 
     /// <summary>
     /// Same rule as _wcsupr_s, with p1 counted in bytes.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_strlwr_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _strlwr_s(sbyte* p0, uint p1);
@@ -862,7 +863,7 @@ internal partial class Module1
     /// <summary>
     /// Same rule as _wcsupr_s, with p1 counted in bytes.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_strupr_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _strupr_s(sbyte* p0, uint p1);
@@ -871,7 +872,7 @@ internal partial class Module1
     /// Returns p1 when no null occurs in the first p1 bytes. A result equal to p1 therefore means
     /// either unterminated or exactly p1 long.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strnlen", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint strnlen(sbyte* p0, uint p1);
@@ -881,27 +882,27 @@ internal partial class Module1
     /// size needed without writing. For UTF-8 (code page 65001), p6 and p7 must be null or the call
     /// fails. One UTF-16 unit can need up to three bytes: "é" takes two.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "WideCharToMultiByte", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssUtf8Decode", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssUtf8Decode(char* p0, int p1, sbyte* p2, int p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssUtf8Encode", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssUtf8Encode(sbyte* p0, int p1, char* p2, int p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strncmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strncmp(sbyte* p0, sbyte* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_strnicmp", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _strnicmp(sbyte* p0, sbyte* p1, uint p2);
@@ -911,7 +912,7 @@ internal partial class Module1
     /// 21 bytes in radix 10 ("-9223372036854775808" is 20 characters) and 65 in radix 2. A buffer
     /// that is too small returns ERANGE and calls the invalid-parameter handler.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_i64toa_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _i64toa_s(long p0, sbyte* p1, uint p2, int p3);
@@ -920,7 +921,7 @@ internal partial class Module1
     /// The largest value, 18446744073709551615, is 20 digits, so radix 10 needs 21 bytes; radix 2
     /// needs 65.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_ui64toa_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _ui64toa_s(ulong p0, sbyte* p1, uint p2, int p3);
@@ -928,7 +929,7 @@ internal partial class Module1
     /// <summary>
     /// The largest value, 4294967295, needs 11 bytes in radix 10 and 33 in radix 2.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_ultoa_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _ultoa_s(uint p0, sbyte* p1, uint p2, int p3);
@@ -938,7 +939,7 @@ internal partial class Module1
     /// 32-bit two's complement, so -1 in radix 16 gives "ffffffff". The widest radix-10 result,
     /// -2147483648, needs 12 bytes with the null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_itoa_s", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _itoa_s(int p0, sbyte* p1, uint p2, int p3);
@@ -946,7 +947,7 @@ internal partial class Module1
     /// <summary>
     /// Finds the last occurrence. As with strchr, searching for 0 returns the terminator.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "strrchr", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* strrchr(sbyte* p0, int p1);
@@ -955,12 +956,12 @@ internal partial class Module1
     /// Same argument rule as isalpha. In the C locale this is true for space, tab, newline,
     /// vertical tab, form feed and carriage return.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("libc", EntryPoint = "isspace", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int isspace(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_Free(void* p0);
@@ -970,7 +971,7 @@ internal partial class Module1
     /// count reaches 0. Example: a thread suspended twice returns 2 on the first call and stays
     /// suspended, then returns 1 on the second and starts running.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ResumeThread", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint ResumeThread(void* p0);
@@ -978,7 +979,7 @@ internal partial class Module1
     /// <summary>
     /// Nonzero means success. p1 is relative to the process priority class.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "SetThreadPriority", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetThreadPriority(void* p0, int p1);
@@ -987,192 +988,192 @@ internal partial class Module1
     /// Ends the calling thread with exit code p0 and never returns. Destructors of objects on that
     /// thread's stack do not run, and the thread handle still needs CloseHandle.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_endthreadex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _endthreadex(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssListIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssListIndex(dtsListIndexJob* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssConvertPath2", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssConvertPath2(dtsConvertPathRequest* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_MakeReport", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_MakeReport(void* p0, dtsSearchReportJob* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_UrlEncodeItem2", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_UrlEncodeItem2(void* p0, int p1, int p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssConvertFile2", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssConvertFile2(dtsFileConvertJob2* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssDoIndexJob", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssDoIndexJob(dtsIndexJob* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssVerifyIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssVerifyIndex(dtsIndexVerifyJob* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssMergeIndexes", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssMergeIndexes(dtsIndexMergeJob* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssDoSearchJob", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssDoSearchJob(dtsSearchJob* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_AddIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSF_AddIndex(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Alloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSF_Alloc();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssIntArrayGetLength", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssIntArrayGetLength(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssIntArrayGetItems", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssIntArrayGetItems(void* p0, int* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssIntArrayDelete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssIntArrayDelete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetSelections", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_GetSelections(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetDocInfoStrings", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_GetDocInfoStrings(void* p0, int p1, sbyte* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetDocInfo", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_GetDocInfo(void* p0, int p1, dtsSearchResultsItem* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssStringGetLength", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssStringGetLength(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssStringGetText", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtssStringGetText(void* p0, sbyte* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssStringDelete", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssStringDelete(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_MakePdfWebHighlightFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_MakePdfWebHighlightFile(void* p0, int p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_Copy", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_Copy(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetCounts", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_GetCounts(void* p0, int* p1, int* p2, int* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetSearchFlags", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_GetSearchFlags(void* p0, int* p1, int* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_GetSearchRequest", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_GetSearchRequest(void* p0, sbyte* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_Free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_Free(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_Sort", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_Sort(void* p0, int p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_Alloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_Alloc(int p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssSetOptions", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssSetOptions(dtsOptions* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssGetOptions", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssGetOptions(dtsOptions* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_Free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsIndexCache_Free(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_Alloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsIndexCache_Alloc(int p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_GetOpenIndexes", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsIndexCache_GetOpenIndexes(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_CloseIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsIndexCache_CloseIndex(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_SetOptions", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsIndexCache_SetOptions(void* p0, dtsIndexCacheOptions* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsIndexCache_GetStatus", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsIndexCache_GetStatus(void* p0, dtsIndexCacheStatus* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssGetIndexInfo", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssGetIndexInfo(sbyte* p0, dtsIndexInfo* p1, short* p2);
@@ -1181,7 +1182,7 @@ internal partial class Module1
     /// Call only when no thread owns or waits on the section. The section must be initialized again
     /// before any reuse.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "DeleteCriticalSection", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
@@ -1189,152 +1190,152 @@ internal partial class Module1
     /// <summary>
     /// Must run once before the first enter. Initializing a section that is in use corrupts it.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "InitializeCriticalSection", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_GetIndexPath", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSF_GetIndexPath(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_GetItems", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSF_GetItems(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Write", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSF_Write(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Read", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSF_Read(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Equals", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSF_Equals(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Or", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_Or(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_AndNot", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_AndNot(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_And", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_And(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_SelectItemsBySearch", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_SelectItemsBySearch(void* p0, int p1, dtsSearchJob* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_SetSelections", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_SetSelections(void* p0, int p1, uint* p2, uint p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_SelectItems", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_SelectItems(void* p0, int p1, uint p2, uint p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_SelectNone", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_SelectNone(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_SelectAll", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSF_SelectAll(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_Copy", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSF_Copy(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSF_GetIndexCount", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSF_GetIndexCount(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_UnionWith", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_UnionWith(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_IntersectionOf", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_IntersectionOf(void* p0, void* p1, void* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssMapHitsInFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssMapHitsInFile(dtsMapHitsJob* p0, dtsSearchResultsItem* p1, short* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_MakePdfHighlightFile", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_MakePdfHighlightFile(void* p0, int p1, sbyte* p2, sbyte* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_UrlEncodeItem", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_UrlEncodeItem(void* p0, int p1, sbyte* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_UrlDecodeItem", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_UrlDecodeItem(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_SerializeAsXml", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsSR_SerializeAsXml(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_SerializeFromXml", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_SerializeFromXml(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_SetSortKey", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsSR_SetSortKey(void* p0, int p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_AddItems", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_AddItems(void* p0, sbyte* p1, int p2, int* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsSR_AddItem", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsSR_AddItem(void* p0, sbyte* p1, int p2, int p3, int* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssDebugLogEx", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssDebugLogEx(sbyte* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssInstallCrashDiagnostics", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssInstallCrashDiagnostics(dtsCrashHandlerInfo* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssVersionEx", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssVersionEx(dtsVersionInfo* p0);
@@ -1342,32 +1343,32 @@ internal partial class Module1
     /// <summary>
     /// Shows nothing unless a debugger is attached. p0 must be null-terminated.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "OutputDebugStringA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void OutputDebugStringA(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtssAddToLog", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtssAddToLog(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsJO_GetOptions", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsJO_GetOptions(void* p0, dtsOptions* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsJO_Create", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsJO_Create(dtsOptions* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsJO_Free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsJO_Free(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__ExceptionPtrCopy", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
@@ -1377,22 +1378,22 @@ internal partial class Module1
     /// stays held until DestroyLockit on the same object. That call must come on the same thread
     /// and on every path, including one left by an exception.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "ConstructLockit", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std._Lockit* ConstructLockit(std._Lockit* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "DestroyLockit", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroyLockit(std._Lockit* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "WinerrorMap", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* WinerrorMap(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "RegCloseKey", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegCloseKey(HKEY__* p0);
@@ -1403,7 +1404,7 @@ internal partial class Module1
     /// ERROR_MORE_DATA (234) means the buffer was too small, and *p5 then holds the size needed.
     /// String data may lack a terminating null, so a caller must reserve a byte and add one.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "RegQueryValueExA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegQueryValueExA(HKEY__* p0, sbyte* p1, uint* p2, uint* p3, byte* p4, uint* p5);
@@ -1413,7 +1414,7 @@ internal partial class Module1
     /// *p4 must be closed with RegCloseKey. A 32-bit process on 64-bit Windows is redirected for
     /// parts of HKLM\Software unless p3 includes KEY_WOW64_64KEY.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "RegOpenKeyExA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegOpenKeyExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, HKEY__** p4);
@@ -1422,7 +1423,7 @@ internal partial class Module1
     /// Adds no reference to the module, so its result must never go to FreeLibrary. A null p0
     /// returns the process executable. A module that is not loaded gives null.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "GetModuleHandleA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HINSTANCE__* GetModuleHandleA(sbyte* p0);
@@ -1430,7 +1431,7 @@ internal partial class Module1
     /// <summary>
     /// Call once for each successful LoadLibraryA, never for a GetModuleHandleA result.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "FreeLibrary", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FreeLibrary(HINSTANCE__* p0);
@@ -1440,27 +1441,27 @@ internal partial class Module1
     /// FreeLibrary calls. Returns null on failure. Must not be called while the loader lock is
     /// held, as from DllMain.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "LoadLibraryA", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HINSTANCE__* LoadLibraryA(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_SetFlags", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_SetFlags(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_GetField", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_GetField(void* p0, int p1, sbyte* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_GetWord2", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_GetWord2(void* p0, int p1, sbyte* p2, int p3, int* p4, int* p5);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_Free", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_Free(void* p0);
@@ -1468,58 +1469,58 @@ internal partial class Module1
     /// <summary>
     /// The return is a one-byte bool, hence U1, as with UncaughtException.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_Sort", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe bool dtsWLB_Sort(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_ListFields", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_ListFields(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_SetSearchFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_SetSearchFilter(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_ListFieldValues", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_ListFieldValues(void* p0, sbyte* p1, sbyte* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_ListMatchingWords", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_ListMatchingWords(void* p0, sbyte* p1, int p2, int p3, int p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_GetCount", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsWLB_GetCount(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_ListWords", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_ListWords(void* p0, sbyte* p1, int p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_CloseIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void dtsWLB_CloseIndex(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_GetLastError", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsWLB_GetLastError(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_OpenIndex", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int dtsWLB_OpenIndex(void* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("dten600", EntryPoint = "dtsWLB_Alloc", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* dtsWLB_Alloc();
@@ -1531,7 +1532,7 @@ internal partial class Module1
     /// <summary>
     /// Reports runtime error p0 and ends the process; it never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_amsg_exit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _amsg_exit(int p0);
@@ -1549,12 +1550,12 @@ internal partial class Module1
     /// Runs atexit functions and static destructors and flushes streams, but leaves the process
     /// running. After it, C runtime state cannot be relied on.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "_cexit", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "__FrameUnwindFilter", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -1562,7 +1563,7 @@ internal partial class Module1
     /// <summary>
     /// Calls the installed terminate handler, which by default aborts. It never returns.
     /// </summary>
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [System.Runtime.InteropServices.DllImport("win32", EntryPoint = "terminate", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();

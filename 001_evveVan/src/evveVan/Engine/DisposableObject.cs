@@ -6,7 +6,7 @@ namespace evveVan.Engine
     /// Base class for objects that hold managed and unmanaged
     /// resources. Each kind of resource is released only once.
     /// </summary>
-    public class DisposableObject : IDisposable
+    public partial class DisposableObject : IDisposable
     {
         #region Members
         private bool m_bDisposedManaged;

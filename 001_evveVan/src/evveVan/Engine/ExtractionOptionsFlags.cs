@@ -10,6 +10,10 @@ namespace evveVan.Engine
     public enum ExtractionOptionsFlags : int
     {
         /// <summary>
+        /// No extraction options.
+        /// </summary>
+        dtsoNone = 0,
+        /// <summary>
         /// Pass this flag to cause the extraction of images.
         /// </summary>
         dtsExoExtractImages = 1,

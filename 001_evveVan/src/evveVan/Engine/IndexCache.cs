@@ -24,7 +24,7 @@ namespace evveVan.Engine
             {
                 // 1u is passed as the delete flag to the native destructor; the pointer is cleared
                 // afterward so it is freed only once.
-                Module1.dtsIndexCache_delete(cache, 1u);
+                Module1.DeleteIndexCache(cache, 1u);
                 pCache = null;
             }
         }

@@ -12,7 +12,7 @@ namespace evveVan.Engine
     /// <example>
     /// See examples under the <see cref="Index.CreateJob">Index.CreateJob method.</see>
     /// </example>
-    public class IndexJob : NetJobBase
+    public partial class IndexJob : NetJobBase
     {
         /// <summary>
         /// Releases references to objects.

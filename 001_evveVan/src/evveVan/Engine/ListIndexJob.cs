@@ -2,7 +2,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices; 
  
 namespace evveVan.Engine {
-  public class ListIndexJob : NetJobBase {
+  public partial class ListIndexJob : NetJobBase {
     private string m_indexPath; 
     private string m_outputFile; 
     private string m_outputString; 

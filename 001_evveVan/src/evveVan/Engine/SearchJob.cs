@@ -25,7 +25,7 @@ namespace evveVan.Engine
     /// the evveVan commands for an unrestricted search, and construct the SearchJob request by combining user input with 
     /// other filtering information that you know to be true at all times.</p>
     /// </remarks>
-    public class SearchJob : NetJobBase
+    public partial class SearchJob : NetJobBase
     {
         /// <summary>
         /// The list of indexes being searched. This property is in the form of a string-collection object.
@@ -382,7 +382,7 @@ namespace evveVan.Engine
                 if (handle != 0)
                 {
                     *(uint*)filter = 0;
-                    Module1.dtsSF_Free(handle);
+                    Module1.dtsSF_Free((void*)handle);
                 }
                 Module1.delete((void*)filter);
                 m_searchFilter = null;

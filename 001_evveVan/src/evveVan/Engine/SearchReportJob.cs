@@ -308,7 +308,7 @@ namespace evveVan.Engine
             DSearchReportJob* job = m_job;
             if (job != null)
             {
-                Module1.cds(job);
+                Module1.SelectAllItems(job);
             }
         }
 
@@ -335,7 +335,7 @@ namespace evveVan.Engine
             DSearchReportJob* job = m_job;
             if (job != null)
             {
-                Module1.cdu(job, iFirstItem, iLastItem);
+                Module1.SelectItems(job, iFirstItem, iLastItem);
             }
         }
 

@@ -56,7 +56,7 @@ namespace evveVan.Engine
             // Uses whichever document is current, so GetNthDoc must be called first to choose the
             // document.
             DSearchResults* pr = m_results;
-            Module1.dtsSR_MakePdfHighlightFile(pr->getHandle(), pr->iCurrentDoc, 0, 0);
+            Module1.dtsSR_MakePdfHighlightFile(pr->getHandle(), pr->iCurrentDoc, null, null);
         }
         /// <summary>
         /// Retrieve search results.
@@ -90,7 +90,7 @@ namespace evveVan.Engine
 				m_currentItem = null; // flush saved info
 			// A negative native return means the seek failed; any zero or positive value counts as
 			// success.
-			return (Module1.dtsSR_seekDoc(pr, iDoc) >= 0);
+			return (Module1.SearchResultsAt(pr, iDoc) >= 0);
         }
         #endregion
         #region Properties
@@ -143,7 +143,7 @@ namespace evveVan.Engine
                 dtsSearchResults* pr = (dtsSearchResults*)m_results;
                 // Seeking to document 0 fills in the totals but also moves the current document,
                 // so reading this resets the GetNthDoc position.
-                Module1.dtsSR_seekDoc((DSearchResults*)pr, 0);
+                Module1.SearchResultsAt((DSearchResults*)pr, 0);
                 return pr->iTotalHits;
             }
         }
@@ -201,7 +201,7 @@ namespace evveVan.Engine
                 dtsSearchResults* pr = (dtsSearchResults*)m_results;
                 // Same side effect as TotalHitCount: reading Count moves the current document to
                 // 0.
-                Module1.dtsSR_seekDoc((DSearchResults*)pr, 0);
+                Module1.SearchResultsAt((DSearchResults*)pr, 0);
                 return pr->iItemCount;
             }
         }

@@ -42,7 +42,7 @@ namespace evveVan.Engine
             uint localimplementedPointer = (uint)(*(int*)this.m_searchFilter);
             if (0 != localimplementedPointer)
             {
-                Module1.dtsSF_SelectAll (localimplementedPointer, whichIndex);
+                Module1.dtsSF_SelectAll ((void*)localimplementedPointer, whichIndex);
 			}
             }
 
@@ -55,7 +55,7 @@ namespace evveVan.Engine
             uint localimplementedPointer = (uint)(*(int*)this.m_searchFilter);
             if (0 != localimplementedPointer)
             {
-                Module1.dtsSF_SelectNone (localimplementedPointer, whichIndex);
+                Module1.dtsSF_SelectNone ((void*)localimplementedPointer, whichIndex);
 			}
             }
 
@@ -74,7 +74,7 @@ namespace evveVan.Engine
             {
                 // The item range is passed as unsigned, so a negative firstItem or lastItem
                 // becomes a very large item number.
-                Module1.dtsSF_SelectItems(localimplementedPointer, whichIndex, (uint)firstItem, (uint)lastItem, isSelected ? 1 : 0);
+                Module1.dtsSF_SelectItems((void*)localimplementedPointer, whichIndex, (uint)firstItem, (uint)lastItem, isSelected ? 1 : 0);
 			}
             }
 
@@ -88,7 +88,7 @@ namespace evveVan.Engine
         unsafe public void And(SearchFilter other)
         {
             // The result replaces this filter's selections; other is only read.
-            Module1.dtsSF_And(*(int*)this.m_searchFilter, *(int*)other.m_searchFilter);
+            Module1.dtsSF_And((void*)*(int*)this.m_searchFilter, (void*)*(int*)other.m_searchFilter);
 		}
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace evveVan.Engine
         /// <param name="other">A filter to perform the AND operations with</param>
         unsafe public void AndNot(SearchFilter other)
         {
-            Module1.dtsSF_AndNot(*(int*)this.m_searchFilter, *(int*)other.m_searchFilter);
+            Module1.dtsSF_AndNot((void*)*(int*)this.m_searchFilter, (void*)*(int*)other.m_searchFilter);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace evveVan.Engine
         /// <param name="other">A filter to perform the OR operations with</param>
         unsafe public void Or(SearchFilter other)
         {
-            Module1.dtsSF_Or(*(int*)this.m_searchFilter, *(int*)other.m_searchFilter);
+            Module1.dtsSF_Or((void*)*(int*)this.m_searchFilter, (void*)*(int*)other.m_searchFilter);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace evveVan.Engine
             dtsSearchFilter* implementedOther = other.m_searchFilter;
 
             // The engine returns nonzero when the two filters match.
-            return (0 != Module1.dtsSF_Equals(*(int*)this.m_searchFilter, *(int*)implementedOther)) ? true : false;
+            return (0 != Module1.dtsSF_Equals((void*)*(int*)this.m_searchFilter, (void*)*(int*)implementedOther)) ? true : false;
         }
         
         /// <summary>
@@ -135,7 +135,7 @@ namespace evveVan.Engine
                 dtsSearchFilter* localImplementedPointer = this.m_searchFilter;
                 // A disposed or freed filter reports zero indexes instead of reading through a
                 // null pointer.
-                return null == localImplementedPointer ? 0 : Module1.dtsSF_GetIndexCount(*(int*)localImplementedPointer);
+                return null == localImplementedPointer ? 0 : Module1.dtsSF_GetIndexCount((void*)*(int*)localImplementedPointer);
             }
         }
 
@@ -161,7 +161,7 @@ namespace evveVan.Engine
             int _intArrayLength, loopCount ;
 
             int* localImplementedPointer = null ;
-            void* val = Module1.dtsSF_GetItems(*(int*)this.m_searchFilter, whichIndex);
+            void* val = Module1.dtsSF_GetItems((void*)*(int*)this.m_searchFilter, whichIndex);
             
             //validate the length of the item array returned from the API
             _intArrayLength = Module1.dtssIntArrayGetLength(val);
@@ -222,7 +222,7 @@ namespace evveVan.Engine
                 {
                     uint localimplementedPointer2 = localimplementedPointer;
                     *(int*)localImplementedPointer = 0;
-                    Module1.dtsSF_Free(localimplementedPointer2);
+                    Module1.dtsSF_Free((void*)localimplementedPointer2);
                 }
                 Module1.delete((void*)localImplementedPointer);
                 // Nulling the pointer makes a later Dispose or free call a no-op.
@@ -254,7 +254,7 @@ namespace evveVan.Engine
                     {
                         uint localimplementedPointer2 = localimplementedPointer;
                         *(int*)localImplementedPointer = 0;
-                        Module1.dtsSF_Free(localimplementedPointer2);
+                        Module1.dtsSF_Free((void*)localimplementedPointer2);
                     }
                     Module1.delete((void*)localImplementedPointer);
                 }

@@ -8,7 +8,7 @@ namespace evveVan.Engine
     /// Server releases nothing unmanaged itself; disposing only reports the deletion to
     /// ApiObjectCounter, so a finalizer-only path never decrements the counter.
     /// </summary>
-    public class Server : IDisposable
+    public partial class Server : IDisposable
     {
         #region Members
         private int m_majorVersion;

@@ -106,7 +106,7 @@ namespace evveVan.Engine
             if (m_fOpen)
             {
                 dtsWordListBuilder* builder = m_builder;
-                Module1.dtsWLB_CloseIndex(*(int*)builder);
+                Module1.dtsWLB_CloseIndex((void*)*(int*)builder);
                 *(sbyte*)((byte*)builder + 4) = 0;
             }
             m_fOpen = false;
@@ -171,7 +171,7 @@ namespace evveVan.Engine
             // beforeList pushes changed flags before listing. The count returned is the value left
             // by afterList.
             beforeList();
-            Module1.dtsWLB_ListFields(*(int*)m_builder, -1);
+            Module1.dtsWLB_ListFields((void*)*(int*)m_builder, -1);
             afterList();
             return count;
         }
@@ -198,7 +198,7 @@ namespace evveVan.Engine
         public unsafe bool Sort(SortFlags flags)
         {
             // The SortFlags value is passed to the native sort as its plain int.
-            return Module1.dtsWLB_Sort(*(int*)m_builder, (int)flags);
+            return Module1.dtsWLB_Sort((void*)*(int*)m_builder, (int)flags);
         }
 
         protected unsafe void beforeList()
@@ -208,7 +208,7 @@ namespace evveVan.Engine
             WordListBuilderFlags localFlags = this.flags;
             if (m_lastFlags != localFlags)
             {
-                Module1.dtsWLB_SetFlags(*(int*)m_builder, (int)localFlags);
+                Module1.dtsWLB_SetFlags((void*)*(int*)m_builder, (int)localFlags);
                 m_lastFlags = this.flags;
             }
         }
@@ -223,7 +223,7 @@ namespace evveVan.Engine
             if (builder != null)
             {
                 m_builder = null;
-                Module1.dtsWLB_Free(*(int*)builder);
+                Module1.dtsWLB_Free((void*)*(int*)builder);
                 Module1.delete((void*)builder);
             }
         }
@@ -244,7 +244,7 @@ namespace evveVan.Engine
                     void* filterHandle = (void*)*(int*)filterImpl;
                     if (filterHandle != null)
                     {
-                        Module1.dtsWLB_SetSearchFilter(*(int*)m_builder, filterHandle);
+                        Module1.dtsWLB_SetSearchFilter((void*)*(int*)m_builder, filterHandle);
                     }
                 }
             }

@@ -1,0 +1,682 @@
+// Module1: string, string-set, map and wide-string helpers that the other parts of Module1 call.
+// Addresses live in 4-byte slots, as in the rest of Module1.
+internal partial class Module1
+{
+    internal static unsafe sbyte* strend(sbyte* s)
+    {
+        while (*s != 0)
+            s++;
+        return s;
+    }
+
+    internal static unsafe char* strend(char* s)
+    {
+        while (*s != 0)
+            s++;
+        return s;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool Ascii_IsSpaceTabNewlineEtc(sbyte c)
+    {
+        return c == 32 || (c >= 9 && c <= 13);
+    }
+
+    /// <summary>
+    /// Makes room for at least n bytes plus the terminator, keeping the text.
+    /// </summary>
+    internal static unsafe void StringReserve(DString* self, int n)
+    {
+        if (n <= self->MaxLength && self->ValueSlot != 0)
+            return;
+        int size = self->MaxLength * 2 > n ? self->MaxLength * 2 : n;
+        if (size < 15)
+            size = 15;
+        sbyte* buf = (sbyte*)NewArray((uint)(size + 1));
+        int len = self->ValueSlot != 0 ? self->Length : 0;
+        if (len > 0)
+            memmove(buf, self->Value, (uint)len);
+        buf[len] = 0;
+        if (self->ValueSlot != 0 && self->Owns != 0)
+            DeleteArray(self->Value);
+        self->ValueSlot = (int)buf;
+        self->Owns = 1;
+        self->MaxLength = size;
+        self->Length = len;
+    }
+
+    internal static unsafe void avu(DString* self, sbyte* source, int bytes)
+    {
+        if (source == null || bytes <= 0)
+        {
+            StringReserve(self, self->Length);
+            return;
+        }
+        StringReserve(self, self->Length + bytes);
+        memmove(self->Value + self->Length, source, (uint)bytes);
+        self->Length += bytes;
+        self->Value[self->Length] = 0;
+    }
+
+    internal static unsafe DString* avw(DString* self, int v)
+    {
+        sbyte* buf = stackalloc sbyte[16];
+        int n = FormatDecimal(v, buf);
+        avu(self, buf, n);
+        return self;
+    }
+
+    internal static unsafe int FormatDecimal(long v, sbyte* buf)
+    {
+        ulong u = v < 0 ? (ulong)(-v) : (ulong)v;
+        sbyte* tmp = stackalloc sbyte[24];
+        int n = 0;
+        do
+        {
+            tmp[n++] = (sbyte)('0' + (int)(u % 10));
+            u /= 10;
+        }
+        while (u != 0);
+        int len = 0;
+        if (v < 0)
+            buf[len++] = (sbyte)'-';
+        while (n > 0)
+            buf[len++] = tmp[--n];
+        buf[len] = 0;
+        return len;
+    }
+
+    internal static unsafe void ayp(DString* self, sbyte c)
+    {
+        avu(self, &c, 1);
+    }
+
+    internal static unsafe void but(DString* self, sbyte c)
+    {
+        ayp(self, c);
+    }
+
+    internal static unsafe DString* bhh(DString* self, sbyte* s)
+    {
+        if (s != null && self->ValueSlot == (int)s)
+            return self;
+        bhs(self, 0);
+        if (s != null)
+            avu(self, s, (int)(strend(s) - s));
+        return self;
+    }
+
+    internal static unsafe void bhi(DString* self, DString* other)
+    {
+        bhs(self, 0);
+        if (other->ValueSlot != 0)
+            avu(self, other->Value, other->Length);
+    }
+
+    internal static unsafe void bhs(DString* self, int n)
+    {
+        if (self->ValueSlot == 0)
+            return;
+        if (n < 0)
+            n = 0;
+        if (n < self->Length)
+        {
+            self->Length = n;
+            self->Value[n] = 0;
+        }
+    }
+
+    internal static unsafe void azc(DString* self)
+    {
+        if (self->ValueSlot != 0 && self->Owns != 0)
+            DeleteArray(self->Value);
+        self->ValueSlot = 0;
+        self->Owns = 0;
+        self->Length = 0;
+        self->MaxLength = 0;
+    }
+
+    internal static unsafe void bii(DString* self, sbyte* s, int pos)
+    {
+        int n = (int)(strend(s) - s);
+        if (pos < 0 || pos > self->Length || n == 0)
+            return;
+        StringReserve(self, self->Length + n);
+        memmove(self->Value + pos + n, self->Value + pos, (uint)(self->Length - pos + 1));
+        memmove(self->Value + pos, s, (uint)n);
+        self->Length += n;
+    }
+
+    internal static unsafe void bij(DString* self, int pos, int n)
+    {
+        if (pos < 0 || pos >= self->Length || n <= 0)
+            return;
+        if (pos + n > self->Length)
+            n = self->Length - pos;
+        memmove(self->Value + pos, self->Value + pos + n, (uint)(self->Length - pos - n + 1));
+        self->Length -= n;
+    }
+
+    internal static unsafe void bik(DString* self)
+    {
+        while (self->Length > 0 && Ascii_IsSpaceTabNewlineEtc(self->Value[self->Length - 1]))
+            self->Length--;
+        if (self->ValueSlot != 0)
+            self->Value[self->Length] = 0;
+    }
+
+    /// <summary>
+    /// Trims blanks at the end, and also at the start when fLeading is set.
+    /// </summary>
+    internal static unsafe void bis(DString* self, bool fLeading)
+    {
+        bik(self);
+        if (fLeading && self->ValueSlot != 0)
+        {
+            int n = 0;
+            while (n < self->Length && Ascii_IsSpaceTabNewlineEtc(self->Value[n]))
+                n++;
+            bij(self, 0, n);
+        }
+    }
+
+    /// <summary>
+    /// Appends v with at least digits digits, padded with zeros.
+    /// </summary>
+    internal static unsafe void bji(DString* self, int v, int digits)
+    {
+        sbyte* buf = stackalloc sbyte[24];
+        int n = FormatDecimal(v, buf);
+        for (int i = n; i < digits; i++)
+            ayp(self, (sbyte)'0');
+        avu(self, buf, n);
+    }
+
+    /// <summary>
+    /// Sets the string from UTF-16 text of the given length (-1: up to the terminator), as UTF-8.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool axo(DString* self, char* text, int length)
+    {
+        bhs(self, 0);
+        if (text == null)
+            return true;
+        if (length < 0)
+            length = (int)(strend(text) - text);
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(new string(text, 0, length));
+        fixed (byte* b = bytes)
+            avu(self, (sbyte*)b, bytes.Length);
+        return true;
+    }
+
+    internal static unsafe void bcs(DString* self, char* text, int length)
+    {
+        axo(self, text, length);
+    }
+
+    /// <summary>
+    /// Text of an engine string handle; the handle stays with the caller.
+    /// </summary>
+    internal static unsafe string bje(void* hString)
+    {
+        if (hString == null)
+            return null;
+        int len = dtssStringGetLength(hString);
+        sbyte* buf = (sbyte*)NewArray((uint)(len + 1));
+        dtssStringGetText(hString, buf, len + 1);
+        string s = ToNetString(buf);
+        DeleteArray(buf);
+        return s;
+    }
+
+    internal static unsafe string bje(DString* str)
+    {
+        return ToNetString(str);
+    }
+
+    /// <summary>
+    /// Sets dest from an engine string handle, deleting the handle when fRelease is set.
+    /// </summary>
+    internal static unsafe void cik(DString* dest, void* hString, int fRelease)
+    {
+        bhs(dest, 0);
+        if (hString == null)
+            return;
+        int len = dtssStringGetLength(hString);
+        StringReserve(dest, len);
+        dtssStringGetText(hString, dest->Value, len + 1);
+        dest->Length = (int)(strend(dest->Value) - dest->Value);
+        if (fRelease != 0)
+            dtssStringDelete(hString);
+    }
+
+    internal static unsafe void bgh(DStringProperty* self)
+    {
+        self->CachedSlot = self->Str.ValueSlot;
+    }
+
+    internal static unsafe void bgi(DStringProperty* self, sbyte* s)
+    {
+        bhh((DString*)self, s);
+        bgh(self);
+    }
+
+    internal static unsafe void cfx(DStringProperty* self, sbyte* s)
+    {
+        bgi(self, s);
+    }
+
+    internal static unsafe void cng(DStringProperty* self, char* ws)
+    {
+        axo((DString*)self, ws, -1);
+        bgh(self);
+    }
+
+    // ---- DStringSet: strings one after another in p, each NUL-terminated, then a final NUL.
+
+    internal static unsafe void bmg(DStringSet* self)
+    {
+        self->NumElements = 0;
+        self->BytesAllocated = 0;
+        self->PSlot = 0;
+        self->BytesUsed = 0;
+    }
+
+    internal static unsafe void bnd(DStringSet* self)
+    {
+        bne(self);
+        self->NumElements = 0;
+        self->BytesAllocated = 0;
+        self->BytesUsed = 0;
+    }
+
+    internal static unsafe void SetReserve(DStringSet* self, int bytes)
+    {
+        if (bytes + 1 <= self->BytesAllocated)
+            return;
+        int size = self->BytesAllocated * 2 > bytes + 1 ? self->BytesAllocated * 2 : bytes + 64;
+        sbyte* buf = (sbyte*)NewArray((uint)size);
+        if (self->BytesUsed > 0)
+            memmove(buf, self->p, (uint)self->BytesUsed);
+        buf[self->BytesUsed] = 0;
+        bne(self);
+        self->p = buf;
+        self->BytesAllocated = size;
+    }
+
+    internal static unsafe void ayo(DStringSet* self, sbyte* s, int len)
+    {
+        if (s == null)
+            len = 0;
+        else if (len < 0)
+            len = (int)(strend(s) - s);
+        SetReserve(self, self->BytesUsed + len + 1);
+        if (len > 0)
+            memmove(self->p + self->BytesUsed, s, (uint)len);
+        self->BytesUsed += len;
+        self->p[self->BytesUsed++] = 0;
+        self->p[self->BytesUsed] = 0;
+        self->NumElements++;
+    }
+
+    internal static unsafe void ayo(DStringSet* self, int v)
+    {
+        sbyte* buf = stackalloc sbyte[16];
+        ayo(self, buf, FormatDecimal(v, buf));
+    }
+
+    internal static unsafe sbyte* bnq(DStringSet* self, int i)
+    {
+        if (i < 0 || i >= self->NumElements)
+            return null;
+        sbyte* s = self->p;
+        while (i-- > 0)
+            s = strend(s) + 1;
+        return s;
+    }
+
+    internal static unsafe int bnj(DStringSet* self, sbyte* s)
+    {
+        for (int ix = 0; ix < self->NumElements; ix++)
+        {
+            if (_stricmp(s, bnq(self, ix)) == 0)
+                return ix;
+        }
+        return -1;
+    }
+
+    internal static unsafe void bnn(DStringSet* self, int i)
+    {
+        sbyte* s = bnq(self, i);
+        if (s == null)
+            return;
+        int n = (int)(strend(s) - s) + 1;
+        sbyte* end = self->p + self->BytesUsed;
+        memmove(s, s + n, (uint)(end - (s + n) + 1));
+        self->BytesUsed -= n;
+        self->NumElements--;
+    }
+
+    /// <summary>
+    /// Loads the set from a buffer of NUL-terminated strings; len -1 means the buffer ends with an
+    /// empty string (a double NUL).
+    /// </summary>
+    internal static unsafe void bmw(DStringSet* self, sbyte* buf, int len)
+    {
+        self->NumElements = 0;
+        self->BytesUsed = 0;
+        if (self->PSlot != 0)
+            self->p[0] = 0;
+        if (buf == null)
+            return;
+        if (len < 0)
+            len = bmx(buf) - 1;
+        sbyte* s = buf;
+        while (s < buf + len && *s != 0)
+        {
+            sbyte* e = s;
+            while (e < buf + len && *e != 0)
+                e++;
+            ayo(self, s, (int)(e - s));
+            s = e + 1;
+        }
+    }
+
+    internal static unsafe void bmw(DStringSet* self, int buf, int len)
+    {
+        bmw(self, (sbyte*)buf, len);
+    }
+
+    internal static unsafe void bmh(DStringSet* self, DStringSet* other)
+    {
+        if (self == other)
+            return;
+        bmw(self, other->p, other->BytesUsed);
+    }
+
+    internal static unsafe int avm(DStringSetProperty* self, sbyte* s, int fCheckUnique)
+    {
+        DStringSet* set = (DStringSet*)self;
+        if (fCheckUnique != 0)
+        {
+            int ix = bnj(set, s);
+            if (ix >= 0)
+                return ix;
+        }
+        ayo(set, s, -1);
+        return set->NumElements - 1;
+    }
+
+    // ---- DStringMap: pairs in the set at +48, name pointers in the dk table at +0.
+
+    /// <summary>
+    /// Rebuilds the name table: entry n points at the name of pair n.
+    /// </summary>
+    internal static unsafe void boe(DStringMap* self)
+    {
+        DStringSet* set = &self->Pairs;
+        int pairs = set->NumElements / 2;
+        if (pairs > self->MaxPairs)
+            bqh((dk*)self, pairs);
+        sbyte** table = *(sbyte***)((byte*)self + 8);
+        for (int ix = 0; ix < pairs; ix++)
+            table[ix] = bnq(set, 2 * ix);
+        self->NumPointers = pairs;
+        *(int*)((byte*)self + 4) = self->MaxPairs;
+        self->NumPairs = pairs;
+    }
+
+    internal static unsafe int boh(DStringMap* self, sbyte* name, int iStart)
+    {
+        for (int ix = iStart < 0 ? 0 : iStart; ix < self->NumPairs; ix++)
+        {
+            if (_stricmp(name, bnq(&self->Pairs, 2 * ix)) == 0)
+                return ix;
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// Makes the name table hold at least n pointers, keeping the entries.
+    /// </summary>
+    internal static unsafe void bqh(dk* self, int n)
+    {
+        if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
+            return;
+        sbyte** items = (sbyte**)NewArray((uint)(n * sizeof(sbyte*)));
+        int count = *(int*)((byte*)self + 4);
+        sbyte** old = GetStringItems(self);
+        for (int i = 0; i < n; i++)
+            items[i] = (old != null && i < count) ? old[i] : null;
+        ReplaceStringItems(self, n, items);
+    }
+
+    internal static unsafe void bqj(dl* self, int n)
+    {
+        if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
+            return;
+        char** items = (char**)NewArray((uint)(n * sizeof(char*)));
+        int count = *(int*)((byte*)self + 4);
+        char** old = *(char***)((byte*)self + 8);
+        for (int i = 0; i < n; i++)
+            items[i] = (old != null && i < count) ? old[i] : null;
+        ReplaceWideStringItems(self, n, items);
+    }
+
+    // ---- Wide strings and wide string sets (UTF-16, sizes of sets in bytes).
+
+    internal static unsafe void WideReserve(DWString* self, int n)
+    {
+        if (self->ValueSlot != 0 && n < self->AllocatedLen)
+            return;
+        int size = self->AllocatedLen * 2 > n + 1 ? self->AllocatedLen * 2 : n + 16;
+        char* buf = (char*)NewArray((uint)(size * 2));
+        int len = self->ValueSlot != 0 ? self->Length : 0;
+        if (len > 0)
+            memmove(buf, self->Value, (uint)(len * 2));
+        buf[len] = '\0';
+        ayh((cf*)((byte*)self + 12));
+        *(int*)((byte*)self + 12) = size;
+        *(int*)((byte*)self + 16) = (int)buf;
+        *((byte*)self + 20) = 1;
+        self->ValueSlot = (int)buf;
+        self->AllocatedLen = size - 1;
+        self->Length = len;
+    }
+
+    internal static unsafe void bjz(DWString* self, char* s, int n)
+    {
+        if (s == null || n <= 0)
+            return;
+        WideReserve(self, self->Length + n);
+        memmove(self->Value + self->Length, s, (uint)(n * 2));
+        self->Length += n;
+        self->Value[self->Length] = '\0';
+    }
+
+    internal static unsafe void bun(DWString* self, char c)
+    {
+        bjz(self, &c, 1);
+    }
+
+    internal static unsafe void buq(DWString* self, char* s)
+    {
+        if (s != null)
+            bjz(self, s, (int)(strend(s) - s));
+    }
+
+    internal static unsafe void bkp(DWString* self, int v)
+    {
+        sbyte* buf = stackalloc sbyte[16];
+        int n = FormatDecimal(v, buf);
+        for (int i = 0; i < n; i++)
+            bun(self, (char)buf[i]);
+    }
+
+    internal static unsafe void bkf(DWString* self, char* s, int pos)
+    {
+        int n = (int)(strend(s) - s);
+        if (pos < 0 || pos > self->Length || n == 0)
+            return;
+        WideReserve(self, self->Length + n);
+        memmove(self->Value + pos + n, self->Value + pos, (uint)((self->Length - pos + 1) * 2));
+        memmove(self->Value + pos, s, (uint)(n * 2));
+        self->Length += n;
+    }
+
+    internal static unsafe void bkg(DWString* self, int pos, int n)
+    {
+        if (pos < 0 || pos >= self->Length || n <= 0)
+            return;
+        if (pos + n > self->Length)
+            n = self->Length - pos;
+        memmove(self->Value + pos, self->Value + pos + n, (uint)((self->Length - pos - n + 1) * 2));
+        self->Length -= n;
+    }
+
+    internal static unsafe void bkh(DWString* self)
+    {
+        while (self->Length > 0 && char.IsWhiteSpace(self->Value[self->Length - 1]))
+            self->Length--;
+        if (self->ValueSlot != 0)
+            self->Value[self->Length] = '\0';
+    }
+
+    internal static unsafe void bki(DWString* self)
+    {
+        int n = 0;
+        while (n < self->Length && char.IsWhiteSpace(self->Value[n]))
+            n++;
+        bkg(self, 0, n);
+    }
+
+    internal static unsafe void boy(DWStringSet* self, char* s, int len)
+    {
+        if (s == null)
+            len = 0;
+        else if (len < 0)
+            len = (int)(strend(s) - s);
+        int need = self->BytesUsed + (len + 2) * 2;
+        if (need > self->BytesAllocated)
+        {
+            int size = self->BytesAllocated * 2 > need ? self->BytesAllocated * 2 : need + 128;
+            char* buf = (char*)NewArray((uint)size);
+            if (self->BytesUsed > 0)
+                memmove(buf, self->p, (uint)self->BytesUsed);
+            if (self->PSlot != 0)
+                DeleteArray(self->p);
+            self->p = buf;
+            self->BytesAllocated = size;
+        }
+        char* d = (char*)((byte*)self->p + self->BytesUsed);
+        if (len > 0)
+            memmove(d, s, (uint)(len * 2));
+        d[len] = '\0';
+        d[len + 1] = '\0';
+        self->BytesUsed += (len + 1) * 2;
+        self->NumElements++;
+    }
+
+    internal static unsafe void bud(DWStringSet* self, sbyte* s)
+    {
+        string text = ToNetString(s) ?? "";
+        fixed (char* t = text)
+            boy(self, t, text.Length);
+    }
+
+    internal static unsafe char* bpg(DWStringSet* self, int i)
+    {
+        if (i < 0 || i >= self->NumElements)
+            return null;
+        char* s = self->p;
+        while (i-- > 0)
+            s = strend(s) + 1;
+        return s;
+    }
+
+    internal static unsafe void bop(DWStringSet* self, DWStringSet* other)
+    {
+        if (self == other)
+            return;
+        self->NumElements = 0;
+        self->BytesUsed = 0;
+        for (int ix = 0; ix < other->NumElements; ix++)
+            boy(self, bpg(other, ix), -1);
+    }
+
+    // ---- File names.
+
+    internal static unsafe int blm(sbyte* s)
+    {
+        return s != null && (s[0] == '\\' || s[0] == '/') && s[1] == s[0] ? 1 : 0;
+    }
+
+    internal static unsafe int blm(char* s)
+    {
+        return s != null && (s[0] == '\\' || s[0] == '/') && s[1] == s[0] ? 1 : 0;
+    }
+
+    /// <summary>
+    /// Appends a path component, with one delimiter between it and the name.
+    /// </summary>
+    internal static unsafe void bky(DFilename* self, DString* tail)
+    {
+        DString* name = (DString*)self;
+        if (tail->ValueSlot == 0 || tail->Length == 0)
+            return;
+        sbyte* t = tail->Value;
+        int n = tail->Length;
+        if (name->Length > 0)
+        {
+            sbyte last = name->Value[name->Length - 1];
+            bool endsDelim = last == '\\' || last == '/';
+            bool startsDelim = *t == '\\' || *t == '/';
+            if (endsDelim && startsDelim)
+            {
+                t++;
+                n--;
+            }
+            else if (!endsDelim && !startsDelim)
+                ayp(name, (sbyte)'\\');
+        }
+        avu(name, t, n);
+    }
+
+    /// <summary>
+    /// Puts path (with a delimiter) in front of the name.
+    /// </summary>
+    internal static unsafe void blf(DFilename* self, DString* path)
+    {
+        DString* name = (DString*)self;
+        if (path->ValueSlot == 0 || path->Length == 0)
+            return;
+        DString joined = default;
+        bhi(&joined, path);
+        sbyte last = path->Value[path->Length - 1];
+        if (last != '\\' && last != '/' && name->Length > 0 && name->Value[0] != '\\' && name->Value[0] != '/')
+            ayp(&joined, (sbyte)'\\');
+        if (name->ValueSlot != 0)
+            avu(&joined, name->Value, name->Length);
+        bhi(name, &joined);
+        azc(&joined);
+    }
+
+    /// <summary>
+    /// Writes v in the radix, right-aligned in nChars characters padded with pad.
+    /// </summary>
+    internal static unsafe void strFormatNumI32(int v, sbyte* buf, uint nChars, int pad, int radix)
+    {
+        uint u = (uint)v;
+        int i = (int)nChars;
+        buf[i] = 0;
+        do
+        {
+            int d = (int)(u % (uint)radix);
+            buf[--i] = (sbyte)(d < 10 ? '0' + d : 'A' + d - 10);
+            u /= (uint)radix;
+        }
+        while (u != 0 && i > 0);
+        while (i > 0)
+            buf[--i] = (sbyte)pad;
+    }
+}

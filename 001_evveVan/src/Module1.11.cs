@@ -1,0 +1,595 @@
+// Module1: buffer, array, holder, file, date and job helpers that the other parts of Module1 call.
+// Addresses live in 4-byte slots, as in the rest of Module1.
+internal partial class Module1
+{
+    // Opened and closed file handle counters (baw reports the difference).
+    internal static int os;
+    internal static int ot;
+
+    // Debug logging switch of debugLog.
+    internal static int gfLoggingEnabled;
+
+    // Marker searched for in a file's name before CloseFile deletes it: empty, so the
+    // delete-on-close byte alone decides.
+    internal static unsafe sbyte* oi = (sbyte*)NewArray(1u);
+
+    // The seven file functions of CUnicodeWinApi, wide (ph..pn) and ANSI (pa..pg) sets. The
+    // native function table is not used in this process; bbp, bbr, bbs and bbw call the ANSI
+    // functions directly.
+    internal static int ph, pi, pj, pk, pl, pm, pn;
+    internal static int pa, pb, pd, pe, pg, pf, pc;
+
+    // Native callback addresses written into dtsInputStream (rd, qu..qx) and dtsDataSource
+    // (ra..rc) slots; the jobs that hand streams and data sources to the engine fill them.
+    internal static int rd, qu, qv, qw, qx;
+    internal static int ra, rb, rc;
+
+    // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8).
+
+    internal static unsafe void axu(ce* self)
+    {
+        FreeByteBuffer(self);
+    }
+
+    internal static unsafe void axv(ce* self, int n)
+    {
+        AllocateByteBuffer(self, n);
+    }
+
+    internal static unsafe void ayh(cf* self)
+    {
+        FreeWideBuffer(self);
+    }
+
+    /// <summary>
+    /// Reallocates the wide buffer to n chars, keeping its text; 0 on failure.
+    /// </summary>
+    internal static unsafe int bpz(cf* self, int n)
+    {
+        return GrowBuffer(self, n) == 0 ? 1 : 0;
+    }
+
+    // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
+
+    internal static unsafe void chw(k* self)
+    {
+        *(int*)((byte*)self + 4) = 0;
+    }
+
+    internal static unsafe void cic(k* self, int n)
+    {
+        if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
+            return;
+        int* items = (int*)NewArray((uint)(n * 4));
+        int count = *(int*)((byte*)self + 4);
+        if (count > 0)
+            memmove(items, (void*)*(int*)((byte*)self + 8), (uint)(count * 4));
+        ReplaceArrayData(self, n, items);
+    }
+
+    internal static unsafe void cfs(k* self, int* value)
+    {
+        int count = *(int*)((byte*)self + 4);
+        if (count >= *(int*)self)
+            cic(self, count * 2 + 8);
+        ((int*)*(int*)((byte*)self + 8))[count] = *value;
+        *(int*)((byte*)self + 4) = count + 1;
+    }
+
+    internal static unsafe void css(br* self, int n)
+    {
+        if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
+            return;
+        uint* items = (uint*)NewArray((uint)(n * 4));
+        int count = *(int*)((byte*)self + 4);
+        if (count > 0)
+            memmove(items, (void*)*(int*)((byte*)self + 8), (uint)(count * 4));
+        csv(self, n, items);
+    }
+
+    internal static unsafe void cxc(br* self)
+    {
+        cst(self);
+    }
+
+    internal static unsafe void axf(bx* self, int n)
+    {
+        if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
+            return;
+        DJobBase** items = (DJobBase**)NewArray((uint)(n * sizeof(DJobBase*)));
+        int count = *(int*)((byte*)self + 4);
+        DJobBase** old = *(DJobBase***)((byte*)self + 8);
+        for (int i = 0; i < n; i++)
+            items[i] = (old != null && i < count) ? old[i] : null;
+        ReplaceJobArrayStorage(self, n, items);
+    }
+
+    internal static unsafe void axc(bx* self)
+    {
+        FreeJobArrayStorage(self);
+        *(int*)self = 0;
+        *(int*)((byte*)self + 4) = 0;
+    }
+
+    // ---- Bit vector (data +0, bit count +4).
+
+    internal static unsafe void cge(DBitVector* self, int n)
+    {
+        FreeBitVector(self);
+        if (n < 1)
+            n = 1;
+        int words = (n + 31) / 32;
+        int* data = (int*)NewArray((uint)(words * 4));
+        for (int i = 0; i < words; i++)
+            data[i] = 0;
+        *(int*)self = (int)data;
+        *(int*)((byte*)self + 4) = n;
+    }
+
+    internal static unsafe void cfy(DBitVector* self, int i)
+    {
+        if (*(int*)self == 0)
+            return;
+        int element, mask;
+        GetBitPosition(self, i, &element, &mask);
+        ((int*)*(int*)self)[element] |= mask;
+    }
+
+    // ---- Owning holders (target +0, owns byte +4).
+
+    internal static unsafe void aux(ae* self)
+    {
+        DMemoryInputStream* p = (DMemoryInputStream*)*(int*)self;
+        if (*((byte*)self + 4) != 0 && p != null)
+        {
+            FreeByteBuffer((ce*)((byte*)p + 1868));
+            delete(p);
+        }
+        *(int*)self = 0;
+        *((byte*)self + 4) = 0;
+    }
+
+    internal static unsafe void avc(af* self)
+    {
+        DFileInputStream* p = (DFileInputStream*)*(int*)self;
+        if (*((byte*)self + 4) != 0 && p != null)
+        {
+            CloseFile((DFile*)((byte*)p + 1872));
+            delete(p);
+        }
+        *(int*)self = 0;
+        *((byte*)self + 4) = 0;
+    }
+
+    internal static unsafe void aww(bz* self)
+    {
+        DInputStreamBase* p = (DInputStreamBase*)*(int*)self;
+        if (*((byte*)self + 4) != 0 && p != null)
+            delete(p);
+        *(int*)self = 0;
+        *((byte*)self + 4) = 0;
+    }
+
+    internal static unsafe void cgy(gb* self)
+    {
+        DDataSourceBase* p = (DDataSourceBase*)*(int*)self;
+        if (*((byte*)self + 4) != 0 && p != null)
+            delete(p);
+        *(int*)self = 0;
+        *((byte*)self + 4) = 0;
+    }
+
+    // ---- Memory input streams and data sources.
+
+    internal static unsafe DMemoryInputStream* bee(DMemoryInputStream* self)
+    {
+        byte* b = (byte*)self;
+        for (int i = 0; i < 1888; i++)
+            b[i] = 0;
+        *(int*)(b + 48) = 2004313702;
+        *(int*)(b + 52 + 1602) = 1622;
+        return self;
+    }
+
+    internal static unsafe void bei(DMemoryInputStream* self, sbyte* data, int n)
+    {
+        ce* buffer = (ce*)((byte*)self + 1868);
+        if (*(int*)buffer < n)
+            AllocateByteBuffer(buffer, n);
+        if (n > 0)
+            memmove((void*)*(int*)((byte*)buffer + 4), data, (uint)n);
+        bej(self, n);
+    }
+
+    internal static unsafe void bej(DMemoryInputStream* self, int n)
+    {
+        *(int*)((byte*)self + 1884) = n;
+        *(int*)((byte*)self + 1880) = 0;
+        *(int*)((byte*)self + 52 + 1024) = n;
+        *(long*)((byte*)self + 52 + 1606) = n;
+    }
+
+    /// <summary>
+    /// The engine input stream of the stream whose address the maker holds.
+    /// </summary>
+    internal static unsafe dtsInputStream* bed(int stream)
+    {
+        DInputStreamBase* p = bea((void*)stream);
+        if (p == null)
+            return null;
+        dtsInputStream* s = (dtsInputStream*)@new(98u);
+        bec(p, s);
+        return s;
+    }
+
+    /// <summary>
+    /// The dtsDataSource that a data source hands to the engine, built in the source.
+    /// </summary>
+    internal static unsafe int bez(DDataSourceBase* self)
+    {
+        dtsDataSource* ds = (dtsDataSource*)((byte*)self + 8);
+        if (*(int*)((byte*)self + 224) == 50529027)
+            bfl((DDataSourceBase2*)self, ds);
+        else
+            bfh(self, ds);
+        return (int)ds;
+    }
+
+    internal static unsafe void bfh(DDataSourceBase* self, dtsDataSource* dest)
+    {
+        byte* d = (byte*)dest;
+        for (int i = 0; i < 48; i++)
+            d[i] = 0;
+        *(int*)dest = 48;
+        *(int*)(d + 4) = (int)self;
+    }
+
+    // ---- Files (DFile: handle +8, owns +12, access +16, flags +28, error +32, position +40,
+    // size +104, name +112).
+
+    internal static unsafe void azw(DFile* self)
+    {
+        bbb(self);
+    }
+
+    internal static unsafe void bas(DFile* self)
+    {
+        uint high;
+        uint low = GetFileSize((void*)*(int*)((byte*)self + 8), &high);
+        *(long*)((byte*)self + 104) = ((long)high << 32) | low;
+        *(long*)((byte*)self + 40) = 0;
+        os = os + 1;
+    }
+
+    /// <summary>
+    /// Opens the file by its stored name with the stored access: bit 16 for writing, bit 64 to
+    /// create it.
+    /// </summary>
+    internal static unsafe void bao(DFile* self)
+    {
+        int flags = *(int*)((byte*)self + 28);
+        uint access = (flags & 16) != 0 ? 3221225472U : 2147483648U;
+        uint disposition = (flags & 64) != 0 ? 2U : ((flags & 16) != 0 ? 4U : 3U);
+        void* h = bbp((sbyte*)*(int*)((byte*)self + 124), access, 3U, 0, disposition, 128U, 0);
+        if ((nint)h == -1)
+        {
+            *(int*)((byte*)self + 32) = (int)GetLastError();
+            *(int*)((byte*)self + 8) = -1;
+            return;
+        }
+        *(int*)((byte*)self + 8) = (int)h;
+        *((byte*)self + 12) = 1;
+        bas(self);
+    }
+
+    internal static unsafe long bau(DFile* self, void* buf, long len)
+    {
+        void* h = (void*)*(int*)((byte*)self + 8);
+        SetFilePointer(h, (int)*(long*)((byte*)self + 40), null, 0U);
+        uint written;
+        if (WriteFile(h, buf, (uint)len, &written, null) == 0)
+        {
+            *(int*)((byte*)self + 32) = (int)GetLastError();
+            return -1L;
+        }
+        return written;
+    }
+
+    internal static unsafe void* bbp(sbyte* name, uint access, uint share, int sa, uint disposition, uint flags, int template)
+    {
+        return CreateFileA(name, access, share, null, disposition, flags, null);
+    }
+
+    internal static unsafe uint bbr(sbyte* name)
+    {
+        return GetFileAttributesA(name);
+    }
+
+    internal static unsafe int bbs(sbyte* name, uint attrs)
+    {
+        return SetFileAttributesA(name, attrs);
+    }
+
+    internal static unsafe void bbw(sbyte* name)
+    {
+        DeleteFileA(name);
+    }
+
+    /// <summary>
+    /// The wide file functions are not used in this process.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool bbf()
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Applies the times whose flag bytes (+1..+3) are set: created +4, accessed +12, modified +20.
+    /// </summary>
+    internal static unsafe void bcf(FileTimes* self, void* handle)
+    {
+        byte* t = (byte*)self;
+        SetFileTime(handle, t[1] != 0 ? (_FILETIME*)(t + 4) : null, t[2] != 0 ? (_FILETIME*)(t + 12) : null, t[3] != 0 ? (_FILETIME*)(t + 20) : null);
+    }
+
+    internal static unsafe void ayq(dtsFileDate* self, dtsFileDate* other)
+    {
+        memmove(self, other, 7u);
+    }
+
+    // ---- Stream output (std::ostream) and std::string pieces.
+
+    internal static unsafe void bqa(std.dj* @out, sbyte* s)
+    {
+        if (s != null)
+            daf(@out, null, 0u, s, (uint)(strend(s) - s));
+    }
+
+    internal static unsafe void daf(std.dj* @out, char* s, uint bytes)
+    {
+        daf(@out, (sbyte*)s, bytes, null, 0u);
+    }
+
+    /// <summary>
+    /// The stream object is the DString that collects what is written to it.
+    /// </summary>
+    internal static unsafe void daf(std.dj* @out, sbyte* bytes, uint n, sbyte* text, uint m)
+    {
+        if (bytes != null)
+            avu((DString*)@out, bytes, (int)n);
+        if (text != null)
+            avu((DString*)@out, text, (int)m);
+    }
+
+    internal static unsafe std.dx* brp(std.dx* str, sbyte* s, uint n)
+    {
+        bst(str, true, 0u);
+        sbyte* buf = (sbyte*)NewArray(n + 1);
+        if (n > 0)
+            memmove(buf, s, n);
+        buf[n] = 0;
+        *(int*)str = (int)buf;
+        *(int*)((byte*)str + 16) = (int)n;
+        *(int*)((byte*)str + 20) = (int)n;
+        return str;
+    }
+
+    internal static unsafe void bst(std.dx* str, bool built, uint newSize)
+    {
+        if (built && *(int*)((byte*)str + 20) > 15 && *(int*)str != 0)
+            DeleteArray((void*)*(int*)str);
+        *(int*)str = 0;
+        *(int*)((byte*)str + 16) = (int)newSize;
+        *(int*)((byte*)str + 20) = 15;
+        *(byte*)str = 0;
+    }
+
+    internal static unsafe void cwd(std._Iterator_base12* self, std._Iterator_base12* other)
+    {
+        *(int*)self = *(int*)other;
+        *(int*)((byte*)self + 4) = 0;
+    }
+
+    /// <summary>
+    /// Copies the engine options behind other into a new options handle.
+    /// </summary>
+    internal static unsafe void cvw(dtsJobOptions* self, dtsJobOptions* other)
+    {
+        *(int*)self = 0;
+        if (*(int*)other == 0)
+            return;
+        dtsOptions options;
+        *(int*)&options = 6988;
+        dtsJO_GetOptions((void*)*(int*)other, &options);
+        *(int*)self = (int)dtsJO_Create(&options);
+    }
+
+    /// <summary>
+    /// Type name of an engine type id.
+    /// </summary>
+    internal static unsafe sbyte* bxj(int typeId)
+    {
+        return null;
+    }
+
+    internal static unsafe void bxs(dtsOutputInfo* self)
+    {
+        byte* b = (byte*)self;
+        for (int i = 0; i < 136; i++)
+            b[i] = 0;
+        *(int*)self = 136;
+    }
+
+    internal static unsafe void cmq(DExtractionOptions* self, dtsExtractionOptions* other)
+    {
+        bze((dtsExtractionOptions*)((byte*)self + 236), other, 52);
+    }
+
+    internal static unsafe void ceu(DCrashHandlerInfo* self, dtsCrashHandlerInfo* other)
+    {
+        bzm((dtsCrashHandlerInfo*)self, other, 368);
+    }
+
+    // ---- Index job status copies.
+
+    internal static unsafe void cod(InternalApiIndexJob.CIndexProgressWithBuffers* self)
+    {
+        for (int i = 0; i < 280; i++)
+            ((byte*)self)[i] = 0;
+        for (int off = 280; off <= 400; off += 20)
+            bhs((DString*)((byte*)self + off), 0);
+    }
+
+    internal static unsafe void cob(InternalApiIndexJob.CMergeStatusWithBuffers* self)
+    {
+        for (int i = 0; i < 112; i++)
+            ((byte*)self)[i] = 0;
+        bhs((DString*)((byte*)self + 112), 0);
+    }
+
+    internal static unsafe void cnz(InternalApiIndexJob.CVerifyStatusWithBuffers* self)
+    {
+        for (int i = 0; i < 112; i++)
+            ((byte*)self)[i] = 0;
+        bhs((DString*)((byte*)self + 112), 0);
+    }
+
+    internal static unsafe void con(InternalApiIndexJob.CJobStatus* self)
+    {
+        for (int off = 280; off <= 400; off += 20)
+            azc((DString*)((byte*)self + off));
+        azc((DString*)((byte*)self + 420 + 112));
+        azc((DString*)((byte*)self + 552 + 112));
+    }
+
+    /// <summary>
+    /// Progress of an index job: copies it into the job's IndexProgressInfo and passes that to
+    /// the status handler.
+    /// </summary>
+    internal static unsafe void cqa(CApiIndexJobForNet* job, dtsIndexProgressInfo* info)
+    {
+        gp* progress = (gp*)((byte*)job + 4720);
+        go* handler = (go*)((byte*)job + 4712);
+        if (*(int*)progress == 0 || *(int*)handler == 0)
+            return;
+        evveVan.Engine.IndexProgressInfo target = cqr(progress);
+        InternalIndexJobUtil.CopyInfo(target, info, null);
+        cqm(handler).OnProgressUpdate(target);
+    }
+
+    internal static unsafe void cnj(DOptions* self)
+    {
+    }
+
+    internal static unsafe void DOptions_destruct(DOptions* self)
+    {
+        cnj(self);
+    }
+
+    // ---- Job hooks: the base versions pass on to the job's handlers.
+
+    internal static unsafe int cad(DJobBase* job, dtsMessage* msg)
+    {
+        OnJobMessage(job, msg);
+        return 0;
+    }
+
+    internal static unsafe int cac(DJobBase* job, dtsErrorInfo* info)
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// Prepares a job to run: running, not done, no failure, no errors.
+    /// </summary>
+    internal static unsafe void caj(DJobBase* job)
+    {
+        *(int*)((byte*)job + 92) = 0;
+        *(int*)((byte*)job + 96) = 1;
+        *(int*)((byte*)job + 100) = 0;
+        bwn((dtsErrorInfo*)((byte*)job + 8));
+        *(int*)((byte*)job + 8 + 4) = (int)job;
+    }
+
+    internal static unsafe void cag(DJobBase* job)
+    {
+        caj(job);
+    }
+
+    internal static unsafe void ccq(DOutputBase* output)
+    {
+        *(int*)((byte*)output + 400 + 4) = *(int*)((byte*)output + 536);
+        *(int*)((byte*)output + 400 + 8) = *(int*)((byte*)output + 540);
+        *(int*)((byte*)output + 400 + 12) = *(int*)((byte*)output + 424);
+    }
+
+    internal static unsafe void cbf(DSearchJob* job, dtsMessage* msg)
+    {
+        OnJobMessage((DJobBase*)job, msg);
+    }
+
+    /// <summary>
+    /// Formats the messages of info, one a line, into dest (at most maxLen bytes).
+    /// </summary>
+    internal static unsafe void can(DString* dest, dtsErrorInfo* info, int maxLen)
+    {
+        bhs(dest, 0);
+        for (int i = 0; i < dtsEI_getCount(info); i++)
+        {
+            sbyte* s = dtsEI_getMessage(info, i);
+            if (s == null)
+                continue;
+            int n = (int)(strend(s) - s);
+            if (dest->Length + n + 1 > maxLen)
+                break;
+            if (i > 0)
+                ayp(dest, (sbyte)'\n');
+            avu(dest, s, n);
+        }
+    }
+
+    internal static unsafe void cea(DConvertPathRequest* request)
+    {
+        dtssConvertPath2((dtsConvertPathRequest*)request);
+    }
+
+    internal static unsafe void cel(DJobThread* thread, int priority)
+    {
+        void* h = (void*)*(int*)((byte*)thread + 8);
+        if (h != null)
+        {
+            SetThreadPriority(h, priority);
+            ResumeThread(h);
+        }
+    }
+
+    internal static unsafe void ceo(void* pData)
+    {
+        DJobThread* thread = (DJobThread*)pData;
+        DJobBase* job = (DJobBase*)*(int*)((byte*)thread + 12);
+        if (job != null)
+            caj(job);
+        *((sbyte*)thread + 5) = 1;
+        *((sbyte*)thread + 4) = 1;
+    }
+
+    // ---- File conversion jobs.
+
+    internal static unsafe void cdg(DFileConvertJob* job)
+    {
+        chw((k*)((byte*)job + 3112));
+    }
+
+    internal static unsafe void cde(DFileConvertJob* job, sbyte* text, int length, sbyte* name, int typeId)
+    {
+        DMemoryInputStream* stream = (DMemoryInputStream*)@new(1888u);
+        bee(stream);
+        axv((ce*)((byte*)stream + 1868), length);
+        bei(stream, text, length);
+        bgi((DStringProperty*)((byte*)stream + 1816), name);
+        *(int*)((byte*)stream + 52 + 1602) = typeId;
+        *(int*)((byte*)job + 752) = typeId;
+        *(int*)((byte*)job + 776 - 4) = (int)stream;
+    }
+}

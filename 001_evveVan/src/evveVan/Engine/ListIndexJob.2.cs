@@ -1,0 +1,10 @@
+namespace evveVan.Engine
+{
+    public partial class ListIndexJob
+    {
+        public unsafe ListIndexJob() : base(null)
+        {
+            ApiObjectCounter.OnCreate(ApiObjectCounter.ApiObjectType.otListIndexJob);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace evveVan.Engine
+{
+    /// <summary>
+    /// Kind of a status message the engine sends during a job (IndexProgressInfo.UpdateType, SearchProgressInfo.UpdateType).
+    /// </summary>
+    public enum MessageCode : int
+    {
+        dtsnIndexMergeJobProgress = 1,
+        dtsnIndexVerifyProgress = 2
+    };
+}
