@@ -11,7 +11,20 @@ internal partial class Module1
 
     // Marker searched for in a file's name before CloseFile deletes it: empty, so the
     // delete-on-close byte alone decides.
-    internal static unsafe sbyte* oi = (sbyte*)NewArray(1u);
+    private static unsafe sbyte* emptyMarker;
+    internal static unsafe sbyte* oi
+    {
+        get
+        {
+            if (emptyMarker == null)
+            {
+                sbyte* p = (sbyte*)NewArray(1u);
+                *p = 0;
+                emptyMarker = p;
+            }
+            return emptyMarker;
+        }
+    }
 
     // The seven file functions of CUnicodeWinApi, wide (ph..pn) and ANSI (pa..pg) sets. The
     // native function table is not used in this process; bbp, bbr, bbs and bbw call the ANSI

@@ -394,7 +394,7 @@ internal partial class Module1
     internal static unsafe sbyte* AllocateChars(uint count, sbyte* hint)
     {
         void* memory = null;
-        // A zero count returns null without allocating; a failed allocation calls dat before
+        // A zero count returns null without allocating; a failed allocation calls ThrowBadAlloc before
         // returning null.
         if (count != 0u)
         {
@@ -687,7 +687,7 @@ internal partial class Module1
 
     internal static unsafe void FreeFilenameBuf(TCFilenameBuf* buf)
     {
-        // The pointer is cleared after freeing so a repeated call passes null to dae.
+        // The pointer is cleared after freeing so a repeated call passes null to DeleteArray.
         DeleteArray(*(sbyte**)buf);
         *(sbyte**)buf = null;
     }
