@@ -37,21 +37,34 @@ internal partial class Module1
     internal static int rd, qu, qv, qw, qx;
     internal static int ra, rb, rc;
 
-    // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8).
+    // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8). The data address is
+    // read and written through its 4-byte slot, so the owns byte after it stays intact.
 
     internal static unsafe void axu(ce* self)
     {
-        FreeByteBuffer(self);
+        void* data = (void*)*(int*)((byte*)self + 4);
+        if (data != null && *((byte*)self + 8) != 0)
+            DeleteArray(data);
+        *(int*)((byte*)self + 4) = 0;
+        *((byte*)self + 8) = 0;
+        *(int*)self = 0;
     }
 
     internal static unsafe void axv(ce* self, int n)
     {
-        AllocateByteBuffer(self, n);
+        axu(self);
+        void* data = NewArray((uint)n);
+        *(int*)((byte*)self + 4) = (int)data;
+        if (data != null)
+        {
+            *((byte*)self + 8) = 1;
+            *(int*)self = n;
+        }
     }
 
     internal static unsafe void ayh(cf* self)
     {
-        FreeWideBuffer(self);
+        axu((ce*)self);
     }
 
     /// <summary>
@@ -59,7 +72,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int bpz(cf* self, int n)
     {
-        return GrowBuffer(self, n) == 0 ? 1 : 0;
+        char* data = (char*)NewArray((uint)(n * 2));
+        if (data == null)
+            return 0;
+        char* old = (char*)*(int*)((byte*)self + 4);
+        int keep = *(int*)self < n ? *(int*)self : n;
+        if (old != null && keep > 0)
+            memmove(data, old, (uint)(keep * 2));
+        ayh(self);
+        *(int*)((byte*)self + 4) = (int)data;
+        *((byte*)self + 8) = 1;
+        *(int*)self = n;
+        return 1;
     }
 
     // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
@@ -155,7 +179,7 @@ internal partial class Module1
         DMemoryInputStream* p = (DMemoryInputStream*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
         {
-            FreeByteBuffer((ce*)((byte*)p + 1868));
+            axu((ce*)((byte*)p + 1868));
             delete(p);
         }
         *(int*)self = 0;
@@ -208,7 +232,7 @@ internal partial class Module1
     {
         ce* buffer = (ce*)((byte*)self + 1868);
         if (*(int*)buffer < n)
-            AllocateByteBuffer(buffer, n);
+            axv(buffer, n);
         if (n > 0)
             memmove((void*)*(int*)((byte*)buffer + 4), data, (uint)n);
         bej(self, n);
@@ -502,10 +526,13 @@ internal partial class Module1
 
     // ---- Job hooks: the base versions pass on to the job's handlers.
 
+    /// <summary>
+    /// Passes an engine message to the job and answers with the job's abort value (0 goes on).
+    /// </summary>
     internal static unsafe int cad(DJobBase* job, dtsMessage* msg)
     {
         OnJobMessage(job, msg);
-        return 0;
+        return *(int*)((byte*)job + 104);
     }
 
     internal static unsafe int cac(DJobBase* job, dtsErrorInfo* info)
@@ -521,6 +548,7 @@ internal partial class Module1
         *(int*)((byte*)job + 92) = 0;
         *(int*)((byte*)job + 96) = 1;
         *(int*)((byte*)job + 100) = 0;
+        *(int*)((byte*)job + 104) = 0;
         bwn((dtsErrorInfo*)((byte*)job + 8));
         *(int*)((byte*)job + 8 + 4) = (int)job;
     }
@@ -530,6 +558,10 @@ internal partial class Module1
         caj(job);
     }
 
+    /// <summary>
+    /// Hands the output settings (destination +536, maximum size +540, format +424) to the
+    /// engine's dtsOutputInfo at +400.
+    /// </summary>
     internal static unsafe void ccq(DOutputBase* output)
     {
         *(int*)((byte*)output + 400 + 4) = *(int*)((byte*)output + 536);
@@ -603,6 +635,6 @@ internal partial class Module1
         bgi((DStringProperty*)((byte*)stream + 1816), name);
         *(int*)((byte*)stream + 52 + 1602) = typeId;
         *(int*)((byte*)job + 752) = typeId;
-        *(int*)((byte*)job + 776 - 4) = (int)stream;
+        ResetMemoryStream((ae*)((byte*)job + 1152), stream);
     }
 }

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Job base: type tag 1126240820 at +4, dtsErrorInfo at +8, failed code at +92, running at +96,
-/// done at +100, parent job at +120.
+/// done at +100, abort value for the engine at +104 (an AbortValue), parent job at +120.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 124)]
 public struct DJobBase
@@ -15,6 +15,7 @@ public struct DJobBase
     [FieldOffset(92)] public int Failed;
     [FieldOffset(96)] public int Running;
     [FieldOffset(100)] public int Done;
+    [FieldOffset(104)] public int Abort;
     [FieldOffset(120)] public int ParentSlot;
 }
 
@@ -174,7 +175,7 @@ internal struct DListIndexJob
 /// <summary>
 /// File-conversion job: DOutputBase, options at +744, type id at +752, doc id at +756, detected type
 /// at +764, extraction options pointer at +776 to the DExtractionOptions at +792, input strings
-/// from +1080, hit array at +3112.
+/// from +1080, input text stream holder at +1152, hit array at +3112.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3136)]
 internal struct DFileConvertJob
@@ -185,6 +186,7 @@ internal struct DFileConvertJob
     [FieldOffset(1080)] public DStringProperty m_sInputFile;
     [FieldOffset(1104)] public DStringProperty m_sAlphabetLocation;
     [FieldOffset(1128)] public DStringProperty m_sIndexRetrievedFrom;
+    [FieldOffset(1152)] public ae m_input;
 }
 
 /// <summary>

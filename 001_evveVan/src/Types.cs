@@ -6,6 +6,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Explicit, Size = 20)]
 internal struct CConvertedDotNetString
 {
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
 }
 
 /// <summary>
@@ -14,6 +16,14 @@ internal struct CConvertedDotNetString
 [StructLayout(LayoutKind.Explicit, Size = 32)]
 internal struct CUnicodeWinApi
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+    [FieldOffset(24)] public int at24;
+    [FieldOffset(28)] public int at28;
 }
 
 /// <summary>
@@ -22,6 +32,7 @@ internal struct CUnicodeWinApi
 [StructLayout(LayoutKind.Explicit, Size = 1)]
 internal struct DAllocHandler
 {
+    [FieldOffset(0)] public sbyte at0;
 }
 
 /// <summary>
@@ -30,6 +41,8 @@ internal struct DAllocHandler
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 internal struct DBitVector
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
 }
 
 /// <summary>
@@ -38,12 +51,14 @@ internal struct DBitVector
 [StructLayout(LayoutKind.Explicit, Size = 124)]
 internal struct DConvertPathRequest
 {
+    [FieldOffset(104)] public int at104;
+    [FieldOffset(120)] public int at120;
 }
 
 /// <summary>
 /// wrapper of dtsCrashHandlerInfo
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 368)]
 internal struct DCrashHandlerInfo
 {
 }
@@ -70,6 +85,11 @@ internal struct DDataSourceBase2
 [StructLayout(LayoutKind.Explicit, Size = 132)]
 internal struct DDataSourceFileInfo
 {
+    [FieldOffset(8)] public long at8;
+    [FieldOffset(24)] public dtsFileDate at24;
+    [FieldOffset(31)] public dtsFileDate at31;
+    [FieldOffset(76)] public DStringProperty at76;
+    [FieldOffset(108)] public DStringProperty at108;
 }
 
 /// <summary>
@@ -78,14 +98,26 @@ internal struct DDataSourceFileInfo
 [StructLayout(LayoutKind.Explicit, Size = 288)]
 internal struct DExtractionOptions
 {
+    [FieldOffset(236)] public dtsExtractionOptions at236;
+    [FieldOffset(240)] public int at240;
 }
 
 /// <summary>
 /// Win32 file wrapper: +8 HANDLE, +12 owns byte, +13 delete-on-close byte, +16 access, +28 flags, +32 last error, +40/+104 int64 position/size, +112 DString name (+124 = its char*)
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 129)]
+[StructLayout(LayoutKind.Explicit, Size = 132)]
 internal struct DFile
 {
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public sbyte at12;
+    [FieldOffset(13)] public sbyte at13;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(28)] public int at28;
+    [FieldOffset(32)] public int at32;
+    [FieldOffset(40)] public long at40;
+    [FieldOffset(104)] public long at104;
+    [FieldOffset(112)] public DString at112;
+    [FieldOffset(124)] public int at124;
 }
 
 /// <summary>
@@ -94,6 +126,12 @@ internal struct DFile
 [StructLayout(LayoutKind.Explicit, Size = 7)]
 internal struct DFileDate
 {
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public sbyte at3;
+    [FieldOffset(4)] public sbyte at4;
+    [FieldOffset(5)] public sbyte at5;
+    [FieldOffset(6)] public sbyte at6;
 }
 
 /// <summary>
@@ -102,6 +140,7 @@ internal struct DFileDate
 [StructLayout(LayoutKind.Explicit, Size = 1032)]
 internal struct DFileException
 {
+    [FieldOffset(0)] public long at0;
 }
 
 /// <summary>
@@ -110,14 +149,30 @@ internal struct DFileException
 [StructLayout(LayoutKind.Explicit, Size = 2016)]
 internal struct DFileInputStream
 {
+    [FieldOffset(1872)] public DFile at1872;
+    [FieldOffset(2008)] public long at2008;
 }
 
 /// <summary>
 /// wrapper: dtsIndexInfo (size 452) at +4, DString/DStringProperty at +456
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 473)]
+[StructLayout(LayoutKind.Explicit, Size = 476)]
 internal struct DIndexInfo
 {
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+    [FieldOffset(24)] public int at24;
+    [FieldOffset(68)] public dtsFileDate at68;
+    [FieldOffset(75)] public dtsFileDate at75;
+    [FieldOffset(82)] public dtsFileDate at82;
+    [FieldOffset(89)] public sbyte at89;
+    [FieldOffset(90)] public sbyte at90;
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(128)] public long at128;
+    [FieldOffset(456)] public DString at456;
 }
 
 /// <summary>
@@ -126,6 +181,18 @@ internal struct DIndexInfo
 [StructLayout(LayoutKind.Explicit, Size = 3296)]
 internal struct DIndexJob
 {
+    [FieldOffset(1126)] public short at1126;
+    [FieldOffset(1128)] public short at1128;
+    [FieldOffset(1130)] public short at1130;
+    [FieldOffset(1132)] public short at1132;
+    [FieldOffset(1134)] public short at1134;
+    [FieldOffset(1136)] public short at1136;
+    [FieldOffset(1138)] public short at1138;
+    [FieldOffset(1140)] public short at1140;
+    [FieldOffset(3232)] public int at3232;
+    [FieldOffset(3240)] public int at3240;
+    [FieldOffset(3252)] public int at3252;
+    [FieldOffset(3288)] public gb at3288;
 }
 
 /// <summary>
@@ -134,6 +201,15 @@ internal struct DIndexJob
 [StructLayout(LayoutKind.Explicit, Size = 228)]
 internal struct DIndexMergeJob
 {
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(96)] public int at96;
+    [FieldOffset(100)] public int at100;
+    [FieldOffset(124)] public DStringSet at124;
+    [FieldOffset(168)] public dtsIndexMergeJob at168;
+    [FieldOffset(208)] public int at208;
+    [FieldOffset(216)] public int at216;
+    [FieldOffset(220)] public int at220;
+    [FieldOffset(224)] public int at224;
 }
 
 /// <summary>
@@ -142,6 +218,12 @@ internal struct DIndexMergeJob
 [StructLayout(LayoutKind.Explicit, Size = 200)]
 internal struct DIndexVerifyJob
 {
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(96)] public int at96;
+    [FieldOffset(100)] public int at100;
+    [FieldOffset(136)] public int at136;
+    [FieldOffset(156)] public dtsIndexVerifyJob at156;
+    [FieldOffset(196)] public int at196;
 }
 
 /// <summary>
@@ -150,6 +232,17 @@ internal struct DIndexVerifyJob
 [StructLayout(LayoutKind.Explicit, Size = 1864)]
 internal struct DInputStreamBase
 {
+    [FieldOffset(4)] public DStringSet at4;
+    [FieldOffset(52)] public dtsFileInfo at52;
+    [FieldOffset(1024)] public int at1024;
+    [FieldOffset(1080)] public dtsFileDate at1080;
+    [FieldOffset(1087)] public dtsFileDate at1087;
+    [FieldOffset(1606)] public long at1606;
+    [FieldOffset(1828)] public int at1828;
+    [FieldOffset(1836)] public int at1836;
+    [FieldOffset(1840)] public DString at1840;
+    [FieldOffset(1852)] public int at1852;
+    [FieldOffset(1860)] public int at1860;
 }
 
 /// <summary>
@@ -158,6 +251,8 @@ internal struct DInputStreamBase
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 internal struct DIntArray
 {
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
 }
 
 /// <summary>
@@ -166,6 +261,12 @@ internal struct DIntArray
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct DJobThread
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(5)] public int at5;
+    [FieldOffset(6)] public int at6;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
 }
 
 /// <summary>
@@ -174,6 +275,17 @@ internal struct DJobThread
 [StructLayout(LayoutKind.Explicit, Size = 1888)]
 internal struct DMemoryInputStream
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public sbyte at8;
+    [FieldOffset(52)] public dtsFileInfo at52;
+    [FieldOffset(1816)] public DString at1816;
+    [FieldOffset(1836)] public int at1836;
+    [FieldOffset(1840)] public DString at1840;
+    [FieldOffset(1868)] public ce at1868;
+    [FieldOffset(1872)] public int at1872;
+    [FieldOffset(1880)] public int at1880;
+    [FieldOffset(1884)] public int at1884;
 }
 
 /// <summary>
@@ -182,6 +294,9 @@ internal struct DMemoryInputStream
 [StructLayout(LayoutKind.Explicit, Size = 144)]
 internal struct DMemoryMappedFile
 {
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(136)] public int at136;
+    [FieldOffset(140)] public int at140;
 }
 
 /// <summary>
@@ -190,6 +305,7 @@ internal struct DMemoryMappedFile
 [StructLayout(LayoutKind.Explicit, Size = 268)]
 internal struct DOptions
 {
+    [FieldOffset(264)] public int at264;
 }
 
 /// <summary>
@@ -198,6 +314,10 @@ internal struct DOptions
 [StructLayout(LayoutKind.Explicit, Size = 544)]
 internal struct DOutputBase
 {
+    [FieldOffset(400)] public dtsOutputInfo at400;
+    [FieldOffset(424)] public int at424;
+    [FieldOffset(536)] public int at536;
+    [FieldOffset(540)] public int at540;
 }
 
 /// <summary>
@@ -206,20 +326,38 @@ internal struct DOutputBase
 [StructLayout(LayoutKind.Explicit, Size = 3753)]
 internal struct DSearchJob
 {
+    [FieldOffset(460)] public dtsSearchJob at460;
+    [FieldOffset(3654)] public short at3654;
+    [FieldOffset(3656)] public short at3656;
+    [FieldOffset(3658)] public short at3658;
+    [FieldOffset(3660)] public short at3660;
+    [FieldOffset(3662)] public int at3662;
+    [FieldOffset(3666)] public int at3666;
+    [FieldOffset(3670)] public int at3670;
+    [FieldOffset(3678)] public int at3678;
+    [FieldOffset(3702)] public int at3702;
+    [FieldOffset(3716)] public int at3716;
+    [FieldOffset(3728)] public int at3728;
+    [FieldOffset(3732)] public sbyte at3732;
+    [FieldOffset(3740)] public int at3740;
+    [FieldOffset(3744)] public int at3744;
+    [FieldOffset(3748)] public sbyte at3748;
+    [FieldOffset(3752)] public sbyte at3752;
 }
 
 /// <summary>
 /// UTF-8 conversion buffer; char* at +12
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 16)]
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 internal struct DUtf8StringFromUiString
 {
+    [FieldOffset(12)] public int at12;
 }
 
 /// <summary>
 /// wide conversion buffer (DWString view)
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 24)]
 internal struct DWStringFromUiString
 {
 }
@@ -230,6 +368,13 @@ internal struct DWStringFromUiString
 [StructLayout(LayoutKind.Explicit, Size = 24)]
 internal struct FileTimes
 {
+    [FieldOffset(0)] public sbyte at0;
+    [FieldOffset(1)] public sbyte at1;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public sbyte at3;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -251,7 +396,7 @@ internal struct HKEY__
 /// <summary>
 /// number-)hex text buffer
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 64)]
 internal struct HexNum
 {
 }
@@ -262,12 +407,15 @@ internal struct HexNum
 [StructLayout(LayoutKind.Explicit, Size = 4053)]
 internal struct NetSearchJob
 {
+    [FieldOffset(3752)] public sbyte at3752;
+    [FieldOffset(3780)] public int at3780;
+    [FieldOffset(3784)] public int at3784;
 }
 
 /// <summary>
 /// number-)text buffer
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 64)]
 internal struct NumImage
 {
 }
@@ -275,7 +423,7 @@ internal struct NumImage
 /// <summary>
 /// zero-padded hex text buffer
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 64)]
 internal struct PadHexNum
 {
 }
@@ -294,6 +442,7 @@ internal struct SearchJobStatus
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct TCFilenameBuf
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -310,6 +459,9 @@ internal struct VALIST_MARSHALER
 [StructLayout(LayoutKind.Explicit, Size = 52)]
 internal struct _BY_HANDLE_FILE_INFORMATION
 {
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -326,6 +478,8 @@ internal struct _EXCEPTION_POINTERS
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 internal struct _FILETIME
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
 }
 
 /// <summary>
@@ -366,6 +520,12 @@ internal struct _SECURITY_ATTRIBUTES
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct _SYSTEMTIME
 {
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public short at2;
+    [FieldOffset(6)] public short at6;
+    [FieldOffset(8)] public short at8;
+    [FieldOffset(10)] public short at10;
+    [FieldOffset(12)] public short at12;
 }
 
 /// <summary>
@@ -382,6 +542,8 @@ internal struct _s__ThrowInfo
 [StructLayout(LayoutKind.Explicit, Size = 5)]
 internal struct ae
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
@@ -390,6 +552,8 @@ internal struct ae
 [StructLayout(LayoutKind.Explicit, Size = 5)]
 internal struct af
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
@@ -398,6 +562,11 @@ internal struct af
 [StructLayout(LayoutKind.Explicit, Size = 21)]
 internal struct br
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public sbyte at20;
 }
 
 /// <summary>
@@ -406,6 +575,12 @@ internal struct br
 [StructLayout(LayoutKind.Explicit, Size = 136)]
 internal struct bx
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public DJobBase at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public sbyte at20;
 }
 
 /// <summary>
@@ -414,14 +589,19 @@ internal struct bx
 [StructLayout(LayoutKind.Explicit, Size = 5)]
 internal struct bz
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
 /// byte buffer: +0 count, +4 data ptr(int), +8 shouldDelete
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 9)]
+[StructLayout(LayoutKind.Explicit, Size = 12)]
 internal struct ce
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public sbyte at8;
 }
 
 /// <summary>
@@ -430,6 +610,9 @@ internal struct ce
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 internal struct cf
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
 }
 
 /// <summary>
@@ -438,6 +621,11 @@ internal struct cf
 [StructLayout(LayoutKind.Explicit, Size = 24)]
 internal struct dk
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -446,6 +634,11 @@ internal struct dk
 [StructLayout(LayoutKind.Explicit, Size = 24)]
 internal struct dl
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -470,6 +663,9 @@ internal struct dtsBookMark
 [StructLayout(LayoutKind.Explicit, Size = 2162)]
 internal struct dtsContainerItemInfo
 {
+    [FieldOffset(1602)] public int at1602;
+    [FieldOffset(2134)] public int at2134;
+    [FieldOffset(2154)] public long at2154;
 }
 
 /// <summary>
@@ -486,6 +682,7 @@ internal struct dtsConvertPathRequest
 [StructLayout(LayoutKind.Explicit, Size = 368)]
 internal struct dtsCrashHandlerInfo
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -494,6 +691,10 @@ internal struct dtsCrashHandlerInfo
 [StructLayout(LayoutKind.Explicit, Size = 48)]
 internal struct dtsDataSource
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(32)] public int at32;
+    [FieldOffset(36)] public int at36;
+    [FieldOffset(40)] public int at40;
 }
 
 /// <summary>
@@ -502,6 +703,9 @@ internal struct dtsDataSource
 [StructLayout(LayoutKind.Explicit, Size = 74)]
 internal struct dtsDataSourceFileInfo
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -518,6 +722,7 @@ internal struct dtsEngineFunctions
 [StructLayout(LayoutKind.Explicit, Size = 52)]
 internal struct dtsExtractionOptions
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -534,6 +739,14 @@ internal struct dtsFileConvertJob2
 [StructLayout(LayoutKind.Explicit, Size = 1622)]
 internal struct dtsFileInfo
 {
+    [FieldOffset(0)] public sbyte at0;
+    [FieldOffset(1024)] public int at1024;
+    [FieldOffset(1028)] public dtsFileDate at1028;
+    [FieldOffset(1035)] public dtsFileDate at1035;
+    [FieldOffset(1042)] public sbyte at1042;
+    [FieldOffset(1554)] public short at1554;
+    [FieldOffset(1602)] public int at1602;
+    [FieldOffset(1606)] public long at1606;
 }
 
 /// <summary>
@@ -542,6 +755,7 @@ internal struct dtsFileInfo
 [StructLayout(LayoutKind.Explicit, Size = 32)]
 internal struct dtsFileMapEntry
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -558,6 +772,10 @@ internal struct dtsFileSpec
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct dtsHitLocation
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
 }
 
 /// <summary>
@@ -586,6 +804,7 @@ internal struct dtsIndexCacheStatus
 [StructLayout(LayoutKind.Explicit, Size = 452)]
 internal struct dtsIndexInfo
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -594,6 +813,7 @@ internal struct dtsIndexInfo
 [StructLayout(LayoutKind.Explicit, Size = 2752)]
 internal struct dtsIndexJob
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -618,6 +838,24 @@ internal struct dtsIndexVerifyJob
 [StructLayout(LayoutKind.Explicit, Size = 98)]
 internal struct dtsInputStream
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public dtsFileDate at12;
+    [FieldOffset(19)] public dtsFileDate at19;
+    [FieldOffset(26)] public int at26;
+    [FieldOffset(30)] public int at30;
+    [FieldOffset(34)] public int at34;
+    [FieldOffset(38)] public int at38;
+    [FieldOffset(42)] public int at42;
+    [FieldOffset(46)] public int at46;
+    [FieldOffset(50)] public int at50;
+    [FieldOffset(54)] public int at54;
+    [FieldOffset(58)] public int at58;
+    [FieldOffset(62)] public int at62;
+    [FieldOffset(78)] public int at78;
+    [FieldOffset(86)] public long at86;
+    [FieldOffset(94)] public int at94;
 }
 
 /// <summary>
@@ -626,6 +864,11 @@ internal struct dtsInputStream
 [StructLayout(LayoutKind.Explicit, Size = 154)]
 internal struct dtsInputStreamReader
 {
+    [FieldOffset(4)] public dtsInputStream at4;
+    [FieldOffset(16)] public dtsFileDate at16;
+    [FieldOffset(23)] public dtsFileDate at23;
+    [FieldOffset(46)] public int at46;
+    [FieldOffset(146)] public long at146;
 }
 
 /// <summary>
@@ -634,6 +877,7 @@ internal struct dtsInputStreamReader
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct dtsJobOptions
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -650,6 +894,8 @@ internal struct dtsListIndexJob
 [StructLayout(LayoutKind.Explicit, Size = 48)]
 internal struct dtsMapHitsJob
 {
+    [FieldOffset(40)] public int at40;
+    [FieldOffset(44)] public int at44;
 }
 
 /// <summary>
@@ -666,6 +912,7 @@ internal struct dtsMessage
 [StructLayout(LayoutKind.Explicit, Size = 6988)]
 internal struct dtsOptions
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -674,6 +921,10 @@ internal struct dtsOptions
 [StructLayout(LayoutKind.Explicit, Size = 136)]
 internal struct dtsOutputInfo
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int outputTo;
+    [FieldOffset(8)] public int outputStringMaxSize;
+    [FieldOffset(12)] public int outputFormat;
 }
 
 /// <summary>
@@ -690,6 +941,12 @@ internal struct dtsRecognitionSignature
 [StructLayout(LayoutKind.Explicit, Size = 7)]
 internal struct dtsRetrievedFile
 {
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public int at3;
+    [FieldOffset(4)] public sbyte at4;
+    [FieldOffset(5)] public sbyte at5;
+    [FieldOffset(6)] public sbyte at6;
 }
 
 /// <summary>
@@ -698,6 +955,10 @@ internal struct dtsRetrievedFile
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct dtsRetrievedFileTable
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
 }
 
 /// <summary>
@@ -706,6 +967,7 @@ internal struct dtsRetrievedFileTable
 [StructLayout(LayoutKind.Explicit, Size = 3254)]
 internal struct dtsSearchJob
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -714,6 +976,7 @@ internal struct dtsSearchJob
 [StructLayout(LayoutKind.Explicit, Size = 56)]
 internal struct dtsSearchProgressInfo
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -722,6 +985,7 @@ internal struct dtsSearchProgressInfo
 [StructLayout(LayoutKind.Explicit, Size = 152)]
 internal struct dtsSearchReportJob
 {
+    [FieldOffset(0)] public int structSize;
 }
 
 /// <summary>
@@ -730,6 +994,10 @@ internal struct dtsSearchReportJob
 [StructLayout(LayoutKind.Explicit, Size = 37)]
 internal struct dtsTextBlock
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(33)] public int at33;
 }
 
 /// <summary>
@@ -746,6 +1014,8 @@ internal struct dtsViewerInfo
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 internal struct fz
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
 }
 
 /// <summary>
@@ -754,6 +1024,8 @@ internal struct fz
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 internal struct ga
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
 }
 
 /// <summary>
@@ -762,6 +1034,8 @@ internal struct ga
 [StructLayout(LayoutKind.Explicit, Size = 8)]
 internal struct gb
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
 }
 
 /// <summary>
@@ -770,6 +1044,7 @@ internal struct gb
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gi
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -778,6 +1053,7 @@ internal struct gi
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gj
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -786,6 +1062,7 @@ internal struct gj
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gk
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -794,6 +1071,7 @@ internal struct gk
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct go
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -802,6 +1080,7 @@ internal struct go
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gp
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -810,6 +1089,7 @@ internal struct gp
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gq
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -818,6 +1098,8 @@ internal struct gq
 [StructLayout(LayoutKind.Explicit, Size = 5)]
 internal struct gr
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
@@ -826,6 +1108,8 @@ internal struct gr
 [StructLayout(LayoutKind.Explicit, Size = 5)]
 internal struct gw
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
@@ -834,6 +1118,7 @@ internal struct gw
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct gz
 {
+    [FieldOffset(0)] public int at0;
 }
 
 /// <summary>
@@ -842,6 +1127,11 @@ internal struct gz
 [StructLayout(LayoutKind.Explicit, Size = 24)]
 internal struct k
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
 }
 
 /// <summary>
@@ -850,6 +1140,12 @@ internal struct k
 [StructLayout(LayoutKind.Explicit, Size = 36)]
 internal struct tm
 {
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
 }
 
 internal static class std
@@ -860,6 +1156,8 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 8)]
     internal struct _Iterator_base12
     {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
     }
 
     /// <summary>
@@ -916,6 +1214,9 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 24)]
     internal struct dx
     {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
     }
 
     /// <summary>
@@ -924,6 +1225,8 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 24)]
     internal struct ea
     {
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
     }
 
     /// <summary>
@@ -932,6 +1235,8 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 24)]
     internal struct eb
     {
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
     }
 
     /// <summary>
@@ -964,6 +1269,8 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 8)]
     internal struct error_code
     {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
     }
 
     /// <summary>
@@ -972,6 +1279,8 @@ internal static class std
     [StructLayout(LayoutKind.Explicit, Size = 8)]
     internal struct error_condition
     {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
     }
 
     /// <summary>
@@ -1068,9 +1377,63 @@ namespace InternalApiIndexJob
     /// <summary>
     /// dtsIndexProgressInfo copy (ints +0..+200) plus 7 DStrings at +280..+400 whose char* (+12) are re-pointed into it
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, Size = 417)]
+    [StructLayout(LayoutKind.Explicit, Size = 420)]
     internal struct CIndexProgressWithBuffers
     {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(40)] public int at40;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(48)] public int at48;
+        [FieldOffset(52)] public int at52;
+        [FieldOffset(56)] public int at56;
+        [FieldOffset(60)] public int at60;
+        [FieldOffset(64)] public int at64;
+        [FieldOffset(68)] public int at68;
+        [FieldOffset(72)] public int at72;
+        [FieldOffset(76)] public int at76;
+        [FieldOffset(84)] public short at84;
+        [FieldOffset(86)] public short at86;
+        [FieldOffset(108)] public int at108;
+        [FieldOffset(112)] public int at112;
+        [FieldOffset(116)] public int at116;
+        [FieldOffset(120)] public int at120;
+        [FieldOffset(124)] public int at124;
+        [FieldOffset(128)] public int at128;
+        [FieldOffset(132)] public int at132;
+        [FieldOffset(136)] public int at136;
+        [FieldOffset(140)] public int at140;
+        [FieldOffset(144)] public int at144;
+        [FieldOffset(148)] public int at148;
+        [FieldOffset(152)] public int at152;
+        [FieldOffset(156)] public int at156;
+        [FieldOffset(160)] public int at160;
+        [FieldOffset(176)] public int at176;
+        [FieldOffset(184)] public long at184;
+        [FieldOffset(192)] public long at192;
+        [FieldOffset(200)] public long at200;
+        [FieldOffset(280)] public DString at280;
+        [FieldOffset(292)] public int at292;
+        [FieldOffset(300)] public DString at300;
+        [FieldOffset(312)] public int at312;
+        [FieldOffset(320)] public DString at320;
+        [FieldOffset(332)] public int at332;
+        [FieldOffset(340)] public DString at340;
+        [FieldOffset(352)] public int at352;
+        [FieldOffset(360)] public DString at360;
+        [FieldOffset(372)] public int at372;
+        [FieldOffset(380)] public DString at380;
+        [FieldOffset(392)] public int at392;
+        [FieldOffset(400)] public DString at400;
+        [FieldOffset(412)] public int at412;
     }
 
     /// <summary>
@@ -1079,6 +1442,13 @@ namespace InternalApiIndexJob
     [StructLayout(LayoutKind.Explicit, Size = 1788)]
     internal struct CInputStreamMaker
     {
+        [FieldOffset(0)] public short at0;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(76)] public int at76;
+        [FieldOffset(1186)] public dtsFileDate at1186;
+        [FieldOffset(1193)] public dtsFileDate at1193;
+        [FieldOffset(1780)] public int at1780;
+        [FieldOffset(1784)] public int at1784;
     }
 
     /// <summary>
@@ -1087,6 +1457,7 @@ namespace InternalApiIndexJob
     [StructLayout(LayoutKind.Explicit, Size = 260)]
     internal struct CJobQueue
     {
+        [FieldOffset(124)] public bx at124;
     }
 
     /// <summary>
@@ -1095,22 +1466,53 @@ namespace InternalApiIndexJob
     [StructLayout(LayoutKind.Explicit, Size = 704)]
     internal struct CJobStatus
     {
+        [FieldOffset(420)] public dtsMergeStatusInfo at420;
+        [FieldOffset(552)] public dtsVerifyStatusInfo at552;
+        [FieldOffset(684)] public int at684;
+        [FieldOffset(688)] public int at688;
+        [FieldOffset(692)] public int at692;
+        [FieldOffset(696)] public int at696;
+        [FieldOffset(700)] public int at700;
     }
 
     /// <summary>
     /// dtsMergeStatusInfo copy + DString at +112
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, Size = 129)]
+    [StructLayout(LayoutKind.Explicit, Size = 132)]
     internal struct CMergeStatusWithBuffers
     {
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(40)] public int at40;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(112)] public DString at112;
+        [FieldOffset(124)] public int at124;
     }
 
     /// <summary>
     /// dtsVerifyStatusInfo copy + DString at +112
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, Size = 129)]
+    [StructLayout(LayoutKind.Explicit, Size = 132)]
     internal struct CVerifyStatusWithBuffers
     {
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(112)] public DString at112;
+        [FieldOffset(124)] public int at124;
     }
 
 }

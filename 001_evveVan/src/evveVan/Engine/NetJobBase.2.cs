@@ -55,7 +55,7 @@ namespace evveVan.Engine
             lock (this)
             {
                 if (pJob != null)
-                    pJob->Failed = pJob->Running != 0 ? (int)v : pJob->Failed;
+                    pJob->Abort = (int)v;
             }
         }
 
