@@ -443,7 +443,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Type name of an engine type id.
+    /// Type name of an engine type id. No table of type names ships with this build, so none is
+    /// found and SetFileInfoTypeId leaves the name empty.
     /// </summary>
     internal static unsafe sbyte* bxj(int typeId)
     {
@@ -609,6 +610,9 @@ internal partial class Module1
         }
     }
 
+    /// <summary>
+    /// Body of a native job thread: prepares the thread's job and marks the thread finished.
+    /// </summary>
     internal static unsafe void ceo(void* pData)
     {
         DJobThread* thread = (DJobThread*)pData;

@@ -22,7 +22,7 @@ public unsafe struct DString
 /// DString with a cached char* at +20.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
-public unsafe struct DStringProperty
+internal unsafe struct DStringProperty
 {
     [FieldOffset(0)] public DString Str;
     [FieldOffset(20)] public int CachedSlot;
