@@ -1,0 +1,1518 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// UTF-16 copy of a .NET string (ptr at +8, length at +16)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 20)]
+internal struct CConvertedDotNetString
+{
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+}
+
+/// <summary>
+/// table of 7 Win32 function pointers (+0..+24, ANSI or W set) + wide flag at +28; filled from globals pa..pn
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 32)]
+internal struct CUnicodeWinApi
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+    [FieldOffset(24)] public int at24;
+    [FieldOffset(28)] public int at28;
+}
+
+/// <summary>
+/// allocation-failure handler object; one flag byte at +0
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1)]
+internal struct DAllocHandler
+{
+    [FieldOffset(0)] public sbyte at0;
+}
+
+/// <summary>
+/// bit set: +0 count, +4 data pointer(int slot)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct DBitVector
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+}
+
+/// <summary>
+/// wrapper of dtsConvertPathRequest; +104 flags (48=local etc.), +120 siteId
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 124)]
+internal struct DConvertPathRequest
+{
+    [FieldOffset(104)] public int at104;
+    [FieldOffset(120)] public int at120;
+}
+
+/// <summary>
+/// wrapper of dtsCrashHandlerInfo
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 368)]
+internal struct DCrashHandlerInfo
+{
+}
+
+/// <summary>
+/// C++ base of data sources; tag 33686018 at +4 (vtable presumably at +0)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct DDataSourceBase
+{
+}
+
+/// <summary>
+/// extended data source; second tag 50529027 at +224
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct DDataSourceBase2
+{
+}
+
+/// <summary>
+/// file info for data sources: +8 size64, +24/+31 dates, +76/+108 DStringProperty
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 132)]
+internal struct DDataSourceFileInfo
+{
+    [FieldOffset(8)] public long at8;
+    [FieldOffset(24)] public dtsFileDate at24;
+    [FieldOffset(31)] public dtsFileDate at31;
+    [FieldOffset(76)] public DStringProperty at76;
+    [FieldOffset(108)] public DStringProperty at108;
+}
+
+/// <summary>
+/// wrapper: dtsExtractionOptions embedded at +236
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 288)]
+internal struct DExtractionOptions
+{
+    [FieldOffset(236)] public dtsExtractionOptions at236;
+    [FieldOffset(240)] public int at240;
+}
+
+/// <summary>
+/// Win32 file wrapper: +8 HANDLE, +12 owns byte, +13 delete-on-close byte, +16 access, +28 flags, +32 last error, +40/+104 int64 position/size, +112 DString name (+124 = its char*)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 132)]
+internal struct DFile
+{
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public sbyte at12;
+    [FieldOffset(13)] public sbyte at13;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(28)] public int at28;
+    [FieldOffset(32)] public int at32;
+    [FieldOffset(40)] public long at40;
+    [FieldOffset(104)] public long at104;
+    [FieldOffset(112)] public DString at112;
+    [FieldOffset(124)] public int at124;
+}
+
+/// <summary>
+/// 7-byte date (year i16 + 5 bytes)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 7)]
+internal struct DFileDate
+{
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public sbyte at3;
+    [FieldOffset(4)] public sbyte at4;
+    [FieldOffset(5)] public sbyte at5;
+    [FieldOffset(6)] public sbyte at6;
+}
+
+/// <summary>
+/// 8-byte status + 1024-byte message at +8
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1032)]
+internal struct DFileException
+{
+    [FieldOffset(0)] public long at0;
+}
+
+/// <summary>
+/// file input stream: DFile at +1872, int64 at +2008
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 2016)]
+internal struct DFileInputStream
+{
+    [FieldOffset(1872)] public DFile at1872;
+    [FieldOffset(2008)] public long at2008;
+}
+
+/// <summary>
+/// wrapper: dtsIndexInfo (size 452) at +4, DString/DStringProperty at +456
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 476)]
+internal struct DIndexInfo
+{
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+    [FieldOffset(24)] public int at24;
+    [FieldOffset(68)] public dtsFileDate at68;
+    [FieldOffset(75)] public dtsFileDate at75;
+    [FieldOffset(82)] public dtsFileDate at82;
+    [FieldOffset(89)] public sbyte at89;
+    [FieldOffset(90)] public sbyte at90;
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(128)] public long at128;
+    [FieldOffset(456)] public DString at456;
+}
+
+/// <summary>
+/// index job: dtsIndexJob flags as i16 at +1126..+1140, +3232..+3252 data-source glue, +3288 gb holder
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 3296)]
+internal struct DIndexJob
+{
+    [FieldOffset(1126)] public short at1126;
+    [FieldOffset(1128)] public short at1128;
+    [FieldOffset(1130)] public short at1130;
+    [FieldOffset(1132)] public short at1132;
+    [FieldOffset(1134)] public short at1134;
+    [FieldOffset(1136)] public short at1136;
+    [FieldOffset(1138)] public short at1138;
+    [FieldOffset(1140)] public short at1140;
+    [FieldOffset(3232)] public int at3232;
+    [FieldOffset(3240)] public int at3240;
+    [FieldOffset(3252)] public int at3252;
+    [FieldOffset(3288)] public gb at3288;
+}
+
+/// <summary>
+/// merge job: +92/+96/+100 DJobBase status, +124 DStringSet, +168 dtsIndexMergeJob
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 228)]
+internal struct DIndexMergeJob
+{
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(96)] public int at96;
+    [FieldOffset(100)] public int at100;
+    [FieldOffset(124)] public DStringSet at124;
+    [FieldOffset(168)] public dtsIndexMergeJob at168;
+    [FieldOffset(208)] public int at208;
+    [FieldOffset(216)] public int at216;
+    [FieldOffset(220)] public int at220;
+    [FieldOffset(224)] public int at224;
+}
+
+/// <summary>
+/// verify job: +136 pointer, +156 dtsIndexVerifyJob
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 200)]
+internal struct DIndexVerifyJob
+{
+    [FieldOffset(92)] public int at92;
+    [FieldOffset(96)] public int at96;
+    [FieldOffset(100)] public int at100;
+    [FieldOffset(136)] public int at136;
+    [FieldOffset(156)] public dtsIndexVerifyJob at156;
+    [FieldOffset(196)] public int at196;
+}
+
+/// <summary>
+/// input stream base: tag 2004313702 at +48, dtsFileInfo at +52, +1828 char* (int slot), +1836 error code, +1840 DString
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1864)]
+internal struct DInputStreamBase
+{
+    [FieldOffset(4)] public DStringSet at4;
+    [FieldOffset(52)] public dtsFileInfo at52;
+    [FieldOffset(1024)] public int at1024;
+    [FieldOffset(1080)] public dtsFileDate at1080;
+    [FieldOffset(1087)] public dtsFileDate at1087;
+    [FieldOffset(1606)] public long at1606;
+    [FieldOffset(1828)] public int at1828;
+    [FieldOffset(1836)] public int at1836;
+    [FieldOffset(1840)] public DString at1840;
+    [FieldOffset(1852)] public int at1852;
+    [FieldOffset(1860)] public int at1860;
+}
+
+/// <summary>
+/// int array (view of k)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 12)]
+internal struct DIntArray
+{
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+}
+
+/// <summary>
+/// thread wrapper: +8 thread HANDLE(int), +12 job pointer(int)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 16)]
+internal struct DJobThread
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(5)] public int at5;
+    [FieldOffset(6)] public int at6;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+}
+
+/// <summary>
+/// memory input stream (1888 bytes): ce buffer at +1868 (+1872 data ptr, +1880, +1884 size)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1888)]
+internal struct DMemoryInputStream
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public sbyte at8;
+    [FieldOffset(52)] public dtsFileInfo at52;
+    [FieldOffset(1816)] public DString at1816;
+    [FieldOffset(1836)] public int at1836;
+    [FieldOffset(1840)] public DString at1840;
+    [FieldOffset(1868)] public ce at1868;
+    [FieldOffset(1872)] public int at1872;
+    [FieldOffset(1880)] public int at1880;
+    [FieldOffset(1884)] public int at1884;
+}
+
+/// <summary>
+/// memory-mapped file: +8 file HANDLE, +136 mapping HANDLE, +140 view pointer
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 144)]
+internal struct DMemoryMappedFile
+{
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(136)] public int at136;
+    [FieldOffset(140)] public int at140;
+}
+
+/// <summary>
+/// options object (dtsOptions copy); +264 int
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 268)]
+internal struct DOptions
+{
+    [FieldOffset(264)] public int at264;
+}
+
+/// <summary>
+/// output job base: dtsOutputInfo at +400, +424/+536/+540 ints
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 544)]
+internal struct DOutputBase
+{
+    [FieldOffset(400)] public dtsOutputInfo at400;
+    [FieldOffset(424)] public int at424;
+    [FieldOffset(536)] public int at536;
+    [FieldOffset(540)] public int at540;
+}
+
+/// <summary>
+/// search job: dtsSearchJob at +460, flags i16 at +3654.., pointers(int) at +3670/+3702/+3728/+3744
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 3753)]
+internal struct DSearchJob
+{
+    [FieldOffset(460)] public dtsSearchJob at460;
+    [FieldOffset(3654)] public short at3654;
+    [FieldOffset(3656)] public short at3656;
+    [FieldOffset(3658)] public short at3658;
+    [FieldOffset(3660)] public short at3660;
+    [FieldOffset(3662)] public int at3662;
+    [FieldOffset(3666)] public int at3666;
+    [FieldOffset(3670)] public int at3670;
+    [FieldOffset(3678)] public int at3678;
+    [FieldOffset(3702)] public int at3702;
+    [FieldOffset(3716)] public int at3716;
+    [FieldOffset(3728)] public int at3728;
+    [FieldOffset(3732)] public sbyte at3732;
+    [FieldOffset(3740)] public int at3740;
+    [FieldOffset(3744)] public int at3744;
+    [FieldOffset(3748)] public sbyte at3748;
+    [FieldOffset(3752)] public sbyte at3752;
+}
+
+/// <summary>
+/// UTF-8 conversion buffer; char* at +12
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 20)]
+internal struct DUtf8StringFromUiString
+{
+    [FieldOffset(12)] public int at12;
+}
+
+/// <summary>
+/// wide conversion buffer (DWString view)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct DWStringFromUiString
+{
+}
+
+/// <summary>
+/// flags bytes +0..+3 and three FILETIMEs at +4/+12/+20
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct FileTimes
+{
+    [FieldOffset(0)] public sbyte at0;
+    [FieldOffset(1)] public sbyte at1;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public sbyte at3;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// Win32 module handle type (opaque)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct HINSTANCE__
+{
+}
+
+/// <summary>
+/// Win32 registry key handle type (opaque)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct HKEY__
+{
+}
+
+/// <summary>
+/// number-)hex text buffer
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 64)]
+internal struct HexNum
+{
+}
+
+/// <summary>
+/// native search job subclass with managed callbacks: gcroot(ISearchStatusHandler) (gx) / gcroot(SearchResultsItem) (gz) at +4048/+4052
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4053)]
+internal struct NetSearchJob
+{
+    [FieldOffset(3752)] public sbyte at3752;
+    [FieldOffset(3780)] public int at3780;
+    [FieldOffset(3784)] public int at3784;
+}
+
+/// <summary>
+/// number-)text buffer
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 64)]
+internal struct NumImage
+{
+}
+
+/// <summary>
+/// zero-padded hex text buffer
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 64)]
+internal struct PadHexNum
+{
+}
+
+/// <summary>
+/// status object containing a critical section
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct SearchJobStatus
+{
+}
+
+/// <summary>
+/// filename buffer: char* at +0
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct TCFilenameBuf
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// va_list stand-in (alias only, Module1.4)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct VALIST_MARSHALER
+{
+}
+
+/// <summary>
+/// Win32 struct (52 bytes); FILETIMEs read at +4/+12/+20
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 52)]
+internal struct _BY_HANDLE_FILE_INFORMATION
+{
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// Win32 SEH struct (opaque here)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct _EXCEPTION_POINTERS
+{
+}
+
+/// <summary>
+/// Win32 FILETIME {low, high}
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct _FILETIME
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+}
+
+/// <summary>
+/// Win32 struct for GetVersionExA
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 148)]
+internal struct _OSVERSIONINFOA
+{
+}
+
+/// <summary>
+/// Win32 struct (only null passed)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct _OVERLAPPED
+{
+}
+
+/// <summary>
+/// Win32 CRITICAL_SECTION (24 bytes x86 / 40 x64)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct _RTL_CRITICAL_SECTION
+{
+}
+
+/// <summary>
+/// Win32 struct (only null passed)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct _SECURITY_ATTRIBUTES
+{
+}
+
+/// <summary>
+/// Win32 SYSTEMTIME, i16 fields read at +0..+12
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 16)]
+internal struct _SYSTEMTIME
+{
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public short at2;
+    [FieldOffset(6)] public short at6;
+    [FieldOffset(8)] public short at8;
+    [FieldOffset(10)] public short at10;
+    [FieldOffset(12)] public short at12;
+}
+
+/// <summary>
+/// MSVC C++ throw-info descriptor for _CxxThrowException
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct _s__ThrowInfo
+{
+}
+
+/// <summary>
+/// auto-pointer(DMemoryInputStream): +0 ptr (int slot), +4 owns byte (8 bytes on x86)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 5)]
+internal struct ae
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
+}
+
+/// <summary>
+/// auto-pointer(DFileInputStream): same layout as ae
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 5)]
+internal struct af
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
+}
+
+/// <summary>
+/// array of uint: +4 count, +8 items ptr(int), +16, +20 flag
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 21)]
+internal struct br
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public sbyte at20;
+}
+
+/// <summary>
+/// array of DJobBase*: +0, +4 count, +8 items ptr, +12 inline, +16, +20 flag
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 136)]
+internal struct bx
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public DJobBase at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public sbyte at20;
+}
+
+/// <summary>
+/// auto-pointer(DInputStreamBase): same layout
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 5)]
+internal struct bz
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
+}
+
+/// <summary>
+/// byte buffer: +0 count, +4 data ptr(int), +8 shouldDelete
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 12)]
+internal struct ce
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public sbyte at8;
+}
+
+/// <summary>
+/// wide-char buffer: +0 count, +4 data ptr(int), +8 shouldDelete
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 12)]
+internal struct cf
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+}
+
+/// <summary>
+/// array of char*: +4 count, +8 items, +16, +20
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct dk
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// array of wchar_t*: same layout as dk
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct dl
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// qsort comparator typedef; alias only (qcomp/qscmp), never used
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dt_qsort_cmp
+{
+}
+
+/// <summary>
+/// 21-byte bookmark (memmove 21)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 21)]
+internal struct dtsBookMark
+{
+}
+
+/// <summary>
+/// container item info, size 2162; +1602/+2134 ints, +2154 int64
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 2162)]
+internal struct dtsContainerItemInfo
+{
+    [FieldOffset(1602)] public int at1602;
+    [FieldOffset(2134)] public int at2134;
+    [FieldOffset(2154)] public long at2154;
+}
+
+/// <summary>
+/// dtssConvertPath2 argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsConvertPathRequest
+{
+}
+
+/// <summary>
+/// size-versioned (368), dtssInstallCrashDiagnostics argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 368)]
+internal struct dtsCrashHandlerInfo
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// data-source callback struct (size 48): +0 size, +32/+36/+40 callback fn-ptrs (int slots)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 48)]
+internal struct dtsDataSource
+{
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(32)] public int at32;
+    [FieldOffset(36)] public int at36;
+    [FieldOffset(40)] public int at40;
+}
+
+/// <summary>
+/// size 74: +4/+20 char*
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 74)]
+internal struct dtsDataSourceFileInfo
+{
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// 476-byte function table (memmove 476)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 476)]
+internal struct dtsEngineFunctions
+{
+}
+
+/// <summary>
+/// size-versioned (52)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 52)]
+internal struct dtsExtractionOptions
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// dtssConvertFile2 argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsFileConvertJob2
+{
+}
+
+/// <summary>
+/// size 1622, packed: name[512] +0, +512 string, +1024 size32, +1028/+1035 dates, +1554 i16, +1558 type name[40], +1602 int, +1606 size64
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1622)]
+internal struct dtsFileInfo
+{
+    [FieldOffset(0)] public sbyte at0;
+    [FieldOffset(1024)] public int at1024;
+    [FieldOffset(1028)] public dtsFileDate at1028;
+    [FieldOffset(1035)] public dtsFileDate at1035;
+    [FieldOffset(1042)] public sbyte at1042;
+    [FieldOffset(1554)] public short at1554;
+    [FieldOffset(1602)] public int at1602;
+    [FieldOffset(1606)] public long at1606;
+}
+
+/// <summary>
+/// 32-byte entry (memmove 32)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 32)]
+internal struct dtsFileMapEntry
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// 1568-byte spec (memmove 1568, includes pointers)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 1568)]
+internal struct dtsFileSpec
+{
+}
+
+/// <summary>
+/// 4 ints
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 16)]
+internal struct dtsHitLocation
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+}
+
+/// <summary>
+/// dtsIndexCache_SetOptions argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct dtsIndexCacheOptions
+{
+    [FieldOffset(0)] public int autoReopenTime;
+    [FieldOffset(4)] public int autoCloseTime;
+}
+
+/// <summary>
+/// dtsIndexCache_GetStatus argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct dtsIndexCacheStatus
+{
+    [FieldOffset(0)] public int openIndexCount;
+    [FieldOffset(4)] public int inUseCount;
+}
+
+/// <summary>
+/// size-versioned (452)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 452)]
+internal struct dtsIndexInfo
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// size-versioned (2752), dtssDoIndexJob argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 2752)]
+internal struct dtsIndexJob
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// dtssMergeIndexes argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsIndexMergeJob
+{
+}
+
+/// <summary>
+/// dtssVerifyIndex argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsIndexVerifyJob
+{
+}
+
+/// <summary>
+/// size 74, packed (2-byte): +0 fileInfo*, +4 name*, +8 size32, +12/+19 dates, +26 pData, +30/+34/+38/+78/+94 callbacks, +42 ptr, +46 fields*, +50..+62 ints, +86 size64
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 98)]
+internal struct dtsInputStream
+{
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public dtsFileDate at12;
+    [FieldOffset(19)] public dtsFileDate at19;
+    [FieldOffset(26)] public int at26;
+    [FieldOffset(30)] public int at30;
+    [FieldOffset(34)] public int at34;
+    [FieldOffset(38)] public int at38;
+    [FieldOffset(42)] public int at42;
+    [FieldOffset(46)] public int at46;
+    [FieldOffset(50)] public int at50;
+    [FieldOffset(54)] public int at54;
+    [FieldOffset(58)] public int at58;
+    [FieldOffset(62)] public int at62;
+    [FieldOffset(78)] public int at78;
+    [FieldOffset(86)] public long at86;
+    [FieldOffset(94)] public int at94;
+}
+
+/// <summary>
+/// C++ reader wrapper: dtsInputStream copy at +4, dates +16/+23, +146 int64 position
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 154)]
+internal struct dtsInputStreamReader
+{
+    [FieldOffset(4)] public dtsInputStream at4;
+    [FieldOffset(16)] public dtsFileDate at16;
+    [FieldOffset(23)] public dtsFileDate at23;
+    [FieldOffset(46)] public int at46;
+    [FieldOffset(146)] public long at146;
+}
+
+/// <summary>
+/// wrapper of a dtsJO_* handle at +0 (int slot)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsJobOptions
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// dtssListIndex argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsListIndexJob
+{
+}
+
+/// <summary>
+/// map-hits job; +40 buffer ptr(int), +44 count
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 48)]
+internal struct dtsMapHitsJob
+{
+    [FieldOffset(40)] public int at40;
+    [FieldOffset(44)] public int at44;
+}
+
+/// <summary>
+/// engine callback message
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct dtsMessage
+{
+}
+
+/// <summary>
+/// size-versioned (6988)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 6988)]
+internal struct dtsOptions
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// size-versioned (136)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 136)]
+internal struct dtsOutputInfo
+{
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int outputTo;
+    [FieldOffset(8)] public int outputStringMaxSize;
+    [FieldOffset(12)] public int outputFormat;
+}
+
+/// <summary>
+/// 14 bytes (memmove 14)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 14)]
+internal struct dtsRecognitionSignature
+{
+}
+
+/// <summary>
+/// retrieved-file entry (date fields)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 7)]
+internal struct dtsRetrievedFile
+{
+    [FieldOffset(0)] public short at0;
+    [FieldOffset(2)] public sbyte at2;
+    [FieldOffset(3)] public int at3;
+    [FieldOffset(4)] public sbyte at4;
+    [FieldOffset(5)] public sbyte at5;
+    [FieldOffset(6)] public sbyte at6;
+}
+
+/// <summary>
+/// table: +0/+4 arrays (int slots), +8 count, +12 max
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 16)]
+internal struct dtsRetrievedFileTable
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+}
+
+/// <summary>
+/// size-versioned (3254), dtssDoSearchJob argument
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 3254)]
+internal struct dtsSearchJob
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// size-versioned (56)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 56)]
+internal struct dtsSearchProgressInfo
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// size-versioned (152)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 152)]
+internal struct dtsSearchReportJob
+{
+    [FieldOffset(0)] public int structSize;
+}
+
+/// <summary>
+/// +8 data ptr(int), +12 21-byte bookmark, +33 int
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 37)]
+internal struct dtsTextBlock
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(33)] public int at33;
+}
+
+/// <summary>
+/// 247 bytes: +4 and +46 strings
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 247)]
+internal struct dtsViewerInfo
+{
+}
+
+/// <summary>
+/// auto-pointer(DSearchResults): +0 ptr(int), +4 owns
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct fz
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+}
+
+/// <summary>
+/// auto-pointer(dtsSearchFilter): +0 ptr(int), +4 owns
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct ga
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+}
+
+/// <summary>
+/// auto-pointer(DDataSourceBase): +0 ptr(int), +4 owns
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 8)]
+internal struct gb
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+}
+
+/// <summary>
+/// gcroot(System.IO.Stream): GCHandle in a 4-byte int slot
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gi
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// gcroot(byte[])
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gj
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// gcroot(DataSource)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gk
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// gcroot(IIndexStatusHandler)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct go
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// gcroot(IndexProgressInfo)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gp
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// gcroot(IndexFileInfo)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gq
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// auto-pointer(CJobStatus): +0 ptr(int), +4 owns
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 5)]
+internal struct gr
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
+}
+
+/// <summary>
+/// auto-pointer(DOptions): +0 ptr(int), +4 owns
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 5)]
+internal struct gw
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public sbyte at4;
+}
+
+/// <summary>
+/// gcroot(SearchResultsItem)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 4)]
+internal struct gz
+{
+    [FieldOffset(0)] public int at0;
+}
+
+/// <summary>
+/// array of int: +4 count, +8 items ptr(int), +16, +20 flag
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+internal struct k
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+}
+
+/// <summary>
+/// C struct tm (ints +0..+20 read)
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 36)]
+internal struct tm
+{
+    [FieldOffset(0)] public int at0;
+    [FieldOffset(4)] public int at4;
+    [FieldOffset(8)] public int at8;
+    [FieldOffset(12)] public int at12;
+    [FieldOffset(16)] public int at16;
+    [FieldOffset(20)] public int at20;
+}
+
+internal static class std
+{
+    /// <summary>
+    /// std::_Iterator_base12 (two pointers +0/+4)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    internal struct _Iterator_base12
+    {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
+    }
+
+    /// <summary>
+    /// std::_Lockit
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct _Lockit
+    {
+    }
+
+    /// <summary>
+    /// std::basic_ios(char)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct basic_ios
+    {
+    }
+
+    /// <summary>
+    /// std::basic_istream(char)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct basic_istream
+    {
+    }
+
+    /// <summary>
+    /// std::basic_ostream(char)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct basic_ostream
+    {
+    }
+
+    /// <summary>
+    /// std::basic_streambuf(char)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct basic_streambuf
+    {
+    }
+
+    /// <summary>
+    /// std::ostream (operator(( targets of bgs)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct dj
+    {
+    }
+
+    /// <summary>
+    /// std::string (x86 MSVC layout: 16-byte buffer/ptr +0, size +16, capacity +20)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    internal struct dx
+    {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+    }
+
+    /// <summary>
+    /// std::_String_val(char) (size +16, capacity +20)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    internal struct ea
+    {
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+    }
+
+    /// <summary>
+    /// std::_String_val/_Compressed_pair variant
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    internal struct eb
+    {
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+    }
+
+    /// <summary>
+    /// std::allocator(char)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct ec
+    {
+    }
+
+    /// <summary>
+    /// std::allocator(char) (second instantiation)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct eg
+    {
+    }
+
+    /// <summary>
+    /// std::error_category
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct error_category
+    {
+    }
+
+    /// <summary>
+    /// std::error_code {int value +0, category* +4}
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    internal struct error_code
+    {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
+    }
+
+    /// <summary>
+    /// std::error_condition {int value +0, category* +4}
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    internal struct error_condition
+    {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
+    }
+
+    /// <summary>
+    /// std::exception
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct exception
+    {
+    }
+
+    /// <summary>
+    /// std::exception_ptr
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct exception_ptr
+    {
+    }
+
+    /// <summary>
+    /// empty std helper (DestroyEmpty)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct ey
+    {
+    }
+
+    /// <summary>
+    /// empty std helper with copy (StdHwCopy)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct hw
+    {
+    }
+
+    /// <summary>
+    /// std::ios_base
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct ios_base
+    {
+        /// <summary>
+        /// std::ios_base::failure
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 4)]
+        internal struct failure
+        {
+        }
+    }
+
+    /// <summary>
+    /// empty std helper with copy (StdJfCopy)
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct jf
+    {
+    }
+
+    /// <summary>
+    /// std::nothrow_t
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct nothrow_t
+    {
+    }
+
+    /// <summary>
+    /// std::runtime_error
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct runtime_error
+    {
+    }
+
+    /// <summary>
+    /// std::system_error
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct system_error
+    {
+    }
+
+}
+
+namespace InternalApiIndexJob
+{
+    /// <summary>
+    /// native index job used by the callbacks OnIndexProgress/OnMergeStatus/OnVerifyStatus/OnJobIdle
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    internal struct CApiIndexJob
+    {
+    }
+
+    /// <summary>
+    /// dtsIndexProgressInfo copy (ints +0..+200) plus 7 DStrings at +280..+400 whose char* (+12) are re-pointed into it
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 420)]
+    internal struct CIndexProgressWithBuffers
+    {
+        [FieldOffset(0)] public int at0;
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(40)] public int at40;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(48)] public int at48;
+        [FieldOffset(52)] public int at52;
+        [FieldOffset(56)] public int at56;
+        [FieldOffset(60)] public int at60;
+        [FieldOffset(64)] public int at64;
+        [FieldOffset(68)] public int at68;
+        [FieldOffset(72)] public int at72;
+        [FieldOffset(76)] public int at76;
+        [FieldOffset(84)] public short at84;
+        [FieldOffset(86)] public short at86;
+        [FieldOffset(108)] public int at108;
+        [FieldOffset(112)] public int at112;
+        [FieldOffset(116)] public int at116;
+        [FieldOffset(120)] public int at120;
+        [FieldOffset(124)] public int at124;
+        [FieldOffset(128)] public int at128;
+        [FieldOffset(132)] public int at132;
+        [FieldOffset(136)] public int at136;
+        [FieldOffset(140)] public int at140;
+        [FieldOffset(144)] public int at144;
+        [FieldOffset(148)] public int at148;
+        [FieldOffset(152)] public int at152;
+        [FieldOffset(156)] public int at156;
+        [FieldOffset(160)] public int at160;
+        [FieldOffset(176)] public int at176;
+        [FieldOffset(184)] public long at184;
+        [FieldOffset(192)] public long at192;
+        [FieldOffset(200)] public long at200;
+        [FieldOffset(280)] public DString at280;
+        [FieldOffset(292)] public int at292;
+        [FieldOffset(300)] public DString at300;
+        [FieldOffset(312)] public int at312;
+        [FieldOffset(320)] public DString at320;
+        [FieldOffset(332)] public int at332;
+        [FieldOffset(340)] public DString at340;
+        [FieldOffset(352)] public int at352;
+        [FieldOffset(360)] public DString at360;
+        [FieldOffset(372)] public int at372;
+        [FieldOffset(380)] public DString at380;
+        [FieldOffset(392)] public int at392;
+        [FieldOffset(400)] public DString at400;
+        [FieldOffset(412)] public int at412;
+    }
+
+    /// <summary>
+    /// input-stream factory: +44/+76 ptrs, +144/+151 dates, +158/+670 strings, +1186/+1193 dates, +1780 ptr, +1784 id
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 1788)]
+    internal struct CInputStreamMaker
+    {
+        [FieldOffset(0)] public short at0;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(76)] public int at76;
+        [FieldOffset(1186)] public dtsFileDate at1186;
+        [FieldOffset(1193)] public dtsFileDate at1193;
+        [FieldOffset(1780)] public int at1780;
+        [FieldOffset(1784)] public int at1784;
+    }
+
+    /// <summary>
+    /// job queue: bx job array at +124
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 260)]
+    internal struct CJobQueue
+    {
+        [FieldOffset(124)] public bx at124;
+    }
+
+    /// <summary>
+    /// CIndexProgressWithBuffers at +0, CMergeStatusWithBuffers at +420, CVerifyStatusWithBuffers at +552, status ints +684..+700
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 704)]
+    internal struct CJobStatus
+    {
+        [FieldOffset(420)] public dtsMergeStatusInfo at420;
+        [FieldOffset(552)] public dtsVerifyStatusInfo at552;
+        [FieldOffset(684)] public int at684;
+        [FieldOffset(688)] public int at688;
+        [FieldOffset(692)] public int at692;
+        [FieldOffset(696)] public int at696;
+        [FieldOffset(700)] public int at700;
+    }
+
+    /// <summary>
+    /// dtsMergeStatusInfo copy + DString at +112
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 132)]
+    internal struct CMergeStatusWithBuffers
+    {
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(40)] public int at40;
+        [FieldOffset(44)] public int at44;
+        [FieldOffset(112)] public DString at112;
+        [FieldOffset(124)] public int at124;
+    }
+
+    /// <summary>
+    /// dtsVerifyStatusInfo copy + DString at +112
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 132)]
+    internal struct CVerifyStatusWithBuffers
+    {
+        [FieldOffset(4)] public int at4;
+        [FieldOffset(8)] public int at8;
+        [FieldOffset(12)] public int at12;
+        [FieldOffset(16)] public int at16;
+        [FieldOffset(20)] public int at20;
+        [FieldOffset(24)] public int at24;
+        [FieldOffset(28)] public int at28;
+        [FieldOffset(32)] public int at32;
+        [FieldOffset(36)] public int at36;
+        [FieldOffset(112)] public DString at112;
+        [FieldOffset(124)] public int at124;
+    }
+
+}
