@@ -1,9 +1,20 @@
+extern alias bridge;
 using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Xunit;
-using static Module1;
+using static bridge::Module1;
+using CDotNetAssembly = bridge::CDotNetAssembly;
+using CDotNetConstructor = bridge::CDotNetConstructor;
+using CDotNetExecution = bridge::CDotNetExecution;
+using CDotNetField = bridge::CDotNetField;
+using CDotNetFinder = bridge::CDotNetFinder;
+using CDotNetInstance = bridge::CDotNetInstance;
+using CDotNetLoader = bridge::CDotNetLoader;
+using CDotNetMethod = bridge::CDotNetMethod;
+using TFinderAssemblyInfoCollection = bridge::TFinderAssemblyInfoCollection;
+using TLoaderAssemblyCollection = bridge::TLoaderAssemblyCollection;
 using static WDLRuntime.Runtime;
 
 namespace Tests
