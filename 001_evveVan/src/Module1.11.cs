@@ -165,7 +165,7 @@ internal partial class Module1
 
     internal static unsafe void cfy(DBitVector* self, int i)
     {
-        if (*(int*)self == 0)
+        if (*(int*)self == 0 || i < 0 || i >= *(int*)((byte*)self + 4))
             return;
         int element, mask;
         GetBitPosition(self, i, &element, &mask);
@@ -560,14 +560,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Hands the output settings (destination +536, maximum size +540, format +424) to the
-    /// engine's dtsOutputInfo at +400.
+    /// Hands the output settings (destination +536, maximum size +540) to the engine's
+    /// dtsOutputInfo at +400, which holds the format itself (+424).
     /// </summary>
     internal static unsafe void ccq(DOutputBase* output)
     {
         *(int*)((byte*)output + 400 + 4) = *(int*)((byte*)output + 536);
         *(int*)((byte*)output + 400 + 8) = *(int*)((byte*)output + 540);
-        *(int*)((byte*)output + 400 + 12) = *(int*)((byte*)output + 424);
     }
 
     internal static unsafe void cbf(DSearchJob* job, dtsMessage* msg)
@@ -625,9 +624,13 @@ internal partial class Module1
 
     // ---- File conversion jobs.
 
+    /// <summary>
+    /// Hands the hit array at +3112 to the engine.
+    /// </summary>
     internal static unsafe void cdg(DFileConvertJob* job)
     {
-        chw((k*)((byte*)job + 3112));
+        job->m_job.hits = *(int*)((byte*)job + 3112 + 8);
+        job->m_job.hitCount = GetArrayCount((k*)((byte*)job + 3112));
     }
 
     internal static unsafe void cde(DFileConvertJob* job, sbyte* text, int length, sbyte* name, int typeId)

@@ -286,8 +286,12 @@ internal partial class Module1
         for (int i = 0; i < 3136; i++)
             b[i] = 0;
         *(int*)(b + 4) = 1126240820;
+        dtsErrorInfo_construct((dtsErrorInfo*)(b + 8), 100, 8192);
         *(int*)(b + 8 + 4) = (int)job;
         InitIntArray((k*)(b + 3112), 16);
+        job->m_job.structSize = 88;
+        job->m_job.errorInfo = (int)(b + 8);
+        job->m_job.output = (int)(b + 400);
         return job;
     }
 

@@ -86,7 +86,7 @@ internal partial class Module1
     internal static unsafe DMemoryInputStream* ResetMemoryStream(ae* holder, DMemoryInputStream* p)
     {
         aux(holder);
-        *(DMemoryInputStream**)holder = p;
+        *(int*)holder = (int)p;
         int hasTarget;
         if ((nint)p == 0)
         {

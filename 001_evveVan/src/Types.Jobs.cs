@@ -146,12 +146,19 @@ public unsafe struct DSearchResults
 }
 
 /// <summary>
-/// Report job: DOutputBase (dtsOutputInfo at +400), pointer to it at +744, context flags at +748 and
-/// amount at +752, selection DBitVector at +856.
+/// Report job: DOutputBase (dtsOutputInfo at +400), its own strings from +544, dtsSearchReportJob at
+/// +704 (pointer to the dtsOutputInfo at +744, context flags at +748 and amount at +752), selection
+/// DBitVector at +856.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 864)]
 public struct DSearchReportJob
 {
+    [FieldOffset(544)] internal DStringProperty m_fileHeader;
+    [FieldOffset(568)] internal DStringProperty m_fileFooter;
+    [FieldOffset(592)] internal DStringProperty m_contextHeader;
+    [FieldOffset(616)] internal DStringProperty m_contextFooter;
+    [FieldOffset(640)] internal DStringProperty m_contextSeparator;
+    [FieldOffset(704)] internal dtsSearchReportJob m_job;
     [FieldOffset(748)] public int ContextFlags;
     [FieldOffset(752)] public int ContextAmount;
 }
@@ -173,14 +180,16 @@ internal struct DListIndexJob
 }
 
 /// <summary>
-/// File-conversion job: DOutputBase, options at +744, type id at +752, doc id at +756, detected type
-/// at +764, extraction options pointer at +776 to the DExtractionOptions at +792, input strings
-/// from +1080, input text stream holder at +1152, hit array at +3112.
+/// File-conversion job: DOutputBase, dtsFileConvertJob2 at +704 (options at +744, type id at +752,
+/// doc id at +756, detected type at +764, extraction options pointer at +776 to the
+/// DExtractionOptions at +792), input strings from +1080, input text stream holder at +1152, hit
+/// array at +3112.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3136)]
 internal struct DFileConvertJob
 {
     [FieldOffset(0)] public DJobBase Base;
+    [FieldOffset(704)] public dtsFileConvertJob2 m_job;
     [FieldOffset(752)] public int m_iInputTypeId;
     [FieldOffset(756)] public int m_iInputDocID;
     [FieldOffset(1080)] public DStringProperty m_sInputFile;

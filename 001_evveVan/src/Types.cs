@@ -93,11 +93,18 @@ internal struct DDataSourceFileInfo
 }
 
 /// <summary>
-/// wrapper: dtsExtractionOptions embedded at +236
+/// wrapper: the seven strings of ExtractionOptions from +0, dtsExtractionOptions embedded at +236
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 288)]
 internal struct DExtractionOptions
 {
+    [FieldOffset(0)] public DStringProperty m_outputLocation;
+    [FieldOffset(24)] public DStringProperty m_outputReference;
+    [FieldOffset(48)] public DStringProperty m_outputFileListName;
+    [FieldOffset(72)] public DStringProperty m_filenamePrefix;
+    [FieldOffset(96)] public DStringProperty m_unnamedAttachmentLinkText;
+    [FieldOffset(120)] public DStringProperty m_allowedExtensions;
+    [FieldOffset(144)] public DStringProperty m_defaultExtension;
     [FieldOffset(236)] public dtsExtractionOptions at236;
     [FieldOffset(240)] public int at240;
 }
@@ -309,11 +316,19 @@ internal struct DOptions
 }
 
 /// <summary>
-/// output job base: dtsOutputInfo at +400, +424/+536/+540 ints
+/// output job base: output captured as a string at +124, the output strings from +144,
+/// dtsOutputInfo at +400 (its format at +424), destination at +536 (0 file, 1 string, 2 callbacks),
+/// string limit at +540
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 544)]
 internal struct DOutputBase
 {
+    [FieldOffset(124)] public DString m_outputString;
+    [FieldOffset(144)] public DStringProperty m_outputFile;
+    [FieldOffset(168)] public DStringProperty m_beforeHit;
+    [FieldOffset(192)] public DStringProperty m_afterHit;
+    [FieldOffset(216)] public DStringProperty m_header;
+    [FieldOffset(240)] public DStringProperty m_footer;
     [FieldOffset(400)] public dtsOutputInfo at400;
     [FieldOffset(424)] public int at424;
     [FieldOffset(536)] public int at536;
@@ -717,20 +732,44 @@ internal struct dtsEngineFunctions
 }
 
 /// <summary>
-/// size-versioned (52)
+/// size-versioned (52): flags, then the seven strings of ExtractionOptions (char* slots)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 52)]
 internal struct dtsExtractionOptions
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int flags;
+    [FieldOffset(8)] public int outputLocation;
+    [FieldOffset(12)] public int outputReference;
+    [FieldOffset(16)] public int outputFileListName;
+    [FieldOffset(20)] public int filenamePrefix;
+    [FieldOffset(24)] public int unnamedAttachmentLinkText;
+    [FieldOffset(28)] public int allowedExtensions;
+    [FieldOffset(32)] public int defaultExtension;
 }
 
 /// <summary>
-/// dtssConvertFile2 argument
+/// dtssConvertFile2 argument, embedded at +704 of DFileConvertJob (88 bytes; addresses in int
+/// slots). The engine reads the input (a file, or bytes in memory), the hits, the flags (+744 of the
+/// job), the type and doc id (+752, +756) and the extraction options (+776); it writes the detected
+/// type (+764) and adds its errors to errorInfo.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 88)]
 internal struct dtsFileConvertJob2
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int errorInfo;
+    [FieldOffset(8)] public int output;
+    [FieldOffset(12)] public int inputFile;
+    [FieldOffset(16)] public int inputBytes;
+    [FieldOffset(20)] public int inputBytesLength;
+    [FieldOffset(24)] public int hits;
+    [FieldOffset(28)] public int hitCount;
+    [FieldOffset(40)] public int flags;
+    [FieldOffset(48)] public int typeId;
+    [FieldOffset(52)] public int docId;
+    [FieldOffset(60)] public int detectedTypeId;
+    [FieldOffset(72)] public int extractionOptions;
 }
 
 /// <summary>
@@ -924,7 +963,16 @@ internal struct dtsOutputInfo
     [FieldOffset(0)] public int structSize;
     [FieldOffset(4)] public int outputTo;
     [FieldOffset(8)] public int outputStringMaxSize;
-    [FieldOffset(12)] public int outputFormat;
+    [FieldOffset(12)] public int outputFile;
+    [FieldOffset(16)] public int beforeHit;
+    [FieldOffset(20)] public int afterHit;
+    [FieldOffset(24)] public int outputFormat;
+    [FieldOffset(28)] public int header;
+    [FieldOffset(32)] public int footer;
+    /// <summary>
+    /// Set by the engine: a string handle (dtssString*) holding output made to a string.
+    /// </summary>
+    [FieldOffset(36)] public int outputString;
 }
 
 /// <summary>
@@ -980,12 +1028,33 @@ internal struct dtsSearchProgressInfo
 }
 
 /// <summary>
-/// size-versioned (152)
+/// size-versioned (152), embedded at +704 of DSearchReportJob (so output is its +744, flags +748,
+/// amount +752, first and second values +780 and +784); strings and addresses in int slots.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 152)]
 internal struct dtsSearchReportJob
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int errorInfo;
+    [FieldOffset(8)] public int fileHeader;
+    [FieldOffset(12)] public int fileFooter;
+    [FieldOffset(16)] public int contextHeader;
+    [FieldOffset(20)] public int contextFooter;
+    [FieldOffset(24)] public int contextSeparator;
+    /// <summary>
+    /// Bits of the selected items (the job's DBitVector) and their count.
+    /// </summary>
+    [FieldOffset(28)] public int selection;
+    [FieldOffset(32)] public int selectionCount;
+    /// <summary>
+    /// Set by the engine: 0, or the error code of the report.
+    /// </summary>
+    [FieldOffset(36)] public int result;
+    [FieldOffset(40)] public int output;
+    [FieldOffset(44)] public int flags;
+    [FieldOffset(48)] public int amount;
+    [FieldOffset(76)] public int maxContextBlocks;
+    [FieldOffset(80)] public int maxWordsToRead;
 }
 
 /// <summary>

@@ -44,7 +44,7 @@ char *core_strdup(const char *s);                     /* via core_alloc; NULL ->
 char *core_memdup(const void *p, size_t n);           /* via core_alloc, NUL added */
 
 /* ---- handles: small positive ints for engine objects ---- */
-enum { CORE_H_RESULTS = 1, CORE_H_FILTER, CORE_H_WORDLIST, CORE_H_CACHE, CORE_H_OTHER };
+enum { CORE_H_RESULTS = 1, CORE_H_FILTER, CORE_H_WORDLIST, CORE_H_CACHE, CORE_H_OTHER, CORE_H_STRING };
 int core_handle_new(int kind, void *obj);     /* > 0, or 0 when the table is full */
 void *core_handle_get(int handle, int kind);  /* NULL when not a live handle of that kind */
 void core_handle_drop(int handle);            /* frees the slot, not the object */

@@ -1,13 +1,15 @@
 /*
  * A plain stand-in for the native evveVan engine (dten600): the entry points that part 001
- * (evveVan.Engine) calls, doing the simplest honest thing for each. For now: the version and the
- * search-results objects; the jobs add theirs.
+ * (evveVan.Engine) calls, doing the simplest honest thing for each. For now: the version, the
+ * search-results objects and the strings the engine hands back; the jobs add theirs.
  *
  * Handles are small positive integers, as part 001 keeps them in 4-byte slots.
  */
 #include <stdint.h>
 #include <stdlib.h>
 #include <pthread.h>
+#include <string.h>
+#include "core.h"
 
 #define STANDIN_MAJOR 1
 #define STANDIN_MINOR 0
@@ -66,4 +68,31 @@ void dtsSR_Free(void *handle)
     free(results_table[h]);
     results_table[h] = NULL;
     pthread_mutex_unlock(&table_lock);
+}
+
+/* ---- Strings handed to the caller: a handle (CORE_H_STRING) to a NUL-terminated text. ------- */
+
+int dtssStringGetLength(void *h)
+{
+    const char *s = core_handle_get((int)(intptr_t)h, CORE_H_STRING);
+    return s ? (int)strlen(s) : 0;
+}
+
+int dtssStringGetText(void *h, char *buf, int size)
+{
+    const char *s = core_handle_get((int)(intptr_t)h, CORE_H_STRING);
+    int n = s ? (int)strlen(s) : 0;
+    if (size <= 0) return 0;
+    if (n > size - 1) n = size - 1;
+    if (n) memcpy(buf, s, n);
+    buf[n] = 0;
+    return n;
+}
+
+void dtssStringDelete(void *h)
+{
+    char *s = core_handle_get((int)(intptr_t)h, CORE_H_STRING);
+    if (!s) return;
+    core_handle_drop((int)(intptr_t)h);
+    core_free(s);
 }

@@ -2,6 +2,39 @@ namespace evveVan.Engine
 {
     public partial class FileConverter
     {
+        public FileConverter()
+        {
+            ApiObjectCounter.OnCreate(ApiObjectCounter.ApiObjectType.otFileConverter);
+        }
+
+        /// <summary>
+        /// Converts the input to the output format; false when the conversion failed (see Errors).
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public unsafe bool Execute()
+        {
+            makeJob();
+            DFileConvertJob* job = m_convertJob;
+            DOutputBase* output = (DOutputBase*)job;
+            Module1.PrepareOutputJob(output);
+            Module1.SetConvertJobInput(job, m_InputFile, m_InputText, m_InputBytes, m_InputStream, m_InputTypeId);
+            Module1.SetConvertJobDocId(job, m_InputDocId);
+            fixed (int* hits = m_Hits)
+                Module1.SetHits(job, hits, m_Hits != null ? m_Hits.Length : 0);
+            Module1.SetFileConvertOption(job, (int)m_Flags);
+            Module1.SetConvertJobExtractionOptions(job, m_ExtractionOptions);
+            Module1.SetOutputFormat(output, (int)m_OutputFormat);
+            Module1.SetOutputStrings(output, m_OutputFile, m_BeforeHit, m_AfterHit, m_Header, m_Footer);
+            Module1.SetOutputTo(output, m_bOutputToString, m_OutputStringMaxSize);
+            int failed = Module1.ExecuteConvertJob(job);
+            m_DetectedTypeId = Module1.GetConvertJobTypeId(job);
+            if (m_bOutputToString)
+                m_OutputString = Module1.TakeOutputString(output);
+            m_Errors = new JobErrorInfo();
+            m_Errors.Copy(Module1.GetJobErrorInfo((DJobBase*)job));
+            return failed == 0;
+        }
+
         /// <summary>
         /// Frees the native conversion job and what it owns.
         /// </summary>
@@ -15,6 +48,9 @@ namespace evveVan.Engine
             Module1.azc((DString*)(job + 1128));
             Module1.aux((ae*)(job + 1152));
             Module1.DestroyIntArray((k*)(job + 3112));
+            Module1.FreeOutputStrings((DOutputBase*)job);
+            Module1.FreeExtractionStrings((DExtractionOptions*)(job + 792));
+            Module1.dtsErrorInfo_destruct((dtsErrorInfo*)(job + 8));
             Module1.delete(job);
             m_convertJob = null;
         }
