@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using evveVan.Engine;
+using MsgKit;
 using Xunit;
 
 namespace Tests
@@ -77,6 +78,71 @@ namespace Tests
 				Assert.True(conv.Execute());
 				Assert.Equal("one two ", conv.OutputString);
 			}
+		}
+
+		// A .msg made with MsgKit in the temp folder, its path given with backslashes as a Windows
+		// caller gives it.
+		static string MakeMsg(string name, Action<Email> fill)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "_" + name);
+			using (var email = new Email(new Sender("ann@example.com", "Ann Sender"), "Budget"))
+			{
+				email.BodyText = "Plain body";
+				fill(email);
+				email.Save(path);
+			}
+			return path.Replace('/', '\\');
+		}
+
+		const string Rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Budget \b approved\b0\par <img src=""cid:pic1"">}";
+
+		[Fact]
+		public void MsgReaderBuildsHtmlFromAnRtfBody()
+		{
+			string file = MakeMsg("rtf.msg", e =>
+			{
+				e.BodyRtf = Rtf;
+				e.Attachments.Add(new MemoryStream(new byte[] { 1, 2, 3 }), "pic.png", isInline: true, contentId: "pic1");
+			});
+			string msgName = file.Substring(file.LastIndexOf('\\') + 1);
+			var reader = new MsgReader.MsgReader();
+			reader.TempGuid = Guid.NewGuid().ToString("N");
+			reader.IncludeHeader = true;
+			reader.LoadFile(file);
+
+			string html = reader.HTMLBody;
+			Assert.Contains("Budget approved<br>\n&lt;img src=&quot;file:", html);
+			Assert.Contains("/" + reader.TempGuid + "/000001_pic.png&quot;&gt;", html);
+			Assert.DoesNotContain("<!-- field: Filename -->", html);
+			Assert.Contains("<!-- field: Subject --><span style=\"font-size: 8pt; font-family: Tahoma; \">Budget", html);
+			string folder = Path.Combine(Path.GetTempPath(), reader.TempGuid);
+			Assert.Equal(Rtf, File.ReadAllText(Path.Combine(folder, "000002_" + msgName + ".rtf")));
+			Assert.Contains("&lt;img src=&quot;000001_pic.png&quot;&gt;", File.ReadAllText(Path.Combine(folder, "000003_" + msgName + ".html")));
+			Directory.Delete(folder, true);
+			File.Delete(file.Replace('\\', '/'));
+		}
+
+		[Fact]
+		public void MsgReaderReplacesWordHtmlAndLeavesPlainTextWithoutHtml()
+		{
+			string word = MakeMsg("word.msg", e =>
+			{
+				e.BodyHtml = "<html xmlns:w=\"urn:schemas-microsoft-com:office:word\"><body><p>Hello</p></body></html>";
+				e.BodyRtf = Rtf;
+			});
+			var reader = new MsgReader.MsgReader();
+			reader.LoadFile(word);
+			Assert.DoesNotContain("office:word", reader.HTMLBody);
+			Assert.Contains("Budget approved", reader.HTMLBody);
+
+			// No HTML and no RTF body: the converter has no input and gives no HTML.
+			string plain = MakeMsg("plain.msg", e => { });
+			reader.IncludeHeader = true;
+			reader.LoadFile(plain);
+			Assert.Equal("Plain body", reader.Body);
+			Assert.Equal("", reader.HTMLBody);
+			File.Delete(word.Replace('\\', '/'));
+			File.Delete(plain.Replace('\\', '/'));
 		}
 	}
 }

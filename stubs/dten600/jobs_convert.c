@@ -87,7 +87,18 @@ static int error_add(char *ei, int code)
     return code;
 }
 
-/* Output settings common to conversions and reports. */
+/* A caller's file name as this system opens it: Windows callers separate folders with '\'.
+ * malloc'd; NULL for NULL or "". */
+static char *native_path(const char *name)
+{
+    if (!name || !*name) return NULL;
+    char *p = strdup(name);
+    for (char *c = p; *c; c++)
+        if (*c == '\\') *c = '/';
+    return p;
+}
+
+/* Output settings common to conversions and reports; *output_file is malloc'd. */
 static void output_spec(char *oi, int *format, const char **before, const char **after, const char **header,
                         const char **footer, const char **output_file, size_t *max_size)
 {
@@ -96,7 +107,7 @@ static void output_spec(char *oi, int *format, const char **before, const char *
     *after = PTR(oi, OI_AFTER_HIT);
     *header = PTR(oi, OI_HEADER);
     *footer = PTR(oi, OI_FOOTER);
-    *output_file = I32(oi, OI_OUTPUT_TO) == 1 ? NULL : PTR(oi, OI_OUTPUT_FILE);
+    *output_file = I32(oi, OI_OUTPUT_TO) == 1 ? NULL : native_path(PTR(oi, OI_OUTPUT_FILE));
     *max_size = I32(oi, OI_OUTPUT_TO) == 1 && I32(oi, OI_MAX_SIZE) > 0 ? (size_t)I32(oi, OI_MAX_SIZE) : 0;
 }
 
@@ -121,7 +132,8 @@ void dtssConvertFile2(char *job, int16_t *result)
     char *oi = PTR(job, CJ_OUTPUT);
     core_convert_spec s = { 0 };
     output_spec(oi, &s.format, &s.before_hit, &s.after_hit, &s.header, &s.footer, &s.output_file, &s.max_size);
-    s.input_file = PTR(job, CJ_INPUT_FILE);
+    char *input_file = native_path(PTR(job, CJ_INPUT_FILE));
+    s.input_file = input_file;
     s.text = PTR(job, CJ_INPUT_BYTES);
     s.len = (size_t)I32(job, CJ_INPUT_LENGTH);
     s.input_type = I32(job, CJ_TYPE_ID) >= CORE_TYPE_TEXT && I32(job, CJ_TYPE_ID) <= CORE_TYPE_HTML ? I32(job, CJ_TYPE_ID) : 0;
@@ -130,20 +142,22 @@ void dtssConvertFile2(char *job, int16_t *result)
 
     /* A formatted HTML page of a file starts with a table of the document's fields. */
     core_buf fields = { 0 };
-    if (s.format == CORE_FMT_HTML && !s.text && s.input_file && *s.input_file) {
+    if (s.format == CORE_FMT_HTML && !s.text && input_file) {
         core_buf_adds(&fields, "<table border=1 cellspacing=0 cellpadding=2>\n<tr><td>Filename: </td>"
                                "<td><!-- field: Filename --><span>");
-        put_escaped(&fields, s.input_file);
+        put_escaped(&fields, PTR(job, CJ_INPUT_FILE));
         core_buf_adds(&fields, "<!-- field: --></span></td></tr>\n</table>\n");
         core_buf_adds(&fields, s.header ? s.header : "");
         s.header = fields.p;
     }
 
-    char *out = NULL;
+    char *out = NULL, *output_file = (char *)s.output_file;
     int detected = 0, just_detect = I32(job, CJ_FLAGS) & CONVERT_JUST_DETECT_TYPE;
     if (just_detect) s.output_file = NULL;
     int err = core_convert(&s, just_detect ? NULL : &out, NULL, NULL, &detected);
     free(fields.p);
+    free(input_file);
+    free(output_file);
     I32(job, CJ_DETECTED_TYPE) = detected;
     output_string(oi, out);
     if (err) error_add(PTR(job, CJ_ERROR_INFO), err);
@@ -192,6 +206,7 @@ void dtsSR_MakeReport(void *results, char *job)
     char *out = NULL;
     int err = core_report(&s, &out, NULL, NULL);
     free(items);
+    free((char *)s.output_file);
     output_string(oi, out);
     I32(job, RJ_RESULT) = err ? error_add(PTR(job, RJ_ERROR_INFO), err) : 0;
 }
@@ -220,17 +235,15 @@ void dtsSR_MakePdfHighlightFile(void *results, int iItem, const char *fn, const 
     core_results *r = results_of(results);
     if (!r || iItem < 0 || iItem >= r->count) return;
     const core_result_item *it = &r->items[iItem];
-    const char *doc = fn && *fn ? fn : it->name;
-    char path[4096];
-    if (tempFilename && *tempFilename) snprintf(path, sizeof path, "%s", tempFilename);
+    char *doc = native_path(fn && *fn ? fn : it->name), *out = native_path(tempFilename), path[4096];
+    if (out) snprintf(path, sizeof path, "%s", out);
     else {
         const char *tmp = getenv("TMPDIR"), *base = strrchr(doc, '/');
         snprintf(path, sizeof path, "%s/%s.hl", tmp && *tmp ? tmp : "/tmp", base ? base + 1 : doc);
     }
-    char *text;
+    char *text = NULL;
     size_t len;
-    if (core_read_text(doc, &text, &len, NULL)) return;
-    FILE *f = fopen(path, "w");
+    FILE *f = core_read_text(doc, &text, &len, NULL) ? NULL : fopen(path, "w");
     if (f) {
         fprintf(f, "%s\n", doc);
         highlight_ctx h = { it->hits, it->hit_count, 0, f };
@@ -238,4 +251,6 @@ void dtsSR_MakePdfHighlightFile(void *results, int iItem, const char *fn, const 
         fclose(f);
     }
     free(text);
+    free(doc);
+    free(out);
 }
