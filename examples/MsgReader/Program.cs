@@ -22,7 +22,8 @@ static class Program
 			Console.WriteLine(reader.RecipientType(i) + ": " + reader.RecipientName(i) + " <" + reader.RecipientEmail(i) + ">");
 		for (long i = 0; i < reader.AttachmentCount; i++)
 			Console.WriteLine("Saved: " + Path.Combine(Path.GetTempPath(), reader.TempGuid, reader.AttachmentFile(i)));
-		Console.WriteLine("HTML body: " + reader.HTMLBody.Length + " characters");
+		Console.WriteLine("HTML body:");
+		Console.WriteLine(reader.HTMLBody);
 		return 0;
 	}
 }
