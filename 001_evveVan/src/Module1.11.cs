@@ -502,18 +502,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Progress of an index job: copies it into the job's IndexProgressInfo and passes that to
-    /// the status handler.
+    /// Progress of an index job: copies it into the job's IndexProgressInfo (OnIndexJobProgress
+    /// then passes that to the status handler).
     /// </summary>
     internal static unsafe void cqa(CApiIndexJobForNet* job, dtsIndexProgressInfo* info)
     {
-        gp* progress = (gp*)((byte*)job + 4720);
-        go* handler = (go*)((byte*)job + 4712);
-        if (*(int*)progress == 0 || *(int*)handler == 0)
-            return;
-        evveVan.Engine.IndexProgressInfo target = cqr(progress);
-        InternalIndexJobUtil.CopyInfo(target, info, null);
-        cqm(handler).OnProgressUpdate(target);
+        InternalIndexJobUtil.CopyInfo(cqr((gp*)((byte*)job + 4720)), info, null);
     }
 
     internal static unsafe void cnj(DOptions* self)
@@ -528,16 +522,51 @@ internal partial class Module1
     // ---- Job hooks: the base versions pass on to the job's handlers.
 
     /// <summary>
-    /// Passes an engine message to the job and answers with the job's abort value (0 goes on).
+    /// Passes an engine message to the job: an index job's progress, merge and verify status go to
+    /// its status handler, which is then asked whether to stop. The answer to the engine is the
+    /// job's abort value (0 goes on).
     /// </summary>
     internal static unsafe int cad(DJobBase* job, dtsMessage* msg)
     {
-        OnJobMessage(job, msg);
-        return *(int*)((byte*)job + 104);
+        if (job->Kind != JobKindIndex)
+        {
+            OnJobMessage(job, msg);
+            return job->Abort;
+        }
+        CApiIndexJobForNet* indexJob = (CApiIndexJobForNet*)job;
+        switch ((evveVan.Engine.MessageCode)msg->command)
+        {
+            case evveVan.Engine.MessageCode.dtsnIndexProgress:
+                OnIndexJobProgress(indexJob, (dtsIndexProgressInfo*)msg->ptrParam);
+                break;
+            case evveVan.Engine.MessageCode.dtsnIndexMergeJobProgress:
+                OnIndexJobMergeStatus(indexJob, (dtsMergeStatusInfo*)msg->ptrParam);
+                break;
+            case evveVan.Engine.MessageCode.dtsnIndexVerifyProgress:
+                OnIndexJobVerifyStatus(indexJob, (dtsVerifyStatusInfo*)msg->ptrParam);
+                break;
+        }
+        evveVan.Engine.IIndexStatusHandler handler = cqm((go*)((byte*)job + 4712));
+        if (handler != null)
+        {
+            evveVan.Engine.AbortValue answer = handler.CheckForAbort();
+            if (answer != evveVan.Engine.AbortValue.Continue)
+                job->Abort = (int)answer;
+        }
+        return job->Abort;
     }
 
+    /// <summary>
+    /// The engine reported an error (left at the end of info): it joins the job's messages and
+    /// goes to the job's error hook.
+    /// </summary>
     internal static unsafe int cac(DJobBase* job, dtsErrorInfo* info)
     {
+        sbyte* message = (sbyte*)info->PendingMessage;
+        sbyte* arg1 = (sbyte*)info->PendingArg1;
+        sbyte* arg2 = (sbyte*)info->PendingArg2;
+        dtsEI_handleMessage(info, info->PendingCode, message, arg1, arg2);
+        OnJobError(job, info->PendingCode, message, arg1, arg2);
         return 0;
     }
 

@@ -249,12 +249,7 @@ internal partial class Module1
 
     internal static unsafe DListIndexJob* dtaInitDListIndexJob(DListIndexJob* job)
     {
-        byte* b = (byte*)job;
-        for (int i = 0; i < 364; i++)
-            b[i] = 0;
-        *(int*)(b + 4) = 1126240820;
-        *(int*)(b + 8 + 4) = (int)job;
-        return job;
+        return (DListIndexJob*)InitJobBase((DJobBase*)job, JobKindListIndex, 364u);
     }
 
     internal static unsafe void dtaListIndexJobSetOutputToString(DListIndexJob* job)

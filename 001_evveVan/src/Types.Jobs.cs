@@ -4,12 +4,13 @@ using System.Runtime.InteropServices;
 // their users imply (32-bit offsets, addresses and handles in 4-byte slots).
 
 /// <summary>
-/// Job base: type tag 1126240820 at +4, dtsErrorInfo at +8, failed code at +92, running at +96,
+/// Job base: its kind (in place of a C++ vtable, Module1.RunJob) at +0, type tag 1126240820 at +4, dtsErrorInfo at +8, failed code at +92, running at +96,
 /// done at +100, abort value for the engine at +104 (an AbortValue), parent job at +120.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 124)]
 public struct DJobBase
 {
+    [FieldOffset(0)] public int Kind;
     [FieldOffset(4)] public int Tag;
     [FieldOffset(8)] public dtsErrorInfo ErrorInfo;
     [FieldOffset(92)] public int Failed;
@@ -22,7 +23,9 @@ public struct DJobBase
 /// <summary>
 /// Error messages of a job (84 bytes, @new(84) in NetJobBase): owner job at +4; five buffers at +8
 /// (codes), +12 (message offsets), +16 and +20 (argument offsets) and +24 (text); capacity at
-/// +28, text size at +32, message count at +36, text in use at +40, set-once flag at +44.
+/// +28, text size at +32, message count at +36, text in use at +40, set-once flag at +44. The
+/// engine reports a message by writing it to +56 (code), +60, +68 and +76 (text and two arguments,
+/// pointer-sized) and calling the callback at +48 (pointer-sized) with this block.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 84)]
 public struct dtsErrorInfo
@@ -38,6 +41,11 @@ public struct dtsErrorInfo
     [FieldOffset(36)] public int Count;
     [FieldOffset(40)] public int TextUsed;
     [FieldOffset(44)] public int HasMessages;
+    [FieldOffset(48)] public nint Handler;
+    [FieldOffset(56)] public int PendingCode;
+    [FieldOffset(60)] public nint PendingMessage;
+    [FieldOffset(68)] public nint PendingArg1;
+    [FieldOffset(76)] public nint PendingArg2;
 }
 
 /// <summary>
@@ -157,8 +165,9 @@ public struct DSearchReportJob
 }
 
 /// <summary>
-/// List-index job (364 bytes, @new(364) in ListIndexJob): DJobBase, four strings from +124, flags
-/// at +288, maximum output size at +292.
+/// List-index job (364 bytes, @new(364) in ListIndexJob): DJobBase, four strings from +124, the
+/// dtsListIndexJob at +248 (list flags at +272, output to string at +288, maximum output size at
+/// +292).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 364)]
 internal struct DListIndexJob
@@ -168,7 +177,8 @@ internal struct DListIndexJob
     [FieldOffset(144)] public DString m_toMatch;
     [FieldOffset(164)] public DString m_outputFile;
     [FieldOffset(184)] public DString m_outputStr;
-    [FieldOffset(288)] public int m_listIndexFlags;
+    [FieldOffset(248)] public dtsListIndexJob job;
+    [FieldOffset(272)] public int m_listIndexFlags;
     [FieldOffset(292)] public int m_outputStringMaxSize;
 }
 
@@ -219,12 +229,16 @@ public struct dtsWordListBuilder
 }
 
 /// <summary>
-/// Index job behind IndexJob: a DIndexJob with gcroots of the status handler at +4712 and of the
-/// progress object at +4720, and a CNetDataSource at +4728.
+/// Index job behind IndexJob: a DIndexJob, then the indexes to merge (+3296), the merge and verify
+/// actions (+3320/+3324), the gcroots of the status handler at +4712 and of the progress object at
+/// +4720, and a CNetDataSource at +4728.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4960)]
+[StructLayout(LayoutKind.Explicit, Size = 4976)]
 public struct CApiIndexJobForNet
 {
+    [FieldOffset(3296)] internal DStringSetProperty indexesToMerge;
+    [FieldOffset(3320)] public int actionMerge;
+    [FieldOffset(3324)] public int actionVerify;
     [FieldOffset(4712)] public int StatusHandlerRoot;
     [FieldOffset(4720)] public int ProgressRoot;
 }

@@ -176,11 +176,25 @@ internal struct DIndexInfo
 }
 
 /// <summary>
-/// index job: dtsIndexJob flags as i16 at +1126..+1140, +3232..+3252 data-source glue, +3288 gb holder
+/// Index job: DJobBase, then the strings and string sets of the job (+124..+340) whose text the
+/// engine reads through the dtsIndexJob embedded at +504 (its action flags, i16, fall at
+/// +1126..+1140, its data source at +3232, indexing flags at +3240, starting doc id at +3252),
+/// and the data-source holder at +3288.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3296)]
 internal struct DIndexJob
 {
+    [FieldOffset(0)] public DJobBase Base;
+    [FieldOffset(124)] public DStringProperty indexPath;
+    [FieldOffset(148)] public DStringProperty tempFileDir;
+    [FieldOffset(172)] public DStringProperty toRemoveListName;
+    [FieldOffset(196)] public DStringProperty toAddFileListName;
+    [FieldOffset(220)] public DStringSetProperty foldersToIndex;
+    [FieldOffset(244)] public DStringSetProperty includeFilters;
+    [FieldOffset(268)] public DStringSetProperty excludeFilters;
+    [FieldOffset(292)] public DStringSetProperty storedFields;
+    [FieldOffset(316)] public DStringSetProperty enumerableFields;
+    [FieldOffset(504)] public dtsIndexJob job;
     [FieldOffset(1126)] public short at1126;
     [FieldOffset(1128)] public short at1128;
     [FieldOffset(1130)] public short at1130;
@@ -196,11 +210,13 @@ internal struct DIndexJob
 }
 
 /// <summary>
-/// merge job: +92/+96/+100 DJobBase status, +124 DStringSet, +168 dtsIndexMergeJob
+/// Merge job: DJobBase (+92/+96/+100 its status), the indexes (DStringSet) at +124, the
+/// dtsIndexMergeJob at +168 (target +208, clear flag +216, result +220, +224).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 228)]
 internal struct DIndexMergeJob
 {
+    [FieldOffset(0)] public DJobBase Base;
     [FieldOffset(92)] public int at92;
     [FieldOffset(96)] public int at96;
     [FieldOffset(100)] public int at100;
@@ -213,14 +229,17 @@ internal struct DIndexMergeJob
 }
 
 /// <summary>
-/// verify job: +136 pointer, +156 dtsIndexVerifyJob
+/// Verify job: DJobBase, the index path (DString, its char* at +136) at +124, the
+/// dtsIndexVerifyJob at +156 (result +196).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 200)]
 internal struct DIndexVerifyJob
 {
+    [FieldOffset(0)] public DJobBase Base;
     [FieldOffset(92)] public int at92;
     [FieldOffset(96)] public int at96;
     [FieldOffset(100)] public int at100;
+    [FieldOffset(124)] public DString indexPath;
     [FieldOffset(136)] public int at136;
     [FieldOffset(156)] public dtsIndexVerifyJob at156;
     [FieldOffset(196)] public int at196;
@@ -799,37 +818,84 @@ internal struct dtsIndexCacheStatus
 }
 
 /// <summary>
-/// size-versioned (452)
+/// Index information (size-versioned, 452 bytes), filled by dtssGetIndexInfo: documents +4, words
+/// +8, fragmentation +12, obsolete documents +16, percent full +20, dates created +64, updated +71,
+/// compressed +78, indexing flags +88, size in bytes +124, structure version +160, last and starting
+/// doc ids +164/+168, words (64-bit) +176.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 452)]
 internal struct dtsIndexInfo
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int docCount;
+    [FieldOffset(8)] public int wordCount;
+    [FieldOffset(12)] public int fragmentation;
+    [FieldOffset(16)] public int obsoleteCount;
+    [FieldOffset(20)] public int percentFull;
+    [FieldOffset(64)] public dtsFileDate createdDate;
+    [FieldOffset(71)] public dtsFileDate updatedDate;
+    [FieldOffset(78)] public dtsFileDate compressedDate;
+    [FieldOffset(88)] public int indexingFlags;
+    [FieldOffset(124)] public long indexSize;
+    [FieldOffset(160)] public int structureVersion;
+    [FieldOffset(164)] public int lastDocId;
+    [FieldOffset(168)] public int startingDocId;
+    [FieldOffset(176)] public long wordCount64;
 }
 
 /// <summary>
-/// size-versioned (2752), dtssDoIndexJob argument
+/// dtssDoIndexJob argument (size-versioned, 2752 bytes), embedded in DIndexJob at +504: the
+/// engine's callback and its data (the job) at +8/+16, the job's error info at +24, strings and
+/// NUL-separated string lists (4-byte slots) from +32, and the fields that DIndexJob's setters
+/// write (action flags +622..+636, data source +2728, indexing flags +2736, starting doc id +2748).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 2752)]
 internal struct dtsIndexJob
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(8)] public nint pReportCallBack;
+    [FieldOffset(16)] public int pReportData;
+    [FieldOffset(24)] public int errorHandler;
+    [FieldOffset(32)] public int indexPath;
+    [FieldOffset(36)] public int tempFileDir;
+    [FieldOffset(40)] public int toRemoveListName;
+    [FieldOffset(44)] public int toAddFileListName;
+    [FieldOffset(48)] public int foldersToIndex;
+    [FieldOffset(52)] public int includeFilters;
+    [FieldOffset(56)] public int excludeFilters;
+    [FieldOffset(60)] public int storedFields;
+    [FieldOffset(64)] public int enumerableFields;
+    [FieldOffset(68)] public int maxMemToUseMB;
+    [FieldOffset(72)] public int autoCommitIntervalMB;
 }
 
 /// <summary>
-/// dtssMergeIndexes argument
+/// dtssMergeIndexes argument (60 bytes, at DIndexMergeJob+168): the indexes (NUL-separated list)
+/// at +4, callback and its data at +8/+16, error info at +20, the target's place in the list at +40,
+/// the clear-target flag at +48, the result at +52.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 60)]
 internal struct dtsIndexMergeJob
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int indexes;
+    [FieldOffset(8)] public nint pReportCallBack;
+    [FieldOffset(16)] public int pReportData;
+    [FieldOffset(20)] public int errorHandler;
 }
 
 /// <summary>
-/// dtssVerifyIndex argument
+/// dtssVerifyIndex argument (44 bytes, at DIndexVerifyJob+156): index path at +4, callback and its
+/// data at +8/+16, error info at +20, the result at +40.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 44)]
 internal struct dtsIndexVerifyJob
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int indexPath;
+    [FieldOffset(8)] public nint pReportCallBack;
+    [FieldOffset(16)] public int pReportData;
+    [FieldOffset(20)] public int errorHandler;
 }
 
 /// <summary>
@@ -881,11 +947,26 @@ internal struct dtsJobOptions
 }
 
 /// <summary>
-/// dtssListIndex argument
+/// dtssListIndex argument (56 bytes, at DListIndexJob+248): index path +4, callback and its data
+/// +8/+16, error info +20, list flags +24, words to match +28, output file +32; the listing the
+/// engine hands back (low memory, freed by the caller) +36 and its length +48; output to string
+/// +40 and its maximum size +44.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 56)]
 internal struct dtsListIndexJob
 {
+    [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int indexPath;
+    [FieldOffset(8)] public nint pReportCallBack;
+    [FieldOffset(16)] public int pReportData;
+    [FieldOffset(20)] public int errorHandler;
+    [FieldOffset(24)] public int listIndexFlags;
+    [FieldOffset(28)] public int toMatch;
+    [FieldOffset(32)] public int outputFile;
+    [FieldOffset(36)] public int outputString;
+    [FieldOffset(40)] public int outputToString;
+    [FieldOffset(44)] public int outputStringMaxSize;
+    [FieldOffset(48)] public int outputStringLength;
 }
 
 /// <summary>
@@ -899,11 +980,14 @@ internal struct dtsMapHitsJob
 }
 
 /// <summary>
-/// engine callback message
+/// Message of the engine to a job's callback: a MessageCode at +0 and the address of its status
+/// block (dtsIndexProgressInfo, dtsMergeStatusInfo, dtsVerifyStatusInfo), pointer-sized, at +8.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4)]
+[StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct dtsMessage
 {
+    [FieldOffset(0)] public int command;
+    [FieldOffset(8)] public nint ptrParam;
 }
 
 /// <summary>

@@ -8,6 +8,15 @@
 #include <stdint.h>
 #include <stdlib.h>
 #include <pthread.h>
+#include "core.h"
+
+/* The core hands its blocks to part 001, which keeps addresses in 4-byte slots: they come from
+ * libwin32's allocator, below 2 GiB. */
+extern void *new(unsigned int n);
+extern void delete(void *p);
+static void *low_alloc(size_t n) { return new((unsigned int)n); }
+static void low_free(void *p) { delete(p); }
+__attribute__((constructor)) static void use_low_allocator(void) { core_set_allocator(low_alloc, low_free); }
 
 #define STANDIN_MAJOR 1
 #define STANDIN_MINOR 0

@@ -1,18 +1,98 @@
+using System.Collections.Specialized;
+using System.Runtime.InteropServices;
+
 namespace evveVan.Engine
 {
     public partial class IndexJob
     {
+        /// <summary>
+        /// A job with no action set, and empty collections to add to.
+        /// </summary>
         public unsafe IndexJob() : base(null)
         {
+            m_storedFields = new StringCollection();
+            m_enumerableFields = new StringCollection();
+            m_foldersToIndex = new StringCollection();
+            m_excludeFilters = new StringCollection();
+            m_includeFilters = new StringCollection();
+            m_indexesToMerge = new StringCollection();
             ApiObjectCounter.OnCreate(ApiObjectCounter.ApiObjectType.otIndexJob);
         }
 
         /// <summary>
-        /// Runs the index job (the engine run of index jobs is not part of this build yet).
+        /// Runs the index job: its actions on IndexPath, then merge and verify.
         /// </summary>
-        public override bool Execute()
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override unsafe bool Execute()
         {
-            throw new System.NotImplementedException("IndexJob.Execute");
+            CApiIndexJobForNet* job = Module1.NewIndexJobForNet();
+            DIndexJob* ix = (DIndexJob*)job;
+            Module1.crs(ix, m_actionCreate ? 1 : 0);
+            Module1.crr(ix, m_actionAdd ? 1 : 0);
+            Module1.cro(ix, m_actionRemoveListed ? 1 : 0);
+            Module1.crq(ix, m_actionRemoveDeleted ? 1 : 0);
+            Module1.crp(ix, m_actionCompress ? 1 : 0);
+            Module1.crn(ix, m_createCaseSensitive ? 1 : 0);
+            Module1.crl(ix, m_createAccentSensitive ? 1 : 0);
+            Module1.crm(ix, m_createRelativePaths ? 1 : 0);
+            Module1.crt(ix, (int)m_indexingFlags);
+            Module1.crk(ix, m_startingDocId);
+            ix->job.maxMemToUseMB = m_maxMemToUseMB;
+            ix->job.autoCommitIntervalMB = m_autoCommitIntervalMB;
+            job->actionMerge = m_actionMerge ? 1 : 0;
+            job->actionVerify = m_actionVerify ? 1 : 0;
+            putString(&ix->indexPath, m_indexPath);
+            putString(&ix->tempFileDir, m_tempFileDir);
+            putString(&ix->toRemoveListName, m_toRemoveListName);
+            putString(&ix->toAddFileListName, m_toAddFileListName);
+            putStrings(&ix->foldersToIndex, m_foldersToIndex);
+            putStrings(&ix->includeFilters, m_includeFilters);
+            putStrings(&ix->excludeFilters, m_excludeFilters);
+            putStrings(&ix->storedFields, m_storedFields);
+            putStrings(&ix->enumerableFields, m_enumerableFields);
+            putStrings(&job->indexesToMerge, m_indexesToMerge);
+            Module1.cqj((go*)((byte*)job + 4712), m_statusHandler);
+            Module1.cqo((gp*)((byte*)job + 4720), new IndexProgressInfo());
+            lock (this)
+                indexJob = job;
+            return ExecuteJob((DJobBase*)job);
+        }
+
+        private static unsafe void putString(DStringProperty* p, string s)
+        {
+            if (s == null)
+                return;
+            fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
+                Module1.crw(p, (sbyte*)b);
+        }
+
+        private static unsafe void putStrings(DStringSetProperty* p, StringCollection c)
+        {
+            if (c == null)
+                return;
+            foreach (string s in c)
+            {
+                fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
+                    Module1.StringSetPropertyAdd(p, (sbyte*)b, 0);
+            }
+        }
+
+        /// <summary>
+        /// Returns true when the index thread has completed.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsThreadDone()
+        {
+            return IsThreadDoneImp();
+        }
+
+        /// <summary>
+        /// Indicates if the index thread has finished, waiting up to millisecondsToWait for it.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsThreadDoneWait(int millisecondsToWait)
+        {
+            return IsThreadDoneWaitImp(millisecondsToWait);
         }
     }
 }

@@ -6,6 +6,7 @@ namespace evveVan.Engine
     public enum MessageCode : int
     {
         dtsnIndexMergeJobProgress = 1,
-        dtsnIndexVerifyProgress = 2
+        dtsnIndexVerifyProgress = 2,
+        dtsnIndexProgress = 3
     };
 }

@@ -5,7 +5,7 @@ namespace evveVan.Engine
     public abstract partial class NetJobBase
     {
         /// <summary>
-        /// Frees the native job of the last run.
+        /// Runs the native job's destructor and frees it (the job of the last run).
         /// </summary>
         private unsafe void freeJob()
         {
@@ -15,7 +15,7 @@ namespace evveVan.Engine
                 {
                     DJobBase* job = pJob;
                     pJob = null;
-                    Module1.delete((void*)job);
+                    Module1.DeleteJob(job);
                 }
             }
         }
@@ -60,11 +60,39 @@ namespace evveVan.Engine
         }
 
         /// <summary>
-        /// Runs a native job (the engine run of each job type comes with that job).
+        /// Runs a native job, which this job then owns; Errors get the job's messages and those of
+        /// reportError. False when the job failed, or when a run of this job is already going (the
+        /// new native job is then freed).
         /// </summary>
         protected unsafe bool ExecuteJob(DJobBase* job)
         {
-            throw new NotImplementedException("ExecuteJob: the native run of a job is not part of this build yet");
+            if (!SetExecuting(true))
+            {
+                Module1.DeleteJob(job);
+                fixed (byte* s = System.Text.Encoding.UTF8.GetBytes("The job is already running\0"))
+                    reportError((sbyte*)s);
+                m_errors.Copy(pErrorInfo);
+                return false;
+            }
+            try
+            {
+                freeJob();
+                lock (this)
+                    pJob = job;
+                Module1.bwn(pErrorInfo);
+                Module1.RunJob(job);
+                dtsErrorInfo* info = Module1.csh(job);
+                for (int i = 0; i < Module1.dtsEI_getCount(info); i++)
+                    Module1.dtsEI_handleMessage(pErrorInfo, Module1.dtsEI_getMessageCode(info, i), Module1.dtsEI_getMessage(info, i),
+                        Module1.dtsEI_getMessageArg1(info, i), Module1.dtsEI_getMessageArg2(info, i));
+                m_errors.Copy(pErrorInfo);
+                bDone = true;
+                return Module1.JobBaseValue(job) == 0;
+            }
+            finally
+            {
+                SetExecuting(false);
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ namespace evveVan.Engine
     /// <summary>
     /// Engine options
     /// </summary>
-    public class Options : System.IDisposable
+    public partial class Options : System.IDisposable
     {
         /// <summary>
         /// Counts the release of this object.

@@ -1,0 +1,333 @@
+/* Part of a plain stand-in for the native evveVan engine (libdten600.so).
+ * jobs_index.c: the index entry points that part 001 calls (dtssDoIndexJob, dtssMergeIndexes,
+ * dtssVerifyIndex, dtssListIndex, dtssGetIndexInfo) over the core (core.h), with the job structs
+ * laid out as part 001 declares them (001_evveVan/src/Types.cs). Progress goes to the job's
+ * callback as dtsIndexProgressInfo, dtsMergeStatusInfo or dtsVerifyStatusInfo messages, whose
+ * answer stops the job; errors go to the job's error info.
+ */
+#include <stddef.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include <unistd.h>
+#include "core.h"
+#include "jobs.h"
+
+struct __attribute__((packed)) dtsIndexJob {        /* at DIndexJob+504 */
+    int32_t structSize;
+    int32_t reserved4;
+    dts_callback pReportCallBack;                   /* 8 */
+    uint32_t pReportData;                           /* 16 */
+    int32_t reserved20;
+    uint32_t errorHandler;                          /* 24 */
+    int32_t reserved28;
+    uint32_t indexPath, tempFileDir, toRemoveListName, toAddFileListName;      /* 32.. */
+    uint32_t foldersToIndex, includeFilters, excludeFilters, storedFields, enumerableFields;  /* 48.. */
+    int32_t maxMemToUseMB, autoCommitIntervalMB;    /* 68, 72 */
+    char reserved76[622 - 76];
+    int16_t actionCreate, actionAdd, actionRemoveListed, actionRemoveDeleted, actionCompress;  /* 622.. */
+    int16_t createCaseSensitive, createAccentSensitive, createRelativePaths;                  /* 632.. */
+    char reserved638[2728 - 638];
+    uint32_t dataSourceToIndex;                     /* 2728 */
+    int32_t reserved2732;
+    int32_t indexingFlags;                          /* 2736 */
+    char reserved2740[8];
+    int32_t startingDocId;                          /* 2748 */
+};
+_Static_assert(sizeof(struct dtsIndexJob) == 2752, "dtsIndexJob");
+_Static_assert(offsetof(struct dtsIndexJob, actionCreate) == 1126 - 504, "dtsIndexJob flags");
+_Static_assert(offsetof(struct dtsIndexJob, indexingFlags) == 3240 - 504, "dtsIndexJob ints");
+
+struct __attribute__((packed)) dtsIndexMergeJob {   /* at DIndexMergeJob+168 */
+    int32_t structSize;
+    uint32_t indexes;                               /* NUL-separated, ends with an empty string */
+    dts_callback pReportCallBack;
+    uint32_t pReportData;
+    uint32_t errorHandler;
+    char reserved24[16];
+    int32_t iTarget;                                /* 40: place of the target in indexes */
+    int32_t reserved44;
+    int32_t fClearTarget;                           /* 48 */
+    int32_t errorCode;                              /* 52 */
+    int32_t flags;                                  /* 56 */
+};
+_Static_assert(sizeof(struct dtsIndexMergeJob) == 60, "dtsIndexMergeJob");
+
+struct __attribute__((packed)) dtsIndexVerifyJob {  /* at DIndexVerifyJob+156 */
+    int32_t structSize;
+    uint32_t indexPath;
+    dts_callback pReportCallBack;
+    uint32_t pReportData;
+    uint32_t errorHandler;
+    char reserved24[16];
+    int32_t errorCode;                              /* 40 */
+};
+_Static_assert(sizeof(struct dtsIndexVerifyJob) == 44, "dtsIndexVerifyJob");
+
+struct __attribute__((packed)) dtsListIndexJob {    /* at DListIndexJob+248 */
+    int32_t structSize;
+    uint32_t indexPath;
+    dts_callback pReportCallBack;
+    uint32_t pReportData;
+    uint32_t errorHandler;
+    int32_t listIndexFlags;                         /* 24 */
+    uint32_t toMatch, outputFile;                   /* 28, 32 */
+    uint32_t outputString;                          /* 36: via core_alloc, freed by the caller */
+    int32_t outputToString, outputStringMaxSize;    /* 40, 44 */
+    int32_t outputStringLength;                     /* 48 */
+    int32_t reserved52;
+};
+_Static_assert(sizeof(struct dtsListIndexJob) == 56, "dtsListIndexJob");
+
+/* ---- progress ---------------------------------------------------------------------------- */
+
+typedef struct {
+    job_link link;
+    time_t start;
+    int failed;         /* a folder or file named in the job was not found */
+} index_ctx;
+
+/* core steps -> evveVan.Engine.IndexingStep (7 per file, 8 merging, 9 verifying) */
+static int step_of(int s)
+{
+    static const int steps[] = { 0, 1, 2, 7, 4, 5, 9, 8, 6, 10 };
+    return s > 0 && s <= CORE_STEP_DONE ? steps[s] : 0;
+}
+
+static void put32(char *b, int off, int32_t v) { memcpy(b + off, &v, sizeof v); }
+static void put64(char *b, int off, int64_t v) { memcpy(b + off, &v, sizeof v); }
+
+/* Texts of a status block: copies in low memory (core_alloc), freed after the message. */
+typedef struct { char *s[8]; int n; } texts;
+static void put_text(char *b, int off, texts *t, const char *s, size_t len)
+{
+    if (!s) return;
+    char *c = core_memdup(s, len);
+    t->s[t->n++] = c;
+    put32(b, off, (int32_t)(uintptr_t)c);
+}
+static void free_texts(texts *t)
+{
+    for (int i = 0; i < t->n; i++) core_free(t->s[i]);
+}
+
+static int on_progress(void *user, const core_progress *p)
+{
+    index_ctx *c = user;
+    texts t = { .n = 0 };
+    int answer;
+    if (p->step == CORE_STEP_FILE && p->error) {
+        char msg[1100];
+        snprintf(msg, sizeof msg, "%s: %.1024s", p->error, p->file);
+        job_error(&c->link, p->file_size < 0 ? CORE_ER_FILE_NOT_FOUND : CORE_ER_ACC_FILE, msg, p->file, NULL);
+        if (p->file_size < 0 && !c->failed) c->failed = CORE_ER_FILE_NOT_FOUND;
+    }
+    if (p->step == CORE_STEP_MERGING || p->step == CORE_STEP_VERIFYING) {
+        char info[48] = { 0 };          /* dtsMergeStatusInfo (48) / dtsVerifyStatusInfo (40) */
+        if (p->file) put_text(info, 4, &t, p->file, strlen(p->file));
+        put32(info, 8, p->percent);
+        answer = job_send(&c->link, p->step == CORE_STEP_MERGING ? DTSN_INDEX_MERGE_PROGRESS : DTSN_INDEX_VERIFY_PROGRESS, info);
+        free_texts(&t);
+        return answer;
+    }
+    char info[279] = { 0 };             /* dtsIndexProgressInfo */
+    put32(info, 0, DTSN_INDEX_PROGRESS);
+    put32(info, 4, step_of(p->step));
+    if (p->file) {
+        const char *slash = strrchr(p->file, '/');
+        const char *name = slash ? slash + 1 : p->file;
+        put_text(info, 8, &t, name, strlen(name));
+        put_text(info, 12, &t, p->file, (size_t)(name - p->file));
+        put_text(info, 16, &t, p->file, strlen(p->file));
+        put_text(info, 64, &t, name, strlen(name));
+    }
+    put32(info, 20, p->percent);
+    put32(info, 24, p->doc_id);
+    put32(info, 28, p->file_size > 0 ? (int32_t)p->file_size : 0);
+    put32(info, 32, p->file_words);
+    put32(info, 36, p->error || p->file_size < 0 ? 0 : (int32_t)p->file_size);
+    put32(info, 40, p->files_to_do);
+    put32(info, 44, p->files_done);
+    put32(info, 48, p->files_done - p->files_failed);
+    if (p->error) put_text(info, 60, &t, p->error, strlen(p->error));
+    if (p->index_path) put_text(info, 68, &t, p->index_path, strlen(p->index_path));
+    put32(info, 76, p->files_failed);
+    put32(info, 108, p->docs_in_index);
+    put32(info, 112, p->words_in_index);
+    put32(info, 116, (int32_t)(p->bytes_done / 1024));
+    put32(info, 120, (int32_t)(p->bytes_to_do / 1024));
+    put32(info, 140, p->step == CORE_STEP_FILE ? 100 : p->percent);   /* the file's own progress */
+    put32(info, 152, (int32_t)(time(NULL) - c->start));
+    put64(info, 184, p->bytes_to_do);
+    put64(info, 200, p->bytes_done);
+    put32(info, 220, (int32_t)sizeof info);
+    answer = job_send(&c->link, DTSN_INDEX_PROGRESS, info);
+    free_texts(&t);
+    return answer;
+}
+
+/* A NUL-separated list that ends with an empty string -> array of its strings (malloc'd). */
+static const char **list_of(uint32_t slot, int *n)
+{
+    const char *p = LOW(slot), *s;
+    int count = 0;
+    *n = 0;
+    if (!p) return NULL;
+    for (s = p; *s; s += strlen(s) + 1) count++;
+    const char **a = malloc((count + 1) * sizeof *a);
+    for (s = p; *s; s += strlen(s) + 1) a[(*n)++] = s;
+    return a;
+}
+
+static void fail(index_ctx *c, int err, const char *path)
+{
+    job_error(&c->link, err, core_last_error(), path, NULL);
+}
+
+/* ---- entry points ------------------------------------------------------------------------ */
+
+/* Create, remove listed, remove deleted, add from folders and compress, in that order. */
+void dtssDoIndexJob(struct dtsIndexJob *j, short *result)
+{
+    index_ctx c = { { j->pReportCallBack, j->pReportData, j->errorHandler }, time(NULL), 0 };
+    core_index_job job = { .index_path = LOW(j->indexPath) };
+    char **remove = NULL;
+    int nremove = 0, err = CORE_OK;
+    job.create = j->actionCreate;
+    job.create_flags = j->indexingFlags | (j->createCaseSensitive ? CORE_IX_CASE_SENSITIVE : 0) |
+                       (j->createAccentSensitive ? CORE_IX_ACCENT_SENSITIVE : 0) |
+                       (j->createRelativePaths ? CORE_IX_RELATIVE_PATHS : 0);
+    job.starting_doc_id = j->startingDocId;
+    if (j->actionRemoveListed) {
+        const char *list = LOW(j->toRemoveListName);
+        if (list && *list) remove = core_read_lines(list, &nremove);
+        if (!remove && (!list || !*list || access(list, R_OK)))
+            err = core_fail(CORE_ER_ACC_FILE, "Unable to read the list file %s", list ? list : "");
+    }
+    job.remove_names = (const char *const *)remove;
+    job.nremove = nremove;
+    job.remove_deleted = j->actionRemoveDeleted;
+    job.add = j->actionAdd;
+    job.add_spec.folders = list_of(j->foldersToIndex, &job.add_spec.nfolders);
+    job.add_spec.include = list_of(j->includeFilters, &job.add_spec.ninclude);
+    job.add_spec.exclude = list_of(j->excludeFilters, &job.add_spec.nexclude);
+    job.add_spec.store = list_of(j->storedFields, &job.add_spec.nstore);
+    job.add_spec.always_add = (j->indexingFlags & CORE_IX_ALWAYS_ADD) != 0;
+    job.add_spec.list_out = LOW(j->toAddFileListName);
+    job.compress = j->actionCompress;
+    job.progress = on_progress;
+    job.user = &c;
+    if (!err) err = core_run_index_job(&job);
+    if (err) fail(&c, err, job.index_path);
+    *result = (short)(err ? err : c.failed);
+    core_free_lines(remove, nremove);
+    free((void *)job.add_spec.folders);
+    free((void *)job.add_spec.include);
+    free((void *)job.add_spec.exclude);
+    free((void *)job.add_spec.store);
+}
+
+/* Merges the other indexes of the list into the one at iTarget. */
+void dtssMergeIndexes(struct dtsIndexMergeJob *j)
+{
+    index_ctx c = { { j->pReportCallBack, j->pReportData, j->errorHandler }, time(NULL), 0 };
+    int n, err;
+    const char **ix = list_of(j->indexes, &n);
+    core_index *target = NULL;
+    if (j->iTarget < 0 || j->iTarget >= n) {
+        err = core_fail(CORE_ER_ACC_INDEX, "No index to merge into");
+    } else {
+        const char *path = ix[j->iTarget];
+        ix[j->iTarget] = ix[n - 1];
+        err = j->fClearTarget ? core_index_create(path, 0, 0, &target) : core_index_open(path, &target);
+        if (!err) {
+            err = core_index_merge(target, ix, n - 1, on_progress, &c);
+            if (core_index_cancelled(target) != CORE_CANCEL_NOW && (!err || err == CORE_ER_INTERRUPTED)) {
+                int serr = core_index_save(target);
+                if (!err) err = serr;
+            }
+            core_index_close(target);
+        }
+    }
+    if (err) fail(&c, err, NULL);
+    j->errorCode = err;
+    free(ix);
+}
+
+void dtssVerifyIndex(struct dtsIndexVerifyJob *j)
+{
+    index_ctx c = { { j->pReportCallBack, j->pReportData, j->errorHandler }, time(NULL), 0 };
+    core_index *ix;
+    int err = core_index_open(LOW(j->indexPath), &ix);
+    if (!err) {
+        err = core_index_verify(ix, on_progress, &c);
+        core_index_close(ix);
+    }
+    if (err) fail(&c, err, LOW(j->indexPath));
+    j->errorCode = err;
+}
+
+/* Lists words, files or fields to outputFile and, with outputToString, to outputString. */
+void dtssListIndex(struct dtsListIndexJob *j, short *result)
+{
+    index_ctx c = { { j->pReportCallBack, j->pReportData, j->errorHandler }, time(NULL), 0 };
+    const char *file = LOW(j->outputFile);
+    core_index *ix;
+    char *out;
+    size_t len;
+    int err = core_index_open(LOW(j->indexPath), &ix);
+    if (!err && file && *file) {
+        err = core_list_index(ix, j->listIndexFlags, LOW(j->toMatch), 0, &out, &len);
+        if (!err) {
+            FILE *f = fopen(file, "w");
+            if (!f || fwrite(out, 1, len, f) != len) err = core_fail(CORE_ER_WR_FILE, "Unable to write %s", file);
+            if (f) fclose(f);
+            core_free(out);
+        }
+    }
+    if (!err && j->outputToString) {
+        size_t max = j->outputStringMaxSize > 0 ? (size_t)j->outputStringMaxSize : 0;
+        err = core_list_index(ix, j->listIndexFlags, LOW(j->toMatch), max, &out, &len);
+        if (!err) {
+            j->outputString = (uint32_t)(uintptr_t)out;
+            j->outputStringLength = (int32_t)len;
+        }
+    }
+    if (ix) core_index_close(ix);
+    if (err) fail(&c, err, LOW(j->indexPath));
+    *result = (short)err;
+}
+
+/* dtsIndexInfo (452 bytes, see Types.cs); dates as dtsFileDate. */
+static void put_date(char *b, int off, time_t t)
+{
+    struct tm tm;
+    if (!t || !localtime_r(&t, &tm)) return;
+    uint16_t year = (uint16_t)(tm.tm_year + 1900);
+    unsigned char rest[5] = { tm.tm_mon + 1, tm.tm_mday, tm.tm_hour, tm.tm_min, tm.tm_sec };
+    memcpy(b + off, &year, 2);
+    memcpy(b + off + 2, rest, 5);
+}
+
+void dtssGetIndexInfo(const char *path, char *info, short *result)
+{
+    core_index_info ci;
+    int err = core_index_read_info(path, &ci);
+    if (!err) {
+        put32(info, 4, ci.doc_count);
+        put32(info, 8, (int32_t)ci.word_count);
+        put32(info, 12, ci.doc_count + ci.obsolete_count ? ci.obsolete_count * 100 / (ci.doc_count + ci.obsolete_count) : 0);
+        put32(info, 16, ci.obsolete_count);
+        put_date(info, 64, ci.created);
+        put_date(info, 71, ci.updated);
+        put_date(info, 78, ci.compressed);
+        put32(info, 88, ci.flags);
+        put64(info, 124, ci.index_size);
+        put32(info, 160, ci.structure_version);
+        put32(info, 164, ci.last_doc_id);
+        put32(info, 168, ci.starting_doc_id);
+        put64(info, 176, ci.word_count);
+    }
+    *result = (short)err;
+}
