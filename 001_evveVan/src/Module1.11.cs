@@ -599,11 +599,6 @@ internal partial class Module1
         *(int*)((byte*)output + 400 + 12) = *(int*)((byte*)output + 424);
     }
 
-    internal static unsafe void cbf(DSearchJob* job, dtsMessage* msg)
-    {
-        OnJobMessage((DJobBase*)job, msg);
-    }
-
     /// <summary>
     /// Formats the messages of info, one a line, into dest (at most maxLen bytes).
     /// </summary>

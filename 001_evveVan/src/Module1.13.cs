@@ -73,6 +73,9 @@ internal partial class Module1
             case JobKindVerify:
                 ExecuteVerifyJob((DIndexVerifyJob*)job);
                 break;
+            case JobKindSearch:
+                ExecuteSearchJob((NetSearchJob*)job);
+                break;
         }
     }
 
@@ -98,6 +101,9 @@ internal partial class Module1
                 break;
             case JobKindVerify:
                 azc(&((DIndexVerifyJob*)job)->indexPath);
+                break;
+            case JobKindSearch:
+                DestroySearchJob((NetSearchJob*)job);
                 break;
         }
         dtsErrorInfo_destruct(&job->ErrorInfo);

@@ -27,6 +27,8 @@ internal partial class Module1
 
     internal unsafe static void OnJobMessage(DJobBase* job, dtsMessage* message)
     {
+        if (job->Kind == JobKindSearch)
+            ctu((NetSearchJob*)job, message);
     }
 
     internal unsafe static void OnJobError(DJobBase* job, int code, sbyte* arg1, sbyte* arg2, sbyte* arg3)

@@ -340,11 +340,20 @@ internal struct DOutputBase
 }
 
 /// <summary>
-/// search job: dtsSearchJob at +460, flags i16 at +3654.., pointers(int) at +3670/+3702/+3728/+3744
+/// Search job: DJobBase, then the strings and string sets of the job (+124..+244) whose text the
+/// engine reads through the dtsSearchJob embedded at +460 (its flags i16 at +3654.., filter and
+/// cache handles at +3670/+3702), then want-results-as-filter (+3740) and the holders of the
+/// results and of the results as a filter (+3728/+3744), and the veto byte (+3752).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3753)]
 internal struct DSearchJob
 {
+    [FieldOffset(0)] public DJobBase Base;
+    [FieldOffset(124)] public DStringProperty request;
+    [FieldOffset(148)] public DStringSetProperty indexesToSearch;
+    [FieldOffset(172)] public DStringSetProperty foldersToSearch;
+    [FieldOffset(196)] public DStringSetProperty includeFilters;
+    [FieldOffset(220)] public DStringSetProperty excludeFilters;
     [FieldOffset(460)] public dtsSearchJob at460;
     [FieldOffset(3654)] public short at3654;
     [FieldOffset(3656)] public short at3656;
@@ -421,14 +430,19 @@ internal struct HexNum
 }
 
 /// <summary>
-/// native search job subclass with managed callbacks: gcroot(ISearchStatusHandler) (gx) / gcroot(SearchResultsItem) (gz) at +4048/+4052
+/// native search job subclass with managed callbacks: gcroot(ISearchStatusHandler) (gx) / gcroot(SearchResultsItem) (gz) at +4048/+4052,
+/// gcroot(ISearchStatusHandler2) (gy) at +4056; total files and hits at +3780/+3784
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 4053)]
+[StructLayout(LayoutKind.Explicit, Size = 4060)]
 internal struct NetSearchJob
 {
+    [FieldOffset(0)] public DSearchJob Base;
     [FieldOffset(3752)] public sbyte at3752;
     [FieldOffset(3780)] public int at3780;
     [FieldOffset(3784)] public int at3784;
+    [FieldOffset(4048)] public int StatusHandlerRoot;
+    [FieldOffset(4052)] public int ItemRoot;
+    [FieldOffset(4056)] public int StatusHandler2Root;
 }
 
 /// <summary>
@@ -981,13 +995,20 @@ internal struct dtsMapHitsJob
 
 /// <summary>
 /// Message of the engine to a job's callback: a MessageCode at +0 and the address of its status
-/// block (dtsIndexProgressInfo, dtsMergeStatusInfo, dtsVerifyStatusInfo), pointer-sized, at +8.
+/// block (dtsIndexProgressInfo, dtsMergeStatusInfo, dtsVerifyStatusInfo, dtsSearchResultsItem,
+/// dtsSearchProgressInfo), pointer-sized, at +8; for search messages also a text (pointer-sized) at
+/// +16, three numbers at +24..+32 and the job's answer (a veto) at +36.
 /// </summary>
-[StructLayout(LayoutKind.Explicit, Size = 16)]
+[StructLayout(LayoutKind.Explicit, Size = 40)]
 internal struct dtsMessage
 {
     [FieldOffset(0)] public int command;
     [FieldOffset(8)] public nint ptrParam;
+    [FieldOffset(16)] public nint text;
+    [FieldOffset(24)] public int arg1;
+    [FieldOffset(28)] public int arg2;
+    [FieldOffset(32)] public int arg3;
+    [FieldOffset(36)] public int result;
 }
 
 /// <summary>
@@ -1046,21 +1067,57 @@ internal struct dtsRetrievedFileTable
 }
 
 /// <summary>
-/// size-versioned (3254), dtssDoSearchJob argument
+/// dtssDoSearchJob argument (size-versioned, 3254 bytes), embedded in DSearchJob at +460: the
+/// engine's callback and its data (the job) at +8/+16, the job's error info at +20, the request
+/// and the NUL-separated string lists (4-byte slots) from +24, the results and results-as-filter
+/// handles the engine hands back at +44/+52 (the latter when +48 is set), and the fields that
+/// DSearchJob's setters write (max files i16 +3194 and int +3218, auto-stop limit i16 +3196,
+/// flags +3198/+3206, fuzziness +3200, timeout in seconds +3202, filter +3210, index cache +3242).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3254)]
 internal struct dtsSearchJob
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(8)] public nint pReportCallBack;
+    [FieldOffset(16)] public int pReportData;
+    [FieldOffset(20)] public int errorHandler;
+    [FieldOffset(24)] public int request;
+    [FieldOffset(28)] public int indexesToSearch;
+    [FieldOffset(32)] public int foldersToSearch;
+    [FieldOffset(36)] public int includeFilters;
+    [FieldOffset(40)] public int excludeFilters;
+    [FieldOffset(44)] public int results;
+    [FieldOffset(48)] public int wantResultsAsFilter;
+    [FieldOffset(52)] public int resultsAsFilter;
 }
 
 /// <summary>
-/// size-versioned (56)
+/// Search progress (size-versioned, 56 bytes): the MessageCode of the step at +4, index path and
+/// file name (4-byte slots) at +8/+12, the file's type and open-fail message at +16/+20, its size,
+/// words, type id and flags at +24..+36, files to search and searched at +40/+44, total hits and
+/// files at +48/+52.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 56)]
-internal struct dtsSearchProgressInfo
+internal unsafe struct dtsSearchProgressInfo
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int updateType;
+    [FieldOffset(8)] public int indexPathSlot;
+    [FieldOffset(12)] public int fileNameSlot;
+    [FieldOffset(16)] public int fileTypeSlot;
+    [FieldOffset(20)] public int openFailMessageSlot;
+    [FieldOffset(24)] public int fileSize;
+    [FieldOffset(28)] public int wordCount;
+    [FieldOffset(32)] public int typeId;
+    [FieldOffset(36)] public int fileFlags;
+    [FieldOffset(40)] public int filesToSearch;
+    [FieldOffset(44)] public int filesSearched;
+    [FieldOffset(48)] public int totalHitCount;
+    [FieldOffset(52)] public int totalFileCount;
+    public sbyte* indexPath { get { return (sbyte*)indexPathSlot; } }
+    public sbyte* fileName { get { return (sbyte*)fileNameSlot; } }
+    public sbyte* fileType { get { return (sbyte*)fileTypeSlot; } }
+    public sbyte* openFailMessage { get { return (sbyte*)openFailMessageSlot; } }
 }
 
 /// <summary>

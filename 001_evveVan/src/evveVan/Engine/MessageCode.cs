@@ -7,6 +7,10 @@ namespace evveVan.Engine
     {
         dtsnIndexMergeJobProgress = 1,
         dtsnIndexVerifyProgress = 2,
-        dtsnIndexProgress = 3
+        dtsnIndexProgress = 3,
+        dtsnSearchFound = 20,
+        dtsnSearchingIndex = 21,
+        dtsnSearchingFile = 22,
+        dtsnSearchProgress = 23
     };
 }

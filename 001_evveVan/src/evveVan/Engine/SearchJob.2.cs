@@ -1,18 +1,76 @@
+using System.Collections.Specialized;
+
 namespace evveVan.Engine
 {
     public partial class SearchJob
     {
         public unsafe SearchJob() : base(null)
         {
+            IndexesToSearch = new StringCollection();
+            IncludeFilters = new StringCollection();
+            ExcludeFilters = new StringCollection();
+            FoldersToSearch = new StringCollection();
+            request = "";
+            booleanConditions = "";
+            fileConditions = "";
+            fieldWeights = "";
+            maxFilesToRetrieve = 10;
             ApiObjectCounter.OnCreate(ApiObjectCounter.ApiObjectType.otSearchJob);
         }
 
         /// <summary>
-        /// Runs the search (the engine run of searches is not part of this build yet).
+        /// Runs the search. Results, HitCount and FileCount (and ResultsAsFilter, when
+        /// WantResultsAsFilter is set) are filled even when the search fails.
         /// </summary>
-        public override bool Execute()
+        public override unsafe bool Execute()
         {
-            throw new System.NotImplementedException("SearchJob.Execute");
+            m_resultsReady = false;
+            NetSearchJob* job = Module1.NewNetSearchJob();
+            DSearchJob* searchJob = (DSearchJob*)job;
+            Module1.dtassPutStr((DString*)&searchJob->request, request);
+            Module1.StringSetPropertyAdd(&searchJob->indexesToSearch, IndexesToSearch);
+            Module1.StringSetPropertyAdd(&searchJob->foldersToSearch, FoldersToSearch);
+            Module1.StringSetPropertyAdd(&searchJob->includeFilters, IncludeFilters);
+            Module1.StringSetPropertyAdd(&searchJob->excludeFilters, ExcludeFilters);
+            Module1.SetSearchFlags(searchJob, (int)searchFlags);
+            Module1.SetMaxFiles(searchJob, maxFilesToRetrieve);
+            Module1.cuv(searchJob, (short)autoStopLimit);
+            Module1.cuu(searchJob, timeoutSeconds);
+            Module1.cut(searchJob, wantResultsAsFilter ? 1 : 0);
+            if (m_searchFilter != null)
+                Module1.cus(searchJob, Module1.GetFilterHandle(m_searchFilter));
+            if (m_pIndexCache != null)
+                Module1.cur(searchJob, Module1.cto(m_pIndexCache));
+            Module1.cue((gx*)&job->StatusHandlerRoot, statusHandler);
+            Module1.cuo((gy*)&job->StatusHandler2Root, statusHandler as ISearchStatusHandler2);
+            bool ok = ExecuteJob((DJobBase*)job);
+            results = new SearchResults();
+            DSearchResults* found = Module1.TakeSearchResults(searchJob);
+            if (found != null)
+                results.setImplementation(found);
+            dtsSearchFilter* filter = Module1.DetachSearchFilter(searchJob);
+            resultsAsFilter = filter != null ? new SearchFilter(filter) : null;
+            fileCount = job->at3780;
+            hitCount = job->at3784;
+            m_resultsReady = true;
+            return ok;
+        }
+
+        /// <summary>
+        /// Limits the search to the documents that newFilter selects (in the indexes it names);
+        /// the job keeps its own copy. null removes the filter.
+        /// </summary>
+        public unsafe void SetFilter(SearchFilter newFilter)
+        {
+            freeFilter();
+            if (newFilter != null && newFilter.getImplementation() != null)
+                m_searchFilter = Module1.chh((dtsSearchFilter*)Module1.@new(4u), newFilter.getImplementation());
+        }
+
+        protected override void DisposeUnmanagedItems()
+        {
+            freeFilter();
+            base.DisposeUnmanagedItems();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace evveVan.Engine
     /// <summary>
     /// Search results object.
     /// </summary>
-    public class SearchResults : DisposableObject
+    public partial class SearchResults : DisposableObject
     {
         #region Members
         /// <summary>

@@ -18,7 +18,7 @@ namespace evveVan.Engine
     /// then no documents will be excluded until all ten numbers have been selected,
     /// as follows: theFilter.SelectAll(0);).
     /// </summary>
-    public class SearchFilter : DisposableObject
+    public partial class SearchFilter : DisposableObject
     {
         #region Destruction
         /// <summary>
