@@ -3,7 +3,8 @@ using System.IO;
 using evveVan.Engine;
 
 // Uses evveVan.Engine as a .NET caller of the engine does: the engine's version, then (with a
-// folder on the command line) an index of that folder, with its progress, and the index's words.
+// folder on the command line) an index of that folder, with its progress, and the index's words;
+// then (with words after the index path) the documents that hold them, with their hit counts.
 static class Program
 {
 	// Prints each file as it is indexed.
@@ -48,6 +49,17 @@ static class Program
 				return 1;
 			Console.WriteLine("Words (word, count):");
 			Console.Write(list.OutputString);
+		}
+		if (args.Length < 3)
+			return 0;
+		using (var search = new SearchJob { Request = string.Join(" ", args, 2, args.Length - 2) })
+		{
+			search.IndexesToSearch.Add(index);
+			if (!search.Execute())
+				return 1;
+			Console.WriteLine("Documents with " + search.Request + ":");
+			for (int i = 0; search.Results.GetNthDoc(i); i++)
+				Console.WriteLine("  " + search.Results.DocName + ": " + search.Results.DocHitCount + " hits");
 		}
 		return 0;
 	}
