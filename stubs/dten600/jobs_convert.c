@@ -164,10 +164,11 @@ void dtssConvertFile2(char *job, int16_t *result)
     if (result) *result = (int16_t)err;
 }
 
-/* The results behind a handle of dtsSR_Alloc. */
+/* The results behind a handle of dtsSR_Alloc (jobs_search.c: an object that starts with them). */
 static core_results *results_of(void *handle)
 {
-    return core_handle_get((int)(intptr_t)handle, CORE_H_RESULTS);
+    core_results **o = core_handle_get((int)(intptr_t)handle, CORE_H_RESULTS);
+    return o ? *o : NULL;
 }
 
 void dtsSR_MakeReport(void *results, char *job)

@@ -6,6 +6,11 @@ namespace evveVan.Engine
     public enum MessageCode : int
     {
         dtsnIndexMergeJobProgress = 1,
-        dtsnIndexVerifyProgress = 2
+        dtsnIndexVerifyProgress = 2,
+        dtsnIndexProgress = 3,
+        dtsnSearchFound = 20,
+        dtsnSearchingIndex = 21,
+        dtsnSearchingFile = 22,
+        dtsnSearchProgress = 23
     };
 }
