@@ -15,6 +15,24 @@ namespace Tests
 			return path;
 		}
 
+		// Indexes the files (name, text, ...) in a new folder and searches the index for request.
+		static SearchJob Search(string request, params string[] files)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "convert-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			for (int i = 0; i < files.Length; i += 2)
+				File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+			using (var index = new IndexJob { IndexPath = Path.Combine(dir, "index"), ActionCreate = true, ActionAdd = true })
+			{
+				index.FoldersToIndex.Add(dir);
+				Assert.True(index.Execute());
+			}
+			var search = new SearchJob { Request = request };
+			search.IndexesToSearch.Add(Path.Combine(dir, "index"));
+			Assert.True(search.Execute());
+			return search;
+		}
+
 		[Fact]
 		public void FileConverterMakesHtmlOfRtfWithHitsMarked()
 		{
@@ -92,6 +110,67 @@ namespace Tests
 				email.Save(path);
 			}
 			return path.Replace('/', '\\');
+		}
+
+		[Fact]
+		public void FileConverterTakesASearchResultWithItsHits()
+		{
+			using (var search = Search("pear", "a.txt", "apple pear plum pear"))
+			using (var conv = new FileConverter())
+			{
+				conv.SetInputItem(search.Results, 0);
+				Assert.Equal(new[] { 1, 3 }, conv.Hits);
+				conv.OutputFormat = OutputFormats.itHTML;
+				conv.OutputToString = true;
+				conv.BeforeHit = "<em>";
+				conv.AfterHit = "</em>";
+				Assert.True(conv.Execute());
+				Assert.Contains("apple <em>pear</em> plum <em>pear</em>", conv.OutputString);
+				Directory.Delete(Path.GetDirectoryName(conv.InputFile), true);
+			}
+		}
+
+		[Fact]
+		public void SearchReportJobReportsHitsInContext()
+		{
+			using (var search = Search("fox", "a.txt", "the quick brown fox jumps over the lazy dog and the fox sleeps", "b.txt", "a fox"))
+			using (var report = search.Results.NewSearchReportJob())
+			{
+				report.SelectAll();
+				report.WordsOfContext = 1;
+				report.FileHeader = "== ";
+				report.FileFooter = "\n";
+				report.ContextSeparator = " ... ";
+				report.BeforeHit = "[";
+				report.AfterHit = "]";
+				report.OutputFormat = OutputFormats.itUTF8;
+				report.OutputToString = true;
+				Assert.True(report.Execute());
+				Assert.Equal("== brown [fox] jumps ... the [fox] sleeps\n== a [fox]\n", report.OutputString);
+				Assert.Equal(0, report.Errors.Count);
+
+				// Items out of range are not selected.
+				report.ClearSelections();
+				report.SelectItems(1, 5);
+				Assert.True(report.Execute());
+				Assert.Equal("== a [fox]\n", report.OutputString);
+				search.Results.GetNthDoc(0);
+				Directory.Delete(Path.GetDirectoryName(search.Results.DocName), true);
+			}
+		}
+
+		[Fact]
+		public void MakePdfHighlightFileListsTheCurrentItemsHits()
+		{
+			using (var search = Search("plum", "fruit.txt", "plum, apple; plum"))
+			{
+				Assert.True(search.Results.GetNthDoc(0));
+				search.Results.MakePdfHighlightFile();
+				string highlight = Path.Combine(Path.GetTempPath(), "fruit.txt.hl");
+				Assert.Equal(search.Results.DocName + "\n0\t0\t4\n2\t13\t4\n", File.ReadAllText(highlight));
+				File.Delete(highlight);
+				Directory.Delete(Path.GetDirectoryName(search.Results.DocName), true);
+			}
 		}
 
 		const string Rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Budget \b approved\b0\par <img src=""cid:pic1"">}";
