@@ -4,7 +4,8 @@ using evveVan.Engine;
 
 // Uses evveVan.Engine as a .NET caller of the engine does: the engine's version, then (with a
 // folder on the command line) an index of that folder, with its progress, and the index's words;
-// then (with words after the index path) the documents that hold them, with their hit counts.
+// then (with words after the index path) the documents that hold them, with their hit counts, and
+// the first of them as HTML with its hits marked.
 static class Program
 {
 	// Prints each file as it is indexed.
@@ -60,6 +61,16 @@ static class Program
 			Console.WriteLine("Documents with " + search.Request + ":");
 			for (int i = 0; search.Results.GetNthDoc(i); i++)
 				Console.WriteLine("  " + search.Results.DocName + ": " + search.Results.DocHitCount + " hits");
+			if (search.Results.Count == 0)
+				return 0;
+			using (var converter = new FileConverter { OutputFormat = OutputFormats.itHTML, OutputToString = true, BeforeHit = "<b>", AfterHit = "</b>" })
+			{
+				converter.SetInputItem(search.Results, 0);
+				if (!converter.Execute())
+					return 1;
+				Console.WriteLine("The first document as HTML, hits in bold:");
+				Console.WriteLine(converter.OutputString);
+			}
 		}
 		return 0;
 	}
