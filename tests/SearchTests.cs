@@ -233,7 +233,7 @@ namespace Tests
 			using (var job = Search("pear", index))
 			{
 				job.StatusHandler = new Status { Abort = AbortValue.Cancel };
-				Assert.False(job.Execute());
+				Assert.True(job.Execute());
 				Assert.Equal((int)ErrorCodes.dtsErIxInterrupted, job.Errors.Code(0));
 				Assert.Equal(0, job.Results.Count);
 			}

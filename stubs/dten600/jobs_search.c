@@ -660,11 +660,17 @@ void dtssDoSearchJob(struct dtsSearchJob *job, short *result)
         .user = &run, .on_index = on_index, .on_file = on_file, .on_found = on_found
     };
     int err = core_search(&s, &r);
-    if (err == CORE_ER_INTERRUPTED && run.timed_out && !run.abort) {
-        job_error(&run.link, 13, "The search timed out", NULL, NULL);   /* dtsErTimeout; what was found stays */
+    if (err == CORE_ER_INTERRUPTED && run.abort != CORE_CANCEL_NOW) {
+        /* a timeout or a cancel (not a cancel now): what was found stays */
+        if (run.abort) job_error(&run.link, err, core_last_error(), NULL, NULL);
+        else job_error(&run.link, 13, "The search timed out", NULL, NULL);       /* dtsErTimeout */
         err = CORE_OK;
     }
-    if (err) job_error(&run.link, err, core_last_error(), NULL, NULL);
+    if (err) {
+        job_error(&run.link, err, core_last_error(), NULL, NULL);
+        core_results_free(r);
+        r = NULL;
+    }
     if (r && max_files <= 0) {                  /* MaxFilesToRetrieve 0: no items, only the counts */
         core_results *e = core_results_new();
         e->request = core_strdup(r->request);

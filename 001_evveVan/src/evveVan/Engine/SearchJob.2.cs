@@ -19,8 +19,9 @@ namespace evveVan.Engine
         }
 
         /// <summary>
-        /// Runs the search. Results, HitCount and FileCount (and ResultsAsFilter, when
-        /// WantResultsAsFilter is set) are filled even when the search fails.
+        /// Runs the search: Results, HitCount and FileCount (and ResultsAsFilter, when
+        /// WantResultsAsFilter is set). A search that fails has empty Results; one cancelled with
+        /// AbortValue.Cancel, or stopped by TimeoutSeconds, keeps what it found.
         /// </summary>
         public override unsafe bool Execute()
         {
@@ -45,13 +46,18 @@ namespace evveVan.Engine
             Module1.cuo((gy*)&job->StatusHandler2Root, statusHandler as ISearchStatusHandler2);
             bool ok = ExecuteJob((DJobBase*)job);
             results = new SearchResults();
-            DSearchResults* found = Module1.TakeSearchResults(searchJob);
-            if (found != null)
-                results.setImplementation(found);
-            dtsSearchFilter* filter = Module1.DetachSearchFilter(searchJob);
-            resultsAsFilter = filter != null ? new SearchFilter(filter) : null;
-            fileCount = job->at3780;
-            hitCount = job->at3784;
+            resultsAsFilter = null;
+            fileCount = 0;
+            hitCount = 0;
+            if (ok)
+            {
+                results.setImplementation(Module1.TakeSearchResults(searchJob));
+                dtsSearchFilter* filter = Module1.DetachSearchFilter(searchJob);
+                if (filter != null)
+                    resultsAsFilter = new SearchFilter(filter);
+                fileCount = job->at3780;
+                hitCount = job->at3784;
+            }
             m_resultsReady = true;
             return ok;
         }
