@@ -32,9 +32,10 @@ internal partial class Module1
     internal static int ph, pi, pj, pk, pl, pm, pn;
     internal static int pa, pb, pd, pe, pg, pf, pc;
 
-    // Native callback addresses written into dtsInputStream (rd, qu..qx) and dtsDataSource
-    // (ra..rc) slots; the jobs that hand streams and data sources to the engine fill them.
-    internal static int rd, qu, qv, qw, qx;
+    // Native callback addresses written into dtsInputStream (rd, qv..qx) and dtsDataSource
+    // (ra..rc) slots; the jobs that hand streams and data sources to the engine fill them. The read
+    // callback qu is in Module1.16.cs.
+    internal static int rd, qv, qw, qx;
     internal static int ra, rb, rc;
 
     // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8). The data address is
@@ -180,6 +181,7 @@ internal partial class Module1
         if (*((byte*)self + 4) != 0 && p != null)
         {
             axu((ce*)((byte*)p + 1868));
+            bnd((DStringSet*)((byte*)p + 4));
             delete(p);
         }
         *(int*)self = 0;
@@ -279,6 +281,9 @@ internal partial class Module1
             d[i] = 0;
         *(int*)dest = 48;
         *(int*)(d + 4) = (int)self;
+        dest->getNextDoc = NextDocFn;
+        dest->rewind = RewindFn;
+        dest->getDocStream = DocStreamFn;
     }
 
     // ---- Files (DFile: handle +8, owns +12, access +16, flags +28, error +32, position +40,

@@ -128,6 +128,7 @@ internal partial class Module1
             cqk((go*)((byte*)job + 4712));
         if (job->ProgressRoot != 0)
             cqp((gp*)((byte*)job + 4720));
+        DestroyNetDataSource((CNetDataSource*)((byte*)job + 4728));
     }
 
     /// <summary>

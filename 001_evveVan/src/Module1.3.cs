@@ -405,7 +405,7 @@ internal partial class Module1
         *(int*)((nint)dest + 94) = qw;
         *(int*)((nint)dest + 38) = qx;
         *(int*)((nint)dest + 78) = qv;
-        *(int*)((nint)dest + 34) = qu;
+        *(nint*)((nint)dest + 66) = qu;
         DInputStreamBase* info;
         info = (DInputStreamBase*)((nint)self + 52);
         *(int*)dest = (int)info;

@@ -778,7 +778,7 @@ partial class Module1
     }
     internal static unsafe TEXT* bnr(DStringSet* a)
     {
-        return *(TEXT**)((U8*)a + 12);
+        return (TEXT*)*(int*)((U8*)a + 12);
     }
     internal static unsafe int bns(DStringSet* a)
     {

@@ -246,11 +246,17 @@ public struct CApiIndexJobForNet
 namespace evveVan.Engine
 {
     /// <summary>
-    /// Native adapter of a DataSource: error flag at +226, error text (DString) at +228.
+    /// Native adapter of a DataSource, a DDataSourceBase (tag at +4): the dtsDataSource it hands to
+    /// the engine at +8, the gcroot of the DataSource at +56, the current document's input stream
+    /// (owned) at +60, error flag at +226, error text (DString) at +228.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 248)]
     internal struct CNetDataSource
     {
+        [FieldOffset(4)] public int Tag;
+        [FieldOffset(8)] public dtsDataSource Source;
+        [FieldOffset(56)] public gk Root;
+        [FieldOffset(60)] public ae Stream;
         [FieldOffset(226)] public byte HasError;
         [FieldOffset(228)] public DString Error;
     }

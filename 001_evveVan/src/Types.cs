@@ -705,12 +705,20 @@ internal struct dtsCrashHandlerInfo
 }
 
 /// <summary>
-/// data-source callback struct (size 48): +0 size, +32/+36/+40 callback fn-ptrs (int slots)
+/// data-source callback struct (size 48): +0 size, +4 the data source (handed to its callbacks),
+/// callbacks +8 next document (1 a document, 0 no more, -1 failed), +16 rewind, +24 the document's
+/// input stream (a dtsInputStream the engine frees); +32/+36/+40 callback fn-ptrs (int slots) of an
+/// extended source; +44 the id the engine gave the document last indexed.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 48)]
 internal struct dtsDataSource
 {
     [FieldOffset(0)] public int structSize;
+    [FieldOffset(4)] public int pData;
+    [FieldOffset(8)] public nint getNextDoc;
+    [FieldOffset(16)] public nint rewind;
+    [FieldOffset(24)] public nint getDocStream;
+    [FieldOffset(44)] public int docId;
     [FieldOffset(32)] public int at32;
     [FieldOffset(36)] public int at36;
     [FieldOffset(40)] public int at40;
@@ -899,12 +907,12 @@ internal struct dtsIndexVerifyJob
 }
 
 /// <summary>
-/// size 74, packed (2-byte): +0 fileInfo*, +4 name*, +8 size32, +12/+19 dates, +26 pData, +30/+34/+38/+78/+94 callbacks, +42 ptr, +46 fields*, +50..+62 ints, +86 size64
+/// size 74, packed (2-byte): +0 fileInfo* (its name first), +4 name*, +8 size32, +12/+19 dates, +26 pData, +30/+38/+78/+94 callbacks, +42 display name*, +46 fields*, +50..+62 ints (+54 size), +66 read callback (pData, dest, bytes) -> bytes read, +86 size64
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 98)]
 internal struct dtsInputStream
 {
-    [FieldOffset(0)] public int structSize;
+    [FieldOffset(0)] public int fileInfo;
     [FieldOffset(4)] public int at4;
     [FieldOffset(8)] public int at8;
     [FieldOffset(12)] public dtsFileDate at12;
@@ -919,6 +927,7 @@ internal struct dtsInputStream
     [FieldOffset(54)] public int at54;
     [FieldOffset(58)] public int at58;
     [FieldOffset(62)] public int at62;
+    [FieldOffset(66)] public nint read;
     [FieldOffset(78)] public int at78;
     [FieldOffset(86)] public long at86;
     [FieldOffset(94)] public int at94;

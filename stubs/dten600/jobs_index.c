@@ -3,7 +3,8 @@
  * dtssVerifyIndex, dtssListIndex, dtssGetIndexInfo) over the core (core.h), with the job structs
  * laid out as part 001 declares them (001_evveVan/src/Types.cs). Progress goes to the job's
  * callback as dtsIndexProgressInfo, dtsMergeStatusInfo or dtsVerifyStatusInfo messages, whose
- * answer stops the job; errors go to the job's error info.
+ * answer stops the job; errors go to the job's error info. An index job with a data source
+ * (dtsDataSource) also indexes the documents it hands over, read from their input streams.
  */
 #include <stddef.h>
 #include <stdio.h>
@@ -38,6 +39,39 @@ struct __attribute__((packed)) dtsIndexJob {        /* at DIndexJob+504 */
 _Static_assert(sizeof(struct dtsIndexJob) == 2752, "dtsIndexJob");
 _Static_assert(offsetof(struct dtsIndexJob, actionCreate) == 1126 - 504, "dtsIndexJob flags");
 _Static_assert(offsetof(struct dtsIndexJob, indexingFlags) == 3240 - 504, "dtsIndexJob ints");
+
+/* ErrorCodes.dtsErDataSourceException */
+enum { DTS_ER_DATA_SOURCE_EXCEPTION = 19 };
+
+/* A document's input stream, made by the data source; the engine frees it (core_free). */
+struct __attribute__((packed)) dtsInputStream {
+    uint32_t fileInfo;                              /* the document's file info: its name first */
+    uint32_t reserved4;
+    int32_t size;                                   /* 8 */
+    unsigned char modified[7], created[7];          /* 12, 19: dtsFileDate */
+    uint32_t pData;                                 /* 26: the stream, handed to its callbacks */
+    int32_t reserved30[3];
+    uint32_t displayName;                           /* 42 */
+    uint32_t fields;                                /* 46: name/value list, ends with an empty string */
+    int32_t reserved50[4];
+    int (*read)(void *pData, void *dest, int bytes);   /* 66: bytes read, 0 at the end */
+    char reserved74[12];
+    int64_t size64;                                 /* 86 */
+    int32_t reserved94;
+};
+_Static_assert(sizeof(struct dtsInputStream) == 98, "dtsInputStream");
+
+/* The callbacks of a data source (at the data source's +8). */
+struct __attribute__((packed)) dtsDataSource {
+    int32_t structSize;
+    uint32_t pData;                                 /* the data source, handed to its callbacks */
+    int (*getNextDoc)(void *pData);                 /* 8: 1 a document, 0 no more, -1 failed */
+    int (*rewind)(void *pData);                     /* 16: -1 failed */
+    struct dtsInputStream *(*getDocStream)(void *pData);   /* 24: the current document's stream */
+    int32_t reserved32[3];
+    int32_t docId;                                  /* 44: id of the document last indexed */
+};
+_Static_assert(sizeof(struct dtsDataSource) == 48, "dtsDataSource");
 
 struct __attribute__((packed)) dtsIndexMergeJob {   /* at DIndexMergeJob+168 */
     int32_t structSize;
@@ -86,6 +120,8 @@ typedef struct {
     job_link link;
     time_t start;
     int failed;         /* a folder or file named in the job was not found */
+    struct dtsDataSource *source;   /* of an index job, or NULL */
+    const core_add_spec *spec;
 } index_ctx;
 
 /* core steps -> evveVan.Engine.IndexingStep (7 per file, 8 merging, 9 verifying) */
@@ -180,6 +216,61 @@ static const char **list_of(uint32_t slot, int *n)
     return a;
 }
 
+/* dtsFileDate (local time) -> time_t; 0 when blank */
+static time_t time_of(const unsigned char *d)
+{
+    struct tm tm = { 0 };
+    int year = d[0] | d[1] << 8;
+    if (year < 2) return 0;
+    tm.tm_year = year - 1900;
+    tm.tm_mon = d[2] - 1;
+    tm.tm_mday = d[3];
+    tm.tm_hour = d[4];
+    tm.tm_min = d[5];
+    tm.tm_sec = d[6];
+    tm.tm_isdst = -1;
+    return mktime(&tm);
+}
+
+/* The documents of the job's data source, from its first on, indexed as files are. */
+static int add_from_source(void *user, core_index *ix)
+{
+    index_ctx *c = user;
+    struct dtsDataSource *ds = c->source;
+    void *data = LOW(ds->pData);
+    core_progress p = { .step = CORE_STEP_FILE };
+    int r = ds->rewind(data) < 0 ? -1 : 0;
+    while (r >= 0 && (r = ds->getNextDoc(data)) > 0) {
+        struct dtsInputStream *s = ds->getDocStream(data);
+        core_buf b = { 0 };
+        char chunk[65536];
+        int n;
+        size_t len;
+        if (!s) continue;
+        while ((n = s->read(LOW(s->pData), chunk, sizeof chunk)) > 0) core_buf_add(&b, chunk, (size_t)n);
+        char *text = core_text_of(b.p ? b.p : "", b.len, 0, &len);
+        core_doc_input in = { .name = LOW(s->fileInfo), .display_name = LOW(s->displayName), .text = text, .len = len,
+                              .fields = LOW(s->fields), .store = c->spec->store, .nstore = c->spec->nstore,
+                              .size = s->size64 > 0 ? s->size64 : s->size,
+                              .modified = time_of(s->modified), .created = time_of(s->created) };
+        int err = core_index_add_doc(ix, &in, &p.doc_id);
+        p.file = in.name;
+        p.file_size = in.size;
+        p.error = err ? core_last_error() : NULL;
+        p.file_words = err ? 0 : core_index_doc_by_id(ix, p.doc_id)->word_count;
+        ds->docId = err ? 0 : p.doc_id;
+        p.files_done++;
+        p.files_failed += err != 0;
+        p.bytes_done += in.size;
+        int answer = on_progress(c, &p);
+        free(text);
+        free(b.p);
+        core_free(s);
+        if (answer == CORE_CANCEL || answer == CORE_CANCEL_NOW) return core_fail(CORE_ER_INTERRUPTED, "The job was cancelled");
+    }
+    return r < 0 ? core_fail(DTS_ER_DATA_SOURCE_EXCEPTION, "The data source failed") : CORE_OK;
+}
+
 static void fail(index_ctx *c, int err, const char *path)
 {
     job_error(&c->link, err, core_last_error(), path, NULL);
@@ -218,6 +309,11 @@ void dtssDoIndexJob(struct dtsIndexJob *j, short *result)
     job.compress = j->actionCompress;
     job.progress = on_progress;
     job.user = &c;
+    c.spec = &job.add_spec;
+    if (j->dataSourceToIndex) {
+        c.source = LOW(j->dataSourceToIndex);
+        job.add_docs = add_from_source;
+    }
     if (!err) err = core_run_index_job(&job);
     if (err) fail(&c, err, job.index_path);
     *result = (short)(err ? err : c.failed);

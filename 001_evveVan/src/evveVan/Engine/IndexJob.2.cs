@@ -53,9 +53,23 @@ namespace evveVan.Engine
             putStrings(&job->indexesToMerge, m_indexesToMerge);
             Module1.cqj((go*)((byte*)job + 4712), m_statusHandler);
             Module1.cqo((gp*)((byte*)job + 4720), new IndexProgressInfo());
-            lock (this)
-                indexJob = job;
+            if (m_dataSourceToIndex != null)
+                Module1.SetNetDataSource(job, m_dataSourceToIndex);
             return ExecuteJob((DJobBase*)job);
+        }
+
+        /// <summary>
+        /// The job run takes becomes indexJob; when the run has ended, the errors of the data
+        /// source join the job's errors.
+        /// </summary>
+        protected override unsafe void OnJobRun(DJobBase* job, bool ended)
+        {
+            DString error = default(DString);
+            if (!ended)
+                indexJob = (CApiIndexJobForNet*)job;
+            else if (Module1.GetIndexJobDataSourceError((CApiIndexJobForNet*)job, &error))
+                reportError(error.Value);
+            Module1.azc(&error);
         }
 
         private static unsafe void putString(DStringProperty* p, string s)

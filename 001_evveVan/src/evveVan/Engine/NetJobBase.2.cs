@@ -60,6 +60,14 @@ namespace evveVan.Engine
         }
 
         /// <summary>
+        /// Called when a run takes job (under the lock that makes it the job's), and again when the
+        /// run has ended, before the errors are copied to Errors.
+        /// </summary>
+        protected virtual unsafe void OnJobRun(DJobBase* job, bool ended)
+        {
+        }
+
+        /// <summary>
         /// Runs a native job, which this job then owns; Errors get the job's messages and those of
         /// reportError. False when the job failed, or when a run of this job is already going (the
         /// new native job is then freed).
@@ -78,13 +86,17 @@ namespace evveVan.Engine
             {
                 freeJob();
                 lock (this)
+                {
                     pJob = job;
+                    OnJobRun(job, false);
+                }
                 Module1.bwn(pErrorInfo);
                 Module1.RunJob(job);
                 dtsErrorInfo* info = Module1.csh(job);
                 for (int i = 0; i < Module1.dtsEI_getCount(info); i++)
                     Module1.dtsEI_handleMessage(pErrorInfo, Module1.dtsEI_getMessageCode(info, i), Module1.dtsEI_getMessage(info, i),
                         Module1.dtsEI_getMessageArg1(info, i), Module1.dtsEI_getMessageArg2(info, i));
+                OnJobRun(job, true);
                 m_errors.Copy(pErrorInfo);
                 bDone = true;
                 return Module1.JobBaseValue(job) == 0;

@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using evveVan.Engine;
+
+// Module1: the data source of an index job (CNetDataSource), which hands the documents of a
+// DataSource to the engine as memory input streams, and the callbacks through which the engine
+// takes them and reads them.
+internal partial class Module1
+{
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal unsafe delegate int DataSourceCallback(void* pData);
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal unsafe delegate dtsInputStream* DataSourceStreamCallback(void* pData);
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    internal unsafe delegate int InputStreamReadCallback(void* pData, void* dest, int bytes);
+
+    // The delegates stay referenced here for as long as the engine may call them.
+    private static readonly unsafe DataSourceCallback nextDocCallback = NetDataSourceNextDoc;
+    private static readonly unsafe DataSourceCallback rewindCallback = NetDataSourceRewind;
+    private static readonly unsafe DataSourceStreamCallback docStreamCallback = NetDataSourceDocStream;
+    private static readonly unsafe InputStreamReadCallback readCallback = ReadInputStream;
+    internal static readonly IntPtr NextDocFn = Marshal.GetFunctionPointerForDelegate(nextDocCallback);
+    internal static readonly IntPtr RewindFn = Marshal.GetFunctionPointerForDelegate(rewindCallback);
+    internal static readonly IntPtr DocStreamFn = Marshal.GetFunctionPointerForDelegate(docStreamCallback);
+    internal static readonly nint qu = Marshal.GetFunctionPointerForDelegate(readCallback);
+
+    /// <summary>
+    /// Constructs the data source of an index job around ds and attaches it to the job, which
+    /// hands its dtsDataSource to the engine.
+    /// </summary>
+    internal static unsafe void SetNetDataSource(CApiIndexJobForNet* job, DataSource ds)
+    {
+        CNetDataSource* source = (CNetDataSource*)((byte*)job + 4728);
+        source->Tag = 33686018;
+        InitDataSourceRoot(&source->Root, ds);
+        SetIndexDataSource((DIndexJob*)job, (DDataSourceBase*)source, 0);
+    }
+
+    /// <summary>
+    /// Destructor of an index job's data source (nothing when the job has none).
+    /// </summary>
+    internal static unsafe void DestroyNetDataSource(CNetDataSource* source)
+    {
+        if (source->Tag == 0)
+            return;
+        cqg(&source->Root);
+        aux(&source->Stream);
+        azc(&source->Error);
+    }
+
+    /// <summary>
+    /// Next document of the data source: GetNextDoc, again while DocName is blank; a document with
+    /// WasDocError is skipped and its DocError kept. DocId gets the id of the document indexed
+    /// before. 1 when the document's stream is ready, 0 when there are no more, -1 when the data
+    /// source threw.
+    /// </summary>
+    internal static unsafe int NetDataSourceNextDoc(void* pData)
+    {
+        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        if (source == null)
+            return -1;
+        try
+        {
+            DataSource ds = crb(&source->Root);
+            while (true)
+            {
+                ds.DocId = source->Source.docId;
+                source->Source.docId = 0;
+                if (!ds.GetNextDoc())
+                    return 0;
+                if (string.IsNullOrWhiteSpace(ds.DocName))
+                    continue;
+                if (ds.WasDocError)
+                {
+                    NetDataSourceError(source, ds.DocError + ": " + ds.DocName);
+                    continue;
+                }
+                ResetMemoryStream(&source->Stream, MakeDocStream(ds));
+                return 1;
+            }
+        }
+        catch (Exception e)
+        {
+            NetDataSourceError(source, e.Message);
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// Rewind of the data source: 1 or 0 as it answers, -1 when it threw.
+    /// </summary>
+    internal static unsafe int NetDataSourceRewind(void* pData)
+    {
+        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        if (source == null)
+            return -1;
+        try
+        {
+            return crb(&source->Root).Rewind() ? 1 : 0;
+        }
+        catch (Exception e)
+        {
+            NetDataSourceError(source, e.Message);
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// The engine input stream of the current document (freed by the engine).
+    /// </summary>
+    internal static unsafe dtsInputStream* NetDataSourceDocStream(void* pData)
+    {
+        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        return source == null ? null : bed(*(int*)&source->Stream);
+    }
+
+    /// <summary>
+    /// Read callback of an engine input stream: bytes read into dest, 0 at the end.
+    /// </summary>
+    internal static unsafe int ReadInputStream(void* pData, void* dest, int bytes)
+    {
+        DInputStreamBase* stream = bea(pData);
+        return stream == null ? -1 : ben((DMemoryInputStream*)stream, dest, bytes);
+    }
+
+    // The error flag and text of the data source; each error is a line of the text.
+    private static unsafe void NetDataSourceError(CNetDataSource* source, string message)
+    {
+        if (source->HasError != 0)
+            message = ToNetString(&source->Error) + "\n" + message;
+        fixed (byte* s = Encoding.UTF8.GetBytes(message + "\0"))
+            bhh(&source->Error, (sbyte*)s);
+        source->HasError = 1;
+    }
+
+    /// <summary>
+    /// The document of ds as a memory input stream: its text (DocText, else DocBytes when
+    /// HaveDocBytes, else DocStream from its start), name, display name, dates and fields (the
+    /// tab-separated name=value pairs of DocFields).
+    /// </summary>
+    private static unsafe DMemoryInputStream* MakeDocStream(DataSource ds)
+    {
+        byte[] data = new byte[0];
+        if (!string.IsNullOrEmpty(ds.DocText))
+        {
+            data = Encoding.UTF8.GetBytes(ds.DocText);
+        }
+        else if (ds.HaveDocBytes && ds.DocBytes != null)
+        {
+            data = ds.DocBytes;
+        }
+        else if (ds.DocStream != null)
+        {
+            MemoryStream copy = new MemoryStream();
+            if (ds.DocStream.CanSeek)
+                ds.DocStream.Position = 0;
+            ds.DocStream.CopyTo(copy);
+            data = copy.ToArray();
+        }
+        DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
+        fixed (byte* p = data)
+            bei(stream, (sbyte*)p, data.Length);
+        putText((sbyte*)stream + 52, ds.DocName);
+        putText((sbyte*)stream + 564, ds.DocDisplayName);
+        putFileDate((dtsFileDate*)((byte*)stream + 1080), ds.DocModifiedDate);
+        putFileDate((dtsFileDate*)((byte*)stream + 1087), ds.DocCreatedDate);
+        foreach (string pair in (ds.DocFields ?? "").Split('\t'))
+        {
+            int eq = pair.IndexOf('=');
+            if (eq <= 0 || eq == pair.Length - 1)
+                continue;
+            fixed (byte* name = Encoding.UTF8.GetBytes(pair.Substring(0, eq) + "\0"))
+                ayo((DStringSet*)((byte*)stream + 4), (sbyte*)name, -1);
+            fixed (byte* value = Encoding.UTF8.GetBytes(pair.Substring(eq + 1) + "\0"))
+                ayo((DStringSet*)((byte*)stream + 4), (sbyte*)value, -1);
+        }
+        return stream;
+    }
+
+    // Text into a 512-byte field of a file info.
+    private static unsafe void putText(sbyte* dest, string s)
+    {
+        fixed (byte* t = Encoding.UTF8.GetBytes((s ?? "") + "\0"))
+            strCopy(dest, (sbyte*)t, 512u);
+    }
+
+    // A boxed DateTime as a dtsFileDate; anything else leaves the date blank.
+    private static unsafe void putFileDate(dtsFileDate* date, ValueType v)
+    {
+        if (!(v is DateTime t))
+            return;
+        date->year = (ushort)t.Year;
+        date->month = (byte)t.Month;
+        date->day = (byte)t.Day;
+        date->hour = (byte)t.Hour;
+        date->minute = (byte)t.Minute;
+        date->second = (byte)t.Second;
+    }
+}

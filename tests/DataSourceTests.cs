@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using evveVan.Engine;
+using Xunit;
+
+namespace Tests
+{
+	public class DataSourceTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "dsjob-" + Guid.NewGuid().ToString("N"));
+
+		public DataSourceTests()
+		{
+			Directory.CreateDirectory(root);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(root, true);
+		}
+
+		// A data source over a list of documents, each set up by an action; records the DocId the
+		// engine gives each document.
+		class Docs : DataSource
+		{
+			readonly Action<DataSource>[] items;
+			int next;
+			public List<int> Ids = new List<int>();
+
+			public Docs(params Action<DataSource>[] items)
+			{
+				this.items = items;
+			}
+
+			public override bool GetNextDoc()
+			{
+				if (next > 0)
+					Ids.Add(DocId);
+				if (next == items.Length)
+					return false;
+				DocText = DocFields = DocError = DocDisplayName = null;
+				DocBytes = null;
+				DocStream = null;
+				HaveDocBytes = WasDocError = false;
+				DocModifiedDate = DocCreatedDate = null;
+				items[next++](this);
+				return true;
+			}
+
+			public override bool Rewind()
+			{
+				next = 0;
+				Ids.Clear();
+				return true;
+			}
+		}
+
+		static bool Index(string index, DataSource source, out JobErrorInfo errors)
+		{
+			using (var job = new IndexJob { IndexPath = index, ActionCreate = true, ActionAdd = true, DataSourceToIndex = source })
+			{
+				bool ok = job.Execute();
+				errors = job.Errors;
+				return ok;
+			}
+		}
+
+		static string List(string index, ListIndexFlags flags)
+		{
+			using (var job = new ListIndexJob { IndexPath = index, ListIndexFlags = flags, OutputToString = true })
+			{
+				Assert.True(job.Execute());
+				return job.OutputString;
+			}
+		}
+
+		static string[] Messages(JobErrorInfo errors)
+		{
+			return Enumerable.Range(0, errors.Count).Select(errors.Message).ToArray();
+		}
+
+		[Fact]
+		public void DocumentsAsTextBytesAndStreamAreIndexedUnderTheirNames()
+		{
+			string index = Path.Combine(root, "ix");
+			var source = new Docs(
+				d => { d.DocName = "mem://one"; d.DocText = "alpha beta"; d.DocFields = "Author=Ann Smith\tDept=sales"; d.DocModifiedDate = new DateTime(2020, 5, 6, 7, 8, 9); },
+				d => { d.DocName = ""; },
+				d => { d.DocName = "mem://two"; d.HaveDocBytes = true; d.DocBytes = Encoding.UTF8.GetBytes("gamma"); },
+				d => { d.DocName = "mem://three"; d.DocStream = new MemoryStream(Encoding.UTF8.GetBytes("delta alpha")); d.DocDisplayName = "Three"; });
+			JobErrorInfo errors;
+			Assert.True(Index(index, source, out errors));
+			Assert.Equal(0, errors.Count);
+			Assert.Equal(3, source.Ids.Distinct().Count(id => id > 0));
+
+			Assert.Equal("mem://one\nmem://two\nmem://three\n", List(index, ListIndexFlags.dtsListIndexFiles));
+			Assert.Equal("alpha\nann\nbeta\ndelta\ngamma\nsales\nsmith\n", List(index, ListIndexFlags.dtsListIndexWords));
+			Assert.Equal("Author\nDept\n", List(index, ListIndexFlags.dtsListIndexFields));
+		}
+
+		[Fact]
+		public void DocumentErrorsAreSkippedAndReportedAndAThrowEndsTheJob()
+		{
+			string index = Path.Combine(root, "ix");
+			var source = new Docs(
+				d => { d.DocName = "mem://one"; d.DocText = "one"; },
+				d => { d.DocName = "mem://two"; d.WasDocError = true; d.DocError = "Unable to read two"; },
+				d => { d.DocName = "mem://three"; d.DocText = "three"; });
+			JobErrorInfo errors;
+			Assert.True(Index(index, source, out errors));
+			Assert.Contains(Messages(errors), m => m.Contains("Unable to read two"));
+			Assert.Equal("mem://one\nmem://three\n", List(index, ListIndexFlags.dtsListIndexFiles));
+
+			var failing = new Docs(
+				d => { d.DocName = "mem://four"; d.DocText = "four"; },
+				d => { throw new InvalidOperationException("The source is gone"); });
+			Assert.False(Index(Path.Combine(root, "other"), failing, out errors));
+			Assert.Contains(Messages(errors), m => m.Contains("The source is gone"));
+			Assert.Contains(Enumerable.Range(0, errors.Count).Select(errors.Code), c => c == (int)ErrorCodes.dtsErDataSourceException);
+		}
+	}
+}
