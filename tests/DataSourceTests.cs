@@ -82,12 +82,27 @@ namespace Tests
 			return Enumerable.Range(0, errors.Count).Select(errors.Message).ToArray();
 		}
 
+		// The items a search of the index finds.
+		static SearchResultsItem[] Search(string index, string request)
+		{
+			using (var job = new SearchJob { Request = request })
+			{
+				job.IndexesToSearch.Add(index);
+				Assert.True(job.Execute());
+				var items = new List<SearchResultsItem>();
+				for (int i = 0; job.Results.GetNthDoc(i); i++)
+					items.Add(job.Results.CurrentItem);
+				return items.ToArray();
+			}
+		}
+
 		[Fact]
-		public void DocumentsAsTextBytesAndStreamAreIndexedUnderTheirNames()
+		public void DocumentsAsTextBytesAndStreamAreIndexedAndFound()
 		{
 			string index = Path.Combine(root, "ix");
+			var modified = new DateTime(2020, 5, 6, 7, 8, 9);
 			var source = new Docs(
-				d => { d.DocName = "mem://one"; d.DocText = "alpha beta"; d.DocFields = "Author=Ann Smith\tDept=sales"; d.DocModifiedDate = new DateTime(2020, 5, 6, 7, 8, 9); },
+				d => { d.DocName = "mem://one"; d.DocText = "alpha beta"; d.DocFields = "Author=Ann Smith\tDept=sales"; d.DocModifiedDate = modified; },
 				d => { d.DocName = ""; },
 				d => { d.DocName = "mem://two"; d.HaveDocBytes = true; d.DocBytes = Encoding.UTF8.GetBytes("gamma"); },
 				d => { d.DocName = "mem://three"; d.DocStream = new MemoryStream(Encoding.UTF8.GetBytes("delta alpha")); d.DocDisplayName = "Three"; });
@@ -96,9 +111,12 @@ namespace Tests
 			Assert.Equal(0, errors.Count);
 			Assert.Equal(3, source.Ids.Distinct().Count(id => id > 0));
 
-			Assert.Equal("mem://one\nmem://two\nmem://three\n", List(index, ListIndexFlags.dtsListIndexFiles));
-			Assert.Equal("alpha\nann\nbeta\ndelta\ngamma\nsales\nsmith\n", List(index, ListIndexFlags.dtsListIndexWords));
-			Assert.Equal("Author\nDept\n", List(index, ListIndexFlags.dtsListIndexFields));
+			Assert.Equal(new[] { "mem://one", "mem://three" }, Search(index, "alpha").Select(i => i.Filename));
+			Assert.Equal(new[] { "mem://two" }, Search(index, "gamma").Select(i => i.Filename));
+			SearchResultsItem one = Search(index, "sales smith").Single();
+			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", source.Ids[0] },
+				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.DocId });
+			Assert.Equal("Three", Search(index, "delta").Single().DisplayName);
 		}
 
 		[Fact]
