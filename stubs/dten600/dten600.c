@@ -1,7 +1,7 @@
 /*
  * A plain stand-in for the native evveVan engine (dten600): the entry points that part 001
- * (evveVan.Engine) calls, doing the simplest honest thing for each. For now: the version, the
- * allocator of the memory it hands out and the strings it hands back; the jobs add theirs
+ * (evveVan.Engine) calls, doing the simplest honest thing for each. Here: the version, the
+ * allocator of the memory it hands out and the strings it hands back; the jobs have theirs
  * (jobs_*.c).
  *
  * Handles are small positive integers, as part 001 keeps them in 4-byte slots.
