@@ -39,5 +39,8 @@ typedef struct {
 int job_send(const job_link *l, int command, void *param);
 /* Reports an error (an ErrorCodes value) to the job's error info. */
 void job_error(const job_link *l, int code, const char *message, const char *arg1, const char *arg2);
+/* The results behind a search results handle (jobs_search.c); NULL for a dead handle. */
+struct core_results;
+struct core_results *job_results(void *handle);
 
 #endif

@@ -7,6 +7,7 @@
  * at their byte offsets. Addresses in them are 4-byte slots (memory below 2 GiB).
  */
 #include "core.h"
+#include "jobs.h"
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -164,17 +165,10 @@ void dtssConvertFile2(char *job, int16_t *result)
     if (result) *result = (int16_t)err;
 }
 
-/* The results behind a handle of dtsSR_Alloc (jobs_search.c: an object that starts with them). */
-static core_results *results_of(void *handle)
-{
-    core_results **o = core_handle_get((int)(intptr_t)handle, CORE_H_RESULTS);
-    return o ? *o : NULL;
-}
-
 void dtsSR_MakeReport(void *results, char *job)
 {
     char *oi = PTR(job, RJ_OUTPUT);
-    core_results *r = results_of(results);
+    core_results *r = job_results(results);
     if (!r) {
         I32(job, RJ_RESULT) = error_add(PTR(job, RJ_ERROR_INFO), core_fail(CORE_ER_INVALID_HANDLE, "Invalid results handle"));
         return;
@@ -233,7 +227,7 @@ static int highlight_word(void *user, const core_token *t)
 
 void dtsSR_MakePdfHighlightFile(void *results, int iItem, const char *fn, const char *tempFilename)
 {
-    core_results *r = results_of(results);
+    core_results *r = job_results(results);
     if (!r || iItem < 0 || iItem >= r->count) return;
     const core_result_item *it = &r->items[iItem];
     char *doc = native_path(fn && *fn ? fn : it->name), *out = native_path(tempFilename), path[4096];

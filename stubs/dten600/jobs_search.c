@@ -131,6 +131,7 @@ static int results_handle(core_results *r, int max_count, int search_flags)
 }
 
 static results_obj *results_of(void *h) { return core_handle_get(HANDLE(h), CORE_H_RESULTS); }
+core_results *job_results(void *h) { results_obj *o = results_of(h); return o ? o->r : NULL; }
 
 void *dtsSR_Alloc(int maxCount, int flags)
 {
