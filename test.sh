@@ -3,7 +3,8 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build parts.sln -c Release -nologo -v q
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+runner=$(ls "$packages"xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 cd tests/bin/Release/net48
 status=0
 MONO_IOMAP=all xvfb-run -a mono "$runner" Tests.dll -noshadow -xml results.xml "$@" || status=$?
