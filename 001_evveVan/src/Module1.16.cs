@@ -5,8 +5,8 @@ using System.Text;
 using evveVan.Engine;
 
 // Module1: the data source of an index job (CNetDataSource), which hands the documents of a
-// DataSource to the engine as memory input streams, and the callbacks through which the engine
-// takes them and reads them.
+// DataSource to the engine as input streams, and the callbacks through which the engine takes
+// them and reads them.
 internal partial class Module1
 {
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
@@ -37,6 +37,8 @@ internal partial class Module1
         CNetDataSource* source = (CNetDataSource*)((byte*)job + 4728);
         source->Tag = 33686018;
         InitDataSourceRoot(&source->Root, ds);
+        InitStreamRoot(&source->DocStream);
+        InitBufferRoot(&source->Buffer);
         SetIndexDataSource((DIndexJob*)job, (DDataSourceBase*)source, 0);
     }
 
@@ -48,6 +50,8 @@ internal partial class Module1
         if (source->Tag == 0)
             return;
         cqg(&source->Root);
+        FreeStreamRoot(&source->DocStream);
+        FreeBufferRoot(&source->Buffer);
         aux(&source->Stream);
         azc(&source->Error);
     }
@@ -79,7 +83,7 @@ internal partial class Module1
                     NetDataSourceError(source, ds.DocError + ": " + ds.DocName);
                     continue;
                 }
-                ResetMemoryStream(&source->Stream, MakeDocStream(ds));
+                ResetMemoryStream(&source->Stream, MakeDocStream(source, ds));
                 return 1;
             }
         }
@@ -110,21 +114,57 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The engine input stream of the current document (freed by the engine).
+    /// The engine input stream of the current document (freed by the engine), made by an input
+    /// stream maker: the document's name, display name and dates become the stream's file info.
     /// </summary>
     internal static unsafe dtsInputStream* NetDataSourceDocStream(void* pData)
     {
         CNetDataSource* source = (CNetDataSource*)bfg(pData);
-        return source == null ? null : bed(*(int*)&source->Stream);
+        DMemoryInputStream* stream = source == null ? null : (DMemoryInputStream*)*(int*)&source->Stream;
+        if (stream == null)
+            return null;
+        DataSource ds = crb(&source->Root);
+        InternalApiIndexJob.CInputStreamMaker maker = default(InternalApiIndexJob.CInputStreamMaker);
+        dtassPutStr(&maker.DisplayName, ds.DocDisplayName);
+        dtassPutStr(&maker.Name, ds.DocName);
+        putFileDate(&maker.Modified, ds.DocModifiedDate);
+        putFileDate(&maker.Created, ds.DocCreatedDate);
+        maker.at1784 = (int)stream;
+        CopyInputStreamMakerFields(&maker);
+        SetInputStreamFileInfo((DInputStreamBase*)stream, &maker.FileInfo);
+        bej(stream, bgm(stream));
+        azc(&maker.DisplayName);
+        azc(&maker.Name);
+        return MakeInputStream(&maker);
     }
 
     /// <summary>
-    /// Read callback of an engine input stream: bytes read into dest, 0 at the end.
+    /// Read callback of an engine input stream: bytes read into dest, 0 at the end, -1 when the
+    /// document's Stream threw. A stream that names its data source at +1864 reads the Stream
+    /// rooted there, through the source's buffer; any other reads its memory.
     /// </summary>
     internal static unsafe int ReadInputStream(void* pData, void* dest, int bytes)
     {
         DInputStreamBase* stream = bea(pData);
-        return stream == null ? -1 : ben((DMemoryInputStream*)stream, dest, bytes);
+        if (stream == null)
+            return -1;
+        CNetDataSource* source = (CNetDataSource*)bfg((void*)*(int*)((byte*)stream + 1864));
+        if (source == null)
+            return ben((DMemoryInputStream*)stream, dest, bytes);
+        try
+        {
+            byte[] buffer = GetBufferRootTarget(&source->Buffer);
+            if (buffer == null || buffer.Length < bytes)
+                AssignBufferRoot(&source->Buffer, buffer = new byte[bytes]);
+            int n = GetStreamRootTarget(&source->DocStream).Read(buffer, 0, bytes);
+            Marshal.Copy(buffer, 0, (IntPtr)dest, n);
+            return n;
+        }
+        catch (Exception e)
+        {
+            NetDataSourceError(source, e.Message);
+            return -1;
+        }
     }
 
     // The error flag and text of the data source; each error is a line of the text.
@@ -138,36 +178,28 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The document of ds as a memory input stream: its text (DocText, else DocBytes when
-    /// HaveDocBytes, else DocStream from its start), name, display name, dates and fields (the
-    /// tab-separated name=value pairs of DocFields).
+    /// The document of ds as a memory input stream with its fields (the tab-separated name=value
+    /// pairs of DocFields): DocText, else DocBytes when HaveDocBytes, copied into it; else DocStream
+    /// from its start, rooted in the data source and read when the engine reads.
     /// </summary>
-    private static unsafe DMemoryInputStream* MakeDocStream(DataSource ds)
+    private static unsafe DMemoryInputStream* MakeDocStream(CNetDataSource* source, DataSource ds)
     {
-        byte[] data = new byte[0];
-        if (!string.IsNullOrEmpty(ds.DocText))
+        byte[] data = !string.IsNullOrEmpty(ds.DocText) ? Encoding.UTF8.GetBytes(ds.DocText) : ds.HaveDocBytes ? ds.DocBytes : null;
+        DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
+        FreeStreamRoot(&source->DocStream);
+        InitStreamRoot(&source->DocStream, data == null ? ds.DocStream : null);
+        if (data != null)
         {
-            data = Encoding.UTF8.GetBytes(ds.DocText);
-        }
-        else if (ds.HaveDocBytes && ds.DocBytes != null)
-        {
-            data = ds.DocBytes;
+            fixed (byte* p = data)
+                bei(stream, (sbyte*)p, data.Length);
         }
         else if (ds.DocStream != null)
         {
-            MemoryStream copy = new MemoryStream();
             if (ds.DocStream.CanSeek)
                 ds.DocStream.Position = 0;
-            ds.DocStream.CopyTo(copy);
-            data = copy.ToArray();
+            *(int*)((byte*)stream + 1864) = (int)source;
+            bej(stream, ds.DocStream.CanSeek ? (int)ds.DocStream.Length : 0);
         }
-        DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
-        fixed (byte* p = data)
-            bei(stream, (sbyte*)p, data.Length);
-        putText((sbyte*)stream + 52, ds.DocName);
-        putText((sbyte*)stream + 564, ds.DocDisplayName);
-        putFileDate((dtsFileDate*)((byte*)stream + 1080), ds.DocModifiedDate);
-        putFileDate((dtsFileDate*)((byte*)stream + 1087), ds.DocCreatedDate);
         foreach (string pair in (ds.DocFields ?? "").Split('\t'))
         {
             int eq = pair.IndexOf('=');
@@ -179,13 +211,6 @@ internal partial class Module1
                 ayo((DStringSet*)((byte*)stream + 4), (sbyte*)value, -1);
         }
         return stream;
-    }
-
-    // Text into a 512-byte field of a file info.
-    private static unsafe void putText(sbyte* dest, string s)
-    {
-        fixed (byte* t = Encoding.UTF8.GetBytes((s ?? "") + "\0"))
-            strCopy(dest, (sbyte*)t, 512u);
     }
 
     // A boxed DateTime as a dtsFileDate; anything else leaves the date blank.

@@ -402,8 +402,8 @@ internal partial class Module1
 
     internal static unsafe void CopyInputStreamMakerFields(InternalApiIndexJob.CInputStreamMaker* maker)
     {
-        strCopy((sbyte*)((nint)maker + 670), *(sbyte**)((nint)maker + 44), 512u);
-        strCopy((sbyte*)((nint)maker + 158), *(sbyte**)((nint)maker + 76), 512u);
+        strCopy((sbyte*)((nint)maker + 670), (sbyte*)*(int*)((nint)maker + 44), 512u);
+        strCopy((sbyte*)((nint)maker + 158), (sbyte*)*(int*)((nint)maker + 76), 512u);
         InternalApiIndexJob.CInputStreamMaker* secondDate;
         InternalApiIndexJob.CInputStreamMaker* firstDate = (InternalApiIndexJob.CInputStreamMaker*)((nint)maker + 144);
         CopyFileDate((dtsFileDate*)((nint)maker + 1186), (dtsFileDate*)firstDate);

@@ -257,7 +257,8 @@ namespace evveVan.Engine
     /// <summary>
     /// Native adapter of a DataSource, a DDataSourceBase (tag at +4): the dtsDataSource it hands to
     /// the engine at +8, the gcroot of the DataSource at +56, the current document's input stream
-    /// (owned) at +60, error flag at +226, error text (DString) at +228.
+    /// (owned) at +60, the gcroots of the document's Stream at +68 and of the buffer it is read
+    /// through at +72, error flag at +226, error text (DString) at +228.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 248)]
     internal struct CNetDataSource
@@ -266,6 +267,8 @@ namespace evveVan.Engine
         [FieldOffset(8)] public dtsDataSource Source;
         [FieldOffset(56)] public gk Root;
         [FieldOffset(60)] public ae Stream;
+        [FieldOffset(68)] public gi DocStream;
+        [FieldOffset(72)] public gj Buffer;
         [FieldOffset(226)] public byte HasError;
         [FieldOffset(228)] public DString Error;
     }

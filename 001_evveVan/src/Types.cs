@@ -1656,14 +1656,19 @@ namespace InternalApiIndexJob
     }
 
     /// <summary>
-    /// input-stream factory: +44/+76 ptrs, +144/+151 dates, +158/+670 strings, +1186/+1193 dates, +1780 ptr, +1784 id
+    /// input-stream factory: display name and name (DStrings, text at +44/+76), modified and created
+    /// dates +144/+151, the file info they go to at +158 (strings +158/+670, dates +1186/+1193),
+    /// +1780 ptr, +1784 the input stream it makes a dtsInputStream of
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 1788)]
     internal struct CInputStreamMaker
     {
         [FieldOffset(0)] public short at0;
-        [FieldOffset(44)] public int at44;
-        [FieldOffset(76)] public int at76;
+        [FieldOffset(32)] public DString DisplayName;
+        [FieldOffset(64)] public DString Name;
+        [FieldOffset(144)] public dtsFileDate Modified;
+        [FieldOffset(151)] public dtsFileDate Created;
+        [FieldOffset(158)] public dtsFileInfo FileInfo;
         [FieldOffset(1186)] public dtsFileDate at1186;
         [FieldOffset(1193)] public dtsFileDate at1193;
         [FieldOffset(1780)] public int at1780;

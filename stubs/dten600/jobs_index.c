@@ -54,7 +54,7 @@ struct __attribute__((packed)) dtsInputStream {
     uint32_t displayName;                           /* 42 */
     uint32_t fields;                                /* 46: name/value list, ends with an empty string */
     int32_t reserved50[4];
-    int (*read)(void *pData, void *dest, int bytes);   /* 66: bytes read, 0 at the end */
+    int (*read)(void *pData, void *dest, int bytes);   /* 66: bytes read, 0 at the end, -1 failed */
     char reserved74[12];
     int64_t size64;                                 /* 86 */
     int32_t reserved94;
@@ -248,6 +248,7 @@ static int add_from_source(void *user, core_index *ix)
         size_t len;
         if (!s) continue;
         while ((n = s->read(LOW(s->pData), chunk, sizeof chunk)) > 0) core_buf_add(&b, chunk, (size_t)n);
+        if (n < 0) { free(b.p); core_free(s); r = -1; break; }
         char *text = core_text_of(b.p ? b.p : "", b.len, 0, &len);
         core_doc_input in = { .name = LOW(s->fileInfo), .display_name = LOW(s->displayName), .text = text, .len = len,
                               .fields = LOW(s->fields), .store = c->spec->store, .nstore = c->spec->nstore,
