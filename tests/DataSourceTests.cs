@@ -58,6 +58,15 @@ namespace Tests
 			}
 		}
 
+		// A stream that fails when it is read.
+		class Unreadable : MemoryStream
+		{
+			public override int Read(byte[] buffer, int offset, int count)
+			{
+				throw new IOException("The stream is unreadable");
+			}
+		}
+
 		static bool Index(string index, DataSource source, out JobErrorInfo errors)
 		{
 			using (var job = new IndexJob { IndexPath = index, ActionCreate = true, ActionAdd = true, DataSourceToIndex = source })
@@ -101,15 +110,18 @@ namespace Tests
 		{
 			string index = Path.Combine(root, "ix");
 			var modified = new DateTime(2020, 5, 6, 7, 8, 9);
+			string file = Path.Combine(root, "four.txt");
+			File.WriteAllText(file, "epsilon");
 			var source = new Docs(
 				d => { d.DocName = "mem://one"; d.DocText = "alpha beta"; d.DocFields = "Author=Ann Smith\tDept=sales"; d.DocModifiedDate = modified; },
 				d => { d.DocName = ""; },
 				d => { d.DocName = "mem://two"; d.HaveDocBytes = true; d.DocBytes = Encoding.UTF8.GetBytes("gamma"); },
-				d => { d.DocName = "mem://three"; d.DocStream = new MemoryStream(Encoding.UTF8.GetBytes("delta alpha")); d.DocDisplayName = "Three"; });
+				d => { d.DocName = "mem://three"; d.DocStream = new MemoryStream(Encoding.UTF8.GetBytes("delta alpha")); d.DocDisplayName = "Three"; },
+				d => { d.DocName = file; d.DocIsFile = true; });
 			JobErrorInfo errors;
 			Assert.True(Index(index, source, out errors));
 			Assert.Equal(0, errors.Count);
-			Assert.Equal(3, source.Ids.Distinct().Count(id => id > 0));
+			Assert.Equal(4, source.Ids.Distinct().Count(id => id > 0));
 
 			Assert.Equal(new[] { "mem://one", "mem://three" }, Search(index, "alpha").Select(i => i.Filename));
 			Assert.Equal(new[] { "mem://two" }, Search(index, "gamma").Select(i => i.Filename));
@@ -117,6 +129,7 @@ namespace Tests
 			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", source.Ids[0] },
 				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.DocId });
 			Assert.Equal("Three", Search(index, "delta").Single().DisplayName);
+			Assert.Equal(file, Search(index, "epsilon").Single().Filename);
 		}
 
 		[Fact]
@@ -138,6 +151,9 @@ namespace Tests
 			Assert.False(Index(Path.Combine(root, "other"), failing, out errors));
 			Assert.Contains(Messages(errors), m => m.Contains("The source is gone"));
 			Assert.Contains(Enumerable.Range(0, errors.Count).Select(errors.Code), c => c == (int)ErrorCodes.dtsErDataSourceException);
+
+			Assert.False(Index(Path.Combine(root, "third"), new Docs(d => { d.DocName = "mem://five"; d.DocStream = new Unreadable(); }), out errors));
+			Assert.Contains(Messages(errors), m => m.Contains("The stream is unreadable"));
 		}
 	}
 }

@@ -180,11 +180,14 @@ internal partial class Module1
     /// <summary>
     /// The document of ds as a memory input stream with its fields (the tab-separated name=value
     /// pairs of DocFields): DocText, else DocBytes when HaveDocBytes, copied into it; else DocStream
-    /// from its start, rooted in the data source and read when the engine reads.
+    /// from its start, rooted in the data source and read when the engine reads; else, when
+    /// DocIsFile, the file DocName names.
     /// </summary>
     private static unsafe DMemoryInputStream* MakeDocStream(CNetDataSource* source, DataSource ds)
     {
         byte[] data = !string.IsNullOrEmpty(ds.DocText) ? Encoding.UTF8.GetBytes(ds.DocText) : ds.HaveDocBytes ? ds.DocBytes : null;
+        if (data == null && ds.DocStream == null && ds.DocIsFile)
+            data = File.ReadAllBytes(ds.DocName);
         DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
         FreeStreamRoot(&source->DocStream);
         InitStreamRoot(&source->DocStream, data == null ? ds.DocStream : null);
