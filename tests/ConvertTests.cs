@@ -6,29 +6,41 @@ using Xunit;
 
 namespace Tests
 {
-	public class ConvertTests
+	public class ConvertTests : IDisposable
 	{
-		static string TempFile(string name, string text)
+		readonly string root = Path.Combine(Path.GetTempPath(), "convert-" + Guid.NewGuid().ToString("N"));
+
+		public ConvertTests()
 		{
-			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "_" + name);
+			Directory.CreateDirectory(root);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(root, true);
+		}
+
+		string TempFile(string name, string text)
+		{
+			string path = Path.Combine(root, name);
 			File.WriteAllText(path, text);
 			return path;
 		}
 
 		// Indexes the files (name, text, ...) in a new folder and searches the index for request.
-		static SearchJob Search(string request, params string[] files)
+		SearchJob Search(string request, params string[] files)
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "convert-" + Guid.NewGuid().ToString("N"));
+			string dir = Path.Combine(root, "docs");
 			Directory.CreateDirectory(dir);
 			for (int i = 0; i < files.Length; i += 2)
 				File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-			using (var index = new IndexJob { IndexPath = Path.Combine(dir, "index"), ActionCreate = true, ActionAdd = true })
+			using (var index = new IndexJob { IndexPath = Path.Combine(root, "index"), ActionCreate = true, ActionAdd = true })
 			{
 				index.FoldersToIndex.Add(dir);
 				Assert.True(index.Execute());
 			}
 			var search = new SearchJob { Request = request };
-			search.IndexesToSearch.Add(Path.Combine(dir, "index"));
+			search.IndexesToSearch.Add(Path.Combine(root, "index"));
 			Assert.True(search.Execute());
 			return search;
 		}
@@ -51,13 +63,12 @@ namespace Tests
 				Assert.Contains("<!-- field: Filename --><span>" + rtf, conv.OutputString);
 				Assert.Equal(0, conv.Errors.Count);
 			}
-			File.Delete(rtf);
 		}
 
 		[Fact]
 		public void FileConverterTakesMemoryInputAndWritesAFile()
 		{
-			string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+			string output = Path.Combine(root, "out.txt");
 			using (var conv = new FileConverter())
 			{
 				conv.InputStream = new MemoryStream(new byte[] { 0x6f, 0x6e, 0x65, 0x20, 0x74, 0x77, 0x6f });
@@ -71,7 +82,6 @@ namespace Tests
 				Assert.Null(conv.OutputString);
 			}
 			Assert.Equal("H:one [two]", File.ReadAllText(output));
-			File.Delete(output);
 		}
 
 		[Fact]
@@ -79,7 +89,7 @@ namespace Tests
 		{
 			using (var conv = new FileConverter())
 			{
-				conv.InputFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+				conv.InputFile = Path.Combine(root, "missing.txt");
 				conv.OutputToString = true;
 				Assert.False(conv.Execute());
 				Assert.Equal(1, conv.Errors.Count);
@@ -98,11 +108,12 @@ namespace Tests
 			}
 		}
 
-		// A .msg made with MsgKit in the temp folder, its path given with backslashes as a Windows
-		// caller gives it.
-		static string MakeMsg(string name, Action<Email> fill)
+		// A .msg made with MsgKit in a subfolder of root, its path given with backslashes as a
+		// Windows caller gives it.
+		string MakeMsg(string name, Action<Email> fill)
 		{
-			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "_" + name);
+			string path = Path.Combine(root, "msg", name);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			using (var email = new Email(new Sender("ann@example.com", "Ann Sender"), "Budget"))
 			{
 				email.BodyText = "Plain body";
@@ -115,10 +126,11 @@ namespace Tests
 		[Fact]
 		public void FileConverterTakesASearchResultWithItsHits()
 		{
-			using (var search = Search("pear", "a.txt", "apple pear plum pear"))
+			using (var search = Search("pear", "a.txt", "pear", "b.txt", "apple pear plum pear"))
 			using (var conv = new FileConverter())
 			{
-				conv.SetInputItem(search.Results, 0);
+				conv.SetInputItem(search.Results, 1);
+				Assert.Equal(Path.Combine(root, "docs", "b.txt"), conv.InputFile);
 				Assert.Equal(new[] { 1, 3 }, conv.Hits);
 				conv.OutputFormat = OutputFormats.itHTML;
 				conv.OutputToString = true;
@@ -126,7 +138,6 @@ namespace Tests
 				conv.AfterHit = "</em>";
 				Assert.True(conv.Execute());
 				Assert.Contains("apple <em>pear</em> plum <em>pear</em>", conv.OutputString);
-				Directory.Delete(Path.GetDirectoryName(conv.InputFile), true);
 			}
 		}
 
@@ -154,22 +165,21 @@ namespace Tests
 				report.SelectItems(1, 5);
 				Assert.True(report.Execute());
 				Assert.Equal("== a [fox]\n", report.OutputString);
-				search.Results.GetNthDoc(0);
-				Directory.Delete(Path.GetDirectoryName(search.Results.DocName), true);
 			}
 		}
 
 		[Fact]
 		public void MakePdfHighlightFileListsTheCurrentItemsHits()
 		{
-			using (var search = Search("plum", "fruit.txt", "plum, apple; plum"))
+			// The file goes to the temp folder under the document's name, made unique here.
+			string name = Path.GetFileName(root) + ".txt";
+			using (var search = Search("plum", "apple.txt", "plum", name, "plum, apple; plum"))
 			{
-				Assert.True(search.Results.GetNthDoc(0));
+				Assert.True(search.Results.GetNthDoc(1));
 				search.Results.MakePdfHighlightFile();
-				string highlight = Path.Combine(Path.GetTempPath(), "fruit.txt.hl");
+				string highlight = Path.Combine(Path.GetTempPath(), name + ".hl");
 				Assert.Equal(search.Results.DocName + "\n0\t0\t4\n2\t13\t4\n", File.ReadAllText(highlight));
 				File.Delete(highlight);
-				Directory.Delete(Path.GetDirectoryName(search.Results.DocName), true);
 			}
 		}
 
@@ -183,9 +193,8 @@ namespace Tests
 				e.BodyRtf = Rtf;
 				e.Attachments.Add(new MemoryStream(new byte[] { 1, 2, 3 }), "pic.png", isInline: true, contentId: "pic1");
 			});
-			string msgName = file.Substring(file.LastIndexOf('\\') + 1);
 			var reader = new MsgReader.MsgReader();
-			reader.TempGuid = Guid.NewGuid().ToString("N");
+			reader.TempGuid = Path.GetFileName(root);
 			reader.IncludeHeader = true;
 			reader.LoadFile(file);
 
@@ -194,11 +203,8 @@ namespace Tests
 			Assert.Contains("/" + reader.TempGuid + "/000001_pic.png&quot;&gt;", html);
 			Assert.DoesNotContain("<!-- field: Filename -->", html);
 			Assert.Contains("<!-- field: Subject --><span style=\"font-size: 8pt; font-family: Tahoma; \">Budget", html);
-			string folder = Path.Combine(Path.GetTempPath(), reader.TempGuid);
-			Assert.Equal(Rtf, File.ReadAllText(Path.Combine(folder, "000002_" + msgName + ".rtf")));
-			Assert.Contains("&lt;img src=&quot;000001_pic.png&quot;&gt;", File.ReadAllText(Path.Combine(folder, "000003_" + msgName + ".html")));
-			Directory.Delete(folder, true);
-			File.Delete(file.Replace('\\', '/'));
+			Assert.Equal(Rtf, File.ReadAllText(Path.Combine(root, "000002_rtf.msg.rtf")));
+			Assert.Contains("&lt;img src=&quot;000001_pic.png&quot;&gt;", File.ReadAllText(Path.Combine(root, "000003_rtf.msg.html")));
 		}
 
 		[Fact]
@@ -210,6 +216,7 @@ namespace Tests
 				e.BodyRtf = Rtf;
 			});
 			var reader = new MsgReader.MsgReader();
+			reader.TempGuid = Path.GetFileName(root);
 			reader.LoadFile(word);
 			Assert.DoesNotContain("office:word", reader.HTMLBody);
 			Assert.Contains("Budget approved", reader.HTMLBody);
@@ -220,8 +227,6 @@ namespace Tests
 			reader.LoadFile(plain);
 			Assert.Equal("Plain body", reader.Body);
 			Assert.Equal("", reader.HTMLBody);
-			File.Delete(word.Replace('\\', '/'));
-			File.Delete(plain.Replace('\\', '/'));
 		}
 	}
 }
