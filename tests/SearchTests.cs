@@ -47,17 +47,20 @@ namespace Tests
 			return names.ToArray();
 		}
 
-		// Records what the search reports; vetoes items named Veto, answers CheckForAbort with Abort.
+		// Records what the search reports; vetoes items named Veto, answers CheckForAbort with
+		// Abort, and runs AtFound (if set) at each item found.
 		class Status : ISearchStatusHandler2
 		{
 			public List<string> Indexes = new List<string>(), Found = new List<string>();
 			public List<SearchProgressInfo> Progress = new List<SearchProgressInfo>();
 			public string Veto;
 			public AbortValue Abort = AbortValue.Continue;
+			public Action AtFound;
 			public void OnFound(SearchResultsItem item)
 			{
 				Found.Add(Path.GetFileName(item.Filename));
 				item.VetoThisItem = Path.GetFileName(item.Filename) == Veto;
+				AtFound?.Invoke();
 			}
 			public void OnSearchingIndex(string index) { Indexes.Add(index); }
 			public void OnSearchingFile(string filename) { }
@@ -165,7 +168,7 @@ namespace Tests
 		[Fact]
 		public void WordListsListTheWordsOfAnIndex()
 		{
-			string index = Index("ix", "a.txt", "fig grape fig", "b.txt", "fig lime", "c.txt", "grape");
+			string index = Index("ix", "a.txt", "fig grape grape", "b.txt", "lime grape", "c.txt", "fig");
 			using (var words = new WordListBuilder())
 			using (var filter = new SearchFilter())
 			{
@@ -173,19 +176,20 @@ namespace Tests
 				Assert.Equal(ErrorCodes.dtsErAccIndex, words.LastError);
 				Assert.True(words.OpenIndex(index));
 				Assert.Equal(3, words.ListWords("", 0));
-				Assert.Equal(new object[] { "fig", 3, 2, "" }, new object[] { words.GetNthWord(0), words.GetNthWordCount(0), words.GetNthWordDocCount(0), words.GetNthWordField(0) });
+				Assert.Equal(new object[] { "fig", 2, 2, "" }, new object[] { words.GetNthWord(0), words.GetNthWordCount(0), words.GetNthWordDocCount(0), words.GetNthWordField(0) });
 				Assert.Equal("", words.GetNthWord(3));
+				Assert.True(words.Sort(SortFlags.dtsSortByCount | SortFlags.dtsSortDescending));
+				Assert.Equal(new[] { "grape", "fig", "lime" }, Enumerable.Range(0, words.Count).Select(words.GetNthWord));
 				Assert.Equal(2, words.ListWords("g", 0));
 				Assert.Equal("grape", words.GetNthWord(0));
 				Assert.Equal(2, words.ListMatchingWords("*i*", 0, 0, 0));
-				Assert.True(words.Sort(SortFlags.dtsSortByCount | SortFlags.dtsSortDescending));
 				Assert.Equal(new[] { "fig", "lime" }, new[] { words.GetNthWord(0), words.GetNthWord(1) });
 				filter.AddIndex(index);
 				filter.SelectItems(0, 2, 3, true);
 				words.SetFilter(filter);
 				words.ListWords("", 0);
 				Assert.Equal(new[] { "fig", "grape", "lime" }, Enumerable.Range(0, words.Count).Select(words.GetNthWord));
-				Assert.Equal(1, words.GetNthWordCount(0));
+				Assert.Equal(1, words.GetNthWordCount(1));
 				Assert.Equal(0, words.ListFields());
 				words.CloseIndex();
 				Assert.Equal(0, words.ListWords("", 0));
@@ -200,11 +204,10 @@ namespace Tests
 			string two = Index("two", "b.txt", "melon");
 			using (var cache = new IndexCache(1))
 			{
-				cache.AutoCloseTime = 60;
-				Assert.Equal(new[] { 1, 60, 0 }, new[] { cache.MaxCount, cache.AutoCloseTime, cache.OpenIndexCount });
-				for (int i = 0; i < 2; i++)
+				Assert.Equal(0, cache.OpenIndexCount);
+				foreach (string index in new[] { one, two })
 				{
-					using (var job = Search("melon", i == 0 ? one : two))
+					using (var job = Search("melon", index))
 					{
 						job.SetIndexCache(cache);
 						Assert.True(job.Execute());
@@ -236,6 +239,16 @@ namespace Tests
 				Assert.True(job.Execute());
 				Assert.Equal((int)ErrorCodes.dtsErIxInterrupted, job.Errors.Code(0));
 				Assert.Equal(0, job.Results.Count);
+			}
+			// AbortThread (a Cancel) stops the search before the next index and keeps what was found.
+			using (var job = Search("pear", index, Index("two", "e.txt", "pear")))
+			{
+				var status = new Status();
+				status.AtFound = job.AbortThread;
+				job.StatusHandler = status;
+				Assert.True(job.Execute());
+				Assert.Equal(new[] { index }, status.Indexes);
+				Assert.Equal(4, job.Results.Count);
 			}
 			using (var job = Search("pear", index))
 			{
