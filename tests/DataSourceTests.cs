@@ -62,6 +62,7 @@ namespace Tests
 		{
 			using (var job = new IndexJob { IndexPath = index, ActionCreate = true, ActionAdd = true, DataSourceToIndex = source })
 			{
+				job.StoredFields.Add("Author");
 				bool ok = job.Execute();
 				errors = job.Errors;
 				return ok;
@@ -114,8 +115,9 @@ namespace Tests
 			Assert.Equal(new[] { "mem://one", "mem://three" }, Search(index, "alpha").Select(i => i.Filename));
 			Assert.Equal(new[] { "mem://two" }, Search(index, "gamma").Select(i => i.Filename));
 			SearchResultsItem one = Search(index, "sales smith").Single();
-			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", source.Ids[0] },
-				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.DocId });
+			// Both fields are searched; only the StoredFields one is stored.
+			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", null, source.Ids[0] },
+				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.UserFields["Dept"], one.DocId });
 			Assert.Equal("Three", Search(index, "delta").Single().DisplayName);
 		}
 

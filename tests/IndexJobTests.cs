@@ -81,9 +81,7 @@ namespace Tests
 			{
 				job.IncludeFilters.Add("*.txt");
 				job.ExcludeFilters.Add("b*");
-				job.StoredFields.Add("Title");
 				job.CreateCaseSensitive = true;
-				job.TempFileDir = root;
 				Assert.True(job.Execute());
 				Assert.Equal(0, job.Errors.Count);
 			}
@@ -159,19 +157,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ExecuteInThreadIsPolledToTheEnd()
-		{
-			string index = Path.Combine(root, "ix");
-			using (var job = Create(index, Folder("docs", "a.txt", "one")))
-			{
-				job.ExecuteInThread();
-				Assert.True(job.IsThreadDoneWait(30000));
-				Assert.True(job.IsThreadDone());
-			}
-			Assert.Equal(new[] { "a.txt" }, Files(index));
-		}
-
-		[Fact]
 		public void ListIndexListsWordsFilesAndFieldsToAStringOrAFile()
 		{
 			string docs = Folder("docs", "a.txt", "alpha alps beta", "b.txt", "alpha");
@@ -221,7 +206,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AJobRunsOnceAtATime()
+		public void ExecuteInThreadIsPolledToTheEndAndTheJobRunsOnceAtATime()
 		{
 			string index = Path.Combine(root, "ix");
 			var status = new Status();
@@ -233,10 +218,13 @@ namespace Tests
 				job.StatusHandler = status;
 				job.ExecuteInThread();
 				Assert.True(reading.WaitOne(30000));
+				Assert.False(job.IsThreadDone());
 				Assert.False(job.Execute());
 				Assert.Equal("The job is already running", job.Errors.Message(job.Errors.Count - 1));
-				release.Set();
+				// Released a moment later, while IsThreadDoneWait waits.
+				new Thread(() => { Thread.Sleep(200); release.Set(); }).Start();
 				Assert.True(job.IsThreadDoneWait(30000));
+				Assert.True(job.IsThreadDone());
 			}
 			Assert.Equal(new[] { "a.txt" }, Files(index));
 		}
