@@ -44,6 +44,12 @@ namespace Tests
 			return p;
 		}
 
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static unsafe void RootNewStream(gi* root)
+		{
+			Module1.InitStreamRoot(root, new MemoryStream(new byte[] { 1, 2, 3 }));
+		}
+
 		[Fact]
 		public void ServerReportsTheEngineVersion()
 		{
@@ -86,12 +92,12 @@ namespace Tests
 			DSearchResults* other = Module1.DSearchResults_construct((DSearchResults*)Module1.@new(636u), 256, 0);
 			Assert.NotEqual((long)handle, (long)other->getHandle());
 
-			// A managed object kept through a GC handle in a gcroot holder.
-			var stream = new MemoryStream(new byte[] { 1, 2, 3 });
+			// A managed object that only a GC handle in a gcroot holder keeps alive.
 			gi* root = (gi*)Module1.@new(4u);
-			Module1.InitStreamRoot(root, stream);
+			RootNewStream(root);
 			System.GC.Collect();
-			Assert.Same(stream, Module1.GetStreamRootTarget(root));
+			System.GC.WaitForPendingFinalizers();
+			Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)Module1.GetStreamRootTarget(root)).ToArray());
 			Module1.FreeStreamRoot(root);
 
 			Module1.ResetResultsPtr(holder);
