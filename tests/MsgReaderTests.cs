@@ -5,15 +5,22 @@ using Xunit;
 
 namespace Tests
 {
-	public class MsgReaderTests
+	public class MsgReaderTests : IDisposable
 	{
 		static readonly DateTime Sent = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc);
+		readonly string root = Path.Combine(Path.GetTempPath(), "msg-" + Guid.NewGuid().ToString("N"));
 
-		// Writes a .msg made with MsgKit to the temp folder and returns its path as a Windows
-		// caller gives it, with backslashes.
-		static string MakeMsg(string name, string senderAddress, string html, Action<Email> fill = null)
+		public void Dispose()
 		{
-			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "_" + name);
+			Directory.Delete(root, true);
+		}
+
+		// Writes a .msg made with MsgKit to a subfolder of root and returns its path as a Windows
+		// caller gives it, with backslashes.
+		string MakeMsg(string name, string senderAddress, string html, Action<Email> fill = null)
+		{
+			string path = Path.Combine(root, "msg", name);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			using (var email = new Email(new Sender(senderAddress, "Ann Sender"), "Quarterly report"))
 			{
 				email.BodyText = "Plain text body";
@@ -41,7 +48,6 @@ namespace Tests
 			Assert.Equal("Ann Sender", reader.Sender());
 			Assert.Equal("ann@example.com", reader.SenderAddress());
 			Assert.Equal(Sent.ToLocalTime().ToString(), reader.SentOn);
-			File.Delete(file);
 		}
 
 		[Fact]
@@ -64,7 +70,6 @@ namespace Tests
 			Assert.Equal(new[] { "CC", "Cecil Cc", "cc@example.com" }, new[] { reader.RecipientType(1), reader.RecipientName(1), reader.RecipientEmail(1) });
 			Assert.Equal(new[] { "BCC", "Bea Bcc", "bcc@example.com" }, new[] { reader.RecipientType(2), reader.RecipientName(2), reader.RecipientEmail(2) });
 			Assert.Equal(new[] { "", "", "" }, new[] { reader.RecipientType(3), reader.RecipientName(-1), reader.RecipientEmail(3) });
-			File.Delete(file);
 		}
 
 		[Fact]
@@ -86,15 +91,11 @@ namespace Tests
 			File.Delete(Path.Combine(Path.GetTempPath(), reader.AttachmentFile(0)));
 			File.Delete(Path.Combine(Path.GetTempPath(), reader.AttachmentFile(1)));
 
-			string guid = Guid.NewGuid().ToString("N");
 			var inFolder = new MsgReader.MsgReader();
-			inFolder.TempGuid = guid;
+			inFolder.TempGuid = Path.GetFileName(root);
 			inFolder.LoadFile(file);
-			string folder = Path.Combine(Path.GetTempPath(), guid);
 			Assert.Equal(new[] { "000001_notes.txt", "000002_pic.png" }, new[] { inFolder.AttachmentFile(0), inFolder.AttachmentFile(1) });
-			Assert.Equal(picture, File.ReadAllBytes(Path.Combine(folder, "000002_pic.png")));
-			Directory.Delete(folder, true);
-			File.Delete(file);
+			Assert.Equal(picture, File.ReadAllBytes(Path.Combine(root, "000002_pic.png")));
 		}
 
 		[Fact]
@@ -107,7 +108,6 @@ namespace Tests
 			reader.LoadFile(file);
 
 			Assert.Contains("urn:schemas-microsoft-com:office:word", reader.HTMLBody);
-			File.Delete(file);
 		}
 	}
 }
