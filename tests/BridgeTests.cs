@@ -21,8 +21,20 @@ namespace Tests
 {
 	// Drives part 005 as the 4GL runtime does: native objects are allocated zero-filled, their
 	// handle members constructed with the *_automatic functions, then used through the alf* calls.
-	public unsafe class BridgeTests
+	public unsafe class BridgeTests : IDisposable
 	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "bridge-" + Guid.NewGuid().ToString("N"));
+
+		public BridgeTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
 		public class Sample
 		{
 			public static int Count;
@@ -46,13 +58,6 @@ namespace Tests
 		static T* New<T>() where T : unmanaged { return (T*)@new(sizeof(T)); }
 		static sbyte* Ansi(string s) { return (sbyte*)Marshal.StringToHGlobalAnsi(s); }
 		static string Str(sbyte* psz) { return Marshal.PtrToStringAnsi((IntPtr)psz); }
-
-		static string TempDir()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "bridge-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			return dir;
-		}
 
 		static CSLevel* Pile(int size, params object[] values)
 		{
@@ -95,7 +100,6 @@ namespace Tests
 		[Fact]
 		public void FinderListsTheAssembliesOfAFolderWithFullNameAndVersion()
 		{
-			string dir = TempDir();
 			string path = Path.Combine(dir, "Lib.dll");
 			File.Copy(typeof(FactAttribute).Assembly.Location, path);
 			File.WriteAllText(Path.Combine(dir, "native.dll"), "no assembly");
@@ -115,14 +119,12 @@ namespace Tests
 			Assert.Equal(0, CDotNetFinder_alfGetAssemblyCount(finder));
 			CDotNetFinder_AssemblyInfoCollection_alfErase((TFinderAssemblyInfoCollection*)&finder->m_tdbAssemblyInfo);
 			delete(finder);
-			Directory.Delete(dir, true);
 		}
 
 		[Fact]
 		public void LoaderLoadsAnAssemblyFindsItByFileNameAndLooksUpItsTypes()
 		{
 			Assembly own = typeof(BridgeTests).Assembly;
-			string dir = TempDir();
 			File.WriteAllText(Path.Combine(dir, "native.dll"), "no assembly");
 
 			CDotNetLoader* loader = New<CDotNetLoader>();
@@ -142,7 +144,6 @@ namespace Tests
 			CDotNetAssembly_alfErase(assembly);
 			CDotNetLoader_AssemblyCollection_alfErase((TLoaderAssemblyCollection*)&loader->m_tdbAssemblyInfo);
 			delete(loader);
-			Directory.Delete(dir, true);
 		}
 
 		[Fact]
