@@ -16,12 +16,6 @@ internal partial class Module1
         return s;
     }
 
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool Ascii_IsSpaceTabNewlineEtc(sbyte c)
-    {
-        return c == 32 || (c >= 9 && c <= 13);
-    }
-
     /// <summary>
     /// Makes room for at least n bytes plus the terminator, keeping the text.
     /// </summary>
@@ -60,30 +54,8 @@ internal partial class Module1
 
     internal static unsafe DString* avw(DString* self, int v)
     {
-        sbyte* buf = stackalloc sbyte[16];
-        int n = FormatDecimal(v, buf);
-        avu(self, buf, n);
-        return self;
-    }
-
-    internal static unsafe int FormatDecimal(long v, sbyte* buf)
-    {
-        ulong u = v < 0 ? (ulong)(-v) : (ulong)v;
-        sbyte* tmp = stackalloc sbyte[24];
-        int n = 0;
-        do
-        {
-            tmp[n++] = (sbyte)('0' + (int)(u % 10));
-            u /= 10;
-        }
-        while (u != 0);
-        int len = 0;
-        if (v < 0)
-            buf[len++] = (sbyte)'-';
-        while (n > 0)
-            buf[len++] = tmp[--n];
-        buf[len] = 0;
-        return len;
+        NumImage n;
+        return Append(self, NumImageText(FormatInt64(&n, v)));
     }
 
     internal static unsafe void ayp(DString* self, sbyte c)
@@ -91,19 +63,12 @@ internal partial class Module1
         avu(self, &c, 1);
     }
 
-    internal static unsafe void but(DString* self, sbyte c)
-    {
-        ayp(self, c);
-    }
-
     internal static unsafe DString* bhh(DString* self, sbyte* s)
     {
         if (s != null && self->ValueSlot == (int)s)
             return self;
         bhs(self, 0);
-        if (s != null)
-            avu(self, s, (int)(strend(s) - s));
-        return self;
+        return Append(self, s);
     }
 
     internal static unsafe void bhi(DString* self, DString* other)
@@ -159,7 +124,7 @@ internal partial class Module1
 
     internal static unsafe void bik(DString* self)
     {
-        while (self->Length > 0 && Ascii_IsSpaceTabNewlineEtc(self->Value[self->Length - 1]))
+        while (self->Length > 0 && _IsSpace(self->Value[self->Length - 1]))
             self->Length--;
         if (self->ValueSlot != 0)
             self->Value[self->Length] = 0;
@@ -174,7 +139,7 @@ internal partial class Module1
         if (fLeading && self->ValueSlot != 0)
         {
             int n = 0;
-            while (n < self->Length && Ascii_IsSpaceTabNewlineEtc(self->Value[n]))
+            while (n < self->Length && _IsSpace(self->Value[n]))
                 n++;
             bij(self, 0, n);
         }
@@ -185,11 +150,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void bji(DString* self, int v, int digits)
     {
-        sbyte* buf = stackalloc sbyte[24];
-        int n = FormatDecimal(v, buf);
-        for (int i = n; i < digits; i++)
+        NumImage n;
+        sbyte* buf = NumImageText(FormatInt64(&n, v));
+        for (int i = sstrlen(buf); i < digits; i++)
             ayp(self, (sbyte)'0');
-        avu(self, buf, n);
+        Append(self, buf);
     }
 
     /// <summary>
@@ -207,31 +172,6 @@ internal partial class Module1
         fixed (byte* b = bytes)
             avu(self, (sbyte*)b, bytes.Length);
         return true;
-    }
-
-    internal static unsafe void bcs(DString* self, char* text, int length)
-    {
-        axo(self, text, length);
-    }
-
-    /// <summary>
-    /// Text of an engine string handle; the handle stays with the caller.
-    /// </summary>
-    internal static unsafe string bje(void* hString)
-    {
-        if (hString == null)
-            return null;
-        int len = dtssStringGetLength(hString);
-        sbyte* buf = (sbyte*)NewArray((uint)(len + 1));
-        dtssStringGetText(hString, buf, len + 1);
-        string s = ToNetString(buf);
-        DeleteArray(buf);
-        return s;
-    }
-
-    internal static unsafe string bje(DString* str)
-    {
-        return ToNetString(str);
     }
 
     /// <summary>
@@ -259,11 +199,6 @@ internal partial class Module1
     {
         bhh((DString*)self, s);
         bgh(self);
-    }
-
-    internal static unsafe void cfx(DStringProperty* self, sbyte* s)
-    {
-        bgi(self, s);
     }
 
     internal static unsafe void cng(DStringProperty* self, char* ws)
@@ -321,8 +256,8 @@ internal partial class Module1
 
     internal static unsafe void ayo(DStringSet* self, int v)
     {
-        sbyte* buf = stackalloc sbyte[16];
-        ayo(self, buf, FormatDecimal(v, buf));
+        NumImage n;
+        ayo(self, NumImageText(FormatInt64(&n, v)), -1);
     }
 
     internal static unsafe sbyte* bnq(DStringSet* self, int i)
@@ -333,16 +268,6 @@ internal partial class Module1
         while (i-- > 0)
             s = strend(s) + 1;
         return s;
-    }
-
-    internal static unsafe int bnj(DStringSet* self, sbyte* s)
-    {
-        for (int ix = 0; ix < self->NumElements; ix++)
-        {
-            if (_stricmp(s, bnq(self, ix)) == 0)
-                return ix;
-        }
-        return -1;
     }
 
     internal static unsafe void bnn(DStringSet* self, int i)
@@ -399,7 +324,7 @@ internal partial class Module1
         DStringSet* set = (DStringSet*)self;
         if (fCheckUnique != 0)
         {
-            int ix = bnj(set, s);
+            int ix = bni(set, s);
             if (ix >= 0)
                 return ix;
         }
@@ -465,30 +390,11 @@ internal partial class Module1
 
     // ---- Wide strings and wide string sets (UTF-16, sizes of sets in bytes).
 
-    internal static unsafe void WideReserve(DWString* self, int n)
-    {
-        if (self->ValueSlot != 0 && n < self->AllocatedLen)
-            return;
-        int size = self->AllocatedLen * 2 > n + 1 ? self->AllocatedLen * 2 : n + 16;
-        char* buf = (char*)NewArray((uint)(size * 2));
-        int len = self->ValueSlot != 0 ? self->Length : 0;
-        if (len > 0)
-            memmove(buf, self->Value, (uint)(len * 2));
-        buf[len] = '\0';
-        ayh((cf*)((byte*)self + 12));
-        *(int*)((byte*)self + 12) = size;
-        *(int*)((byte*)self + 16) = (int)buf;
-        *((byte*)self + 20) = 1;
-        self->ValueSlot = (int)buf;
-        self->AllocatedLen = size - 1;
-        self->Length = len;
-    }
-
     internal static unsafe void bjz(DWString* self, char* s, int n)
     {
         if (s == null || n <= 0)
             return;
-        WideReserve(self, self->Length + n);
+        bka(self, self->Length + n);
         memmove(self->Value + self->Length, s, (uint)(n * 2));
         self->Length += n;
         self->Value[self->Length] = '\0';
@@ -499,18 +405,10 @@ internal partial class Module1
         bjz(self, &c, 1);
     }
 
-    internal static unsafe void buq(DWString* self, char* s)
-    {
-        if (s != null)
-            bjz(self, s, (int)(strend(s) - s));
-    }
-
     internal static unsafe void bkp(DWString* self, int v)
     {
-        sbyte* buf = stackalloc sbyte[16];
-        int n = FormatDecimal(v, buf);
-        for (int i = 0; i < n; i++)
-            bun(self, (char)buf[i]);
+        NumImage n;
+        AppendToWString(self, NumImageText(FormatInt64(&n, v)));
     }
 
     internal static unsafe void bkf(DWString* self, char* s, int pos)
@@ -518,7 +416,7 @@ internal partial class Module1
         int n = (int)(strend(s) - s);
         if (pos < 0 || pos > self->Length || n == 0)
             return;
-        WideReserve(self, self->Length + n);
+        bka(self, self->Length + n);
         memmove(self->Value + pos + n, self->Value + pos, (uint)((self->Length - pos + 1) * 2));
         memmove(self->Value + pos, s, (uint)(n * 2));
         self->Length += n;

@@ -68,25 +68,6 @@ internal partial class Module1
         axu((ce*)self);
     }
 
-    /// <summary>
-    /// Reallocates the wide buffer to n chars, keeping its text; 0 on failure.
-    /// </summary>
-    internal static unsafe int bpz(cf* self, int n)
-    {
-        char* data = (char*)NewArray((uint)(n * 2));
-        if (data == null)
-            return 0;
-        char* old = (char*)*(int*)((byte*)self + 4);
-        int keep = *(int*)self < n ? *(int*)self : n;
-        if (old != null && keep > 0)
-            memmove(data, old, (uint)(keep * 2));
-        ayh(self);
-        *(int*)((byte*)self + 4) = (int)data;
-        *((byte*)self + 8) = 1;
-        *(int*)self = n;
-        return 1;
-    }
-
     // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
 
     internal static unsafe void chw(k* self)
@@ -382,26 +363,18 @@ internal partial class Module1
 
     // ---- Stream output (std::ostream) and std::string pieces.
 
+    /// <summary>
+    /// The stream object is the DString that collects what is written to it.
+    /// </summary>
     internal static unsafe void bqa(std.dj* @out, sbyte* s)
     {
-        if (s != null)
-            daf(@out, null, 0u, s, (uint)(strend(s) - s));
+        Append((DString*)@out, s);
     }
 
     internal static unsafe void daf(std.dj* @out, char* s, uint bytes)
     {
-        daf(@out, (sbyte*)s, bytes, null, 0u);
-    }
-
-    /// <summary>
-    /// The stream object is the DString that collects what is written to it.
-    /// </summary>
-    internal static unsafe void daf(std.dj* @out, sbyte* bytes, uint n, sbyte* text, uint m)
-    {
-        if (bytes != null)
-            avu((DString*)@out, bytes, (int)n);
-        if (text != null)
-            avu((DString*)@out, text, (int)m);
+        if (s != null)
+            avu((DString*)@out, (sbyte*)s, (int)bytes);
     }
 
     internal static unsafe std.dx* brp(std.dx* str, sbyte* s, uint n)

@@ -159,11 +159,6 @@ internal partial class Module1
         handler.OnProgressUpdate(progress);
     }
 
-    internal static unsafe string bje(sbyte* text)
-    {
-        return ToNetString(text);
-    }
-
     /// <summary>
     /// A native copy of s (UTF-8, NUL-terminated; null for null), to free with FreeMemory.
     /// </summary>

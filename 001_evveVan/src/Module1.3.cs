@@ -245,7 +245,7 @@ internal partial class Module1
             text_chars = 0;
         }
 
-        bcs(self, text, text_chars);
+        axo(self, text, text_chars);
     }
 
     internal unsafe static void* bcu(DFile* self)

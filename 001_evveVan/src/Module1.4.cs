@@ -47,7 +47,7 @@ partial class Module1
     {
         var s = (TEXT*)a->Value;
         var numLeadingSpaces = 0;
-        while (Ascii_IsSpaceTabNewlineEtc(*(s)))
+        while (_IsSpace(*(s)))
         {
             s++;
             numLeadingSpaces++;
@@ -66,7 +66,7 @@ partial class Module1
         var ch = *p;
         while (ch != 0)
         {
-            if (Ascii_IsSpaceTabNewlineEtc(ch))
+            if (_IsSpace(ch))
             {
                 numLeadingSpaces++;
                 p = (TEXT*)((TEXT*)(p) + 1);
@@ -260,7 +260,7 @@ partial class Module1
         if (a->AllocatedLen <= newLen)
         {
             var buf = (cf*)((U8*)a + 12);
-            if (bpz(buf, newLen + 1) == 0)  // Reallocate the heap block
+            if (GrowBuffer(buf, newLen + 1) == 0)  // Reallocate the heap block
             {
                 // After reallocation the data pointer at offset 16 may have moved, so Value is
                 // reloaded; the block size at the start of buf includes the terminator, hence -1.
@@ -275,7 +275,7 @@ partial class Module1
         if (a->AllocatedLen < newLen)
         {
             var buf = (cf*)((U8*)a + 12);
-            if (bpz(buf, newLen + 1) != 0)  // Reallocate the heap block
+            if (GrowBuffer(buf, newLen + 1) != 0)  // Reallocate the heap block
                 return false;
             a->Value = *(WTEXT**)((U8*)a + 16);
             a->AllocatedLen = *(int*)buf - 1;
@@ -660,7 +660,7 @@ partial class Module1
     {
         int ix;
         int ixNext;
-        var pos = bnj(a, f);
+        var pos = bni(a, f);
         if (pos < 0)
             return false;
 
@@ -897,7 +897,7 @@ partial class Module1
             if (needsQuoting && quote != 0)
                 bun(dest, quote);
             var pStr = bpg(a, ix);
-            buq(dest, pStr);
+            AppendWide(dest, pStr);
             if (needsQuoting && quote != 0)
                 bun(dest, quote);
         }

@@ -163,7 +163,7 @@ internal partial class Module1
         {
             return -1;
         }
-        char* old = *(char**)((byte*)buffer + 4);
+        char* old = (char*)*(int*)((byte*)buffer + 4);
         // Only the old contents are copied across; the characters between the old and new size are
         // left uninitialised.
         if (old != null && *size > 0)
@@ -786,7 +786,7 @@ internal partial class Module1
     {
         while (*s != 0)
         {
-            but(str, *s);
+            ayp(str, *s);
             s++;
         }
     }

@@ -111,7 +111,7 @@ internal partial class Module1
 				*((sbyte*)results + 517) = 1;
 			}
 			DSearchResults* fields = (DSearchResults*)((byte*)results + 520);
-			int index2 = bnj((DStringSet*)fields, fieldName);
+			int index2 = bni((DStringSet*)fields, fieldName);
 			if (index2 > -1)
 			{
 				bhh(dest, bnq((DStringSet*)fields, index2 + 1));

@@ -1010,7 +1010,7 @@ internal partial class Module1
     internal unsafe static string StringPropertyToString(DStringProperty* property)
     {
         DString* value = (DString*)property;
-        return bje(value);
+        return ToNetString(value);
     }
 
     internal unsafe static void* DeleteOptions(DOptions* options, uint flags)

@@ -491,7 +491,7 @@ internal partial class Module1
 
 	internal static unsafe void crw(DStringProperty* self, sbyte* s)
 	{
-		Module1.cfx(self, s);
+		Module1.bgi(self, s);
 	}
 
 	internal static unsafe void bgg(DStringProperty* self, char* ws)
@@ -887,7 +887,7 @@ internal partial class Module1
 		bool flag = Module1.cuf((gx*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.cug((gx*)tempHandle).OnSearchingFile(Module1.bje(file));
+			Module1.cug((gx*)tempHandle).OnSearchingFile(Module1.ToNetString(file));
 		}
 	}
 
@@ -897,7 +897,7 @@ internal partial class Module1
 		bool flag = Module1.cuf((gx*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.cug((gx*)tempHandle).OnSearchingIndex(Module1.bje(indexPath));
+			Module1.cug((gx*)tempHandle).OnSearchingIndex(Module1.ToNetString(indexPath));
 		}
 	}
 
