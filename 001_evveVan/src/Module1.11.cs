@@ -38,36 +38,6 @@ internal partial class Module1
     internal static int rd, qv, qw, qx;
     internal static int ra, rb, rc;
 
-    // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8). The data address is
-    // read and written through its 4-byte slot, so the owns byte after it stays intact.
-
-    internal static unsafe void axu(ce* self)
-    {
-        void* data = (void*)*(int*)((byte*)self + 4);
-        if (data != null && *((byte*)self + 8) != 0)
-            DeleteArray(data);
-        *(int*)((byte*)self + 4) = 0;
-        *((byte*)self + 8) = 0;
-        *(int*)self = 0;
-    }
-
-    internal static unsafe void axv(ce* self, int n)
-    {
-        axu(self);
-        void* data = NewArray((uint)n);
-        *(int*)((byte*)self + 4) = (int)data;
-        if (data != null)
-        {
-            *((byte*)self + 8) = 1;
-            *(int*)self = n;
-        }
-    }
-
-    internal static unsafe void ayh(cf* self)
-    {
-        axu((ce*)self);
-    }
-
     // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
 
     internal static unsafe void chw(k* self)
@@ -106,11 +76,6 @@ internal partial class Module1
         csv(self, n, items);
     }
 
-    internal static unsafe void cxc(br* self)
-    {
-        cst(self);
-    }
-
     internal static unsafe void axf(bx* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
@@ -121,13 +86,6 @@ internal partial class Module1
         for (int i = 0; i < n; i++)
             items[i] = (old != null && i < count) ? old[i] : null;
         ReplaceJobArrayStorage(self, n, items);
-    }
-
-    internal static unsafe void axc(bx* self)
-    {
-        FreeJobArrayStorage(self);
-        *(int*)self = 0;
-        *(int*)((byte*)self + 4) = 0;
     }
 
     // ---- Bit vector (data +0, bit count +4).
@@ -161,7 +119,7 @@ internal partial class Module1
         DMemoryInputStream* p = (DMemoryInputStream*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
         {
-            axu((ce*)((byte*)p + 1868));
+            FreeByteBuffer((ce*)((byte*)p + 1868));
             bnd((DStringSet*)((byte*)p + 4));
             delete(p);
         }
@@ -215,7 +173,7 @@ internal partial class Module1
     {
         ce* buffer = (ce*)((byte*)self + 1868);
         if (*(int*)buffer < n)
-            axv(buffer, n);
+            AllocateByteBuffer(buffer, n);
         if (n > 0)
             memmove((void*)*(int*)((byte*)buffer + 4), data, (uint)n);
         bej(self, n);
@@ -269,11 +227,6 @@ internal partial class Module1
 
     // ---- Files (DFile: handle +8, owns +12, access +16, flags +28, error +32, position +40,
     // size +104, name +112).
-
-    internal static unsafe void azw(DFile* self)
-    {
-        bbb(self);
-    }
 
     internal static unsafe void bas(DFile* self)
     {
@@ -354,11 +307,6 @@ internal partial class Module1
     {
         byte* t = (byte*)self;
         SetFileTime(handle, t[1] != 0 ? (_FILETIME*)(t + 4) : null, t[2] != 0 ? (_FILETIME*)(t + 12) : null, t[3] != 0 ? (_FILETIME*)(t + 20) : null);
-    }
-
-    internal static unsafe void ayq(dtsFileDate* self, dtsFileDate* other)
-    {
-        memmove(self, other, 7u);
     }
 
     // ---- Stream output (std::ostream) and std::string pieces.
@@ -490,11 +438,6 @@ internal partial class Module1
 
     internal static unsafe void cnj(DOptions* self)
     {
-    }
-
-    internal static unsafe void DOptions_destruct(DOptions* self)
-    {
-        cnj(self);
     }
 
     // ---- Job hooks: the base versions pass on to the job's handlers.
@@ -639,7 +582,7 @@ internal partial class Module1
     {
         DMemoryInputStream* stream = (DMemoryInputStream*)@new(1888u);
         bee(stream);
-        axv((ce*)((byte*)stream + 1868), length);
+        AllocateMemoryInputStreamBuffer(stream, length);
         bei(stream, text, length);
         bgi((DStringProperty*)((byte*)stream + 1816), name);
         *(int*)((byte*)stream + 52 + 1602) = typeId;

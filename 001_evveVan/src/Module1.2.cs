@@ -397,7 +397,7 @@ internal partial class Module1
 
     internal static unsafe void ClearJobQueue(InternalApiIndexJob.CJobQueue* queue)
     {
-        axc((bx*)((nint)queue + 124));
+        crh((bx*)((nint)queue + 124));
     }
 
     internal static unsafe void CopyInputStreamMakerFields(InternalApiIndexJob.CInputStreamMaker* maker)
@@ -440,7 +440,7 @@ internal partial class Module1
 
     internal static unsafe void ClearJobArray(bx* array)
     {
-        axc(array);
+        crh(array);
     }
 
     /// <summary>
@@ -602,7 +602,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeByteBuffer(ce* buffer)
     {
-        void* data = *(void**)((nint)buffer + 4);
+        void* data = (void*)*(int*)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
         {
             DeleteArray(data);
@@ -744,7 +744,7 @@ internal partial class Module1
 
     internal static unsafe void FreeWideBuffer(cf* buffer)
     {
-        void* data = *(void**)((nint)buffer + 4);
+        void* data = (void*)*(int*)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
         {
             DeleteArray(data);
@@ -1035,7 +1035,7 @@ internal partial class Module1
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     bool fShouldClose)
     {
-        azw(file);
+        bbb(file);
         *(void**)((nint)file + 8) = handle;
         *(bool*)((nint)file + 12) = fShouldClose;
         SetFileAccess(file, access);

@@ -199,7 +199,7 @@ internal partial class Module1
 
     internal unsafe static void bch(DFile* self)
     {
-        azw(self);
+        bbb(self);
     }
 
     internal unsafe static bool bci(DFile* self)
@@ -424,8 +424,8 @@ internal partial class Module1
         info_filesize = *(long*)((nint)info + 1606);
         // A zero 64-bit size at +1606 falls back to the 32-bit size at +1024.
         SetInputStreamSize(dest, (info_filesize != 0) ? info_filesize : *(int*)((nint)info + 1024));
-        ayq((dtsFileDate*)((nint)dest + 12), (dtsFileDate*)((nint)self + 1080));
-        ayq((dtsFileDate*)((nint)dest + 19), (dtsFileDate*)((nint)self + 1087));
+        CopyFileDate((dtsFileDate*)((nint)dest + 12), (dtsFileDate*)((nint)self + 1080));
+        CopyFileDate((dtsFileDate*)((nint)dest + 19), (dtsFileDate*)((nint)self + 1087));
         *(int*)((nint)dest + 46) = (int)bnr((DStringSet*)((nint)self + 4));
         *(int*)((nint)dest + 62) = *(int*)((nint)self + 1836);
         *(int*)((nint)dest + 58) = *(int*)((nint)self + 1852);
@@ -461,7 +461,7 @@ internal partial class Module1
     {
         DMemoryInputStream* buffer;
         buffer = (DMemoryInputStream*)((nint)self + 1868);
-        axu((ce*)buffer);
+        FreeByteBuffer((ce*)buffer);
         *(int*)((nint)buffer + 4) = (int)pData;
         *(int*)buffer = bytes;
         *(sbyte*)((nint)buffer + 8) = 0;
@@ -507,7 +507,7 @@ internal partial class Module1
         bhh((DString*)((nint)return_value + 1816), (DString*)((nint)self + 1816));
         // The copy gets its own buffer sized to the source's data, and the bytes are then copied
         // into it.
-        axv((ce*)((nint)return_value + 1868), *(int*)((nint)self + 1884));
+        AllocateByteBuffer((ce*)((nint)return_value + 1868), *(int*)((nint)self + 1884));
         bei(return_value, (sbyte*)*(int*)((nint)self + 1872), *(int*)((nint)self + 1884));
         return return_value;
     }
@@ -585,8 +585,8 @@ internal partial class Module1
     internal unsafe static void bfo(DDataSourceFileInfo* self, dtsInputStream* stream)
     {
         bgi((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)stream);
-        ayq((dtsFileDate*)((nint)self + 24), (dtsFileDate*)((nint)stream + 12));
-        ayq((dtsFileDate*)((nint)self + 31), (dtsFileDate*)((nint)stream + 19));
+        CopyFileDate((dtsFileDate*)((nint)self + 24), (dtsFileDate*)((nint)stream + 12));
+        CopyFileDate((dtsFileDate*)((nint)self + 31), (dtsFileDate*)((nint)stream + 19));
         *(long*)((nint)self + 8) = (*(long*)((nint)stream + 86) > 0) ? *(long*)((nint)stream + 86) : *(int*)((nint)stream + 8);
     }
 
@@ -597,7 +597,7 @@ internal partial class Module1
         *(sbyte*)((nint)self + 8) = 0;
         if (aSize > 0)
         {
-            axv(self, aSize);
+            AllocateByteBuffer(self, aSize);
         }
 
         return self;
@@ -605,14 +605,14 @@ internal partial class Module1
 
     internal unsafe static void bfq(ce* self)
     {
-        axu(self);
+        FreeByteBuffer(self);
     }
 
     internal unsafe static void bfr(ce* self, sbyte* pData, int aCount, bool shouldDelete)
     {
         // Releases any buffer already held before taking pData; shouldDelete decides whether the
         // new buffer is freed later.
-        axu(self);
+        FreeByteBuffer(self);
         *(int*)((nint)self + 4) = (int)pData;
         *(int*)self = aCount;
         *(bool*)((nint)self + 8) = shouldDelete;

@@ -196,7 +196,7 @@ partial class Module1
     {
         // Releases the buffer object stored at byte offset 12 inside the DWString; this offset
         // must match the native struct layout.
-        ayh((cf*)((U8*)a + 12));
+        FreeWideBuffer((cf*)((U8*)a + 12));
     }
     internal static unsafe char* bjt(DWString* a)
     {

@@ -171,7 +171,7 @@ internal partial class Module1
             memmove(data, old, (uint)(*size << 1));
         }
         // The old storage is released only after its contents have been copied into the new block.
-        ayh(buffer);
+        FreeWideBuffer(buffer);
         *(char**)((byte*)buffer + 4) = data;
         *size = newSize;
         *((byte*)buffer + 8) = 1;
@@ -303,7 +303,7 @@ internal partial class Module1
     {
         // Any storage the buffer already holds is released before the caller's pointer is adopted,
         // and shouldDelete decides whether the buffer will free pData later.
-        ayh(buffer);
+        FreeWideBuffer(buffer);
         *(char**)((byte*)buffer + 4) = pData;
         *(int*)buffer = aCount;
         *(bool*)((byte*)buffer + 8) = shouldDelete;

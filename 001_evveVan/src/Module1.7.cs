@@ -515,8 +515,8 @@ internal partial class Module1
                 *(sbyte*)fi = 0;
             }
         }
-        ayq((dtsFileDate*)((IntPtr)fi + 1028), (dtsFileDate*)((IntPtr)reader + 16));
-        ayq((dtsFileDate*)((IntPtr)fi + 1035), (dtsFileDate*)((IntPtr)reader + 23));
+        CopyFileDate((dtsFileDate*)((IntPtr)fi + 1028), (dtsFileDate*)((IntPtr)reader + 16));
+        CopyFileDate((dtsFileDate*)((IntPtr)fi + 1035), (dtsFileDate*)((IntPtr)reader + 23));
         long size64 = *(long*)((IntPtr)reader + 4 + 86);
         long size;
         if (size64 > 0L)

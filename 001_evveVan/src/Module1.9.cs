@@ -385,9 +385,9 @@ internal partial class Module1 {
         *(int*)((byte*)self + 20) = *(int*)((byte*)other + 20);
         *(int*)((byte*)self + 24) = *(int*)((byte*)other + 24);
         strCopy((sbyte*)((byte*)self + 28), (sbyte*)((byte*)other + 28), 40u);
-        ayq((dtsFileDate*)((byte*)self + 68), (dtsFileDate*)((byte*)other + 68));
-        ayq((dtsFileDate*)((byte*)self + 75), (dtsFileDate*)((byte*)other + 75));
-        ayq((dtsFileDate*)((byte*)self + 82), (dtsFileDate*)((byte*)other + 82));
+        CopyFileDate((dtsFileDate*)((byte*)self + 68), (dtsFileDate*)((byte*)other + 68));
+        CopyFileDate((dtsFileDate*)((byte*)self + 75), (dtsFileDate*)((byte*)other + 75));
+        CopyFileDate((dtsFileDate*)((byte*)self + 82), (dtsFileDate*)((byte*)other + 82));
         *(sbyte*)((byte*)self + 89) = *(sbyte*)((byte*)other + 89);
         *(sbyte*)((byte*)self + 90) = *(sbyte*)((byte*)other + 90);
         *(int*)((byte*)self + 92) = *(int*)((byte*)other + 92);
@@ -414,7 +414,7 @@ internal partial class Module1 {
 
     internal static unsafe void CleanupBr(br* self)
     {
-        cxc(self);
+        cst(self);
     }
     
     /// <summary>
