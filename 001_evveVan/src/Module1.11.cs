@@ -525,7 +525,7 @@ internal partial class Module1
     internal static unsafe void can(DString* dest, dtsErrorInfo* info, int maxLen)
     {
         bhs(dest, 0);
-        for (int i = 0; i < dtsEI_getCount(info); i++)
+        for (int i = 0; i < bwr(info); i++)
         {
             sbyte* s = dtsEI_getMessage(info, i);
             if (s == null)

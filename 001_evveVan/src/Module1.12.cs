@@ -108,11 +108,6 @@ internal partial class Module1
         info->HasMessages = 1;
     }
 
-    internal static unsafe int dtsEI_getCount(dtsErrorInfo* info)
-    {
-        return bwr(info);
-    }
-
     internal static unsafe sbyte* ErrorInfoText(dtsErrorInfo* info, int table, int i)
     {
         if (i < 0 || i >= info->Count || table == 0)
@@ -267,22 +262,12 @@ internal partial class Module1
             avu(dest, (sbyte*)b, bytes.Length);
     }
 
-    internal static unsafe string dtsegstrGetString(DString* s)
-    {
-        return ToNetString(s);
-    }
-
     // ---- File conversion jobs.
 
     internal static unsafe DFileConvertJob* dtsFileConvertJob_new()
     {
-        DFileConvertJob* job = (DFileConvertJob*)@new(3136u);
+        DFileConvertJob* job = (DFileConvertJob*)InitJobBase((DJobBase*)@new(3136u), 0, 3136u);
         byte* b = (byte*)job;
-        for (int i = 0; i < 3136; i++)
-            b[i] = 0;
-        *(int*)(b + 4) = 1126240820;
-        dtsErrorInfo_construct((dtsErrorInfo*)(b + 8), 100, 8192);
-        *(int*)(b + 8 + 4) = (int)job;
         InitIntArray((k*)(b + 3112), 16);
         job->m_job.structSize = 88;
         job->m_job.errorInfo = (int)(b + 8);

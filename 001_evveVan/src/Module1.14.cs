@@ -27,18 +27,8 @@ internal partial class Module1
         bnd((DStringSet*)&s->foldersToSearch);
         bnd((DStringSet*)&s->includeFilters);
         bnd((DStringSet*)&s->excludeFilters);
-        DSearchResults* results = DetachSearchResults(s);
-        if (results != null)
-        {
-            dtsSR_deletejobData(results);
-            delete(results);
-        }
-        dtsSearchFilter* filter = DetachSearchFilter(s);
-        if (filter != null)
-        {
-            dtsSF_Free((void*)filter->Handle);
-            delete(filter);
-        }
+        ResetResultsPtr((fz*)((byte*)s + 3728));
+        ResetFilterPtr((ga*)((byte*)s + 3744));
         cud((gx*)&job->StatusHandlerRoot);
         cui((gz*)&job->ItemRoot);
         cun((gy*)&job->StatusHandler2Root);
@@ -66,9 +56,7 @@ internal partial class Module1
         dtssDoSearchJob(d, &failed);
         if (d->results != 0)
         {
-            DSearchResults* results = MakeSearchResults(d->results);
-            *(int*)((byte*)s + 3728) = (int)results;
-            *((sbyte*)s + 3732) = 1;
+            DSearchResults* results = SetResults((fz*)((byte*)s + 3728), MakeSearchResults(d->results));
             job->at3780 = ((dtsSearchResults*)results)->iCount;
             job->at3784 = results->iTotalHits;
         }
@@ -76,8 +64,7 @@ internal partial class Module1
         {
             dtsSearchFilter* filter = (dtsSearchFilter*)@new(4u);
             filter->Handle = d->resultsAsFilter;
-            *(int*)((byte*)s + 3744) = (int)filter;
-            *((sbyte*)s + 3748) = 1;
+            SetFilter((ga*)((byte*)s + 3744), filter);
         }
         SetJobDone((DJobBase*)job, failed);
     }

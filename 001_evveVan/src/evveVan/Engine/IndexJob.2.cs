@@ -45,12 +45,12 @@ namespace evveVan.Engine
             putString(&ix->tempFileDir, m_tempFileDir);
             putString(&ix->toRemoveListName, m_toRemoveListName);
             putString(&ix->toAddFileListName, m_toAddFileListName);
-            putStrings(&ix->foldersToIndex, m_foldersToIndex);
-            putStrings(&ix->includeFilters, m_includeFilters);
-            putStrings(&ix->excludeFilters, m_excludeFilters);
-            putStrings(&ix->storedFields, m_storedFields);
-            putStrings(&ix->enumerableFields, m_enumerableFields);
-            putStrings(&job->indexesToMerge, m_indexesToMerge);
+            Module1.StringSetPropertyAdd(&ix->foldersToIndex, m_foldersToIndex);
+            Module1.StringSetPropertyAdd(&ix->includeFilters, m_includeFilters);
+            Module1.StringSetPropertyAdd(&ix->excludeFilters, m_excludeFilters);
+            Module1.StringSetPropertyAdd(&ix->storedFields, m_storedFields);
+            Module1.StringSetPropertyAdd(&ix->enumerableFields, m_enumerableFields);
+            Module1.StringSetPropertyAdd(&job->indexesToMerge, m_indexesToMerge);
             Module1.cqj((go*)((byte*)job + 4712), m_statusHandler);
             Module1.cqo((gp*)((byte*)job + 4720), new IndexProgressInfo());
             if (m_dataSourceToIndex != null)
@@ -78,17 +78,6 @@ namespace evveVan.Engine
                 return;
             fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
                 Module1.crw(p, (sbyte*)b);
-        }
-
-        private static unsafe void putStrings(DStringSetProperty* p, StringCollection c)
-        {
-            if (c == null)
-                return;
-            foreach (string s in c)
-            {
-                fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
-                    Module1.StringSetPropertyAdd(p, (sbyte*)b, 0);
-            }
         }
 
         /// <summary>

@@ -115,7 +115,7 @@ namespace evveVan.Engine {
       // The output string is read only after a successful run with string output on; otherwise
       // OutputString keeps its earlier value.
       if (returnVal && this.m_outputToString) {
-        this.m_outputString = Module1.dtsegstrGetString(&listIndexJob->m_outputStr); 
+        this.m_outputString = Module1.ToNetString(&listIndexJob->m_outputStr); 
       }
       return returnVal; 
     }

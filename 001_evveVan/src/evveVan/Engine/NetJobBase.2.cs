@@ -93,7 +93,7 @@ namespace evveVan.Engine
                 Module1.bwn(pErrorInfo);
                 Module1.RunJob(job);
                 dtsErrorInfo* info = Module1.csh(job);
-                for (int i = 0; i < Module1.dtsEI_getCount(info); i++)
+                for (int i = 0; i < Module1.bwr(info); i++)
                     Module1.dtsEI_handleMessage(pErrorInfo, Module1.dtsEI_getMessageCode(info, i), Module1.dtsEI_getMessage(info, i),
                         Module1.dtsEI_getMessageArg1(info, i), Module1.dtsEI_getMessageArg2(info, i));
                 OnJobRun(job, true);

@@ -16,12 +16,8 @@ namespace evveVan.Engine
             m_pResults = r.getImplementation();
             if (m_job == null)
             {
-                m_job = (DSearchReportJob*)Module1.@new(864u);
+                m_job = (DSearchReportJob*)Module1.InitJobBase((DJobBase*)Module1.@new(864u), 0, 864u);
                 byte* b = (byte*)m_job;
-                for (int i = 0; i < 864; i++)
-                    b[i] = 0;
-                *(int*)(b + 4) = 1126240820;
-                Module1.dtsErrorInfo_construct((dtsErrorInfo*)(b + 8), 100, 8192);
                 m_job->m_job.structSize = 152;
                 m_job->m_job.errorInfo = (int)(b + 8);
                 *(int*)(b + 744) = (int)(b + 400);
