@@ -103,7 +103,7 @@ internal partial class Module1
 
     internal static unsafe void bii(DString* self, sbyte* s, int pos)
     {
-        int n = (int)(strend(s) - s);
+        int n = sstrlen(s);
         if (pos < 0 || pos > self->Length || n == 0)
             return;
         StringReserve(self, self->Length + n);
@@ -167,7 +167,7 @@ internal partial class Module1
         if (text == null)
             return true;
         if (length < 0)
-            length = (int)(strend(text) - text);
+            length = swcslen(text);
         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(new string(text, 0, length));
         fixed (byte* b = bytes)
             avu(self, (sbyte*)b, bytes.Length);
@@ -185,7 +185,7 @@ internal partial class Module1
         int len = dtssStringGetLength(hString);
         StringReserve(dest, len);
         dtssStringGetText(hString, dest->Value, len + 1);
-        dest->Length = (int)(strend(dest->Value) - dest->Value);
+        dest->Length = sstrlen(dest->Value);
         if (fRelease != 0)
             dtssStringDelete(hString);
     }
@@ -244,7 +244,7 @@ internal partial class Module1
         if (s == null)
             len = 0;
         else if (len < 0)
-            len = (int)(strend(s) - s);
+            len = sstrlen(s);
         SetReserve(self, self->BytesUsed + len + 1);
         if (len > 0)
             memmove(self->p + self->BytesUsed, s, (uint)len);
@@ -275,7 +275,7 @@ internal partial class Module1
         sbyte* s = bnq(self, i);
         if (s == null)
             return;
-        int n = (int)(strend(s) - s) + 1;
+        int n = sstrlen(s) + 1;
         sbyte* end = self->p + self->BytesUsed;
         memmove(s, s + n, (uint)(end - (s + n) + 1));
         self->BytesUsed -= n;
@@ -413,7 +413,7 @@ internal partial class Module1
 
     internal static unsafe void bkf(DWString* self, char* s, int pos)
     {
-        int n = (int)(strend(s) - s);
+        int n = swcslen(s);
         if (pos < 0 || pos > self->Length || n == 0)
             return;
         bka(self, self->Length + n);
@@ -453,7 +453,7 @@ internal partial class Module1
         if (s == null)
             len = 0;
         else if (len < 0)
-            len = (int)(strend(s) - s);
+            len = swcslen(s);
         int need = self->BytesUsed + (len + 2) * 2;
         if (need > self->BytesAllocated)
         {

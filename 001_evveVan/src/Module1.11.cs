@@ -530,7 +530,7 @@ internal partial class Module1
             sbyte* s = dtsEI_getMessage(info, i);
             if (s == null)
                 continue;
-            int n = (int)(strend(s) - s);
+            int n = sstrlen(s);
             if (dest->Length + n + 1 > maxLen)
                 break;
             if (i > 0)

@@ -9,7 +9,7 @@ internal partial class Module1
     {
         if (s == null)
             return null;
-        int n = (int)(strend(s) - s);
+        int n = sstrlen(s);
         return new string(s, 0, n, System.Text.Encoding.UTF8);
     }
 
@@ -84,7 +84,7 @@ internal partial class Module1
     {
         if (s == null)
             return -1;
-        int n = (int)(strend(s) - s);
+        int n = sstrlen(s);
         if (info->TextUsed + n + 1 > info->TextSize)
             return -1;
         int offset = info->TextUsed;
@@ -254,12 +254,8 @@ internal partial class Module1
 
     internal static unsafe void dtassPutStr(DString* dest, string s)
     {
-        bhs(dest, 0);
-        if (s == null)
-            return;
-        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(s);
-        fixed (byte* b = bytes)
-            avu(dest, (sbyte*)b, bytes.Length);
+        fixed (char* w = s)
+            axo(dest, w, s == null ? 0 : s.Length);
     }
 
     // ---- File conversion jobs.
