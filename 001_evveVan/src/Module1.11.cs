@@ -364,8 +364,8 @@ internal partial class Module1
             return;
         dtsOptions options;
         *(int*)&options = 6988;
-        dtsJO_GetOptions((void*)*(int*)other, &options);
-        *(int*)self = (int)dtsJO_Create(&options);
+        JobOptionsGetOptions(other, &options);
+        JobOptionsCreate(self, &options);
     }
 
     /// <summary>

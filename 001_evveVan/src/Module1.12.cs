@@ -169,12 +169,6 @@ internal partial class Module1
         cfl(results);
     }
 
-    internal static unsafe void ciu(dtsSearchResults* results)
-    {
-        for (int off = 12; off <= 40; off += 4)
-            *(int*)((byte*)results + off) = 0;
-    }
-
     /// <summary>
     /// After the handle changed: counts reloaded, no current item.
     /// </summary>
@@ -197,7 +191,7 @@ internal partial class Module1
         if (i != results->iCurrentDoc)
         {
             results->currItem.structSize = 190;
-            if (dtsSR_GetDocInfo((void*)results->handle, i, &results->currItem) < 0)
+            if (GetDocInfo((dtsSearchResults*)results, i, &results->currItem) < 0)
                 return -1;
             results->iCurrentDoc = i;
             results->iDocHits = results->currItem.nHitCount;

@@ -1164,7 +1164,7 @@ internal partial class Module1
 		}
 		*(int*)((byte*)results + 4) = 0;
 		*(int*)((byte*)results + 8) = 0;
-		ciu(results);
+		InitSearchResults(results);
 	}
 	internal unsafe static void SortResults(dtsSearchResults* results, int flags, sbyte* userField)
 	{
