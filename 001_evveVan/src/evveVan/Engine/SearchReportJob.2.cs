@@ -20,7 +20,6 @@ namespace evveVan.Engine
                 byte* b = (byte*)m_job;
                 m_job->m_job.structSize = 152;
                 m_job->m_job.errorInfo = (int)(b + 8);
-                *(int*)(b + 744) = (int)(b + 400);
                 Module1.InitBitVector((DBitVector*)(b + 856), m_pResults != null ? m_pResults->iItemCount : 1);
             }
         }

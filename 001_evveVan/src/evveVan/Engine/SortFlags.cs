@@ -6,9 +6,7 @@ namespace evveVan.Engine
     [System.Flags]
     public enum SortFlags : int
     {
-        dtsSortByWord = 1,
         dtsSortByCount = 2,
-        dtsSortByDocCount = 4,
         dtsSortDescending = 8
     };
 }
