@@ -8,8 +8,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetStringProperty(DStringProperty* property, string s, int* slot)
     {
-        dtassPutStr((DString*)property, s);
-        bgh(property);
+        fixed (char* w = s)
+            bgg(property, w);
         *slot = s == null ? 0 : property->Str.ValueSlot;
     }
 

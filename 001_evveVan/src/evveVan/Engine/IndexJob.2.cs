@@ -74,10 +74,8 @@ namespace evveVan.Engine
 
         private static unsafe void putString(DStringProperty* p, string s)
         {
-            if (s == null)
-                return;
-            fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
-                Module1.crw(p, (sbyte*)b);
+            fixed (char* w = s)
+                Module1.bgg(p, w);
         }
 
         /// <summary>
