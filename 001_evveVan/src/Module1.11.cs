@@ -183,8 +183,7 @@ internal partial class Module1
     {
         *(int*)((byte*)self + 1884) = n;
         *(int*)((byte*)self + 1880) = 0;
-        *(int*)((byte*)self + 52 + 1024) = n;
-        *(long*)((byte*)self + 52 + 1606) = n;
+        SetFileInfoSize((dtsFileInfo*)((byte*)self + 52), n);
     }
 
     /// <summary>
@@ -586,7 +585,7 @@ internal partial class Module1
         bei(stream, text, length);
         bgi((DStringProperty*)((byte*)stream + 1816), name);
         *(int*)((byte*)stream + 52 + 1602) = typeId;
-        *(int*)((byte*)job + 752) = typeId;
+        SetConvertJobType(job, typeId);
         ResetMemoryStream((ae*)((byte*)job + 1152), stream);
     }
 }
