@@ -38,55 +38,6 @@ internal partial class Module1
     internal static int rd, qv, qw, qx;
     internal static int ra, rb, rc;
 
-    // ---- Byte and wide buffers (ce, cf: count +0, data +4, owns byte +8). The data address is
-    // read and written through its 4-byte slot, so the owns byte after it stays intact.
-
-    internal static unsafe void axu(ce* self)
-    {
-        void* data = (void*)*(int*)((byte*)self + 4);
-        if (data != null && *((byte*)self + 8) != 0)
-            DeleteArray(data);
-        *(int*)((byte*)self + 4) = 0;
-        *((byte*)self + 8) = 0;
-        *(int*)self = 0;
-    }
-
-    internal static unsafe void axv(ce* self, int n)
-    {
-        axu(self);
-        void* data = NewArray((uint)n);
-        *(int*)((byte*)self + 4) = (int)data;
-        if (data != null)
-        {
-            *((byte*)self + 8) = 1;
-            *(int*)self = n;
-        }
-    }
-
-    internal static unsafe void ayh(cf* self)
-    {
-        axu((ce*)self);
-    }
-
-    /// <summary>
-    /// Reallocates the wide buffer to n chars, keeping its text; 0 on failure.
-    /// </summary>
-    internal static unsafe int bpz(cf* self, int n)
-    {
-        char* data = (char*)NewArray((uint)(n * 2));
-        if (data == null)
-            return 0;
-        char* old = (char*)*(int*)((byte*)self + 4);
-        int keep = *(int*)self < n ? *(int*)self : n;
-        if (old != null && keep > 0)
-            memmove(data, old, (uint)(keep * 2));
-        ayh(self);
-        *(int*)((byte*)self + 4) = (int)data;
-        *((byte*)self + 8) = 1;
-        *(int*)self = n;
-        return 1;
-    }
-
     // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
 
     internal static unsafe void chw(k* self)
@@ -125,11 +76,6 @@ internal partial class Module1
         csv(self, n, items);
     }
 
-    internal static unsafe void cxc(br* self)
-    {
-        cst(self);
-    }
-
     internal static unsafe void axf(bx* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
@@ -140,13 +86,6 @@ internal partial class Module1
         for (int i = 0; i < n; i++)
             items[i] = (old != null && i < count) ? old[i] : null;
         ReplaceJobArrayStorage(self, n, items);
-    }
-
-    internal static unsafe void axc(bx* self)
-    {
-        FreeJobArrayStorage(self);
-        *(int*)self = 0;
-        *(int*)((byte*)self + 4) = 0;
     }
 
     // ---- Bit vector (data +0, bit count +4).
@@ -180,7 +119,7 @@ internal partial class Module1
         DMemoryInputStream* p = (DMemoryInputStream*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
         {
-            axu((ce*)((byte*)p + 1868));
+            FreeByteBuffer((ce*)((byte*)p + 1868));
             bnd((DStringSet*)((byte*)p + 4));
             delete(p);
         }
@@ -234,7 +173,7 @@ internal partial class Module1
     {
         ce* buffer = (ce*)((byte*)self + 1868);
         if (*(int*)buffer < n)
-            axv(buffer, n);
+            AllocateByteBuffer(buffer, n);
         if (n > 0)
             memmove((void*)*(int*)((byte*)buffer + 4), data, (uint)n);
         bej(self, n);
@@ -244,8 +183,7 @@ internal partial class Module1
     {
         *(int*)((byte*)self + 1884) = n;
         *(int*)((byte*)self + 1880) = 0;
-        *(int*)((byte*)self + 52 + 1024) = n;
-        *(long*)((byte*)self + 52 + 1606) = n;
+        SetFileInfoSize((dtsFileInfo*)((byte*)self + 52), n);
     }
 
     /// <summary>
@@ -288,11 +226,6 @@ internal partial class Module1
 
     // ---- Files (DFile: handle +8, owns +12, access +16, flags +28, error +32, position +40,
     // size +104, name +112).
-
-    internal static unsafe void azw(DFile* self)
-    {
-        bbb(self);
-    }
 
     internal static unsafe void bas(DFile* self)
     {
@@ -375,33 +308,20 @@ internal partial class Module1
         SetFileTime(handle, t[1] != 0 ? (_FILETIME*)(t + 4) : null, t[2] != 0 ? (_FILETIME*)(t + 12) : null, t[3] != 0 ? (_FILETIME*)(t + 20) : null);
     }
 
-    internal static unsafe void ayq(dtsFileDate* self, dtsFileDate* other)
-    {
-        memmove(self, other, 7u);
-    }
-
     // ---- Stream output (std::ostream) and std::string pieces.
-
-    internal static unsafe void bqa(std.dj* @out, sbyte* s)
-    {
-        if (s != null)
-            daf(@out, null, 0u, s, (uint)(strend(s) - s));
-    }
-
-    internal static unsafe void daf(std.dj* @out, char* s, uint bytes)
-    {
-        daf(@out, (sbyte*)s, bytes, null, 0u);
-    }
 
     /// <summary>
     /// The stream object is the DString that collects what is written to it.
     /// </summary>
-    internal static unsafe void daf(std.dj* @out, sbyte* bytes, uint n, sbyte* text, uint m)
+    internal static unsafe void bqa(std.dj* @out, sbyte* s)
     {
-        if (bytes != null)
-            avu((DString*)@out, bytes, (int)n);
-        if (text != null)
-            avu((DString*)@out, text, (int)m);
+        Append((DString*)@out, s);
+    }
+
+    internal static unsafe void daf(std.dj* @out, char* s, uint bytes)
+    {
+        if (s != null)
+            avu((DString*)@out, (sbyte*)s, (int)bytes);
     }
 
     internal static unsafe std.dx* brp(std.dx* str, sbyte* s, uint n)
@@ -443,8 +363,8 @@ internal partial class Module1
             return;
         dtsOptions options;
         *(int*)&options = 6988;
-        dtsJO_GetOptions((void*)*(int*)other, &options);
-        *(int*)self = (int)dtsJO_Create(&options);
+        JobOptionsGetOptions(other, &options);
+        JobOptionsCreate(self, &options);
     }
 
     /// <summary>
@@ -517,11 +437,6 @@ internal partial class Module1
 
     internal static unsafe void cnj(DOptions* self)
     {
-    }
-
-    internal static unsafe void DOptions_destruct(DOptions* self)
-    {
-        cnj(self);
     }
 
     // ---- Job hooks: the base versions pass on to the job's handlers.
@@ -609,12 +524,12 @@ internal partial class Module1
     internal static unsafe void can(DString* dest, dtsErrorInfo* info, int maxLen)
     {
         bhs(dest, 0);
-        for (int i = 0; i < dtsEI_getCount(info); i++)
+        for (int i = 0; i < bwr(info); i++)
         {
             sbyte* s = dtsEI_getMessage(info, i);
             if (s == null)
                 continue;
-            int n = (int)(strend(s) - s);
+            int n = sstrlen(s);
             if (dest->Length + n + 1 > maxLen)
                 break;
             if (i > 0)
@@ -666,11 +581,11 @@ internal partial class Module1
     {
         DMemoryInputStream* stream = (DMemoryInputStream*)@new(1888u);
         bee(stream);
-        axv((ce*)((byte*)stream + 1868), length);
+        AllocateMemoryInputStreamBuffer(stream, length);
         bei(stream, text, length);
         bgi((DStringProperty*)((byte*)stream + 1816), name);
         *(int*)((byte*)stream + 52 + 1602) = typeId;
-        *(int*)((byte*)job + 752) = typeId;
+        SetConvertJobType(job, typeId);
         ResetMemoryStream((ae*)((byte*)job + 1152), stream);
     }
 }

@@ -9,7 +9,7 @@ internal partial class Module1
     {
         if (s == null)
             return null;
-        int n = (int)(strend(s) - s);
+        int n = sstrlen(s);
         return new string(s, 0, n, System.Text.Encoding.UTF8);
     }
 
@@ -84,7 +84,7 @@ internal partial class Module1
     {
         if (s == null)
             return -1;
-        int n = (int)(strend(s) - s);
+        int n = sstrlen(s);
         if (info->TextUsed + n + 1 > info->TextSize)
             return -1;
         int offset = info->TextUsed;
@@ -106,11 +106,6 @@ internal partial class Module1
         ((int*)info->Args2Slot)[i] = ErrorInfoAddText(info, arg2);
         info->Count = i + 1;
         info->HasMessages = 1;
-    }
-
-    internal static unsafe int dtsEI_getCount(dtsErrorInfo* info)
-    {
-        return bwr(info);
     }
 
     internal static unsafe sbyte* ErrorInfoText(dtsErrorInfo* info, int table, int i)
@@ -174,12 +169,6 @@ internal partial class Module1
         cfl(results);
     }
 
-    internal static unsafe void ciu(dtsSearchResults* results)
-    {
-        for (int off = 12; off <= 40; off += 4)
-            *(int*)((byte*)results + off) = 0;
-    }
-
     /// <summary>
     /// After the handle changed: counts reloaded, no current item.
     /// </summary>
@@ -202,7 +191,7 @@ internal partial class Module1
         if (i != results->iCurrentDoc)
         {
             results->currItem.structSize = 190;
-            if (dtsSR_GetDocInfo((void*)results->handle, i, &results->currItem) < 0)
+            if (GetDocInfo((dtsSearchResults*)results, i, &results->currItem) < 0)
                 return -1;
             results->iCurrentDoc = i;
             results->iDocHits = results->currItem.nHitCount;
@@ -259,30 +248,16 @@ internal partial class Module1
 
     internal static unsafe void dtassPutStr(DString* dest, string s)
     {
-        bhs(dest, 0);
-        if (s == null)
-            return;
-        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(s);
-        fixed (byte* b = bytes)
-            avu(dest, (sbyte*)b, bytes.Length);
-    }
-
-    internal static unsafe string dtsegstrGetString(DString* s)
-    {
-        return ToNetString(s);
+        fixed (char* w = s)
+            axo(dest, w, s == null ? 0 : s.Length);
     }
 
     // ---- File conversion jobs.
 
     internal static unsafe DFileConvertJob* dtsFileConvertJob_new()
     {
-        DFileConvertJob* job = (DFileConvertJob*)@new(3136u);
+        DFileConvertJob* job = (DFileConvertJob*)InitJobBase((DJobBase*)@new(3136u), 0, 3136u);
         byte* b = (byte*)job;
-        for (int i = 0; i < 3136; i++)
-            b[i] = 0;
-        *(int*)(b + 4) = 1126240820;
-        dtsErrorInfo_construct((dtsErrorInfo*)(b + 8), 100, 8192);
-        *(int*)(b + 8 + 4) = (int)job;
         InitIntArray((k*)(b + 3112), 16);
         job->m_job.structSize = 88;
         job->m_job.errorInfo = (int)(b + 8);
