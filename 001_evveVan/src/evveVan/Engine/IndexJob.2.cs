@@ -62,7 +62,7 @@ namespace evveVan.Engine
         /// The job run takes becomes indexJob; when the run has ended, the errors of the data
         /// source join the job's errors.
         /// </summary>
-        protected override unsafe void OnJobRun(DJobBase* job, bool ended)
+        private protected override unsafe void OnJobRun(DJobBase* job, bool ended)
         {
             DString error = default(DString);
             if (!ended)

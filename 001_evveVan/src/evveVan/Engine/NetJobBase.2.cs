@@ -63,7 +63,7 @@ namespace evveVan.Engine
         /// Called when a run takes job (under the lock that makes it the job's), and again when the
         /// run has ended, before the errors are copied to Errors.
         /// </summary>
-        protected virtual unsafe void OnJobRun(DJobBase* job, bool ended)
+        private protected virtual unsafe void OnJobRun(DJobBase* job, bool ended)
         {
         }
 
