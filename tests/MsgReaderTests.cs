@@ -53,8 +53,8 @@ namespace Tests
 		[Fact]
 		public void RecipientsGiveTypeNameAndEmail()
 		{
-			// An address without "@" is read twice, with Windows messages pumped between; the
-			// package gives no SMTP address for it, so the last value read is "".
+			// An address without "@" is read twice, with Windows messages pumped between, and the
+			// last value read is kept.
 			string file = MakeMsg("recipients.msg", "/O=ACME/CN=ANN", Html(), e =>
 			{
 				e.Recipients.AddTo("to@example.com", "Tom To");
@@ -64,7 +64,7 @@ namespace Tests
 			var reader = new MsgReader.MsgReader();
 			reader.LoadFile(file);
 
-			Assert.Equal("", reader.SenderAddress());
+			Assert.Equal("/O=ACME/CN=ANN", reader.SenderAddress());
 			Assert.Equal(3, reader.RecipientCount);
 			Assert.Equal(new[] { "To", "Tom To", "to@example.com" }, new[] { reader.RecipientType(0), reader.RecipientName(0), reader.RecipientEmail(0) });
 			Assert.Equal(new[] { "CC", "Cecil Cc", "cc@example.com" }, new[] { reader.RecipientType(1), reader.RecipientName(1), reader.RecipientEmail(1) });

@@ -30,7 +30,7 @@ namespace iwantedue.OutlookStorage
 				BodyRTF = msg.BodyRtf;
 				BodyHTML = msg.BodyHtml;
 				From = msg.Sender?.DisplayName;
-				FromAddress = msg.Sender?.Email;
+				FromAddress = msg.GetMapiProperty("0C1F") as string ?? msg.Sender?.Email; // PR_SENDER_EMAIL_ADDRESS as held
 				ReceivedOrSentTime = (msg.SentOn ?? msg.ReceivedOn)?.LocalDateTime;
 				foreach (Storage.Recipient r in msg.Recipients)
 					Recipients.Add(new Recipient(r));
