@@ -110,14 +110,6 @@ int core_wild_match(const char *p, const char *s, int cs)
     return *p == 0;
 }
 
-size_t core_pairs_len(const char *pairs)
-{
-    const char *p = pairs;
-    if (!p) return 0;
-    while (*p) p += strlen(p) + 1;
-    return (size_t)(p - pairs);
-}
-
 const char *core_pairs_get(const char *pairs, const char *name)
 {
     const char *p = pairs;

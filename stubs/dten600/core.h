@@ -76,8 +76,6 @@ typedef int (*core_progress_fn)(void *user, const core_progress *p);
 /* ---- small helpers ---- */
 /* Wildcards * and ? ; case-insensitive (ASCII) unless case_sensitive. */
 int core_wild_match(const char *pattern, const char *s, int case_sensitive);
-/* Double-NUL list "name\0value\0...\0": length in bytes without the last NUL. */
-size_t core_pairs_len(const char *pairs);
 const char *core_pairs_get(const char *pairs, const char *name);   /* value or NULL */
 /* Reads a list file, one name a line; returns a malloc'd array of malloc'd strings. */
 char **core_read_lines(const char *path, int *count);
@@ -210,9 +208,7 @@ void core_cache_free(core_cache *c);
 void core_cache_set_options(core_cache *c, int auto_reopen_seconds, int auto_close_seconds);
 core_index *core_cache_get(core_cache *c, const char *path, int *err);   /* in use until released */
 void core_cache_release(core_cache *c, core_index *ix);
-int core_cache_close_index(core_cache *c, const char *path);  /* 0 if not open or in use */
 void core_cache_status(core_cache *c, int *open_count, int *in_use_count);
-char *core_cache_open_indexes(core_cache *c);   /* double-NUL list of paths, via core_alloc */
 
 /* ---- filters: per index a bitset of doc ids ---- */
 typedef struct {
@@ -284,13 +280,6 @@ int core_search(const core_search_spec *s, core_results **out);
 
 core_results *core_results_new(void);
 void core_results_free(core_results *r);
-core_results *core_results_copy(const core_results *r);
-int core_results_add(core_results *r, const core_result_item *it);   /* deep copy */
-enum { CORE_SORT_NAME = 1, CORE_SORT_HITS, CORE_SORT_SIZE, CORE_SORT_DATE, CORE_SORT_INDEX, CORE_SORT_FIELD,
-       CORE_SORT_TITLE, CORE_SORT_DESCENDING = 0x100 };
-void core_results_sort(core_results *r, int key, const char *field);
-void core_results_union(core_results *r, const core_results *other);
-void core_results_intersect(core_results *r, const core_results *a, const core_results *b);
 core_filter *core_results_to_filter(const core_results *r, const char *const *indexes, int nindexes);
 
 /* ---- word lists ---- */

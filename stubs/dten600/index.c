@@ -1185,19 +1185,6 @@ void core_cache_release(core_cache *c, core_index *ix)
     pthread_mutex_unlock(&c->lock);
 }
 
-int core_cache_close_index(core_cache *c, const char *path)
-{
-    int done = 0;
-    pthread_mutex_lock(&c->lock);
-    for (int i = 0; i < c->n && !done; i++)
-        if (!strcmp(c->e[i].path, path) && !c->e[i].in_use) {
-            cache_drop(c, i);
-            done = 1;
-        }
-    pthread_mutex_unlock(&c->lock);
-    return done;
-}
-
 void core_cache_status(core_cache *c, int *open_count, int *in_use_count)
 {
     pthread_mutex_lock(&c->lock);
@@ -1206,14 +1193,4 @@ void core_cache_status(core_cache *c, int *open_count, int *in_use_count)
     for (int i = 0; i < c->n; i++)
         if (c->e[i].in_use) (*in_use_count)++;
     pthread_mutex_unlock(&c->lock);
-}
-
-char *core_cache_open_indexes(core_cache *c)
-{
-    core_buf b = { 0 };
-    pthread_mutex_lock(&c->lock);
-    for (int i = 0; i < c->n; i++) core_buf_add(&b, c->e[i].path, strlen(c->e[i].path) + 1);
-    pthread_mutex_unlock(&c->lock);
-    core_buf_add(&b, "", 1);
-    return core_buf_take(&b, NULL);
 }

@@ -134,21 +134,6 @@ static void item_clear(core_result_item *it)
     core_free(it->fields);
 }
 
-static void item_copy(core_result_item *dst, const core_result_item *src)
-{
-    *dst = *src;
-    dst->index_path = core_strdup(src->index_path);
-    dst->name = core_strdup(src->name);
-    dst->display_name = core_strdup(src->display_name);
-    dst->title = core_strdup(src->title);
-    dst->hits = core_alloc((src->hit_count ? src->hit_count : 1) * sizeof(int));
-    if (src->hit_count) memcpy(dst->hits, src->hits, src->hit_count * sizeof(int));
-    if (src->fields) {
-        dst->fields = core_alloc(src->fields_len + 2);
-        memcpy(dst->fields, src->fields, src->fields_len + 2);
-    }
-}
-
 /* Takes over it. */
 static void results_push(core_results *r, core_result_item *it)
 {
@@ -280,90 +265,6 @@ void core_results_free(core_results *r)
     core_free(r->items);
     core_free(r->request);
     core_free(r);
-}
-
-core_results *core_results_copy(const core_results *r)
-{
-    core_results *c = core_results_new();
-    c->request = core_strdup(r->request);
-    c->total_files = r->total_files;
-    c->total_hits = r->total_hits;
-    c->limit_reached = r->limit_reached;
-    for (int i = 0; i < r->count; i++) core_results_add(c, &r->items[i]);
-    c->total_files = r->total_files;
-    c->total_hits = r->total_hits;
-    return c;
-}
-
-int core_results_add(core_results *r, const core_result_item *it)
-{
-    core_result_item c;
-    item_copy(&c, it);
-    results_push(r, &c);
-    r->total_files++;
-    r->total_hits += it->hit_count;
-    return r->count - 1;
-}
-
-static int sort_key;
-static const char *sort_field;
-
-static int cmp_item(const void *a, const void *b)
-{
-    const core_result_item *x = a, *y = b;
-    int c = 0;
-    switch (sort_key & 0xff) {
-    case CORE_SORT_NAME: c = strcmp(x->name ? x->name : "", y->name ? y->name : ""); break;
-    case CORE_SORT_TITLE: c = strcasecmp(x->title ? x->title : "", y->title ? y->title : ""); break;
-    case CORE_SORT_HITS: c = (x->hit_count > y->hit_count) - (x->hit_count < y->hit_count); break;
-    case CORE_SORT_SIZE: c = (x->size > y->size) - (x->size < y->size); break;
-    case CORE_SORT_DATE: c = (x->modified > y->modified) - (x->modified < y->modified); break;
-    case CORE_SORT_FIELD: {
-        const char *u = core_pairs_get(x->fields, sort_field), *v = core_pairs_get(y->fields, sort_field);
-        c = strcasecmp(u ? u : "", v ? v : "");
-        break;
-    }
-    }
-    if (!c) c = x->which_index != y->which_index ? (x->which_index < y->which_index ? -1 : 1)
-                                                 : (x->doc_id > y->doc_id) - (x->doc_id < y->doc_id);
-    return (sort_key & CORE_SORT_DESCENDING) ? -c : c;
-}
-
-void core_results_sort(core_results *r, int key, const char *field)
-{
-    static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
-    pthread_mutex_lock(&lock);            /* the comparison reads the statics */
-    sort_key = key;
-    sort_field = field ? field : "";
-    if (r->count) qsort(r->items, r->count, sizeof *r->items, cmp_item);
-    pthread_mutex_unlock(&lock);
-}
-
-static int same_item(const core_result_item *a, const core_result_item *b)
-{
-    return a->doc_id == b->doc_id && !strcmp(a->index_path ? a->index_path : "", b->index_path ? b->index_path : "") &&
-           (a->doc_id || !strcmp(a->name ? a->name : "", b->name ? b->name : ""));
-}
-
-static int find_item(const core_results *r, const core_result_item *it)
-{
-    for (int i = 0; i < r->count; i++)
-        if (same_item(&r->items[i], it)) return i;
-    return -1;
-}
-
-void core_results_union(core_results *r, const core_results *other)
-{
-    for (int i = 0; i < other->count; i++)
-        if (find_item(r, &other->items[i]) < 0) core_results_add(r, &other->items[i]);
-}
-
-void core_results_intersect(core_results *r, const core_results *a, const core_results *b)
-{
-    for (int i = 0; i < r->count; i++) item_clear(&r->items[i]);
-    r->count = r->total_files = r->total_hits = 0;
-    for (int i = 0; i < a->count; i++)
-        if (find_item(b, &a->items[i]) >= 0) core_results_add(r, &a->items[i]);
 }
 
 core_filter *core_results_to_filter(const core_results *r, const char *const *indexes, int nindexes)
