@@ -137,25 +137,23 @@ static int *sorted_copy(const int *v, int n)
 }
 
 /* Buffer or file out; takes the buffer. */
-static int finish(out_t *o, const char *output_file, char **out, size_t *out_len, int *truncated)
+static int finish(out_t *o, const char *output_file, char **out)
 {
-    if (truncated) *truncated = o->b.truncated;
     if (output_file && *output_file) {
         FILE *f = fopen(output_file, "wb");
         int ok = f && fwrite(o->b.p ? o->b.p : "", 1, o->b.len, f) == o->b.len;
         if (f && fclose(f)) ok = 0;
         free(o->b.p);
         if (out) *out = NULL;
-        if (out_len) *out_len = 0;
         return ok ? CORE_OK : core_fail(CORE_ER_WR_FILE, "Unable to write %s", output_file);
     }
-    char *s = core_buf_take(&o->b, out_len);
+    char *s = core_buf_take(&o->b, NULL);
     if (out) *out = s;
     else core_free(s);
     return CORE_OK;
 }
 
-int core_convert(const core_convert_spec *s, char **out, size_t *out_len, int *truncated, int *detected_type)
+int core_convert(const core_convert_spec *s, char **out, int *detected_type)
 {
     char *raw = NULL;
     size_t len = s->len;
@@ -174,7 +172,7 @@ int core_convert(const core_convert_spec *s, char **out, size_t *out_len, int *t
         data = raw;
     }
     int type = s->input_type ? s->input_type : core_detect_type(data, len);
-    if (detected_type) *detected_type = type;
+    *detected_type = type;
     size_t tlen;
     char *text = core_text_of(data, len, type, &tlen);
     free(raw);
@@ -189,7 +187,7 @@ int core_convert(const core_convert_spec *s, char **out, size_t *out_len, int *t
     epilog(&o);
     free(hits);
     free(text);
-    return finish(&o, s->output_file, out, out_len, truncated);
+    return finish(&o, s->output_file, out);
 }
 
 /* ---- reports ---- */
@@ -239,7 +237,7 @@ static void report_doc(out_t *o, const core_report_spec *s, const core_result_it
         put_texts(o, it->display_name ? it->display_name : it->name);
         put_text(o, "\n", 1);
     }
-    if (core_read_text(it->name, &text, &len, NULL)) {
+    if (core_read_text(it->name, &text, &len)) {
         put_raw(o, s->file_footer);
         return;
     }
@@ -286,7 +284,7 @@ static void report_doc(out_t *o, const core_report_spec *s, const core_result_it
     free(text);
 }
 
-int core_report(const core_report_spec *s, char **out, size_t *out_len, int *truncated)
+int core_report(const core_report_spec *s, char **out)
 {
     out_t o = { { .max = s->output_file && *s->output_file ? 0 : s->max_size },
                 known_format(s->format) ? s->format : CORE_FMT_UTF8 };
@@ -300,5 +298,5 @@ int core_report(const core_report_spec *s, char **out, size_t *out_len, int *tru
     }
     put_raw(&o, s->footer);
     epilog(&o);
-    return finish(&o, s->output_file, out, out_len, truncated);
+    return finish(&o, s->output_file, out);
 }

@@ -130,7 +130,7 @@ char **core_read_lines(const char *path, int *count)
     char **lines = NULL;
     int n = 0, cap = 0;
     *count = 0;
-    if (core_read_text(path, &text, &len, NULL)) return NULL;
+    if (core_read_text(path, &text, &len)) return NULL;
     char *save;
     for (char *line = strtok_r(text, "\r\n", &save); line; line = strtok_r(NULL, "\r\n", &save)) {
         while (*line == ' ' || *line == '\t') line++;
@@ -258,7 +258,7 @@ char *core_text_of(const char *data, size_t len, int type, size_t *out_len)
     return t;
 }
 
-int core_read_text(const char *path, char **text, size_t *len, int *type)
+int core_read_text(const char *path, char **text, size_t *len)
 {
     FILE *f = fopen(path, "rb");
     if (!f) return core_fail(CORE_ER_ACC_FILE, "Unable to open %s", path);
@@ -274,9 +274,7 @@ int core_read_text(const char *path, char **text, size_t *len, int *type)
         free(buf);
         return core_fail(CORE_ER_ACC_FILE, "Unable to read %s", path);
     }
-    int t = core_detect_type(buf, n);
-    if (type) *type = t;
-    *text = core_text_of(buf, n, t, len);
+    *text = core_text_of(buf, n, 0, len);
     free(buf);
     return CORE_OK;
 }
@@ -301,7 +299,7 @@ int core_tokenize(const char *text, size_t len, int cs, int (*fn)(void *, const 
             i++;
         }
         word[w] = 0;
-        core_token t = { word, w, pos, start, i - start };
+        core_token t = { word, pos, start, i - start };
         pos++;
         if (fn && fn(user, &t)) break;
     }

@@ -19,16 +19,11 @@ enum {
     CORE_ER_ACC_INDEX = 1,          /* no index at this path, or unreadable */
     CORE_ER_NO_FILES = 4,           /* nothing found to index */
     CORE_ER_INTERRUPTED = 6,        /* cancelled by the progress callback */
-    CORE_ER_ACC_DIRECTORY = 7,
     CORE_ER_ACC_FILE = 9,
     CORE_ER_CREATE_FAILED = 14,
     CORE_ER_FILE_NOT_FOUND = 16,
     CORE_ER_INVALID_HANDLE = 22,
-    CORE_ER_LOW_MEMORY = 112,
-    CORE_ER_BAD_REQUEST = 116,
     CORE_ER_SEARCH_EMPTY = 117,
-    CORE_ER_SEARCH_LIMIT = 120,
-    CORE_ER_NO_FILES_RETRIEVED = 122,
     CORE_ER_WR_FILE = 143,
     CORE_ER_IX_CORRUPT = 162
 };
@@ -87,15 +82,14 @@ int core_detect_type(const char *data, size_t len);
 /* RTF -> text: control words and the groups fonttbl/colortbl/stylesheet/info/pict and
  * {\* ...} dropped, \par and \line -> newline, \tab -> tab, \'xx -> byte. malloc'd. */
 char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len);
-/* Reads a file as text (RTF converted); malloc'd, NUL-terminated. type may be NULL. */
-int core_read_text(const char *path, char **text, size_t *len, int *type);
+/* Reads a file as text (RTF converted); malloc'd, NUL-terminated. */
+int core_read_text(const char *path, char **text, size_t *len);
 /* Document text of memory input, RTF converted; malloc'd. */
 char *core_text_of(const char *data, size_t len, int type, size_t *out_len);
 
 #define CORE_MAX_WORD 128
 typedef struct {
     const char *word;   /* case-folded unless case-sensitive; NUL-terminated, valid during the call */
-    int len;
     int pos;            /* word position, from 0 */
     size_t offset;      /* byte offset of the word in the text */
     size_t raw_len;     /* byte length of the word in the text */
@@ -112,17 +106,6 @@ enum {                                          /* the values of IndexingFlags *
 };
 typedef struct core_index core_index;
 
-typedef struct {
-    int doc_count;              /* live documents */
-    int obsolete_count;         /* deleted records not yet compressed away */
-    int64_t word_count;         /* distinct words */
-    int64_t index_size;         /* bytes of the index files */
-    time_t created, updated, compressed;
-    int flags;                  /* CORE_IX_* given at creation */
-    int last_doc_id, starting_doc_id;
-    int structure_version;
-} core_index_info;
-
 int core_index_create(const char *path, int flags, int starting_doc_id, core_index **out);
 int core_index_open(const char *path, core_index **out);
 core_index *core_index_new_memory(int flags);   /* unsaved index, e.g. for unindexed folders */
@@ -130,8 +113,7 @@ int core_index_save(core_index *ix);
 void core_index_close(core_index *ix);          /* frees; does not save */
 const char *core_index_path(const core_index *ix);
 int core_index_flags(const core_index *ix);
-void core_index_get_info(const core_index *ix, core_index_info *info);
-int core_index_read_info(const char *path, core_index_info *info);   /* open, read, close */
+int core_index_last_doc_id(const char *path);   /* open, read, close; 0 if unreadable */
 
 /* A document as the index keeps it. */
 typedef struct {
@@ -155,8 +137,7 @@ const core_doc *core_index_doc_by_name(const core_index *ix, const char *name);
 typedef struct {
     const char *name;           /* key; a re-added name replaces the old copy */
     const char *display_name;   /* or NULL */
-    const char *title;          /* or NULL: taken from a Title field or the first line */
-    const char *text;           /* body, plain text */
+    const char *text;           /* body, plain text; the title is a Title field or the first line */
     size_t len;
     const char *fields;         /* double-NUL name/value list, or NULL; values are indexed */
     const char *const *store;   /* names of fields to store; NULL or empty = all */
@@ -165,14 +146,11 @@ typedef struct {
     time_t modified, created;   /* 0 = now */
 } core_doc_input;
 int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id);
-int core_index_remove_doc(core_index *ix, const char *name);  /* CORE_ER_FILE_NOT_FOUND if absent */
 
 typedef struct {
     const char *const *folders; int nfolders;   /* folders (recursive) or single files */
     const char *const *include; int ninclude;   /* wildcards on the file name; none = all */
     const char *const *exclude; int nexclude;
-    const char *const *store; int nstore;       /* fields to store */
-    const char *fields;                         /* double-NUL fields given to every file, or NULL */
     int always_add;             /* re-read files whose size and date are unchanged */
     const char *list_out;       /* or NULL: write the names of the files to add there */
 } core_add_spec;
@@ -229,7 +207,6 @@ int core_filter_selected(const core_filter *f, int which, int doc_id);
 void core_filter_select_all(core_filter *f, int which);        /* the live docs of the index */
 void core_filter_select_none(core_filter *f, int which);
 void core_filter_select_range(core_filter *f, int which, unsigned first, unsigned last, int on);
-void core_filter_select_list(core_filter *f, int which, const unsigned *ids, int n, int on);
 void core_filter_and(core_filter *f, const core_filter *other);
 void core_filter_or(core_filter *f, const core_filter *other);
 void core_filter_and_not(core_filter *f, const core_filter *other);
@@ -250,14 +227,12 @@ typedef struct {
     int hit_count;
     int *hits;                  /* word positions, ascending */
     char *fields;               /* double-NUL name/value list, or NULL */
-    size_t fields_len;
 } core_result_item;             /* all pointers via core_alloc */
 typedef struct core_results {
     char *request;
     int count, cap;
     core_result_item *items;
     int total_files, total_hits;   /* all documents found, also beyond max_files */
-    int limit_reached;             /* the auto-stop limit ended the search */
 } core_results;
 
 typedef struct {
@@ -268,11 +243,11 @@ typedef struct {
     const char *const *exclude; int nexclude;
     const core_filter *filter;  /* or NULL; matched to indexes by path */
     core_cache *cache;          /* or NULL */
-    int max_files;              /* items kept; 0 = all */
+    int max_files;              /* items kept (> 0) */
     int auto_stop;              /* stop after this many documents found; 0 = none */
     void *user;
-    int (*on_index)(void *user, const char *path);        /* AbortValue; may be NULL */
-    int (*on_file)(void *user, const char *name);         /* AbortValue; may be NULL */
+    int (*on_index)(void *user, const char *path);        /* AbortValue */
+    int (*on_file)(void *user, const char *name);         /* AbortValue */
     int (*on_found)(void *user, const core_result_item *it, int total_files, int total_hits); /* nonzero = veto */
 } core_search_spec;
 /* On CORE_ER_INTERRUPTED (cancelled by a callback) *out holds what was found before. */
@@ -322,7 +297,7 @@ typedef struct {
     size_t max_size;                 /* buffer limit; 0 = none */
 } core_convert_spec;
 /* out (via core_alloc) may be NULL when writing a file. */
-int core_convert(const core_convert_spec *s, char **out, size_t *out_len, int *truncated, int *detected_type);
+int core_convert(const core_convert_spec *s, char **out, int *detected_type);
 
 typedef struct {
     const core_results *results;
@@ -340,7 +315,7 @@ typedef struct {
     const char *output_file;
     size_t max_size;
 } core_report_spec;
-int core_report(const core_report_spec *s, char **out, size_t *out_len, int *truncated);
+int core_report(const core_report_spec *s, char **out);
 
 /* ---- growing output buffer (internal) ---- */
 typedef struct {
@@ -364,8 +339,6 @@ typedef struct {
     core_add_spec add_spec;
     int (*add_docs)(void *user, core_index *ix);   /* documents from a data source, or NULL */
     int compress;
-    const char *const *merge; int nmerge;           /* indexes merged into index_path */
-    int verify;
     core_progress_fn progress;
     void *user;
 } core_index_job;

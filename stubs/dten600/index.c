@@ -493,39 +493,13 @@ int core_index_open(const char *path, core_index **out)
     return CORE_OK;
 }
 
-void core_index_get_info(const core_index *ix, core_index_info *info)
-{
-    memset(info, 0, sizeof *info);
-    info->doc_count = ix->ndocs - ix->ndeleted;
-    info->obsolete_count = ix->ndeleted;
-    for (int i = 0; i < ix->nwords; i++)
-        if (ix->words[i]->npost) info->word_count++;
-    if (ix->path) {
-        static const char *const files[] = { "index.info", "docs.tab", "words.tab" };
-        for (int i = 0; i < 3; i++) {
-            struct stat st;
-            char *fn = file_in(ix->path, files[i]);
-            if (!stat(fn, &st)) info->index_size += st.st_size;
-            free(fn);
-        }
-    }
-    info->created = ix->created;
-    info->updated = ix->updated;
-    info->compressed = ix->compressed;
-    info->flags = ix->flags;
-    info->last_doc_id = ix->next_id - 1;
-    info->starting_doc_id = ix->starting_id;
-    info->structure_version = 1;
-}
-
-int core_index_read_info(const char *path, core_index_info *info)
+int core_index_last_doc_id(const char *path)
 {
     core_index *ix;
-    int err = core_index_open(path, &ix);
-    if (err) return err;
-    core_index_get_info(ix, info);
+    if (core_index_open(path, &ix)) return 0;
+    int id = ix->next_id - 1;
     core_index_close(ix);
-    return CORE_OK;
+    return id;
 }
 
 /* ---- adding and removing documents ---- */
@@ -552,8 +526,7 @@ static int field_stored(const core_doc_input *in, const char *name)
 
 static char *title_of(const core_doc_input *in)
 {
-    const char *t = in->title;
-    if (!t || !*t) t = core_pairs_get(in->fields, "Title");
+    const char *t = core_pairs_get(in->fields, "Title");
     if (t && *t) return strdup(t);
     const char *p = in->text, *end = in->text ? in->text + in->len : NULL;
     while (p && p < end) {                     /* first non-blank line */
@@ -622,15 +595,6 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
         d->fields_len = stored.len - 1;
     }
     if (doc_id) *doc_id = d->id;
-    return CORE_OK;
-}
-
-int core_index_remove_doc(core_index *ix, const char *name)
-{
-    core_doc *d = (core_doc *)core_index_doc_by_name(ix, name);
-    if (!d || d->deleted) return core_fail(CORE_ER_FILE_NOT_FOUND, "%s is not in the index", name);
-    d->deleted = 1;
-    ix->ndeleted++;
     return CORE_OK;
 }
 
@@ -764,12 +728,11 @@ int core_index_add_folders(core_index *ix, const core_add_spec *spec, core_progr
         p.doc_id = 0;
         p.file_words = 0;
         p.file_size = f->size;
-        if (f->size < 0 || core_read_text(f->path, &text, &len, NULL)) {
+        if (f->size < 0 || core_read_text(f->path, &text, &len)) {
             p.error = f->size < 0 ? "File not found" : "Unable to read the file";
             p.files_failed++;
         } else {
-            core_doc_input in = { .name = f->path, .text = text, .len = len, .fields = spec->fields,
-                                  .store = spec->store, .nstore = spec->nstore, .size = f->size,
+            core_doc_input in = { .name = f->path, .text = text, .len = len, .size = f->size,
                                   .modified = f->mtime, .created = f->mtime };
             core_index_add_doc(ix, &in, &p.doc_id);
             p.file_words = ix->docs[ix->ndocs - 1].word_count;
@@ -790,12 +753,14 @@ int core_index_remove_names(core_index *ix, const char *const *names, int n, cor
     core_progress p = { .step = CORE_STEP_REMOVING, .files_to_do = n };
     ix->cancel = 0;
     for (int i = 0; i < n; i++) {
-        const core_doc *d = core_index_doc_by_name(ix, names[i]);
+        core_doc *d = (core_doc *)core_index_doc_by_name(ix, names[i]);
         p.file = names[i];
         p.doc_id = d && !d->deleted ? d->id : 0;
         p.error = p.doc_id ? NULL : "Not in the index";
-        if (p.doc_id) core_index_remove_doc(ix, names[i]);
-        else p.files_failed++;
+        if (p.doc_id) {
+            d->deleted = 1;
+            ix->ndeleted++;
+        } else p.files_failed++;
         p.files_done++;
         p.percent = p.files_done * 100 / n;
         if (report(ix, fn, user, &p)) return CANCELLED();
@@ -969,13 +934,11 @@ int core_run_index_job(const core_index_job *j)
     }
     if (!err && j->add && j->add_docs) err = j->add_docs(j->user, ix);
     if (!err && j->compress) err = core_index_compress(ix, j->progress, j->user);
-    if (!err && j->nmerge > 0) err = core_index_merge(ix, j->merge, j->nmerge, j->progress, j->user);
     if (ix->cancel != CORE_CANCEL_NOW && (!err || err == CORE_ER_INTERRUPTED || err == CORE_ER_NO_FILES)) {
         step(ix, j->progress, j->user, CORE_STEP_SAVING);
         int serr = core_index_save(ix);
         if (!err) err = serr;
     }
-    if (!err && j->verify) err = core_index_verify(ix, j->progress, j->user);
     if (!err) step(ix, j->progress, j->user, CORE_STEP_DONE);
     core_index_close(ix);
     return err;

@@ -155,7 +155,7 @@ void dtssConvertFile2(char *job, int16_t *result)
     char *out = NULL, *output_file = (char *)s.output_file;
     int detected = 0, just_detect = I32(job, CJ_FLAGS) & CONVERT_JUST_DETECT_TYPE;
     if (just_detect) s.output_file = NULL;
-    int err = core_convert(&s, just_detect ? NULL : &out, NULL, NULL, &detected);
+    int err = core_convert(&s, just_detect ? NULL : &out, &detected);
     free(fields.p);
     free(input_file);
     free(output_file);
@@ -199,7 +199,7 @@ void dtsSR_MakeReport(void *results, char *job)
         s.items = items;
     }
     char *out = NULL;
-    int err = core_report(&s, &out, NULL, NULL);
+    int err = core_report(&s, &out);
     free(items);
     free((char *)s.output_file);
     output_string(oi, out);
@@ -238,7 +238,7 @@ void dtsSR_MakePdfHighlightFile(void *results, int iItem, const char *fn, const 
     }
     char *text = NULL;
     size_t len;
-    FILE *f = core_read_text(doc, &text, &len, NULL) ? NULL : fopen(path, "w");
+    FILE *f = core_read_text(doc, &text, &len) ? NULL : fopen(path, "w");
     if (f) {
         fprintf(f, "%s\n", doc);
         highlight_ctx h = { it->hits, it->hit_count, 0, f };

@@ -121,7 +121,8 @@ typedef struct {
     time_t start;
     int failed;         /* a folder or file named in the job was not found */
     struct dtsDataSource *source;   /* of an index job, or NULL */
-    const core_add_spec *spec;
+    const char **store;             /* fields to store of data source documents */
+    int nstore;
 } index_ctx;
 
 /* core steps -> evveVan.Engine.IndexingStep (7 per file, 8 merging, 9 verifying) */
@@ -251,7 +252,7 @@ static int add_from_source(void *user, core_index *ix)
         if (n < 0) { free(b.p); core_free(s); r = -1; break; }
         char *text = core_text_of(b.p ? b.p : "", b.len, 0, &len);
         core_doc_input in = { .name = LOW(s->fileInfo), .display_name = LOW(s->displayName), .text = text, .len = len,
-                              .fields = LOW(s->fields), .store = c->spec->store, .nstore = c->spec->nstore,
+                              .fields = LOW(s->fields), .store = c->store, .nstore = c->nstore,
                               .size = s->size64 > 0 ? s->size64 : s->size,
                               .modified = time_of(s->modified), .created = time_of(s->created) };
         int err = core_index_add_doc(ix, &in, &p.doc_id);
@@ -304,13 +305,12 @@ void dtssDoIndexJob(struct dtsIndexJob *j, short *result)
     job.add_spec.folders = list_of(j->foldersToIndex, &job.add_spec.nfolders);
     job.add_spec.include = list_of(j->includeFilters, &job.add_spec.ninclude);
     job.add_spec.exclude = list_of(j->excludeFilters, &job.add_spec.nexclude);
-    job.add_spec.store = list_of(j->storedFields, &job.add_spec.nstore);
     job.add_spec.always_add = (j->indexingFlags & CORE_IX_ALWAYS_ADD) != 0;
     job.add_spec.list_out = LOW(j->toAddFileListName);
     job.compress = j->actionCompress;
     job.progress = on_progress;
     job.user = &c;
-    c.spec = &job.add_spec;
+    c.store = list_of(j->storedFields, &c.nstore);
     if (j->dataSourceToIndex) {
         c.source = LOW(j->dataSourceToIndex);
         job.add_docs = add_from_source;
@@ -322,7 +322,7 @@ void dtssDoIndexJob(struct dtsIndexJob *j, short *result)
     free((void *)job.add_spec.folders);
     free((void *)job.add_spec.include);
     free((void *)job.add_spec.exclude);
-    free((void *)job.add_spec.store);
+    free(c.store);
 }
 
 /* Merges the other indexes of the list into the one at iTarget. */

@@ -120,7 +120,6 @@ static void item_fill(core_result_item *it, int which, const char *index_path, c
     if (d->fields) {
         it->fields = core_alloc(d->fields_len + 2);
         memcpy(it->fields, d->fields, d->fields_len + 2);
-        it->fields_len = d->fields_len;
     }
 }
 
@@ -184,15 +183,15 @@ static int search_index(const core_search_spec *s, core_index *ix, int which, co
         item_fill(&it, which, path, d, hits, u);
         r->total_files++;
         r->total_hits += u;
-        if (s->on_found && s->on_found(s->user, &it, r->total_files, r->total_hits)) {
+        if (s->on_found(s->user, &it, r->total_files, r->total_hits)) {
             r->total_files--;                 /* vetoed */
             r->total_hits -= u;
             item_clear(&it);
             continue;
         }
-        if (s->max_files <= 0 || r->count < s->max_files) results_push(r, &it);
+        if (r->count < s->max_files) results_push(r, &it);
         else item_clear(&it);
-        if (s->auto_stop > 0 && r->total_files >= s->auto_stop) r->limit_reached = stop = 1;
+        if (s->auto_stop > 0 && r->total_files >= s->auto_stop) stop = 1;
     }
     for (int i = 0; i < nt; i++) free(o[i].p);
     free(o);
@@ -204,7 +203,7 @@ static int search_index(const core_search_spec *s, core_index *ix, int which, co
 static int on_file_progress(void *user, const core_progress *p)
 {
     const core_search_spec *s = user;
-    if (p->step == CORE_STEP_FILE && p->file && s->on_file) return s->on_file(s->user, p->file);
+    if (p->step == CORE_STEP_FILE && p->file) return s->on_file(s->user, p->file);
     return CORE_CONTINUE;
 }
 
@@ -222,7 +221,7 @@ int core_search(const core_search_spec *s, core_results **out)
     for (int i = 0; i < s->nindexes && !stop && !err; i++) {
         const char *path = s->indexes[i];
         core_index *ix = NULL;
-        if (s->on_index && s->on_index(s->user, path) < 0) {
+        if (s->on_index(s->user, path) < 0) {
             err = core_fail(CORE_ER_INTERRUPTED, "The search was cancelled");
             break;
         }
@@ -265,19 +264,6 @@ void core_results_free(core_results *r)
     core_free(r->items);
     core_free(r->request);
     core_free(r);
-}
-
-core_filter *core_results_to_filter(const core_results *r, const char *const *indexes, int nindexes)
-{
-    core_filter *f = core_filter_new();
-    for (int i = 0; i < nindexes; i++) core_filter_add_index(f, indexes[i]);
-    for (int i = 0; i < r->count; i++) {
-        const core_result_item *it = &r->items[i];
-        if (!it->index_path || !*it->index_path) continue;
-        unsigned id = (unsigned)it->doc_id;
-        core_filter_select_list(f, core_filter_add_index(f, it->index_path), &id, 1, 1);
-    }
-    return f;
 }
 
 /* ---- filters ---- */
@@ -337,9 +323,7 @@ int core_filter_add_index(core_filter *f, const char *path)
 {
     int i = core_filter_find(f, path);
     if (i >= 0) return i;
-    core_index_info info = { 0 };
-    core_index_read_info(path, &info);
-    return filter_push(f, path, info.last_doc_id);
+    return filter_push(f, path, core_index_last_doc_id(path));
 }
 
 int core_filter_selected(const core_filter *f, int which, int id)
@@ -382,11 +366,17 @@ void core_filter_select_range(core_filter *f, int which, unsigned first, unsigne
     for (unsigned id = first; id <= last; id++) set_bit(x, (int)id, on);
 }
 
-void core_filter_select_list(core_filter *f, int which, const unsigned *ids, int n, int on)
+core_filter *core_results_to_filter(const core_results *r, const char *const *indexes, int nindexes)
 {
-    if (which < 0 || which >= f->n) return;
-    for (int i = 0; i < n; i++)
-        if (ids[i] <= 0x7fffffe) set_bit(&f->ix[which], (int)ids[i], on);
+    core_filter *f = core_filter_new();
+    for (int i = 0; i < nindexes; i++) core_filter_add_index(f, indexes[i]);
+    for (int i = 0; i < r->count; i++) {
+        const core_result_item *it = &r->items[i];
+        if (!it->index_path || !*it->index_path) continue;
+        int w = core_filter_add_index(f, it->index_path);
+        if ((unsigned)it->doc_id <= 0x7fffffe) set_bit(&f->ix[w], it->doc_id, 1);
+    }
+    return f;
 }
 
 /* op: 0 and, 1 or, 2 and not */
