@@ -30,8 +30,8 @@ void (*core_free)(void *p) = free;
 
 void core_set_allocator(void *(*alloc_fn)(size_t), void (*free_fn)(void *))
 {
-    core_alloc = alloc_fn ? alloc_fn : malloc;
-    core_free = free_fn ? free_fn : free;
+    core_alloc = alloc_fn;
+    core_free = free_fn;
 }
 
 char *core_memdup(const void *p, size_t n)
@@ -243,7 +243,7 @@ char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
         i++;
     }
     out[o] = 0;
-    if (out_len) *out_len = o;
+    *out_len = o;
     return out;
 }
 
@@ -254,7 +254,7 @@ char *core_text_of(const char *data, size_t len, int type, size_t *out_len)
     char *t = malloc(len + 1);
     memcpy(t, data, len);
     t[len] = 0;
-    if (out_len) *out_len = len;
+    *out_len = len;
     return t;
 }
 
@@ -301,7 +301,7 @@ int core_tokenize(const char *text, size_t len, int cs, int (*fn)(void *, const 
         word[w] = 0;
         core_token t = { word, pos, start, i - start };
         pos++;
-        if (fn && fn(user, &t)) break;
+        if (fn(user, &t)) break;
     }
     return pos;
 }

@@ -108,7 +108,7 @@ typedef struct core_index core_index;
 
 int core_index_create(const char *path, int flags, int starting_doc_id, core_index **out);
 int core_index_open(const char *path, core_index **out);
-core_index *core_index_new_memory(int flags);   /* unsaved index, e.g. for unindexed folders */
+core_index *core_index_new_memory(void);   /* unsaved index, e.g. for unindexed folders */
 int core_index_save(core_index *ix);
 void core_index_close(core_index *ix);          /* frees; does not save */
 const char *core_index_path(const core_index *ix);

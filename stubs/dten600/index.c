@@ -214,7 +214,7 @@ static core_index *index_alloc(const char *path, int flags)
     return ix;
 }
 
-core_index *core_index_new_memory(int flags) { return index_alloc(NULL, flags); }
+core_index *core_index_new_memory(void) { return index_alloc(NULL, 0); }
 
 void core_index_close(core_index *ix)
 {
@@ -594,14 +594,13 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
         d->fields = stored.p;
         d->fields_len = stored.len - 1;
     }
-    if (doc_id) *doc_id = d->id;
+    *doc_id = d->id;
     return CORE_OK;
 }
 
 /* ---- progress ---- */
 static int report(core_index *ix, core_progress_fn fn, void *user, core_progress *p)
 {
-    if (!fn) return 0;
     p->index_path = core_index_path(ix);
     p->docs_in_index = ix->ndocs - ix->ndeleted;
     p->words_in_index = ix->nwords;

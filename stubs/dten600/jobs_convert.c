@@ -40,9 +40,7 @@ enum {
     CJ_HIT_COUNT = 28,
     CJ_FLAGS = 40,              /* ConvertFlags */
     CJ_TYPE_ID = 48,            /* input type, 0 = detect */
-    CJ_DOC_ID = 52,
-    CJ_DETECTED_TYPE = 60,      /* out */
-    CJ_EXTRACTION_OPTIONS = 72  /* dtsExtractionOptions* */
+    CJ_DETECTED_TYPE = 60       /* out */
 };
 enum { CONVERT_JUST_DETECT_TYPE = 128 };
 

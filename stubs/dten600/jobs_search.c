@@ -112,15 +112,14 @@ static const char **split_list(const char *list, int *n)
 /* ---- search results ---- */
 typedef struct {
     core_results *r;
-    int max_count, search_flags;
+    int search_flags;
     char *location;             /* of the item last read by dtsSR_GetDocInfo */
 } results_obj;
 
-static int results_handle(core_results *r, int max_count, int search_flags)
+static int results_handle(core_results *r, int search_flags)
 {
     results_obj *o = calloc(1, sizeof *o);
     o->r = r;
-    o->max_count = max_count;
     o->search_flags = search_flags;
     int h = core_handle_new(CORE_H_RESULTS, o);
     if (!h) {
@@ -135,7 +134,7 @@ core_results *job_results(void *h) { results_obj *o = results_of(h); return o ? 
 
 void *dtsSR_Alloc(int maxCount, int flags)
 {
-    return TO_HANDLE(results_handle(core_results_new(), maxCount, flags));
+    return TO_HANDLE(results_handle(core_results_new(), flags));
 }
 
 void dtsSR_Free(void *h)
@@ -682,7 +681,7 @@ void dtssDoSearchJob(struct dtsSearchJob *job, short *result)
     }
     if (r && job->wantResultsAsFilter)
         job->resultsAsFilter = HANDLE(filter_handle(core_results_to_filter(r, indexes, nindexes)));
-    if (r) job->results = results_handle(r, max_files, job->searchFlags);
+    if (r) job->results = results_handle(r, job->searchFlags);
     core_free(run.item);
     core_free(run.progress);
     free(indexes);

@@ -233,7 +233,7 @@ int core_search(const core_search_spec *s, core_results **out)
         else core_index_close(ix);
     }
     if (!err && !stop && s->nfolders > 0) {       /* unindexed folders: read them now */
-        core_index *ix = core_index_new_memory(0);
+        core_index *ix = core_index_new_memory();
         core_add_spec a = { .folders = s->folders, .nfolders = s->nfolders, .include = s->include,
                             .ninclude = s->ninclude, .exclude = s->exclude, .nexclude = s->nexclude };
         err = core_index_add_folders(ix, &a, on_file_progress, (void *)s);
