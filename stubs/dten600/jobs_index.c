@@ -1,6 +1,6 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
  * jobs_index.c: the index entry points that part 001 calls (dtssDoIndexJob, dtssMergeIndexes,
- * dtssVerifyIndex, dtssListIndex) over the core (core.h), with the job structs
+ * dtssVerifyIndex, dtssListIndex, dtssGetIndexInfo) over the core (core.h), with the job structs
  * laid out as part 001 declares them (001_evveVan/src/Types.cs). Progress goes to the job's
  * callback as dtsIndexProgressInfo, dtsMergeStatusInfo or dtsVerifyStatusInfo messages, whose
  * answer stops the job; errors go to the job's error info. An index job with a data source
@@ -393,5 +393,38 @@ void dtssListIndex(struct dtsListIndexJob *j, short *result)
     }
     if (ix) core_index_close(ix);
     if (err) fail(&c, err, LOW(j->indexPath));
+    *result = (short)err;
+}
+
+/* dtsIndexInfo (452 bytes, see Types.cs); dates as dtsFileDate. */
+static void put_date(char *b, int off, time_t t)
+{
+    struct tm tm;
+    if (!t || !localtime_r(&t, &tm)) return;
+    uint16_t year = (uint16_t)(tm.tm_year + 1900);
+    unsigned char rest[5] = { tm.tm_mon + 1, tm.tm_mday, tm.tm_hour, tm.tm_min, tm.tm_sec };
+    memcpy(b + off, &year, 2);
+    memcpy(b + off + 2, rest, 5);
+}
+
+void dtssGetIndexInfo(const char *path, char *info, short *result)
+{
+    core_index_info ci;
+    int err = core_index_read_info(path, &ci);
+    if (!err) {
+        put32(info, 4, ci.doc_count);
+        put32(info, 8, (int32_t)ci.word_count);
+        put32(info, 12, ci.doc_count + ci.obsolete_count ? ci.obsolete_count * 100 / (ci.doc_count + ci.obsolete_count) : 0);
+        put32(info, 16, ci.obsolete_count);
+        put_date(info, 64, ci.created);
+        put_date(info, 71, ci.updated);
+        put_date(info, 78, ci.compressed);
+        put32(info, 88, ci.flags);
+        put64(info, 124, ci.index_size);
+        put32(info, 160, 1);
+        put32(info, 164, ci.last_doc_id);
+        put32(info, 168, ci.starting_doc_id);
+        put64(info, 176, ci.word_count);
+    }
     *result = (short)err;
 }
