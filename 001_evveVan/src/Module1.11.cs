@@ -97,8 +97,7 @@ internal partial class Module1
             n = 1;
         int words = (n + 31) / 32;
         int* data = (int*)NewArray((uint)(words * 4));
-        for (int i = 0; i < words; i++)
-            data[i] = 0;
+        ZeroMemory(data, (uint)(words * 4));
         *(int*)self = (int)data;
         *(int*)((byte*)self + 4) = n;
     }
@@ -162,8 +161,7 @@ internal partial class Module1
     internal static unsafe DMemoryInputStream* bee(DMemoryInputStream* self)
     {
         byte* b = (byte*)self;
-        for (int i = 0; i < 1888; i++)
-            b[i] = 0;
+        ZeroMemory(b, 1888);
         *(int*)(b + 48) = 2004313702;
         *(int*)(b + 52 + 1602) = 1622;
         return self;
@@ -215,8 +213,7 @@ internal partial class Module1
     internal static unsafe void bfh(DDataSourceBase* self, dtsDataSource* dest)
     {
         byte* d = (byte*)dest;
-        for (int i = 0; i < 48; i++)
-            d[i] = 0;
+        ZeroMemory(d, 48);
         *(int*)dest = 48;
         *(int*)(d + 4) = (int)self;
         dest->getNextDoc = NextDocFn;
@@ -378,9 +375,7 @@ internal partial class Module1
 
     internal static unsafe void bxs(dtsOutputInfo* self)
     {
-        byte* b = (byte*)self;
-        for (int i = 0; i < 136; i++)
-            b[i] = 0;
+        ZeroMemory(self, 136);
         *(int*)self = 136;
     }
 
@@ -398,23 +393,20 @@ internal partial class Module1
 
     internal static unsafe void cod(InternalApiIndexJob.CIndexProgressWithBuffers* self)
     {
-        for (int i = 0; i < 280; i++)
-            ((byte*)self)[i] = 0;
+        ZeroMemory(self, 280);
         for (int off = 280; off <= 400; off += 20)
             bhs((DString*)((byte*)self + off), 0);
     }
 
     internal static unsafe void cob(InternalApiIndexJob.CMergeStatusWithBuffers* self)
     {
-        for (int i = 0; i < 112; i++)
-            ((byte*)self)[i] = 0;
+        ZeroMemory(self, 112);
         bhs((DString*)((byte*)self + 112), 0);
     }
 
     internal static unsafe void cnz(InternalApiIndexJob.CVerifyStatusWithBuffers* self)
     {
-        for (int i = 0; i < 112; i++)
-            ((byte*)self)[i] = 0;
+        ZeroMemory(self, 112);
         bhs((DString*)((byte*)self + 112), 0);
     }
 

@@ -56,9 +56,7 @@ internal partial class Module1
 
     internal static unsafe dtsErrorInfo* dtsErrorInfo_construct(dtsErrorInfo* info, int maxMessages, int textSize)
     {
-        byte* b = (byte*)info;
-        for (int i = 0; i < 84; i++)
-            b[i] = 0;
+        ZeroMemory(info, 84);
         info->CodesSlot = (int)NewArray((uint)(maxMessages * 4));
         info->MessagesSlot = (int)NewArray((uint)(maxMessages * 4));
         info->Args1Slot = (int)NewArray((uint)(maxMessages * 4));
@@ -141,8 +139,7 @@ internal partial class Module1
     internal static unsafe DSearchResults* DSearchResults_construct(DSearchResults* results, int maxCount, int flags)
     {
         byte* b = (byte*)results;
-        for (int i = 0; i < 636; i++)
-            b[i] = 0;
+        ZeroMemory(b, 636);
         results->handle = (int)dtsSR_Alloc(maxCount, flags);
         *(int*)(b + 8) = 1;
         results->iCurrentDoc = -1;

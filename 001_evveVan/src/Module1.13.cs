@@ -27,14 +27,21 @@ internal partial class Module1
     internal static readonly IntPtr ErrorInfoFn = Marshal.GetFunctionPointerForDelegate(errorInfoCallback);
 
     /// <summary>
+    /// Sets size bytes at p to 0.
+    /// </summary>
+    internal static unsafe void ZeroMemory(void* p, uint size)
+    {
+        for (uint i = 0; i < size; i++)
+            ((byte*)p)[i] = 0;
+    }
+
+    /// <summary>
     /// Constructs the job base of a size-byte block: zeroed, its kind, the job tag, and its error
     /// info (which reports to the job through cab).
     /// </summary>
     internal static unsafe DJobBase* InitJobBase(DJobBase* job, int kind, uint size)
     {
-        byte* b = (byte*)job;
-        for (uint i = 0; i < size; i++)
-            b[i] = 0;
+        ZeroMemory(job, size);
         job->Kind = kind;
         job->Tag = 1126240820;
         dtsErrorInfo_construct(&job->ErrorInfo, 100, 8192);
