@@ -4,12 +4,20 @@
 internal partial class Module1
 {
     /// <summary>
+    /// Sets property to s.
+    /// </summary>
+    internal static unsafe void PutStringProperty(DStringProperty* property, string s)
+    {
+        fixed (char* w = s)
+            bgg(property, w);
+    }
+
+    /// <summary>
     /// Sets property to s and points the engine's slot at its text (0 for null).
     /// </summary>
     internal static unsafe void SetStringProperty(DStringProperty* property, string s, int* slot)
     {
-        fixed (char* w = s)
-            bgg(property, w);
+        PutStringProperty(property, s);
         *slot = s == null ? 0 : property->Str.ValueSlot;
     }
 

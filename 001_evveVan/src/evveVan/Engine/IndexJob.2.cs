@@ -41,10 +41,10 @@ namespace evveVan.Engine
             ix->job.autoCommitIntervalMB = m_autoCommitIntervalMB;
             job->actionMerge = m_actionMerge ? 1 : 0;
             job->actionVerify = m_actionVerify ? 1 : 0;
-            putString(&ix->indexPath, m_indexPath);
-            putString(&ix->tempFileDir, m_tempFileDir);
-            putString(&ix->toRemoveListName, m_toRemoveListName);
-            putString(&ix->toAddFileListName, m_toAddFileListName);
+            Module1.PutStringProperty(&ix->indexPath, m_indexPath);
+            Module1.PutStringProperty(&ix->tempFileDir, m_tempFileDir);
+            Module1.PutStringProperty(&ix->toRemoveListName, m_toRemoveListName);
+            Module1.PutStringProperty(&ix->toAddFileListName, m_toAddFileListName);
             Module1.StringSetPropertyAdd(&ix->foldersToIndex, m_foldersToIndex);
             Module1.StringSetPropertyAdd(&ix->includeFilters, m_includeFilters);
             Module1.StringSetPropertyAdd(&ix->excludeFilters, m_excludeFilters);
@@ -70,12 +70,6 @@ namespace evveVan.Engine
             else if (Module1.GetIndexJobDataSourceError((CApiIndexJobForNet*)job, &error))
                 reportError(error.Value);
             Module1.azc(&error);
-        }
-
-        private static unsafe void putString(DStringProperty* p, string s)
-        {
-            fixed (char* w = s)
-                Module1.bgg(p, w);
         }
 
         /// <summary>
