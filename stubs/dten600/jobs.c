@@ -23,3 +23,17 @@ void job_error(const job_link *l, int code, const char *message, const char *arg
     memcpy(info + EI_ARG2, &arg2, sizeof arg2);
     if (fn) fn(info);
 }
+
+void job_put_date(unsigned char *p, time_t t)
+{
+    struct tm tm;
+    memset(p, 0, 7);
+    if (!t || !localtime_r(&t, &tm)) return;
+    p[0] = (unsigned char)(tm.tm_year + 1900);
+    p[1] = (unsigned char)((tm.tm_year + 1900) >> 8);
+    p[2] = (unsigned char)(tm.tm_mon + 1);
+    p[3] = (unsigned char)tm.tm_mday;
+    p[4] = (unsigned char)tm.tm_hour;
+    p[5] = (unsigned char)tm.tm_min;
+    p[6] = (unsigned char)tm.tm_sec;
+}

@@ -9,6 +9,7 @@
 #define DTEN600_JOBS_H
 
 #include <stdint.h>
+#include <time.h>
 
 #define LOW(slot) ((void *)(uintptr_t)(uint32_t)(slot))
 
@@ -39,6 +40,8 @@ typedef struct {
 int job_send(const job_link *l, int command, void *param);
 /* Reports an error (an ErrorCodes value) to the job's error info. */
 void job_error(const job_link *l, int code, const char *message, const char *arg1, const char *arg2);
+/* t as a 7-byte dtsFileDate (year in 16 bits, month .. second); zeros when there is no date. */
+void job_put_date(unsigned char *p, time_t t);
 /* The results behind a search results handle (jobs_search.c); NULL for a dead handle. */
 struct core_results;
 struct core_results *job_results(void *handle);

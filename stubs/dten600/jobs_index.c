@@ -397,16 +397,6 @@ void dtssListIndex(struct dtsListIndexJob *j, short *result)
 }
 
 /* dtsIndexInfo (452 bytes, see Types.cs); dates as dtsFileDate. */
-static void put_date(char *b, int off, time_t t)
-{
-    struct tm tm;
-    if (!t || !localtime_r(&t, &tm)) return;
-    uint16_t year = (uint16_t)(tm.tm_year + 1900);
-    unsigned char rest[5] = { tm.tm_mon + 1, tm.tm_mday, tm.tm_hour, tm.tm_min, tm.tm_sec };
-    memcpy(b + off, &year, 2);
-    memcpy(b + off + 2, rest, 5);
-}
-
 void dtssGetIndexInfo(const char *path, char *info, short *result)
 {
     core_index_info ci;
@@ -416,9 +406,9 @@ void dtssGetIndexInfo(const char *path, char *info, short *result)
         put32(info, 8, (int32_t)ci.word_count);
         put32(info, 12, ci.doc_count + ci.obsolete_count ? ci.obsolete_count * 100 / (ci.doc_count + ci.obsolete_count) : 0);
         put32(info, 16, ci.obsolete_count);
-        put_date(info, 64, ci.created);
-        put_date(info, 71, ci.updated);
-        put_date(info, 78, ci.compressed);
+        job_put_date((unsigned char *)info + 64, ci.created);
+        job_put_date((unsigned char *)info + 71, ci.updated);
+        job_put_date((unsigned char *)info + 78, ci.compressed);
         put32(info, 88, ci.flags);
         put64(info, 124, ci.index_size);
         put32(info, 160, 1);

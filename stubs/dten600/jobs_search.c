@@ -83,20 +83,6 @@ struct __attribute__((packed)) dtsSearchProgressInfo {
 };
 _Static_assert(sizeof(struct dtsSearchProgressInfo) == 56, "dtsSearchProgressInfo");
 
-static void put_date(unsigned char *p, time_t t)
-{
-    struct tm tm;
-    memset(p, 0, 7);
-    if (!t || !localtime_r(&t, &tm)) return;
-    p[0] = (unsigned char)(tm.tm_year + 1900);
-    p[1] = (unsigned char)((tm.tm_year + 1900) >> 8);
-    p[2] = (unsigned char)(tm.tm_mon + 1);
-    p[3] = (unsigned char)tm.tm_mday;
-    p[4] = (unsigned char)tm.tm_hour;
-    p[5] = (unsigned char)tm.tm_min;
-    p[6] = (unsigned char)tm.tm_sec;
-}
-
 /* Double-NUL list -> array of pointers into it (malloc'd). */
 static const char **split_list(const char *list, int *n)
 {
@@ -207,8 +193,8 @@ int dtsSR_GetDocInfo(void *h, int i, struct dtsSearchResultsItem *item)
     d.wordCount = it->word_count;
     d.size = (int32_t)it->size;
     d.hitCount = it->hit_count;
-    put_date(d.modifiedDate, it->modified);
-    put_date(d.createdDate, it->created);
+    job_put_date(d.modifiedDate, it->modified);
+    job_put_date(d.createdDate, it->created);
     d.docId = it->doc_id;
     d.retrievedFrom = LOW_SLOT(it->index_path);
     d.userFields = LOW_SLOT(it->fields);
