@@ -48,7 +48,7 @@ namespace Tests
 		[Fact]
 		public void FileConverterMakesHtmlOfRtfWithHitsMarked()
 		{
-			string rtf = TempFile("memo.rtf", @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\b Alpha\b0  beta <gamma>\par delta beta}");
+			string rtf = TempFile("memo.rtf", @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\b Alpha\b0  beta <gamma>\par delta beta caf\'e9 \u8364?5}");
 			using (var conv = new FileConverter())
 			{
 				conv.InputFile = rtf;
@@ -58,7 +58,7 @@ namespace Tests
 				conv.BeforeHit = "<b>";
 				conv.AfterHit = "</b>";
 				Assert.True(conv.Execute());
-				Assert.Contains("Alpha <b>beta</b> &lt;gamma&gt;<br>\ndelta <b>beta</b>", conv.OutputString);
+				Assert.Contains("Alpha <b>beta</b> &lt;gamma&gt;<br>\ndelta <b>beta</b> caf\u00e9 \u20ac5", conv.OutputString);
 				Assert.DoesNotContain("fonttbl", conv.OutputString);
 				Assert.Contains("<!-- field: Filename --><span>" + rtf, conv.OutputString);
 				Assert.Equal(0, conv.Errors.Count);
@@ -138,6 +138,34 @@ namespace Tests
 				conv.AfterHit = "</em>";
 				Assert.True(conv.Execute());
 				Assert.Contains("apple <em>pear</em> plum <em>pear</em>", conv.OutputString);
+			}
+		}
+
+		[Fact]
+		public void FileConverterReadsHtmlAsItsText()
+		{
+			using (var search = Search("walrus", "page.html", "<html><head><style>p { }</style></head><body><p>The <b>walrus</b> &amp; the carpenter</p></body></html>"))
+			using (var conv = new FileConverter())
+			{
+				conv.SetInputItem(search.Results, 0);
+				Assert.Equal(new[] { 1 }, conv.Hits);
+				conv.OutputFormat = OutputFormats.itHTML;
+				conv.OutputToString = true;
+				conv.BeforeHit = "<em>";
+				conv.AfterHit = "</em>";
+				conv.DocTypeTag = "<!DOCTYPE html>";
+				conv.HtmlHead = "<title>T</title>";
+				conv.BaseHRef = "http://host/";
+				conv.InputFields = "Author\tAnn\t";
+				Assert.True(conv.Execute());
+				Assert.StartsWith("<!DOCTYPE html>\n<html><head><base href=\"http://host/\"><title>T</title></head>", conv.OutputString);
+				Assert.Contains("<!-- field: Author --><span>Ann<", conv.OutputString);
+				Assert.Contains("The <em>walrus</em> &amp; the carpenter", conv.OutputString);
+
+				conv.Hits = null;
+				conv.HitsByWord = new[] { "the" };
+				Assert.True(conv.Execute());
+				Assert.Contains("<em>The</em> walrus &amp; <em>the</em> carpenter", conv.OutputString);
 			}
 		}
 

@@ -160,7 +160,7 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe void StringSetPropertyAdd(DStringSetProperty* property, System.Collections.Specialized.StringCollection strings)
+    internal static unsafe void StringSetPropertyAdd(DStringSetProperty* property, System.Collections.IEnumerable strings)
     {
         bnd((DStringSet*)property);
         if (strings == null)

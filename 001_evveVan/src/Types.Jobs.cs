@@ -192,8 +192,8 @@ internal struct DListIndexJob
 /// <summary>
 /// File-conversion job: DOutputBase, dtsFileConvertJob2 at +704 (options at +744, type id at +752,
 /// doc id at +756, detected type at +764, extraction options pointer at +776 to the
-/// DExtractionOptions at +792), input strings from +1080, input text stream holder at +1152, hit
-/// array at +3112.
+/// DExtractionOptions at +792), input strings from +1080, input text stream holder at +1152, the
+/// strings of the HTML options from +1160, hit array at +3112.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3136)]
 internal struct DFileConvertJob
@@ -206,6 +206,11 @@ internal struct DFileConvertJob
     [FieldOffset(1104)] public DStringProperty m_sAlphabetLocation;
     [FieldOffset(1128)] public DStringProperty m_sIndexRetrievedFrom;
     [FieldOffset(1152)] public ae m_input;
+    [FieldOffset(1160)] public DStringProperty m_sBaseHRef;
+    [FieldOffset(1184)] public DStringProperty m_sDocTypeTag;
+    [FieldOffset(1208)] public DStringProperty m_sHtmlHead;
+    [FieldOffset(1232)] public DStringProperty m_sInputFields;
+    [FieldOffset(1256)] public DStringSetProperty m_hitsByWord;
 }
 
 /// <summary>

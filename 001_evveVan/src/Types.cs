@@ -792,8 +792,8 @@ internal struct dtsExtractionOptions
 /// <summary>
 /// dtssConvertFile2 argument, embedded at +704 of DFileConvertJob (88 bytes; addresses in int
 /// slots). The engine reads the input (a file, or bytes in memory), the hits, the flags (+744 of the
-/// job), the type and doc id (+752, +756) and the extraction options (+776); it writes the detected
-/// type (+764) and adds its errors to errorInfo.
+/// job), the type and doc id (+752, +756), the extraction options (+776) and the options of
+/// FileConverter from +32; it writes the detected type (+764) and adds its errors to errorInfo.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 88)]
 internal struct dtsFileConvertJob2
@@ -806,11 +806,19 @@ internal struct dtsFileConvertJob2
     [FieldOffset(20)] public int inputBytesLength;
     [FieldOffset(24)] public int hits;
     [FieldOffset(28)] public int hitCount;
+    [FieldOffset(32)] public int alphabetLocation;
+    [FieldOffset(36)] public int indexRetrievedFrom;
     [FieldOffset(40)] public int flags;
+    [FieldOffset(44)] public int timeoutSeconds;
     [FieldOffset(48)] public int typeId;
     [FieldOffset(52)] public int docId;
+    [FieldOffset(56)] public int baseHRef;
     [FieldOffset(60)] public int detectedTypeId;
+    [FieldOffset(64)] public int docTypeTag;
+    [FieldOffset(68)] public int htmlHead;
     [FieldOffset(72)] public int extractionOptions;
+    [FieldOffset(76)] public int inputFields;
+    [FieldOffset(80)] public int hitsByWord;
 }
 
 /// <summary>
@@ -1179,7 +1187,7 @@ internal unsafe struct dtsSearchProgressInfo
 
 /// <summary>
 /// size-versioned (152), embedded at +704 of DSearchReportJob (so output is its +744, flags +748,
-/// amount +752, first and second values +780 and +784); strings and addresses in int slots.
+/// amount +752, timeout +756, first and second values +780 and +784); strings and addresses in int slots.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 152)]
 internal struct dtsSearchReportJob
@@ -1203,6 +1211,7 @@ internal struct dtsSearchReportJob
     [FieldOffset(40)] public int output;
     [FieldOffset(44)] public int flags;
     [FieldOffset(48)] public int amount;
+    [FieldOffset(52)] public int timeoutSeconds;
     [FieldOffset(76)] public int maxContextBlocks;
     [FieldOffset(80)] public int maxWordsToRead;
 }

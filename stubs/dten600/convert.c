@@ -1,5 +1,5 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
- * convert.c: conversion of text (and RTF, control words dropped) into HTML, plain
+ * convert.c: conversion of a document's text (RTF and HTML converted) into HTML, plain
  * text, RTF or XML with hits marked, and reports of the context around hits.
  */
 #include "core.h"
@@ -136,6 +136,26 @@ static int *sorted_copy(const int *v, int n)
     return c;
 }
 
+/* Positions of the words that match one of a double-NUL list of words (wildcards allowed). */
+typedef struct {
+    const char *words;
+    int *pos, n;
+} word_hits;
+
+static int find_word(void *user, const core_token *t)
+{
+    word_hits *w = user;
+    for (const char *p = w->words; *p; p += strlen(p) + 1)
+        if (core_wild_match(p, t->word, 0)) {
+            w->pos = realloc(w->pos, (w->n + 1) * sizeof(int));
+            w->pos[w->n++] = t->pos;
+            break;
+        }
+    return 0;
+}
+
+static const char *or_default(const char *s, const char *def) { return s && *s ? s : def; }
+
 /* Buffer or file out; takes the buffer. */
 static int finish(out_t *o, const char *output_file, char **out)
 {
@@ -179,10 +199,27 @@ int core_convert(const core_convert_spec *s, char **out, int *detected_type)
 
     out_t o = { { .max = s->output_file && *s->output_file ? 0 : s->max_size },
                 known_format(s->format) ? s->format : CORE_FMT_UTF8 };
-    int *hits = sorted_copy(s->hits, s->hits ? s->nhits : 0);
-    prolog(&o);
+    int nhits = s->hits ? s->nhits : 0, *hits = sorted_copy(s->hits, nhits);
+    if (!nhits && s->hit_words) {
+        word_hits w = { s->hit_words, hits, 0 };
+        core_tokenize(text, tlen, 0, find_word, &w);
+        hits = w.pos;
+        nhits = w.n;
+    }
+    if (type == CORE_TYPE_HTML && o.fmt == CORE_FMT_HTML) {
+        put_raw(&o, or_default(s->doc_type, "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 TRANSITIONAL//EN\">"));
+        put_raw(&o, "\n<html><head>");
+        if (s->base_href && *s->base_href) {
+            put_raw(&o, "<base href=\"");
+            put_texts(&o, s->base_href);
+            put_raw(&o, "\">");
+        }
+        put_raw(&o, or_default(s->html_head, "<link rel=\"stylesheet\" href=\"evvevanstyles.css\" type=\"text/css\">"));
+        put_raw(&o, "</head><body>\n");
+    } else
+        prolog(&o);
     put_raw(&o, s->header);
-    put_marked(&o, text, tlen, 0, hits, s->hits ? s->nhits : 0, s->before_hit, s->after_hit);
+    put_marked(&o, text, tlen, 0, hits, nhits, s->before_hit, s->after_hit);
     put_raw(&o, s->footer);
     epilog(&o);
     free(hits);

@@ -1,6 +1,6 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
  * core.c: errors, the pluggable allocator, the handle table, wildcards,
- * reading files as text (RTF with its control words dropped) and the tokenizer.
+ * reading files as text (RTF with its control words dropped, HTML with its tags) and the tokenizer.
  */
 #include "core.h"
 #include <ctype.h>
@@ -168,6 +168,23 @@ int core_detect_type(const char *data, size_t len)
     return CORE_TYPE_TEXT;
 }
 
+/* Writes code point cp as UTF-8; returns the bytes written. */
+static size_t put_utf8(char *o, unsigned cp)
+{
+    if (cp < 0x80) { o[0] = (char)cp; return 1; }
+    if (cp < 0x800) { o[0] = (char)(0xC0 | cp >> 6); o[1] = (char)(0x80 | (cp & 63)); return 2; }
+    o[0] = (char)(0xE0 | cp >> 12);
+    o[1] = (char)(0x80 | (cp >> 6 & 63));
+    o[2] = (char)(0x80 | (cp & 63));
+    return 3;
+}
+
+/* Windows-1252 (the code page of \ansi) bytes 0x80..0x9F; the others are Latin-1. */
+static const unsigned short cp1252[32] = {
+    0x20AC, 0x81, 0x201A, 0x192, 0x201E, 0x2026, 0x2020, 0x2021, 0x2C6, 0x2030, 0x160, 0x2039, 0x152, 0x8D, 0x17D, 0x8F,
+    0x90, 0x2018, 0x2019, 0x201C, 0x201D, 0x2022, 0x2013, 0x2014, 0x2DC, 0x2122, 0x161, 0x203A, 0x153, 0x9D, 0x17E, 0x178
+};
+
 char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
 {
     char *out = malloc(len + 1);
@@ -202,7 +219,9 @@ char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
                     i++;
                 }
                 word[w] = 0;
+                long arg = 0;
                 if (i < len && (rtf[i] == '-' || isdigit((unsigned char)rtf[i]))) {
+                    arg = strtol(rtf + i, NULL, 10);
                     i++;
                     while (i < len && isdigit((unsigned char)rtf[i])) i++;
                 }
@@ -217,6 +236,11 @@ char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
                     out[o++] = '\n';
                 else if (!strcmp(word, "tab") || !strcmp(word, "cell"))
                     out[o++] = '\t';
+                else if (!strcmp(word, "u")) {      /* \uN: character N, then its fallback skipped */
+                    o += put_utf8(out + o, (unsigned)(arg < 0 ? arg + 65536 : arg));
+                    if (i + 3 < len && rtf[i] == '\\' && rtf[i + 1] == '\'') i += 4;
+                    else if (i < len && rtf[i] != '\\' && rtf[i] != '{' && rtf[i] != '}') i++;
+                }
                 continue;
             }
             if (d == '*') {                 /* {\* ...} destination: dropped */
@@ -227,7 +251,8 @@ char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
             if (d == '\'' && i + 3 < len && isxdigit((unsigned char)rtf[i + 2]) &&
                 isxdigit((unsigned char)rtf[i + 3])) {
                 char hex[3] = { rtf[i + 2], rtf[i + 3], 0 };
-                if (!skip_depth) out[o++] = (char)strtol(hex, NULL, 16);
+                unsigned b = (unsigned)strtol(hex, NULL, 16);
+                if (!skip_depth) o += put_utf8(out + o, b >= 0x80 && b < 0xA0 ? cp1252[b - 0x80] : b);
                 i += 4;
                 continue;
             }
@@ -247,10 +272,53 @@ char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len)
     return out;
 }
 
+char *core_html_to_text(const char *html, size_t len, size_t *out_len)
+{
+    static const char *const breaks[] = { "br", "p", "div", "tr", "li", "h1", "h2", "h3", "h4", "h5", "h6", "table" };
+    static const char *const entities[][2] = { { "amp", "&" }, { "lt", "<" }, { "gt", ">" }, { "quot", "\"" }, { "nbsp", " " } };
+    char *out = malloc(len + 1);
+    size_t o = 0, i = 0;
+    while (i < len) {
+        if (html[i] == '<') {                   /* a tag or comment: dropped; a block tag ends a line */
+            size_t name = i + 1 + (i + 1 < len && html[i + 1] == '/'), n = 0, e;
+            while (name + n < len && isalnum((unsigned char)html[name + n])) n++;
+            const char *end = len - i >= 4 && !memcmp(html + i, "<!--", 4) ? "-->" : ">";
+            if (html[name - 1] == '<' && ((n == 6 && !strncasecmp(html + name, "script", 6)) ||
+                                          (n == 5 && !strncasecmp(html + name, "style", 5))))
+                end = n == 6 ? "</script" : "</style";   /* its content is dropped too */
+            for (e = i + 1; e + strlen(end) <= len && strncasecmp(html + e, end, strlen(end)); e++) {}
+            while (e < len && html[e] != '>') e++;
+            for (size_t k = 0; k < sizeof breaks / sizeof *breaks; k++)
+                if (strlen(breaks[k]) == n && !strncasecmp(html + name, breaks[k], n)) out[o++] = '\n';
+            i = e + 1;
+            continue;
+        }
+        const char *semi = html[i] == '&' ? memchr(html + i, ';', len - i < 10 ? len - i : 10) : NULL;
+        if (semi) {                             /* an entity: its character */
+            size_t n = (size_t)(semi - html) - i - 1;
+            const char *rep = NULL;
+            for (size_t k = 0; k < sizeof entities / sizeof *entities; k++)
+                if (strlen(entities[k][0]) == n && !strncmp(html + i + 1, entities[k][0], n)) rep = entities[k][1];
+            long cp = n > 1 && html[i + 1] == '#' ? strtol(html + i + 2, NULL, 10) : 0;
+            if (rep || (cp > 0 && cp <= 0xFFFF)) {
+                if (rep) out[o++] = *rep;
+                else o += put_utf8(out + o, (unsigned)cp);
+                i += n + 2;
+                continue;
+            }
+        }
+        out[o++] = html[i++];
+    }
+    out[o] = 0;
+    *out_len = o;
+    return out;
+}
+
 char *core_text_of(const char *data, size_t len, int type, size_t *out_len)
 {
     if (!type) type = core_detect_type(data, len);
     if (type == CORE_TYPE_RTF) return core_rtf_to_text(data, len, out_len);
+    if (type == CORE_TYPE_HTML) return core_html_to_text(data, len, out_len);
     char *t = malloc(len + 1);
     memcpy(t, data, len);
     t[len] = 0;

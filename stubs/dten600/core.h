@@ -3,7 +3,7 @@
  * An index is a folder of three plain text files (see index.c); indexing reads
  * each file as text and splits it into words of letters and digits; a search
  * finds the documents holding every word of the request; conversion and
- * reports turn text (and RTF, control words dropped) into an output format
+ * reports turn text (RTF and HTML converted) into an output format
  * with the hits marked. No ranking, no query language.
  */
 #ifndef DTEN600_CORE_H
@@ -80,11 +80,15 @@ void core_free_lines(char **lines, int count);
 enum { CORE_TYPE_TEXT = 1, CORE_TYPE_RTF, CORE_TYPE_HTML };
 int core_detect_type(const char *data, size_t len);
 /* RTF -> text: control words and the groups fonttbl/colortbl/stylesheet/info/pict and
- * {\* ...} dropped, \par and \line -> newline, \tab -> tab, \'xx -> byte. malloc'd. */
+ * {\* ...} dropped, \par and \line -> newline, \tab -> tab, \'xx (Windows-1252) and \uN -> UTF-8.
+ * malloc'd. */
 char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len);
-/* Reads a file as text (RTF converted); malloc'd, NUL-terminated. */
+/* HTML -> text: tags, comments, scripts and styles dropped, block tags -> newline, the entities
+ * &amp; &lt; &gt; &quot; &nbsp; &#N; decoded. malloc'd. */
+char *core_html_to_text(const char *html, size_t len, size_t *out_len);
+/* Reads a file as text (RTF and HTML converted); malloc'd, NUL-terminated. */
 int core_read_text(const char *path, char **text, size_t *len);
-/* Document text of memory input, RTF converted; malloc'd. */
+/* Document text of memory input, RTF and HTML converted; malloc'd. */
 char *core_text_of(const char *data, size_t len, int type, size_t *out_len);
 
 #define CORE_MAX_WORD 128
@@ -302,8 +306,10 @@ typedef struct {
     int input_type;                  /* CORE_TYPE_*; 0 = detect */
     int format;
     const int *hits; int nhits;      /* word positions to mark */
+    const char *hit_words;           /* double-NUL list or NULL: without hits, their occurrences are marked */
     const char *before_hit, *after_hit;
     const char *header, *footer;
+    const char *doc_type, *html_head, *base_href;   /* HTML input to HTML; NULL or "" = default */
     const char *output_file;         /* or NULL: output to the buffer */
     size_t max_size;                 /* buffer limit; 0 = none */
 } core_convert_spec;

@@ -40,7 +40,12 @@ enum {
     CJ_HIT_COUNT = 28,
     CJ_FLAGS = 40,              /* ConvertFlags */
     CJ_TYPE_ID = 48,            /* input type, 0 = detect */
-    CJ_DETECTED_TYPE = 60       /* out */
+    CJ_BASE_HREF = 56,          /* HTML input to HTML: <base href>, "" = the input file */
+    CJ_DETECTED_TYPE = 60,      /* out */
+    CJ_DOC_TYPE_TAG = 64,       /* HTML input to HTML: first line */
+    CJ_HTML_HEAD = 68,          /* HTML input to HTML: inside <head> */
+    CJ_INPUT_FIELDS = 76,       /* tab-separated names and values, rows of the field table */
+    CJ_HITS_BY_WORD = 80        /* double-NUL list: without hits, their occurrences are marked */
 };
 enum { CONVERT_JUST_DETECT_TYPE = 128 };
 
@@ -116,14 +121,26 @@ static void output_string(char *oi, char *out)
     I32(oi, OI_OUTPUT_STRING) = out ? core_handle_new(CORE_H_STRING, out) : 0;
 }
 
-static void put_escaped(core_buf *b, const char *s)
+static void put_escaped(core_buf *b, const char *s, size_t n)
 {
-    for (; *s; s++)
+    for (; n--; s++)
         if (*s == '&') core_buf_adds(b, "&amp;");
         else if (*s == '<') core_buf_adds(b, "&lt;");
         else if (*s == '>') core_buf_adds(b, "&gt;");
         else if (*s == '"') core_buf_adds(b, "&quot;");
         else core_buf_add(b, s, 1);
+}
+
+/* A row of the field table at the top of an HTML page. */
+static void field_row(core_buf *b, const char *name, size_t nlen, const char *value, size_t vlen)
+{
+    core_buf_adds(b, "<tr><td>");
+    put_escaped(b, name, nlen);
+    core_buf_adds(b, ": </td><td><!-- field: ");
+    put_escaped(b, name, nlen);
+    core_buf_adds(b, " --><span>");
+    put_escaped(b, value, vlen);
+    core_buf_adds(b, "<!-- field: --></span></td></tr>\n");
 }
 
 void dtssConvertFile2(char *job, int16_t *result)
@@ -138,14 +155,27 @@ void dtssConvertFile2(char *job, int16_t *result)
     s.input_type = I32(job, CJ_TYPE_ID) >= CORE_TYPE_TEXT && I32(job, CJ_TYPE_ID) <= CORE_TYPE_HTML ? I32(job, CJ_TYPE_ID) : 0;
     s.hits = PTR(job, CJ_HITS);
     s.nhits = I32(job, CJ_HIT_COUNT);
+    s.hit_words = PTR(job, CJ_HITS_BY_WORD);
+    s.doc_type = PTR(job, CJ_DOC_TYPE_TAG);
+    s.html_head = PTR(job, CJ_HTML_HEAD);
+    s.base_href = PTR(job, CJ_BASE_HREF) && *(char *)PTR(job, CJ_BASE_HREF) ? PTR(job, CJ_BASE_HREF) : PTR(job, CJ_INPUT_FILE);
 
-    /* A formatted HTML page of a file starts with a table of the document's fields. */
+    /* A formatted HTML page of a file starts with a table of the document's fields, and any HTML
+     * page with the job's input fields. */
     core_buf fields = { 0 };
-    if (s.format == CORE_FMT_HTML && !s.text && input_file) {
-        core_buf_adds(&fields, "<table border=1 cellspacing=0 cellpadding=2>\n<tr><td>Filename: </td>"
-                               "<td><!-- field: Filename --><span>");
-        put_escaped(&fields, PTR(job, CJ_INPUT_FILE));
-        core_buf_adds(&fields, "<!-- field: --></span></td></tr>\n</table>\n");
+    const char *in = PTR(job, CJ_INPUT_FIELDS), *file = PTR(job, CJ_INPUT_FILE);
+    int file_row = s.format == CORE_FMT_HTML && !s.text && input_file;
+    if (file_row || (in && *in && (s.format == CORE_FMT_HTML || s.format == CORE_FMT_UNFORMATTED_HTML))) {
+        core_buf_adds(&fields, "<table border=1 cellspacing=0 cellpadding=2>\n");
+        if (file_row) field_row(&fields, "Filename", 8, file, strlen(file));
+        while (in && *in) {
+            const char *tab = strchr(in, '\t'), *value = tab ? tab + 1 : in + strlen(in);
+            const char *end = strchr(value, '\t');
+            if (!end) end = value + strlen(value);
+            field_row(&fields, in, (tab ? tab : value) - in, value, end - value);
+            in = *end ? end + 1 : end;
+        }
+        core_buf_adds(&fields, "</table>\n");
         core_buf_adds(&fields, s.header ? s.header : "");
         s.header = fields.p;
     }

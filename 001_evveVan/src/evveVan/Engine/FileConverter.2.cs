@@ -23,6 +23,15 @@ namespace evveVan.Engine
                 Module1.SetHits(job, hits, m_Hits != null ? m_Hits.Length : 0);
             Module1.SetFileConvertOption(job, (int)m_Flags);
             Module1.SetConvertJobExtractionOptions(job, m_ExtractionOptions);
+            Module1.SetStringProperty(&job->m_sAlphabetLocation, m_AlphabetLocation, &job->m_job.alphabetLocation);
+            Module1.SetStringProperty(&job->m_sIndexRetrievedFrom, m_IndexRetrievedFrom, &job->m_job.indexRetrievedFrom);
+            Module1.SetStringProperty(&job->m_sBaseHRef, m_BaseHRef, &job->m_job.baseHRef);
+            Module1.SetStringProperty(&job->m_sDocTypeTag, m_DocTypeTag, &job->m_job.docTypeTag);
+            Module1.SetStringProperty(&job->m_sHtmlHead, m_HtmlHead, &job->m_job.htmlHead);
+            Module1.SetStringProperty(&job->m_sInputFields, m_InputFields, &job->m_job.inputFields);
+            Module1.StringSetPropertyAdd(&job->m_hitsByWord, m_HitsByWord);
+            job->m_job.hitsByWord = m_HitsByWord != null ? job->m_hitsByWord.Set.PSlot : 0;
+            job->m_job.timeoutSeconds = m_TimeoutSeconds;
             Module1.SetOutputFormat(output, (int)m_OutputFormat);
             Module1.SetOutputStrings(output, m_OutputFile, m_BeforeHit, m_AfterHit, m_Header, m_Footer);
             Module1.SetOutputTo(output, m_bOutputToString, m_OutputStringMaxSize);
@@ -47,6 +56,9 @@ namespace evveVan.Engine
             Module1.azc((DString*)(job + 1104));
             Module1.azc((DString*)(job + 1128));
             Module1.aux((ae*)(job + 1152));
+            for (int off = 1160; off < 1256; off += 24)
+                Module1.azc((DString*)(job + off));
+            Module1.bnd((DStringSet*)(job + 1256));
             Module1.DestroyIntArray((k*)(job + 3112));
             Module1.FreeOutputStrings((DOutputBase*)job);
             Module1.FreeExtractionStrings((DExtractionOptions*)(job + 792));

@@ -46,6 +46,7 @@ namespace evveVan.Engine
             Module1.SetReportJobSetting(job, Module1.GetReportJobSetting(job) | (int)Flags);
             Module1.SetReportJobFirstValue(job, maxContextBlocks);
             Module1.SetReportJobSecondValue(job, maxWordsToRead);
+            job->m_job.timeoutSeconds = timeoutSeconds;
             Module1.SetOutputTo(output, outputToString, outputStringMaxSize);
             Module1.PrepareSearchReport(job);
             int failed = Module1.ExecuteReportJob(job, m_pResults);
