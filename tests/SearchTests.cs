@@ -91,12 +91,18 @@ namespace Tests
 				Assert.Equal(MessageCode.dtsnSearchFound, last.UpdateType);
 				Assert.Equal(new object[] { two, "d.txt", 2u, 5u }, new object[] { last.IndexPath, Path.GetFileName(last.File.Name), last.TotalFileCount, last.TotalHitCount });
 			}
+			using (var job = new SearchJob { Request = "apple", StatusHandler = status = new Status() })
+			{
+				job.FoldersToSearch.Add(Path.Combine(root, "one-docs"));
+				Assert.True(job.Execute());
+				Assert.Equal(3u, status.Progress.Last().FilesToSearch);
+			}
 		}
 
 		[Fact]
 		public void ResultsDescribeEachDocumentFound()
 		{
-			string index = Index("ix", "a.txt", "First line\nkiwi and more kiwi", "b.txt", "no fruit here", "c.txt", "kiwi");
+			string index = Index("ix", "a.txt", "First line\nkiwi and more kiwi", "b.txt", "no fruit here", "c.txt", "<html>kiwi</html>");
 			using (var job = Search("KIWI", index))
 			{
 				Assert.True(job.Execute());
@@ -109,14 +115,17 @@ namespace Tests
 				SearchResultsItem item = results.CurrentItem;
 				string file = Path.Combine(root, "ix-docs", "a.txt");
 				Assert.Equal(file, item.Filename);
-				Assert.Equal(new object[] { "a.txt", "First line", (int)new FileInfo(file).Length, index, 0, 6 },
-					new object[] { item.ShortName, item.Title, item.Size, item.IndexRetrievedFrom, item.WhichIndex, item.WordCount });
+				Assert.Equal(new object[] { "a.txt", "First line", (int)new FileInfo(file).Length, index, 0, 6, 2, 100, (TypeId)1 },
+					new object[] { item.ShortName, item.Title, item.Size, item.IndexRetrievedFrom, item.WhichIndex, item.WordCount, item.Score, item.ScorePercent, item.TypeId });
 				Assert.Equal(Path.GetDirectoryName(file), item.Location.TrimEnd('/', '\\'));
 				Assert.Equal(new[] { 2, 5 }, item.Hits);
 				Assert.True(Math.Abs((item.ModifiedDate - File.GetLastWriteTime(file)).TotalSeconds) < 2);
 				Assert.Contains(file, results.DocDetails.Split('\t'));
 				Assert.True(results.GetNthDoc(1));
-				Assert.Equal("c.txt", results.CurrentItem.ShortName);
+				Assert.Equal(new object[] { "c.txt", 50, (TypeId)3 }, new object[] { results.CurrentItem.ShortName, results.CurrentItem.ScorePercent, results.CurrentItem.TypeId });
+				Assert.Equal(2, results.Count);
+				Assert.True(results.GetNthDoc(0));
+				Assert.Equal("a.txt", results.CurrentItem.ShortName);
 				Assert.False(results.GetNthDoc(2));
 				results.Empty();
 				Assert.Equal(0, results.Count);
@@ -214,6 +223,14 @@ namespace Tests
 						Assert.Equal(1, job.FileCount);
 					}
 					Assert.Equal(new[] { 1, 0 }, new[] { cache.OpenIndexCount, cache.InUseCount });
+				}
+				// two, updated within the same second, is opened again.
+				Index("two", "c.txt", "melon");
+				using (var job = Search("melon", two))
+				{
+					job.SetIndexCache(cache);
+					Assert.True(job.Execute());
+					Assert.Equal(2, job.FileCount);
 				}
 			}
 		}

@@ -260,6 +260,12 @@ char *core_text_of(const char *data, size_t len, int type, size_t *out_len)
 
 int core_read_text(const char *path, char **text, size_t *len)
 {
+    int type;
+    return core_read_typed(path, text, len, &type);
+}
+
+int core_read_typed(const char *path, char **text, size_t *len, int *type)
+{
     FILE *f = fopen(path, "rb");
     if (!f) return core_fail(CORE_ER_ACC_FILE, "Unable to open %s", path);
     size_t cap = 65536, n = 0, got;
@@ -274,6 +280,7 @@ int core_read_text(const char *path, char **text, size_t *len)
         free(buf);
         return core_fail(CORE_ER_ACC_FILE, "Unable to read %s", path);
     }
+    *type = core_detect_type(buf, n);
     *text = core_text_of(buf, n, 0, len);
     free(buf);
     return CORE_OK;

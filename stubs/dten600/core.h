@@ -84,6 +84,8 @@ int core_detect_type(const char *data, size_t len);
 char *core_rtf_to_text(const char *rtf, size_t len, size_t *out_len);
 /* Reads a file as text (RTF converted); malloc'd, NUL-terminated. */
 int core_read_text(const char *path, char **text, size_t *len);
+/* The same, with the type detected (CORE_TYPE_*). */
+int core_read_typed(const char *path, char **text, size_t *len, int *type);
 /* Document text of memory input, RTF converted; malloc'd. */
 char *core_text_of(const char *data, size_t len, int type, size_t *out_len);
 
@@ -139,6 +141,7 @@ typedef struct {
     int total_words;            /* body and field words */
     char *fields;               /* stored fields, double-NUL name/value list, or NULL */
     size_t fields_len;
+    int type;                   /* CORE_TYPE_* detected when indexed, or the one given */
 } core_doc;
 int core_index_doc_count(const core_index *ix);        /* records, live and deleted */
 const core_doc *core_index_doc_at(const core_index *ix, int i);
@@ -155,6 +158,7 @@ typedef struct {
     int nstore;
     int64_t size;               /* 0 = len */
     time_t modified, created;   /* 0 = now */
+    int type;
 } core_doc_input;
 int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id);
 
@@ -237,6 +241,7 @@ typedef struct {
     int word_count;
     int hit_count;
     int *hits;                  /* word positions, ascending */
+    int type;
     char *fields;               /* double-NUL name/value list, or NULL */
 } core_result_item;             /* all pointers via core_alloc */
 typedef struct core_results {
@@ -258,7 +263,7 @@ typedef struct {
     int auto_stop;              /* stop after this many documents found; 0 = none */
     void *user;
     int (*on_index)(void *user, const char *path);        /* AbortValue */
-    int (*on_file)(void *user, const char *name);         /* AbortValue */
+    int (*on_file)(void *user, const char *name, int files_to_do);   /* AbortValue */
     int (*on_found)(void *user, const core_result_item *it, int total_files, int total_hits); /* nonzero = veto */
 } core_search_spec;
 /* On CORE_ER_INTERRUPTED (cancelled by a callback) *out holds what was found before. */

@@ -5,7 +5,7 @@
  *   index.info  key=value lines: format, flags, created, updated, compressed (Unix
  *               seconds), starting_id, next_id
  *   docs.tab    one document a line, tab-separated: id, deleted (0/1), size, modified,
- *               created, body words, all words, name, display name, title, stored fields
+ *               created, body words, all words, name, display name, title, stored fields, type
  *   words.tab   one word a line: field ("" for body text), word, then the occurrences
  *               "id:pos,pos,... id:pos,..." in doc id order
  * Strings escape \\ \t \n \r and NUL (\0); stored fields are "name\0value\0..." escaped.
@@ -341,7 +341,7 @@ static void write_docs(core_index *ix, FILE *f)
         put_str(f, d->title);
         fputc('\t', f);
         if (d->fields) put_esc(f, d->fields, d->fields_len);
-        fputc('\n', f);
+        fprintf(f, "\t%d\n", d->type);
     }
 }
 
@@ -437,8 +437,8 @@ int core_index_open(const char *path, core_index **out)
     char *docs = read_all(fn);
     free(fn);
     for (char *line = docs ? strtok_r(docs, "\n", &save) : NULL; line && !bad; line = strtok_r(NULL, "\n", &save)) {
-        char *c[11];
-        if (split_tabs(line, c, 11) != 11) { bad = 1; break; }
+        char *c[12];
+        if (split_tabs(line, c, 12) != 12) { bad = 1; break; }
         core_doc *d = doc_append(ix);
         d->id = atoi(c[0]);
         d->deleted = atoi(c[1]);
@@ -447,6 +447,7 @@ int core_index_open(const char *path, core_index **out)
         d->created = (time_t)atoll(c[4]);
         d->word_count = atoi(c[5]);
         d->total_words = atoi(c[6]);
+        d->type = atoi(c[11]);
         unesc(c[7]);
         unesc(c[8]);
         unesc(c[9]);
@@ -595,6 +596,7 @@ int core_index_add_doc(core_index *ix, const core_doc_input *in, int *doc_id)
     d->size = in->size > 0 ? in->size : (int64_t)in->len;
     d->modified = in->modified ? in->modified : time(NULL);
     d->created = in->created ? in->created : d->modified;
+    d->type = in->type;
     name_insert(ix, ix->ndocs - 1);
 
     add_ctx c = { ix, d->id, 0, "" };
@@ -749,17 +751,18 @@ int core_index_add_folders(core_index *ix, const core_add_spec *spec, core_progr
         found_file *f = &c.files[i];
         char *text = NULL;
         size_t len = 0;
+        int type = 0;
         p.file = f->path;
         p.error = NULL;
         p.doc_id = 0;
         p.file_words = 0;
         p.file_size = f->size;
-        if (f->size < 0 || core_read_text(f->path, &text, &len)) {
+        if (f->size < 0 || core_read_typed(f->path, &text, &len, &type)) {
             p.error = f->size < 0 ? "File not found" : "Unable to read the file";
             p.files_failed++;
         } else {
             core_doc_input in = { .name = f->path, .text = text, .len = len, .size = f->size,
-                                  .modified = f->mtime, .created = f->mtime };
+                                  .modified = f->mtime, .created = f->mtime, .type = type };
             core_index_add_doc(ix, &in, &p.doc_id);
             p.file_words = ix->docs[ix->ndocs - 1].word_count;
             free(text);
@@ -1075,7 +1078,8 @@ typedef struct {
     char *path;
     core_index *ix;
     int in_use;
-    time_t opened, last_used, info_mtime;
+    time_t opened, last_used;
+    long long info_mtime;       /* nanoseconds */
 } cache_entry;
 
 struct core_cache {
@@ -1116,11 +1120,11 @@ void core_cache_set_options(core_cache *c, int reopen, int close)
     c->auto_close = close;
 }
 
-static time_t info_mtime(const char *path)
+static long long info_mtime(const char *path)
 {
     struct stat st;
     char *fn = file_in(path, "index.info");
-    time_t t = stat(fn, &st) ? 0 : st.st_mtime;
+    long long t = stat(fn, &st) ? 0 : st.st_mtim.tv_sec * 1000000000LL + st.st_mtim.tv_nsec;
     free(fn);
     return t;
 }

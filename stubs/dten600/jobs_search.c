@@ -180,6 +180,9 @@ int dtsSR_GetDocInfo(void *h, int i, struct dtsSearchResultsItem *item)
     if (!it) return -1;
     size_t size = item->structSize > 0 && (size_t)item->structSize < sizeof d ? (size_t)item->structSize : sizeof d;
     const char *name = it->name ? it->name : "", *shortName = short_name(name);
+    int best = 0;                             /* the score is the hit count */
+    for (int k = 0; k < o->r->count; k++)
+        if (o->r->items[k].hit_count > best) best = o->r->items[k].hit_count;
     core_free(o->location);
     o->location = core_memdup(name, shortName - name);
     memset(&d, 0, sizeof d);
@@ -193,8 +196,11 @@ int dtsSR_GetDocInfo(void *h, int i, struct dtsSearchResultsItem *item)
     d.wordCount = it->word_count;
     d.size = (int32_t)it->size;
     d.hitCount = it->hit_count;
+    d.score = it->hit_count;
+    d.scorePercent = best ? it->hit_count * 100 / best : 0;
     job_put_date(d.modifiedDate, it->modified);
     job_put_date(d.createdDate, it->created);
+    d.typeId = it->type;
     d.docId = it->doc_id;
     d.retrievedFrom = LOW_SLOT(it->index_path);
     d.userFields = LOW_SLOT(it->fields);
@@ -578,11 +584,12 @@ static int on_index(void *user, const char *path)
     return stopped(run) ? CORE_CANCEL : CORE_CONTINUE;
 }
 
-static int on_file(void *user, const char *name)
+static int on_file(void *user, const char *name, int files_to_do)
 {
     search_run *run = user;
     if (stopped(run)) return CORE_CANCEL;
     char *text = core_strdup(name);
+    run->files_to_search = files_to_do;
     run->files_searched++;
     search_message m = { .head.command = DTSN_SEARCHING_FILE, .text = text, .arg1 = run->files_to_search,
                          .arg2 = run->files_searched };
@@ -627,7 +634,6 @@ void dtssDoSearchJob(struct dtsSearchJob *job, short *result)
     core_results *r = NULL;
 
     run.deadline = job->timeoutSeconds > 0 ? time(NULL) + job->timeoutSeconds : 0;
-    run.files_to_search = nfolders;
     run.item = core_alloc(sizeof *run.item);
     run.progress = core_alloc(sizeof *run.progress);
     job->results = 0;

@@ -114,6 +114,7 @@ static void item_fill(core_result_item *it, int which, const char *index_path, c
     it->modified = d->modified;
     it->created = d->created;
     it->word_count = d->word_count;
+    it->type = d->type;
     it->hit_count = nh;
     it->hits = core_alloc((nh ? nh : 1) * sizeof(int));
     memcpy(it->hits, hits, nh * sizeof(int));
@@ -203,7 +204,7 @@ static int search_index(const core_search_spec *s, core_index *ix, int which, co
 static int on_file_progress(void *user, const core_progress *p)
 {
     const core_search_spec *s = user;
-    if (p->step == CORE_STEP_FILE && p->file) return s->on_file(s->user, p->file);
+    if (p->step == CORE_STEP_FILE && p->file) return s->on_file(s->user, p->file, p->files_to_do);
     return CORE_CONTINUE;
 }
 

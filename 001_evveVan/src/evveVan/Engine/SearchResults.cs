@@ -144,6 +144,7 @@ namespace evveVan.Engine
                 // Seeking to document 0 fills in the totals but also moves the current document,
                 // so reading this resets the GetNthDoc position.
                 Module1.SearchResultsAt((DSearchResults*)pr, 0);
+                m_currentItem = null;
                 return pr->iTotalHits;
             }
         }
@@ -202,6 +203,7 @@ namespace evveVan.Engine
                 // Same side effect as TotalHitCount: reading Count moves the current document to
                 // 0.
                 Module1.SearchResultsAt((DSearchResults*)pr, 0);
+                m_currentItem = null;
                 return pr->iItemCount;
             }
         }
