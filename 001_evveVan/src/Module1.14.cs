@@ -23,6 +23,9 @@ internal partial class Module1
     {
         DSearchJob* s = (DSearchJob*)job;
         azc((DString*)&s->request);
+        azc((DString*)&s->booleanConditions);
+        azc((DString*)&s->fileConditions);
+        azc((DString*)&s->fieldWeights);
         bnd((DStringSet*)&s->indexesToSearch);
         bnd((DStringSet*)&s->foldersToSearch);
         bnd((DStringSet*)&s->includeFilters);
@@ -50,6 +53,10 @@ internal partial class Module1
         d->includeFilters = s->includeFilters.Set.PSlot;
         d->excludeFilters = s->excludeFilters.Set.PSlot;
         d->wantResultsAsFilter = *(int*)((byte*)s + 3740);
+        d->booleanConditions = s->booleanConditions.Str.ValueSlot;
+        d->fileConditions = s->fileConditions.Str.ValueSlot;
+        d->fieldWeights = s->fieldWeights.Str.ValueSlot;
+        d->unindexedSearchFlags = *(int*)((byte*)s + 3716);
         d->results = 0;
         d->resultsAsFilter = 0;
         short failed = 0;

@@ -355,10 +355,11 @@ internal struct DOutputBase
 }
 
 /// <summary>
-/// Search job: DJobBase, then the strings and string sets of the job (+124..+244) whose text the
+/// Search job: DJobBase, then the strings and string sets of the job (+124..+316) whose text the
 /// engine reads through the dtsSearchJob embedded at +460 (its flags i16 at +3654.., filter and
-/// cache handles at +3670/+3702), then want-results-as-filter (+3740) and the holders of the
-/// results and of the results as a filter (+3728/+3744), and the veto byte (+3752).
+/// cache handles at +3670/+3702), then unindexed search flags (+3716), want-results-as-filter
+/// (+3740) and the holders of the results and of the results as a filter (+3728/+3744), and the
+/// veto byte (+3752).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3753)]
 internal struct DSearchJob
@@ -369,6 +370,9 @@ internal struct DSearchJob
     [FieldOffset(172)] public DStringSetProperty foldersToSearch;
     [FieldOffset(196)] public DStringSetProperty includeFilters;
     [FieldOffset(220)] public DStringSetProperty excludeFilters;
+    [FieldOffset(244)] public DStringProperty booleanConditions;
+    [FieldOffset(268)] public DStringProperty fileConditions;
+    [FieldOffset(292)] public DStringProperty fieldWeights;
     [FieldOffset(460)] public dtsSearchJob at460;
     [FieldOffset(3654)] public short at3654;
     [FieldOffset(3656)] public short at3656;
@@ -1127,9 +1131,11 @@ internal struct dtsRetrievedFileTable
 /// dtssDoSearchJob argument (size-versioned, 3254 bytes), embedded in DSearchJob at +460: the
 /// engine's callback and its data (the job) at +8/+16, the job's error info at +20, the request
 /// and the NUL-separated string lists (4-byte slots) from +24, the results and results-as-filter
-/// handles the engine hands back at +44/+52 (the latter when +48 is set), and the fields that
-/// DSearchJob's setters write (max files i16 +3194 and int +3218, auto-stop limit i16 +3196,
-/// flags +3198/+3206, fuzziness +3200, timeout in seconds +3202, filter +3210, index cache +3242).
+/// handles the engine hands back at +44/+52 (the latter when +48 is set), the boolean conditions,
+/// file conditions and field weights (4-byte slots) and unindexed search flags at +56..+68, and
+/// the fields that DSearchJob's setters write (max files i16 +3194 and int +3218, auto-stop limit
+/// i16 +3196, flags +3198/+3206, fuzziness +3200, timeout in seconds +3202, filter +3210, index
+/// cache +3242).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 3254)]
 internal struct dtsSearchJob
@@ -1146,6 +1152,10 @@ internal struct dtsSearchJob
     [FieldOffset(44)] public int results;
     [FieldOffset(48)] public int wantResultsAsFilter;
     [FieldOffset(52)] public int resultsAsFilter;
+    [FieldOffset(56)] public int booleanConditions;
+    [FieldOffset(60)] public int fileConditions;
+    [FieldOffset(64)] public int fieldWeights;
+    [FieldOffset(68)] public int unindexedSearchFlags;
 }
 
 /// <summary>

@@ -30,7 +30,9 @@ struct __attribute__((packed)) dtsSearchJob {      /* at DSearchJob+460 */
     int32_t results;                                /* 44: results handle, out */
     int32_t wantResultsAsFilter;                    /* 48 */
     int32_t resultsAsFilter;                        /* 52: filter handle, out */
-    char reserved56[3194 - 56];
+    uint32_t booleanConditions, fileConditions, fieldWeights;   /* 56..: ignored */
+    int32_t unindexedSearchFlags;                   /* 68: ignored */
+    char reserved72[3194 - 72];
     int16_t maxFilesToRetrieve16;                   /* 3194 */
     int16_t autoStopLimit;                          /* 3196 */
     int16_t searchFlags16;                          /* 3198 */

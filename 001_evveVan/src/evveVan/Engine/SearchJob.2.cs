@@ -29,15 +29,20 @@ namespace evveVan.Engine
             NetSearchJob* job = Module1.NewNetSearchJob();
             DSearchJob* searchJob = (DSearchJob*)job;
             Module1.dtassPutStr((DString*)&searchJob->request, request);
+            Module1.dtassPutStr((DString*)&searchJob->booleanConditions, booleanConditions);
+            Module1.dtassPutStr((DString*)&searchJob->fileConditions, fileConditions);
+            Module1.dtassPutStr((DString*)&searchJob->fieldWeights, fieldWeights);
             Module1.StringSetPropertyAdd(&searchJob->indexesToSearch, IndexesToSearch);
             Module1.StringSetPropertyAdd(&searchJob->foldersToSearch, FoldersToSearch);
             Module1.StringSetPropertyAdd(&searchJob->includeFilters, IncludeFilters);
             Module1.StringSetPropertyAdd(&searchJob->excludeFilters, ExcludeFilters);
+            Module1.SetFuzziness(searchJob, fuzziness);
             Module1.SetSearchFlags(searchJob, (int)searchFlags);
             Module1.SetMaxFiles(searchJob, maxFilesToRetrieve);
             Module1.cuv(searchJob, (short)autoStopLimit);
             Module1.cuu(searchJob, timeoutSeconds);
             Module1.cut(searchJob, wantResultsAsFilter ? 1 : 0);
+            Module1.cth(searchJob, (int)unindexedSearchFlags);
             if (m_searchFilter != null)
                 Module1.cus(searchJob, Module1.GetFilterHandle(m_searchFilter));
             if (m_pIndexCache != null)
