@@ -118,7 +118,7 @@ namespace Tests
 				d => { d.DocName = ""; },
 				d => { d.DocName = "mem://two"; d.HaveDocBytes = true; d.DocBytes = Encoding.UTF8.GetBytes("gamma"); },
 				d => { d.DocName = "mem://three"; d.DocStream = new MemoryStream(Encoding.UTF8.GetBytes("delta alpha")); d.DocDisplayName = "Three"; },
-				d => { d.DocName = file; d.DocIsFile = true; });
+				d => { d.DocName = file; d.DocIsFile = true; d.DocTypeId = 3; });
 			JobErrorInfo errors;
 			Assert.True(Index(index, source, out errors));
 			Assert.Equal(0, errors.Count);
@@ -131,7 +131,8 @@ namespace Tests
 			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", null, source.Ids[0] },
 				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.UserFields["Dept"], one.DocId });
 			Assert.Equal("Three", Search(index, "delta").Single().DisplayName);
-			Assert.Equal(file, Search(index, "epsilon").Single().Filename);
+			SearchResultsItem four = Search(index, "epsilon").Single();
+			Assert.Equal(new object[] { file, (TypeId)3 }, new object[] { four.Filename, four.TypeId });
 		}
 
 		[Fact]
@@ -141,10 +142,12 @@ namespace Tests
 			var source = new Docs(
 				d => { d.DocName = "mem://one"; d.DocText = "one"; },
 				d => { d.DocName = "mem://two"; d.WasDocError = true; d.DocError = "Unable to read two"; },
+				d => { d.DocName = Path.Combine(root, "missing.txt"); d.DocIsFile = true; },
 				d => { d.DocName = "mem://three"; d.DocText = "three"; });
 			JobErrorInfo errors;
 			Assert.True(Index(index, source, out errors));
 			Assert.Contains(Messages(errors), m => m.Contains("Unable to read two"));
+			Assert.Contains(Messages(errors), m => m.Contains("missing.txt"));
 			Assert.Equal("mem://one\nmem://three\n", List(index, ListIndexFlags.dtsListIndexFiles));
 
 			var failing = new Docs(

@@ -58,9 +58,9 @@ internal partial class Module1
 
     /// <summary>
     /// Next document of the data source: GetNextDoc, again while DocName is blank; a document with
-    /// WasDocError is skipped and its DocError kept. DocId gets the id of the document indexed
-    /// before. 1 when the document's stream is ready, 0 when there are no more, -1 when the data
-    /// source threw.
+    /// WasDocError, or whose file cannot be read, is skipped and its error kept. DocId gets the id
+    /// of the document indexed before. 1 when the document's stream is ready, 0 when there are no
+    /// more, -1 when the data source threw.
     /// </summary>
     internal static unsafe int NetDataSourceNextDoc(void* pData)
     {
@@ -83,7 +83,10 @@ internal partial class Module1
                     NetDataSourceError(source, ds.DocError + ": " + ds.DocName);
                     continue;
                 }
-                ResetMemoryStream(&source->Stream, MakeDocStream(source, ds));
+                DMemoryInputStream* stream = MakeDocStream(source, ds);
+                if (stream == null)
+                    continue;
+                ResetMemoryStream(&source->Stream, stream);
                 return 1;
             }
         }
@@ -131,6 +134,8 @@ internal partial class Module1
         putFileDate(&maker.Created, ds.DocCreatedDate);
         maker.at1784 = (int)stream;
         CopyInputStreamMakerFields(&maker);
+        SetFileInfoTypeId(&maker.FileInfo, ds.DocTypeId, null);
+        *(int*)((byte*)stream + 1860) = ds.DocWordCount;
         SetInputStreamFileInfo((DInputStreamBase*)stream, &maker.FileInfo);
         bej(stream, bgm(stream));
         azc(&maker.DisplayName);
@@ -181,13 +186,23 @@ internal partial class Module1
     /// The document of ds as a memory input stream with its fields (the tab-separated name=value
     /// pairs of DocFields): DocText, else DocBytes when HaveDocBytes, copied into it; else DocStream
     /// from its start, rooted in the data source and read when the engine reads; else, when
-    /// DocIsFile, the file DocName names.
+    /// DocIsFile, the file DocName names (null, with the error kept, when it cannot be read).
     /// </summary>
     private static unsafe DMemoryInputStream* MakeDocStream(CNetDataSource* source, DataSource ds)
     {
         byte[] data = !string.IsNullOrEmpty(ds.DocText) ? Encoding.UTF8.GetBytes(ds.DocText) : ds.HaveDocBytes ? ds.DocBytes : null;
         if (data == null && ds.DocStream == null && ds.DocIsFile)
-            data = File.ReadAllBytes(ds.DocName);
+        {
+            try
+            {
+                data = File.ReadAllBytes(ds.DocName);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                NetDataSourceError(source, e.Message);
+                return null;
+            }
+        }
         DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
         FreeStreamRoot(&source->DocStream);
         InitStreamRoot(&source->DocStream, data == null ? ds.DocStream : null);

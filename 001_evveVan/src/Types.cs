@@ -253,7 +253,7 @@ internal struct DIndexVerifyJob
 }
 
 /// <summary>
-/// input stream base: tag 2004313702 at +48, dtsFileInfo at +52, +1828 char* (int slot), +1836 error code, +1840 DString
+/// input stream base: tag 2004313702 at +48, dtsFileInfo at +52, +1828 char* (int slot), +1836 error code, +1840 DString, +1860 word count
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 1864)]
 internal struct DInputStreamBase
@@ -964,7 +964,7 @@ internal struct dtsIndexVerifyJob
 }
 
 /// <summary>
-/// size 74, packed (2-byte): +0 fileInfo* (its name first), +4 name*, +8 size32, +12/+19 dates, +26 pData, +30/+38/+78/+94 callbacks, +42 display name*, +46 fields*, +50..+62 ints (+54 size), +66 read callback (pData, dest, bytes) -> bytes read, +86 size64
+/// size 74, packed (2-byte): +0 fileInfo* (its name first), +4 name*, +8 size32, +12/+19 dates, +26 pData, +30/+38/+78/+94 callbacks, +42 display name*, +46 fields*, +50 word count, +54..+62 ints (+54 size), +66 read callback (pData, dest, bytes) -> bytes read, +86 size64
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 98)]
 internal struct dtsInputStream

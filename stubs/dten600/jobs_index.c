@@ -53,7 +53,8 @@ struct __attribute__((packed)) dtsInputStream {
     int32_t reserved30[3];
     uint32_t displayName;                           /* 42 */
     uint32_t fields;                                /* 46: name/value list, ends with an empty string */
-    int32_t reserved50[4];
+    int32_t wordCount;                              /* 50: ignored */
+    int32_t reserved54[3];
     int (*read)(void *pData, void *dest, int bytes);   /* 66: bytes read, 0 at the end, -1 failed */
     char reserved74[12];
     int64_t size64;                                 /* 86 */
@@ -250,11 +251,13 @@ static int add_from_source(void *user, core_index *ix)
         if (!s) continue;
         while ((n = s->read(LOW(s->pData), chunk, sizeof chunk)) > 0) core_buf_add(&b, chunk, (size_t)n);
         if (n < 0) { free(b.p); core_free(s); r = -1; break; }
-        char *text = core_text_of(b.p ? b.p : "", b.len, 0, &len);
+        int type = *(int16_t *)((char *)LOW(s->fileInfo) + 1554);   /* the file info's type id */
+        if (!type) type = core_detect_type(b.p ? b.p : "", b.len);
+        char *text = core_text_of(b.p ? b.p : "", b.len, type, &len);
         core_doc_input in = { .name = LOW(s->fileInfo), .display_name = LOW(s->displayName), .text = text, .len = len,
                               .fields = LOW(s->fields), .store = c->store, .nstore = c->nstore,
                               .size = s->size64 > 0 ? s->size64 : s->size,
-                              .modified = time_of(s->modified), .created = time_of(s->created) };
+                              .modified = time_of(s->modified), .created = time_of(s->created), .type = type };
         int err = core_index_add_doc(ix, &in, &p.doc_id);
         p.file = in.name;
         p.file_size = in.size;
