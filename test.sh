@@ -1,5 +1,5 @@
 #!/bin/sh
-# Builds every part and runs all tests under Mono (64-bit), as ../shared/DESIGN.md describes.
+# Builds every part and runs all tests under Mono (64-bit), with xvfb for Windows Forms and MONO_IOMAP=all for backslash paths.
 set -e
 cd "$(dirname "$0")"
 dotnet build parts.sln -c Release -nologo -v q

@@ -1,6 +1,4 @@
 using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using evveVan.Engine;
 using Xunit;
 
@@ -8,42 +6,6 @@ namespace Tests
 {
 	public class EngineTests
 	{
-		// A job with nothing to run, to reach NetJobBase's own error reporting.
-		class ReportingJob : NetJobBase
-		{
-			public unsafe ReportingJob() : base(null) { }
-			public override bool Execute() { return false; }
-			public unsafe void Report(string s)
-			{
-				fixed (byte* b = System.Text.Encoding.UTF8.GetBytes(s + "\0"))
-					reportError((sbyte*)b);
-			}
-			// The job's private error info (read with ldfld: Mono's FieldInfo.GetValue loses pointers).
-			public unsafe dtsErrorInfo* Info
-			{
-				get
-				{
-					var slot = typeof(NetJobBase).GetField("pErrorInfo", BindingFlags.NonPublic | BindingFlags.Instance);
-					var read = new DynamicMethod("pErrorInfo", typeof(System.IntPtr), new[] { typeof(NetJobBase) }, typeof(NetJobBase), true);
-					var il = read.GetILGenerator();
-					il.Emit(OpCodes.Ldarg_0);
-					il.Emit(OpCodes.Ldfld, slot);
-					il.Emit(OpCodes.Ret);
-					return (dtsErrorInfo*)((System.Func<NetJobBase, System.IntPtr>)read.CreateDelegate(typeof(System.Func<NetJobBase, System.IntPtr>)))(this);
-				}
-			}
-		}
-
-		static unsafe sbyte* Native(string s)
-		{
-			byte[] b = System.Text.Encoding.UTF8.GetBytes(s);
-			sbyte* p = (sbyte*)Module1.NewArray((uint)b.Length + 1);
-			for (int i = 0; i < b.Length; i++)
-				p[i] = (sbyte)b[i];
-			p[b.Length] = 0;
-			return p;
-		}
-
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static unsafe void RootNewStream(gi* root)
 		{
@@ -60,20 +22,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public unsafe void JobErrorInfoCopiesTheJobsMessagesInOrder()
+		public void JobErrorInfoCopiesTheJobsMessagesInOrder()
 		{
-			using (var job = new ReportingJob())
+			string root = Path.Combine(Path.GetTempPath(), "errors-" + System.Guid.NewGuid().ToString("N"));
+			string one = Path.Combine(root, "one"), two = Path.Combine(root, "two");
+			using (var job = new IndexJob { IndexPath = Path.Combine(root, "ix"), ActionCreate = true, ActionAdd = true })
 			{
-				job.Report("first failure");
-				Module1.dtsEI_handleMessage(job.Info, 7, Native("second failure"), Native("c:\\docs\\a.txt"), null);
-				job.Report("thïrd");
-				var errors = new JobErrorInfo();
-				errors.Copy(job.Info);
-				Assert.Equal(3, errors.Count);
-				Assert.Equal(new object[] { "first failure", -1, null, null }, new object[] { errors.Message(0), errors.Code(0), errors.Arg1(0), errors.Arg2(0) });
-				Assert.Equal(new object[] { "second failure", 7, "c:\\docs\\a.txt", null }, new object[] { errors.Message(1), errors.Code(1), errors.Arg1(1), errors.Arg2(1) });
-				Assert.Equal("thïrd", errors.Message(2));
+				job.FoldersToIndex.Add(one);
+				job.FoldersToIndex.Add(two);
+				Assert.False(job.Execute());
+				Assert.Equal(new object[] { 2, 16, "File not found: " + one, one, null, "File not found: " + two, two },
+					new object[] { job.Errors.Count, job.Errors.Code(0), job.Errors.Message(0), job.Errors.Arg1(0), job.Errors.Arg2(0), job.Errors.Message(1), job.Errors.Arg1(1) });
 			}
+			Directory.Delete(root, true);
 		}
 
 		[Fact]

@@ -119,17 +119,6 @@ const char *core_index_path(const core_index *ix);
 int core_index_flags(const core_index *ix);
 int core_index_last_doc_id(const char *path);   /* open, read, close; 0 if unreadable */
 
-typedef struct {
-    int doc_count;              /* live documents */
-    int obsolete_count;         /* deleted records not yet compressed away */
-    int64_t word_count;         /* distinct words */
-    int64_t index_size;         /* bytes of the index files */
-    time_t created, updated, compressed;
-    int flags;                  /* CORE_IX_* given at creation */
-    int last_doc_id, starting_doc_id;
-} core_index_info;
-int core_index_read_info(const char *path, core_index_info *info);   /* open, read, close */
-
 /* A document as the index keeps it. */
 typedef struct {
     int id;

@@ -493,33 +493,6 @@ int core_index_open(const char *path, core_index **out)
     return CORE_OK;
 }
 
-int core_index_read_info(const char *path, core_index_info *info)
-{
-    static const char *const files[] = { "index.info", "docs.tab", "words.tab" };
-    core_index *ix;
-    int err = core_index_open(path, &ix);
-    if (err) return err;
-    memset(info, 0, sizeof *info);
-    info->doc_count = ix->ndocs - ix->ndeleted;
-    info->obsolete_count = ix->ndeleted;
-    for (int i = 0; i < ix->nwords; i++)
-        if (ix->words[i]->npost) info->word_count++;
-    for (int i = 0; i < 3; i++) {
-        struct stat st;
-        char *fn = file_in(ix->path, files[i]);
-        if (!stat(fn, &st)) info->index_size += st.st_size;
-        free(fn);
-    }
-    info->created = ix->created;
-    info->updated = ix->updated;
-    info->compressed = ix->compressed;
-    info->flags = ix->flags;
-    info->last_doc_id = ix->next_id - 1;
-    info->starting_doc_id = ix->starting_id;
-    core_index_close(ix);
-    return CORE_OK;
-}
-
 int core_index_last_doc_id(const char *path)
 {
     core_index *ix;

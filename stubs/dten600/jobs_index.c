@@ -1,6 +1,6 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
  * jobs_index.c: the index entry points that part 001 calls (dtssDoIndexJob, dtssMergeIndexes,
- * dtssVerifyIndex, dtssListIndex, dtssGetIndexInfo) over the core (core.h), with the job structs
+ * dtssVerifyIndex, dtssListIndex) over the core (core.h), with the job structs
  * laid out as part 001 declares them (001_evveVan/src/Types.cs). Progress goes to the job's
  * callback as dtsIndexProgressInfo, dtsMergeStatusInfo or dtsVerifyStatusInfo messages, whose
  * answer stops the job; errors go to the job's error info. An index job with a data source
@@ -393,28 +393,5 @@ void dtssListIndex(struct dtsListIndexJob *j, short *result)
     }
     if (ix) core_index_close(ix);
     if (err) fail(&c, err, LOW(j->indexPath));
-    *result = (short)err;
-}
-
-/* dtsIndexInfo (452 bytes, see Types.cs); dates as dtsFileDate. */
-void dtssGetIndexInfo(const char *path, char *info, short *result)
-{
-    core_index_info ci;
-    int err = core_index_read_info(path, &ci);
-    if (!err) {
-        put32(info, 4, ci.doc_count);
-        put32(info, 8, (int32_t)ci.word_count);
-        put32(info, 12, ci.doc_count + ci.obsolete_count ? ci.obsolete_count * 100 / (ci.doc_count + ci.obsolete_count) : 0);
-        put32(info, 16, ci.obsolete_count);
-        job_put_date((unsigned char *)info + 64, ci.created);
-        job_put_date((unsigned char *)info + 71, ci.updated);
-        job_put_date((unsigned char *)info + 78, ci.compressed);
-        put32(info, 88, ci.flags);
-        put64(info, 124, ci.index_size);
-        put32(info, 160, 1);
-        put32(info, 164, ci.last_doc_id);
-        put32(info, 168, ci.starting_doc_id);
-        put64(info, 176, ci.word_count);
-    }
     *result = (short)err;
 }
