@@ -21,20 +21,8 @@ namespace Tests
 {
 	// Drives part 005 as the 4GL runtime does: native objects are allocated zero-filled, their
 	// handle members constructed with the *_automatic functions, then used through the alf* calls.
-	public unsafe class BridgeTests : IDisposable
+	public unsafe class BridgeTests : TempFolder
 	{
-		readonly string dir = Path.Combine(Path.GetTempPath(), "bridge-" + Guid.NewGuid().ToString("N"));
-
-		public BridgeTests()
-		{
-			Directory.CreateDirectory(dir);
-		}
-
-		public void Dispose()
-		{
-			Directory.Delete(dir, true);
-		}
-
 		public class Sample
 		{
 			public static int Count;
@@ -98,14 +86,14 @@ namespace Tests
 		[Fact]
 		public void FinderListsTheAssembliesOfAFolderWithFullNameAndVersion()
 		{
-			string path = Path.Combine(dir, "Lib.dll");
+			string path = Path.Combine(root, "Lib.dll");
 			File.Copy(typeof(FactAttribute).Assembly.Location, path);
-			File.WriteAllText(Path.Combine(dir, "native.dll"), "no assembly");
-			File.WriteAllText(Path.Combine(dir, "notes.txt"), "text");
+			File.WriteAllText(Path.Combine(root, "native.dll"), "no assembly");
+			File.WriteAllText(Path.Combine(root, "notes.txt"), "text");
 			AssemblyName name = AssemblyName.GetAssemblyName(path);
 
 			CDotNetFinder* finder = New<CDotNetFinder>();
-			Assert.Equal(1, CDotNetFinder_alfAddDirectory(finder, Ansi(dir)));
+			Assert.Equal(1, CDotNetFinder_alfAddDirectory(finder, Ansi(root)));
 			Assert.Equal(1, CDotNetFinder_alfGetAssemblyCount(finder));
 			Assert.Equal(path, Str(CDotNetFinder_alfGetAssemblyPath(finder, 0)));
 			Assert.Equal(name.FullName, Str(CDotNetFinder_alfGetAssemblyFullName(finder, 0)));
@@ -123,10 +111,10 @@ namespace Tests
 		public void LoaderLoadsAnAssemblyFindsItByFileNameAndLooksUpItsTypes()
 		{
 			Assembly own = typeof(BridgeTests).Assembly;
-			File.WriteAllText(Path.Combine(dir, "native.dll"), "no assembly");
+			File.WriteAllText(Path.Combine(root, "native.dll"), "no assembly");
 
 			CDotNetLoader* loader = New<CDotNetLoader>();
-			Assert.Equal(0, CDotNetLoader_alfLoadAssembly(loader, Ansi(Path.Combine(dir, "native.dll"))));
+			Assert.Equal(0, CDotNetLoader_alfLoadAssembly(loader, Ansi(Path.Combine(root, "native.dll"))));
 			Assert.Equal(1, CDotNetLoader_alfLoadAssembly(loader, Ansi(own.Location)));
 			Assert.Equal(1, CDotNetLoader_alfGetAssemblyCount(loader));
 			Assert.True(CDotNetLoader_alfFindAssembly(loader, Ansi("native.dll")) == null);

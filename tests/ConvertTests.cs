@@ -1,46 +1,15 @@
-using System;
 using System.IO;
 using evveVan.Engine;
-using MsgKit;
 using Xunit;
 
 namespace Tests
 {
-	public class ConvertTests : IDisposable
+	public class ConvertTests : TempFolder
 	{
-		readonly string root = Path.Combine(Path.GetTempPath(), "convert-" + Guid.NewGuid().ToString("N"));
-
-		public ConvertTests()
+		// Searches an index of the files (name, text, ...) for request.
+		SearchJob Found(string request, params string[] files)
 		{
-			Directory.CreateDirectory(root);
-		}
-
-		public void Dispose()
-		{
-			Directory.Delete(root, true);
-		}
-
-		string TempFile(string name, string text)
-		{
-			string path = Path.Combine(root, name);
-			File.WriteAllText(path, text);
-			return path;
-		}
-
-		// Indexes the files (name, text, ...) in a new folder and searches the index for request.
-		SearchJob Search(string request, params string[] files)
-		{
-			string dir = Path.Combine(root, "docs");
-			Directory.CreateDirectory(dir);
-			for (int i = 0; i < files.Length; i += 2)
-				File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-			using (var index = new IndexJob { IndexPath = Path.Combine(root, "index"), ActionCreate = true, ActionAdd = true })
-			{
-				index.FoldersToIndex.Add(dir);
-				Assert.True(index.Execute());
-			}
-			var search = new SearchJob { Request = request };
-			search.IndexesToSearch.Add(Path.Combine(root, "index"));
+			var search = Search(request, Index("index", files));
 			Assert.True(search.Execute());
 			return search;
 		}
@@ -48,7 +17,7 @@ namespace Tests
 		[Fact]
 		public void FileConverterMakesHtmlOfRtfWithHitsMarked()
 		{
-			string rtf = TempFile("memo.rtf", @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\b Alpha\b0  beta <gamma>\par delta beta caf\'e9 \u8364?5}");
+			string rtf = Path.Combine(Folder("in", "memo.rtf", @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0\b Alpha\b0  beta <gamma>\par delta beta caf\'e9 \u8364?5}"), "memo.rtf");
 			using (var conv = new FileConverter())
 			{
 				conv.InputFile = rtf;
@@ -108,29 +77,14 @@ namespace Tests
 			}
 		}
 
-		// A .msg made with MsgKit in a subfolder of root, its path given with backslashes as a
-		// Windows caller gives it.
-		string MakeMsg(string name, Action<Email> fill)
-		{
-			string path = Path.Combine(root, "msg", name);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			using (var email = new Email(new Sender("ann@example.com", "Ann Sender"), "Budget"))
-			{
-				email.BodyText = "Plain body";
-				fill(email);
-				email.Save(path);
-			}
-			return path.Replace('/', '\\');
-		}
-
 		[Fact]
 		public void FileConverterTakesASearchResultWithItsHits()
 		{
-			using (var search = Search("pear", "a.txt", "pear", "b.txt", "apple pear plum pear"))
+			using (var search = Found("pear", "a.txt", "pear", "b.txt", "apple pear plum pear"))
 			using (var conv = new FileConverter())
 			{
 				conv.SetInputItem(search.Results, 1);
-				Assert.Equal(Path.Combine(root, "docs", "b.txt"), conv.InputFile);
+				Assert.Equal(Path.Combine(root, "index-docs", "b.txt"), conv.InputFile);
 				Assert.Equal(new[] { 1, 3 }, conv.Hits);
 				conv.OutputFormat = OutputFormats.itHTML;
 				conv.OutputToString = true;
@@ -144,7 +98,7 @@ namespace Tests
 		[Fact]
 		public void FileConverterReadsHtmlAsItsText()
 		{
-			using (var search = Search("walrus", "page.html", "<html><head><style>p { }</style></head><body><p>The <b>walrus</b> &amp; the carpenter</p></body></html>"))
+			using (var search = Found("walrus", "page.html", "<html><head><style>p { }</style></head><body><p>The <b>walrus</b> &amp; the carpenter</p></body></html>"))
 			using (var conv = new FileConverter())
 			{
 				conv.SetInputItem(search.Results, 0);
@@ -172,7 +126,7 @@ namespace Tests
 		[Fact]
 		public void SearchReportJobReportsHitsInContext()
 		{
-			using (var search = Search("fox", "a.txt", "the quick brown fox jumps over the lazy dog and the fox sleeps", "b.txt", "a fox"))
+			using (var search = Found("fox", "a.txt", "the quick brown fox jumps over the lazy dog and the fox sleeps", "b.txt", "a fox"))
 			using (var report = search.Results.NewSearchReportJob())
 			{
 				report.SelectAll();
@@ -200,8 +154,8 @@ namespace Tests
 		public void MakePdfHighlightFileListsTheCurrentItemsHits()
 		{
 			// The file goes to the temp folder under the document's name, made unique here.
-			string name = Path.GetFileName(root) + ".txt";
-			using (var search = Search("plum", "apple.txt", "plum", name, "plum, apple; plum"))
+			string name = "z" + Path.GetFileName(root) + ".txt";
+			using (var search = Found("plum", "apple.txt", "plum", name, "plum, apple; plum"))
 			{
 				Assert.True(search.Results.GetNthDoc(1));
 				search.Results.MakePdfHighlightFile();
@@ -216,7 +170,7 @@ namespace Tests
 		[Fact]
 		public void MsgReaderBuildsHtmlFromAnRtfBody()
 		{
-			string file = MakeMsg("rtf.msg", e =>
+			string file = MakeMsg("rtf.msg", null, e =>
 			{
 				e.BodyRtf = Rtf;
 				e.Attachments.Add(new MemoryStream(new byte[] { 1, 2, 3 }), "pic.png", isInline: true, contentId: "pic1");
@@ -238,11 +192,7 @@ namespace Tests
 		[Fact]
 		public void MsgReaderReplacesWordHtmlAndLeavesPlainTextWithoutHtml()
 		{
-			string word = MakeMsg("word.msg", e =>
-			{
-				e.BodyHtml = "<html xmlns:w=\"urn:schemas-microsoft-com:office:word\"><body><p>Hello</p></body></html>";
-				e.BodyRtf = Rtf;
-			});
+			string word = MakeMsg("word.msg", "<html xmlns:w=\"urn:schemas-microsoft-com:office:word\"><body><p>Hello</p></body></html>", e => e.BodyRtf = Rtf);
 			var reader = new MsgReader.MsgReader();
 			reader.TempGuid = Path.GetFileName(root);
 			reader.LoadFile(word);
@@ -250,7 +200,7 @@ namespace Tests
 			Assert.Contains("Budget approved", reader.HTMLBody);
 
 			// No HTML and no RTF body: the converter has no input and gives no HTML.
-			string plain = MakeMsg("plain.msg", e => { });
+			string plain = MakeMsg("plain.msg", null);
 			reader.IncludeHeader = true;
 			reader.LoadFile(plain);
 			Assert.Equal("Plain body", reader.Body);

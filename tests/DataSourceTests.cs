@@ -8,20 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-	public class DataSourceTests : IDisposable
+	public class DataSourceTests : TempFolder
 	{
-		readonly string root = Path.Combine(Path.GetTempPath(), "dsjob-" + Guid.NewGuid().ToString("N"));
-
-		public DataSourceTests()
-		{
-			Directory.CreateDirectory(root);
-		}
-
-		public void Dispose()
-		{
-			Directory.Delete(root, true);
-		}
-
 		// A data source over a list of documents, each set up by an action; records the DocId the
 		// engine gives each document.
 		class Docs : DataSource
@@ -78,26 +66,16 @@ namespace Tests
 			}
 		}
 
-		static string List(string index, ListIndexFlags flags)
-		{
-			using (var job = new ListIndexJob { IndexPath = index, ListIndexFlags = flags, OutputToString = true })
-			{
-				Assert.True(job.Execute());
-				return job.OutputString;
-			}
-		}
-
 		static string[] Messages(JobErrorInfo errors)
 		{
 			return Enumerable.Range(0, errors.Count).Select(errors.Message).ToArray();
 		}
 
 		// The items a search of the index finds.
-		static SearchResultsItem[] Search(string index, string request)
+		static SearchResultsItem[] Found(string index, string request)
 		{
-			using (var job = new SearchJob { Request = request })
+			using (var job = Search(request, index))
 			{
-				job.IndexesToSearch.Add(index);
 				Assert.True(job.Execute());
 				var items = new List<SearchResultsItem>();
 				for (int i = 0; job.Results.GetNthDoc(i); i++)
@@ -124,14 +102,14 @@ namespace Tests
 			Assert.Equal(0, errors.Count);
 			Assert.Equal(4, source.Ids.Distinct().Count(id => id > 0));
 
-			Assert.Equal(new[] { "mem://one", "mem://three" }, Search(index, "alpha").Select(i => i.Filename));
-			Assert.Equal(new[] { "mem://two" }, Search(index, "gamma").Select(i => i.Filename));
-			SearchResultsItem one = Search(index, "sales smith").Single();
+			Assert.Equal(new[] { "mem://one", "mem://three" }, Found(index, "alpha").Select(i => i.Filename));
+			Assert.Equal(new[] { "mem://two" }, Found(index, "gamma").Select(i => i.Filename));
+			SearchResultsItem one = Found(index, "sales smith").Single();
 			// Both fields are searched; only the StoredFields one is stored.
 			Assert.Equal(new object[] { "mem://one", modified, "Ann Smith", null, source.Ids[0] },
 				new object[] { one.Filename, one.ModifiedDate, one.UserFields["Author"], one.UserFields["Dept"], one.DocId });
-			Assert.Equal("Three", Search(index, "delta").Single().DisplayName);
-			SearchResultsItem four = Search(index, "epsilon").Single();
+			Assert.Equal("Three", Found(index, "delta").Single().DisplayName);
+			SearchResultsItem four = Found(index, "epsilon").Single();
 			Assert.Equal(new object[] { file, (TypeId)3 }, new object[] { four.Filename, four.TypeId });
 		}
 

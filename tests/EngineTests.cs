@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	public class EngineTests
+	public class EngineTests : TempFolder
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static unsafe void RootNewStream(gi* root)
@@ -24,17 +24,13 @@ namespace Tests
 		[Fact]
 		public void JobErrorInfoCopiesTheJobsMessagesInOrder()
 		{
-			string root = Path.Combine(Path.GetTempPath(), "errors-" + System.Guid.NewGuid().ToString("N"));
 			string one = Path.Combine(root, "one"), two = Path.Combine(root, "two");
-			using (var job = new IndexJob { IndexPath = Path.Combine(root, "ix"), ActionCreate = true, ActionAdd = true })
+			using (var job = Create(Path.Combine(root, "ix"), one, two))
 			{
-				job.FoldersToIndex.Add(one);
-				job.FoldersToIndex.Add(two);
 				Assert.False(job.Execute());
 				Assert.Equal(new object[] { 2, 16, "File not found: " + one, one, null, "File not found: " + two, two },
 					new object[] { job.Errors.Count, job.Errors.Code(0), job.Errors.Message(0), job.Errors.Arg1(0), job.Errors.Arg2(0), job.Errors.Message(1), job.Errors.Arg1(1) });
 			}
-			Directory.Delete(root, true);
 		}
 
 		[Fact]

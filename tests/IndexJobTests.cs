@@ -8,41 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-	public class IndexJobTests : IDisposable
+	public class IndexJobTests : TempFolder
 	{
-		readonly string root = Path.Combine(Path.GetTempPath(), "ixjob-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Directory.Delete(root, true);
-		}
-
-		// A folder of small text files: name, text, name, text ...
-		string Folder(string name, params string[] files)
-		{
-			string dir = Path.Combine(root, name);
-			Directory.CreateDirectory(dir);
-			for (int i = 0; i < files.Length; i += 2)
-				File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-			return dir;
-		}
-
-		static IndexJob Create(string index, params string[] folders)
-		{
-			var job = new IndexJob { IndexPath = index, ActionCreate = true, ActionAdd = true };
-			job.FoldersToIndex.AddRange(folders);
-			return job;
-		}
-
-		static string List(string index, ListIndexFlags flags, string toMatch = null, int max = 0)
-		{
-			using (var job = new ListIndexJob { IndexPath = index, ListIndexFlags = flags, ToMatch = toMatch, OutputToString = true, OutputStringMaxSize = max })
-			{
-				Assert.True(job.Execute());
-				return job.OutputString;
-			}
-		}
-
 		static string[] Files(string index)
 		{
 			return List(index, ListIndexFlags.dtsListIndexFiles).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(Path.GetFileName).OrderBy(f => f).ToArray();

@@ -1,49 +1,22 @@
-using System;
 using System.IO;
-using MsgKit;
 using Xunit;
 
 namespace Tests
 {
-	public class MsgReaderTests : IDisposable
+	public class MsgReaderTests : TempFolder
 	{
-		static readonly DateTime Sent = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc);
-		readonly string root = Path.Combine(Path.GetTempPath(), "msg-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Directory.Delete(root, true);
-		}
-
-		// Writes a .msg made with MsgKit to a subfolder of root and returns its path as a Windows
-		// caller gives it, with backslashes.
-		string MakeMsg(string name, string senderAddress, string html, Action<Email> fill = null)
-		{
-			string path = Path.Combine(root, "msg", name);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			using (var email = new Email(new Sender(senderAddress, "Ann Sender"), "Quarterly report"))
-			{
-				email.BodyText = "Plain text body";
-				email.BodyHtml = html;
-				email.SentOn = Sent;
-				fill?.Invoke(email);
-				email.Save(path);
-			}
-			return path.Replace('/', '\\');
-		}
-
 		static string Html(string head = "") =>
 			"<html " + head + "><head></head><body><p>Hello</p></body></html>";
 
 		[Fact]
 		public void LoadFileGivesTheMessageFields()
 		{
-			string file = MakeMsg("fields.msg", "ann@example.com", Html());
+			string file = MakeMsg("fields.msg", Html());
 			var reader = new MsgReader.MsgReader();
 			reader.LoadFile(file);
 
-			Assert.Equal("Quarterly report", reader.Subject);
-			Assert.Equal("Plain text body", reader.Body);
+			Assert.Equal("Budget", reader.Subject);
+			Assert.Equal("Plain body", reader.Body);
 			Assert.Contains("<p>Hello</p>", reader.HTMLBody);
 			Assert.Equal("Ann Sender", reader.Sender());
 			Assert.Equal("ann@example.com", reader.SenderAddress());
@@ -55,7 +28,7 @@ namespace Tests
 		{
 			// An address without "@" is read twice, with Windows messages pumped between, and the
 			// last value read is kept.
-			string file = MakeMsg("recipients.msg", "/O=ACME/CN=ANN", Html(), e =>
+			string file = MakeMsg("recipients.msg", Html(), senderAddress: "/O=ACME/CN=ANN", fill: e =>
 			{
 				e.Recipients.AddTo("to@example.com", "Tom To");
 				e.Recipients.AddCc("cc@example.com", "Cecil Cc");
@@ -76,7 +49,7 @@ namespace Tests
 		public void AttachmentsAreSavedUnderNumberedNames()
 		{
 			byte[] text = { 104, 105 }, picture = { 1, 2, 3, 0, 255 };
-			string file = MakeMsg("attachments.msg", "ann@example.com", Html(), e =>
+			string file = MakeMsg("attachments.msg", Html(), e =>
 			{
 				e.Attachments.Add(new MemoryStream(text), "notes.txt");
 				e.Attachments.Add(new MemoryStream(picture), "pic.png", isInline: true, contentId: "pic1");
@@ -102,7 +75,7 @@ namespace Tests
 		public void WordHtmlIsKeptWhenAllowed()
 		{
 			string html = Html("xmlns:w=\"urn:schemas-microsoft-com:office:word\"");
-			string file = MakeMsg("word.msg", "ann@example.com", html);
+			string file = MakeMsg("word.msg", html);
 			var reader = new MsgReader.MsgReader();
 			reader.AllowWordHTML = true;
 			reader.LoadFile(file);

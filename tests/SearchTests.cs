@@ -7,38 +7,8 @@ using Xunit;
 
 namespace Tests
 {
-	public class SearchTests : IDisposable
+	public class SearchTests : TempFolder
 	{
-		readonly string root = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Directory.Delete(root, true);
-		}
-
-		// An index of a folder of small text files: name, text, name, text ...
-		string Index(string name, params string[] files)
-		{
-			string dir = Path.Combine(root, name + "-docs");
-			Directory.CreateDirectory(dir);
-			for (int i = 0; i < files.Length; i += 2)
-				File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-			string index = Path.Combine(root, name);
-			using (var job = new IndexJob { IndexPath = index, ActionCreate = true, ActionAdd = true })
-			{
-				job.FoldersToIndex.Add(dir);
-				Assert.True(job.Execute());
-			}
-			return index;
-		}
-
-		static SearchJob Search(string request, params string[] indexes)
-		{
-			var job = new SearchJob { Request = request };
-			job.IndexesToSearch.AddRange(indexes);
-			return job;
-		}
-
 		static string[] Names(SearchResults results)
 		{
 			var names = new List<string>();
