@@ -349,7 +349,7 @@ int core_read_typed(const char *path, char **text, size_t *len, int *type)
         return core_fail(CORE_ER_ACC_FILE, "Unable to read %s", path);
     }
     *type = core_detect_type(buf, n);
-    *text = core_text_of(buf, n, 0, len);
+    *text = core_text_of(buf, n, *type, len);
     free(buf);
     return CORE_OK;
 }
