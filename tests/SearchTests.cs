@@ -93,11 +93,12 @@ namespace Tests
 				Assert.Contains(file, results.DocDetails.Split('\t'));
 				Assert.True(results.GetNthDoc(1));
 				Assert.Equal(new object[] { "c.txt", 50, (TypeId)3 }, new object[] { results.CurrentItem.ShortName, results.CurrentItem.ScorePercent, results.CurrentItem.TypeId });
+				Assert.False(results.GetNthDoc(2));
 				Assert.Equal(2, results.Count);
 				Assert.True(results.GetNthDoc(0));
 				Assert.Equal("a.txt", results.CurrentItem.ShortName);
-				Assert.False(results.GetNthDoc(2));
 				results.Empty();
+				Assert.Null(results.CurrentItem.ShortName);
 				Assert.Equal(0, results.Count);
 			}
 		}

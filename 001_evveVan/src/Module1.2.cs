@@ -939,6 +939,11 @@ internal partial class Module1
         if (mapping != null)
         {
             *(void**)((nint)file + 136) = MapViewOfFile(mapping, 4u, 0u, 0u, 0u);
+            if (*(void**)((nint)file + 136) == null)
+            {
+                CloseHandle(mapping);
+                *(int*)((nint)file + 140) = 0;
+            }
         }
         else
         {

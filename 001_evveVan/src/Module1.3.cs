@@ -333,12 +333,10 @@ internal partial class Module1
         if (year > 1000 && year < 4000)
         {
             month = *(sbyte*)((nint)self + 2);
-            // The month test accepts 13, and the day test does not depend on the month, so a day
-            // of 31 passes in every month.
-            if (month >= 1 && month <= 13)
+            if (month >= 1 && month <= 12)
             {
                 day = *(sbyte*)((nint)self + 3);
-                if (day >= 1 && day <= 31)
+                if (day >= 1 && day <= System.DateTime.DaysInMonth(year, month))
                 {
                     return true;
                 }

@@ -284,11 +284,11 @@ partial class Module1
     }
     internal static unsafe void bkc(DWString* a)
     {
-        _wcslwr_s(a->Value, (size_t)a->Length);
+        _wcslwr_s(a->Value, (size_t)a->Length + 1);
     }
     internal static unsafe void bkd(DWString* a)
     {
-        _wcsupr_s(a->Value, (size_t)a->Length);
+        _wcsupr_s(a->Value, (size_t)a->Length + 1);
     }
     /// <summary>
     /// Wide form of biw, with the same guard against 'to' containing 'from'.

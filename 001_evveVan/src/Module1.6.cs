@@ -485,9 +485,9 @@ internal partial class Module1
 	}
 	internal unsafe static void ExitJobThread(DJobThread* thread)
 	{
-		_endthreadex(0u);
 		*((sbyte*)thread + 5) = 1;
 		*((sbyte*)thread + 4) = 1;
+		_endthreadex(0u);
 	}
 	internal unsafe static uint JobThreadProc(void* pData)
 	{

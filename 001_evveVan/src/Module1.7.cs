@@ -480,11 +480,9 @@ internal partial class Module1
         }
         else
         {
-            // This copy targets fi, not the display field at 512, so without a display name the
-            // field at 512 is not filled.
             int nameRemaining = 512;
             sbyte* nameSource = (sbyte*)*(int*)((IntPtr)reader + 4);
-            sbyte* nameDest = (sbyte*)fi;
+            sbyte* nameDest = (sbyte*)((IntPtr)fi + 512);
             if (nameSource != null)
             {
                 if (fi != null)
@@ -512,7 +510,7 @@ internal partial class Module1
             }
             else if (fi != null)
             {
-                *(sbyte*)fi = 0;
+                *(sbyte*)((IntPtr)fi + 512) = 0;
             }
         }
         CopyFileDate((dtsFileDate*)((IntPtr)fi + 1028), (dtsFileDate*)((IntPtr)reader + 16));

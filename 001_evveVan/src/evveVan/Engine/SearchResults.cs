@@ -242,6 +242,7 @@ namespace evveVan.Engine
 			// object owns res from here on.
 			deleteResults();
 			m_results = res;
+			m_currentItem = null;
 		}
         /// <summary>
         /// Empty out the results to reload with
@@ -272,6 +273,7 @@ namespace evveVan.Engine
 			// construction leaves the old results in place.
 			deleteResults();
 			m_results = sr;
+			m_currentItem = null;
 		}
         #endregion
         #region helper functions
