@@ -73,18 +73,22 @@ namespace MsgReader
             // there. The copy is deleted after parsing, so the source file is never modified.
             try
             {
-                fs = File.OpenRead(sFileName);
-                oMsg = new iwantedue.OutlookStorage.Message(fs);
-                fs.Dispose();
+                using (fs = File.OpenRead(sFileName))
+                    oMsg = new iwantedue.OutlookStorage.Message(fs);
             }
             catch (Exception)
             {
                 string sTemp = Path.GetTempFileName();
                 File.Copy(sFileName, sTemp, true);
-                fs = File.OpenRead(sTemp);
-                oMsg = new iwantedue.OutlookStorage.Message(fs);
-                fs.Dispose();
-                File.Delete(sTemp);
+                try
+                {
+                    using (fs = File.OpenRead(sTemp))
+                        oMsg = new iwantedue.OutlookStorage.Message(fs);
+                }
+                finally
+                {
+                    File.Delete(sTemp);
+                }
             }
 
             mstrSubject = (string)RemoveChr0(oMsg.Subject);
