@@ -91,9 +91,9 @@ namespace Tests
 				Assert.Equal(new[] { 2, 5 }, item.Hits);
 				Assert.True(Math.Abs((item.ModifiedDate - File.GetLastWriteTime(file)).TotalSeconds) < 2);
 				Assert.Contains(file, results.DocDetails.Split('\t'));
+				Assert.False(results.GetNthDoc(2));
 				Assert.True(results.GetNthDoc(1));
 				Assert.Equal(new object[] { "c.txt", 50, (TypeId)3 }, new object[] { results.CurrentItem.ShortName, results.CurrentItem.ScorePercent, results.CurrentItem.TypeId });
-				Assert.False(results.GetNthDoc(2));
 				Assert.Equal(2, results.Count);
 				Assert.True(results.GetNthDoc(0));
 				Assert.Equal("a.txt", results.CurrentItem.ShortName);
