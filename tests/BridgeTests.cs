@@ -19,7 +19,7 @@ using static WDLRuntime.Runtime;
 
 namespace Tests
 {
-	// Drives part 005 as the 4GL runtime does: native objects are allocated zero-filled, their
+	// Drives DotNetBridge as the 4GL runtime does: native objects are allocated zero-filled, their
 	// handle members constructed with the *_automatic functions, then used through the alf* calls.
 	public unsafe class BridgeTests : TempFolder
 	{

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using static Module1;
 using static WDLRuntime.Runtime;
 
-// Does the 4GL runtime's part with its .NET bridge (part 005): finds and loads part 002's
+// Does the 4GL runtime's part with its .NET bridge (DotNetBridge): finds and loads MsgReader's
 // assembly (path on the command line), looks up MsgReader.MsgReader, lists its methods and
 // invokes them with values from the runtime's stack.
 static unsafe class Program
@@ -15,7 +15,7 @@ static unsafe class Program
 
 	static void Main(string[] args)
 	{
-		string path = Path.GetFullPath(args.Length > 0 ? args[0] : "../../002_MsgReader/bin/Release/net48/MsgReaderLib.dll");
+		string path = Path.GetFullPath(args.Length > 0 ? args[0] : "../../MsgReader/bin/Release/net48/MsgReaderLib.dll");
 		string file = Path.GetFileName(path);
 
 		CDotNetFinder* finder = (CDotNetFinder*)@new(sizeof(CDotNetFinder));

@@ -1,6 +1,6 @@
-// Stands in for the engine's COM file converter, the class "Dten600.FileConverter" that part 002
+// Stands in for the engine's COM file converter, the class "Dten600.FileConverter" that MsgReader
 // creates late-bound (Interaction.CreateObject finds it by its ProgId in a .dll of the
-// application's folder). Only the members 002 calls; the conversion is done by part 001's
+// application's folder). Only the members MsgReader calls; the conversion is done by
 // evveVan.Engine.FileConverter.
 using System.Runtime.InteropServices;
 

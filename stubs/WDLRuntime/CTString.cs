@@ -1,5 +1,5 @@
 // Plain stand-in for the 4GL runtime's ANSI string CTString, with the calls the .NET bridge
-// (part 005) makes: a zero-ended ANSI copy in native memory. A zero-filled CTString is empty.
+// (DotNetBridge) makes: a zero-ended ANSI copy in native memory. A zero-filled CTString is empty.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,5 @@
 // Plain stand-in for the 4GL runtime's pointer array CTableauDeBuffer, as the .NET bridge
-// (part 005) calls it: a growable array of pointers in native memory. It owns the array, not the
+// (DotNetBridge) calls it: a growable array of pointers in native memory. It owns the array, not the
 // objects the pointers reach. A zero-filled CTableauDeBuffer is empty.
 namespace WDLRuntime
 {

@@ -1,4 +1,4 @@
-// Plain stand-in for the 4GL runtime's memory and object basics that the .NET bridge (part 005)
+// Plain stand-in for the 4GL runtime's memory and object basics that the .NET bridge (DotNetBridge)
 // calls: new and delete over the process heap (zero-filled blocks), the reference count
 // CAddRefRelease, and the interfaces IDotNetAssembly and IDotNetInstance by which the runtime
 // holds the bridge's objects (only their interface pointer; this stand-in makes no call through it).

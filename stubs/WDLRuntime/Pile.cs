@@ -1,4 +1,4 @@
-// Plain stand-in for the 4GL runtime's value stack as the .NET bridge (part 005) meets it: a stack
+// Plain stand-in for the 4GL runtime's value stack as the .NET bridge (DotNetBridge) meets it: a stack
 // level CSLevel (its values, their count, and the type of the last value returned), the operation
 // record STOperationDotNet, CTypeCommun, CRv_proDotNet that pushes a .NET value, and the place where
 // the bridge reports a .NET error. The values are kept as they are (boxed .NET values); no 4GL

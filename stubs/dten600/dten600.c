@@ -1,17 +1,17 @@
 /*
- * A plain stand-in for the native evveVan engine (dten600): the entry points that part 001
+ * A plain stand-in for the native evveVan engine (dten600): the entry points that evveVan.Engine
  * (evveVan.Engine) calls, doing the simplest honest thing for each. Here: the version, the
  * allocator of the memory it hands out and the strings it hands back; the jobs have theirs
  * (jobs_*.c).
  *
- * Handles are small positive integers, as part 001 keeps them in 4-byte slots.
+ * Handles are small positive integers, as evveVan.Engine keeps them in 4-byte slots.
  */
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
 #include "core.h"
 
-/* The core hands its blocks to part 001, which keeps addresses in 4-byte slots: they come from
+/* The core hands its blocks to evveVan.Engine, which keeps addresses in 4-byte slots: they come from
  * libwin32's allocator, below 2 GiB. */
 extern void *new(unsigned int n);
 extern void delete(void *p);
@@ -23,7 +23,7 @@ __attribute__((constructor)) static void use_low_allocator(void) { core_set_allo
 #define STANDIN_MINOR 0
 #define STANDIN_BUILD 1
 
-/* dtsVersionInfo as part 001 declares it (Types.Jobs.cs). */
+/* dtsVersionInfo as evveVan.Engine declares it (Types.Jobs.cs). */
 struct dtsVersionInfo {
     int majorVersion;
     int minorVersion;

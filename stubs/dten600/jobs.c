@@ -1,5 +1,5 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
- * jobs.c: sending messages and errors to a job of part 001 (see jobs.h).
+ * jobs.c: sending messages and errors to a job of evveVan.Engine (see jobs.h).
  */
 #include <string.h>
 #include "jobs.h"

@@ -1,9 +1,9 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
- * jobs.h: what the dts* job entry points share with part 001 (evveVan.Engine): the message a job's
+ * jobs.h: what the dts* job entry points share with evveVan.Engine: the message a job's
  * callback receives, the job's error info, and the helpers that send to them (jobs.c).
- * Addresses that part 001 hands to the engine sit in 4-byte slots (its memory is below 2 GiB);
+ * Addresses that evveVan.Engine hands to the engine sit in 4-byte slots (its memory is below 2 GiB);
  * callback addresses and the addresses the engine hands back in messages are pointer-sized.
- * Layouts are the C# ones (001_evveVan/src/Types*.cs), packed.
+ * Layouts are the C# ones (evveVan/src/Types*.cs), packed.
  */
 #ifndef DTEN600_JOBS_H
 #define DTEN600_JOBS_H

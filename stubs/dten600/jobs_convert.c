@@ -3,7 +3,7 @@
  * (dtsSR_MakeReport) and highlight files (dtsSR_MakePdfHighlightFile), over core_convert and
  * core_report.
  *
- * The job structures are part 001's (001_evveVan/src/Types.cs, Types.Jobs.cs); they are read here
+ * The job structures are evveVan.Engine's (evveVan/src/Types.cs, Types.Jobs.cs); they are read here
  * at their byte offsets. Addresses in them are 4-byte slots (memory below 2 GiB).
  */
 #include "core.h"
@@ -68,7 +68,7 @@ enum {
 };
 enum { REPORT_BY_PARAGRAPH = 1, REPORT_INCLUDE_ALL = 4, REPORT_WHOLE_FILE = 8 };
 
-/* dtsErrorInfo (part 001's layout): message codes, text offsets, text buffer and counts. */
+/* dtsErrorInfo (evveVan.Engine's layout): message codes, text offsets, text buffer and counts. */
 static int error_text(char *ei, const char *s)
 {
     int n = (int)strlen(s), used = I32(ei, 40);

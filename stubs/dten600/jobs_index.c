@@ -1,7 +1,7 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
- * jobs_index.c: the index entry points that part 001 calls (dtssDoIndexJob, dtssMergeIndexes,
+ * jobs_index.c: the index entry points that evveVan.Engine calls (dtssDoIndexJob, dtssMergeIndexes,
  * dtssVerifyIndex, dtssListIndex) over the core (core.h), with the job structs
- * laid out as part 001 declares them (001_evveVan/src/Types.cs). Progress goes to the job's
+ * laid out as evveVan.Engine declares them (evveVan/src/Types.cs). Progress goes to the job's
  * callback as dtsIndexProgressInfo, dtsMergeStatusInfo or dtsVerifyStatusInfo messages, whose
  * answer stops the job; errors go to the job's error info. An index job with a data source
  * (dtsDataSource) also indexes the documents it hands over, read from their input streams.

@@ -1,8 +1,8 @@
 /* Part of a plain stand-in for the native evveVan engine (libdten600.so).
- * jobs_search.c: the search entry points that part 001 calls over the core (core.h): the search
+ * jobs_search.c: the search entry points that evveVan.Engine calls over the core (core.h): the search
  * job (dtssDoSearchJob), search results (dtsSR_*), doc-id filters (dtsSF_*, dtssIntArray*), word
- * lists (dtsWLB_*) and the index cache (dtsIndexCache_*), with the structs laid out as part 001
- * declares them (001_evveVan/src/Types*.cs). Engine objects are small handles (core_handle_new).
+ * lists (dtsWLB_*) and the index cache (dtsIndexCache_*), with the structs laid out as evveVan.Engine
+ * declares them (evveVan/src/Types*.cs). Engine objects are small handles (core_handle_new).
  * While it searches, the job's callback gets the index and file being searched, each item found
  * (which it may veto) and the progress; its answer stops the search. Errors go to the job's error
  * info.

@@ -1,9 +1,9 @@
 /*
- * Stand-in for the Windows and MSVC runtime calls that part 001 (evveVan.Engine) makes on a job's
+ * Stand-in for the Windows and MSVC runtime calls that evveVan.Engine makes on a job's
  * path and glibc lacks or defines differently: the C++ new/delete and array allocation, and
  * _i64toa_s.
  *
- * Part 001 keeps addresses in 4-byte slots, so every block handed out here lies below 2 GiB:
+ * evveVan.Engine keeps addresses in 4-byte slots, so every block handed out here lies below 2 GiB:
  * pages come from mmap with MAP_32BIT on x86-64, or at low hint addresses with
  * MAP_FIXED_NOREPLACE elsewhere.
  */
