@@ -5,7 +5,7 @@ using System.Security;
 using System.Collections;
 using System.Threading;
 
-namespace g
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// unloads multithreaded native app domains
