@@ -1150,7 +1150,7 @@ internal partial class Module1
         }
 
         sbyte* p;
-        p = dim((sbyte*)*(int*)((nint)self + 12), (int)c);
+        p = strchr((sbyte*)*(int*)((nint)self + 12), (int)c);
         if (p != null)
         {
             return (int)((nint)p - *(int*)((nint)self + 12));
@@ -1215,7 +1215,7 @@ internal partial class Module1
     {
         sbyte* b;
         // When s is found, the string is cut at its first occurrence.
-        b = dil((sbyte*)*(int*)((nint)self + 12), s);
+        b = strstr((sbyte*)*(int*)((nint)self + 12), s);
         if (b != null)
         {
             bhs(self, (int)((nint)b - *(int*)((nint)self + 12)));
@@ -1226,7 +1226,7 @@ internal partial class Module1
     {
         sbyte* pos;
         // When ch is found, the string is cut at its first occurrence.
-        pos = dim((sbyte*)*(int*)((nint)self + 12), (int)ch);
+        pos = strchr((sbyte*)*(int*)((nint)self + 12), (int)ch);
         if (pos != null)
         {
             bhs(self, (int)((nint)pos - *(int*)((nint)self + 12)));

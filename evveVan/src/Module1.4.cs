@@ -296,9 +296,9 @@ partial class Module1
     internal static unsafe void bke(DWString* a, char* from, char* to)
     {
         var lenFrom = (int)(strend(from) - from);
-        if (dik(to, from) == null)
+        if (wcsstr(to, from) == null)
         {
-            var found = dik(a->Value, from);
+            var found = wcsstr(a->Value, from);
             if (found != null)
             {
                 do
@@ -306,7 +306,7 @@ partial class Module1
                     var pos = (int)(found - a->Value);
                     bkg(a, pos, lenFrom);   // delete the 'from' string
                     bkf(a, to, pos);        // insert the 'to' string in its place
-                } while ((found = dik(a->Value, from)) != null);
+                } while ((found = wcsstr(a->Value, from)) != null);
             }
         }
     }
@@ -379,7 +379,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void bkv(DFilename* a)
     {
-        var s = dim(a->Value, '?');
+        var s = strchr(a->Value, '?');
         if (s != null)
         {
             var pos = (int)(s - a->Value);
@@ -454,7 +454,7 @@ partial class Module1
                     punc = s + 2;
                     if (*(punc) == '\\')
                         return 0;
-                    return dim((TEXT*)punc, '\\') != null ? 1 : 0;
+                    return strchr((TEXT*)punc, '\\') != null ? 1 : 0;
                 }
                 return 0;
             }
@@ -607,7 +607,7 @@ partial class Module1
         {
             if (ix > 0)
                 ayp(dest, delimiter);
-            var needsQuoting = (dim(bnq(a, ix), (int)(delimiter)) != null) ? true : false;
+            var needsQuoting = (strchr(bnq(a, ix), (int)(delimiter)) != null) ? true : false;
             if (needsQuoting && quote != 0)
                 ayp(dest, quote);
             var pStr = bnq(a, ix);

@@ -9,7 +9,7 @@ internal partial class Module1
         }
         // When ch is absent the search falls back to walking to the terminator, so callers always
         // get a valid position inside str unless str is null.
-        sbyte* found = dim(str, (int)ch);
+        sbyte* found = strchr(str, (int)ch);
         if (found == null)
         {
             found = str;

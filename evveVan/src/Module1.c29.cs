@@ -668,7 +668,7 @@ internal partial class Module1
 		}
 		// When the name holds both '>' and '|', only the text after the last '|' is kept; either
 		// character alone leaves the name untouched.
-		if (dim(ptr, 62) != null && dim(ptr, 124) != null)
+		if (strchr(ptr, 62) != null && strchr(ptr, 124) != null)
 		{
 			ptr = (sbyte*)strrchr(ptr, 124) + 1;
 		}
