@@ -493,7 +493,7 @@ internal partial class Module1
             // copy.
             if (!try_initialized)
             {
-                delete((void*)mem);
+                delete(mem);
             }
         }
 
@@ -1150,7 +1150,7 @@ internal partial class Module1
         }
 
         sbyte* p;
-        p = strchr((sbyte*)*(int*)((nint)self + 12), (int)c);
+        p = strchr((sbyte*)*(int*)((nint)self + 12), c);
         if (p != null)
         {
             return (int)((nint)p - *(int*)((nint)self + 12));
@@ -1226,7 +1226,7 @@ internal partial class Module1
     {
         sbyte* pos;
         // When ch is found, the string is cut at its first occurrence.
-        pos = strchr((sbyte*)*(int*)((nint)self + 12), (int)ch);
+        pos = strchr((sbyte*)*(int*)((nint)self + 12), ch);
         if (pos != null)
         {
             bhs(self, (int)((nint)pos - *(int*)((nint)self + 12)));

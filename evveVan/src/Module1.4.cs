@@ -45,7 +45,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void bin(DString* a)
     {
-        var s = (TEXT*)a->Value;
+        var s = a->Value;
         var numLeadingSpaces = 0;
         while (_IsSpace(*(s)))
         {
@@ -69,9 +69,9 @@ partial class Module1
             if (_IsSpace(ch))
             {
                 numLeadingSpaces++;
-                p = (TEXT*)((TEXT*)(p) + 1);
+                p = p + 1;
             }
-            else if ((U8)ch == 0xC2 && (byte)*((TEXT*)((TEXT*)p + 1)) == 0xA0)
+            else if ((U8)ch == 0xC2 && (byte)*(p + 1) == 0xA0)
             {
                 numLeadingSpaces += 2;
                 p = p + 2;
@@ -156,7 +156,7 @@ partial class Module1
             {
                 do
                 {
-                    var pos = (int)((TEXT*)found - a->Value);
+                    var pos = (int)(found - a->Value);
                     bij(a, pos, lenFrom); // delete the 'from' string
                     bii(a, to, pos);      // insert the 'to' string in its place
                 } while ((found = stristr(a->Value, from)) != null);
@@ -331,7 +331,7 @@ partial class Module1
         var ch = *(s);
         while (ch != 0)
         {
-            if ((WTEXT)ch > 32)  // anything control/space related is 32 or less
+            if (ch > 32)  // anything control/space related is 32 or less
                 return false;
             else if (ch != 32
             && (U4)(ch - 0x09) > (0x0d - 0x09) // not tab-newline-vertical tab-formfeed-return range (0x09-0x0d)
@@ -359,7 +359,7 @@ partial class Module1
         ch = *(s);
         while (ch != 0)
         {
-            if ((WTEXT)ch > 32  // anything control/space related is 32 or less
+            if (ch > 32  // anything control/space related is 32 or less
             || (ch != 32
             && (U4)(ch - 0x09) > (0x0d - 0x09))) // not tab-newline-vertical tab-formfeed-return range (0x09-0x0d)
             {
@@ -406,14 +406,14 @@ partial class Module1
                 return (TEXT*)0;
             else
             {
-                for (var pos = (int)(fnLen); pos >= 0; pos--)
+                for (var pos = fnLen; pos >= 0; pos--)
                 {
-                    var ch = *(TEXT*)(pos + fn);
+                    var ch = *(pos + fn);
                     if (ch == (TEXT)'\\' || ch == (TEXT)'/')
-                        return (TEXT*)(fn + pos + 1);
+                        return fn + pos + 1;
                 }
             }
-            return (TEXT*)(fn);
+            return fn;
         }
         return (TEXT*)0;
     }
@@ -425,8 +425,8 @@ partial class Module1
     {
         if (*(s) != '.') // need a '.' separator
             ayp((DString*)a, (TEXT)'.');
-        var t = strend((TEXT*)s);
-        var extLen = (int)((TEXT*)t - (TEXT*)s);
+        var t = strend(s);
+        var extLen = (int)(t - s);
         avu((DString*)a, s, extLen);
     }
     /// <summary>
@@ -447,14 +447,14 @@ partial class Module1
         TEXT* punc;
         if (s != null && *(s) != 0)
         {
-            if (strend((TEXT*)s) - s >= 4)
+            if (strend(s) - s >= 4)
             {
                 if (*(s) == '\\' && *((TEXT*)((U1*)s) + 1) == '\\')
                 {
                     punc = s + 2;
                     if (*(punc) == '\\')
                         return 0;
-                    return strchr((TEXT*)punc, '\\') != null ? 1 : 0;
+                    return strchr(punc, '\\') != null ? 1 : 0;
                 }
                 return 0;
             }
@@ -466,14 +466,14 @@ partial class Module1
         WTEXT* punc;
         if (s != null && *(s) != 0)
         {
-            if (strend((WTEXT*)s) - s >= 4)
+            if (strend(s) - s >= 4)
             {
                 if (*(s) == '\\' && *(s + 1) == '\\')
                 {
                     punc = s + 2;
                     if (*(punc) == '\\')
                         return 0;
-                    return wcschr((WTEXT*)punc, '\\') != null ? 1 : 0;
+                    return wcschr(punc, '\\') != null ? 1 : 0;
                 }
                 return 0;
             }
@@ -487,7 +487,7 @@ partial class Module1
     {
         if (s != null && *(s) != 0)
         {
-            if (strend((TEXT*)s) - s >= 3)
+            if (strend(s) - s >= 3)
             {
                 return Ascii_IsAlpha((char)*(s)) && *((TEXT*)((U1*)s) + 1) == ':' && ((*((TEXT*)((U1*)s) + 2) == '\\') || (*((TEXT*)((U1*)s) + 2) == '/')) ? 1 : 0;
             }
@@ -508,7 +508,7 @@ partial class Module1
     {
         if (s != null && *(s) != 0)
         {
-            if (strend((WTEXT*)s) - s >= 3)
+            if (strend(s) - s >= 3)
             {
                 return Ascii_IsAlpha(*(s)) && *(s + 1) == ':' && ((*(s + 2) == '\\') || (*(s + 2) == '/')) ? 1 : 0;
             }
@@ -527,7 +527,7 @@ partial class Module1
     internal static unsafe int blr(TEXT* s)
     {
         TEXT* end;
-        return s != null && (end = strend(s)) - s == 2 && *(TEXT*)(s) == '.' && *(TEXT*)(s + 1) == '.' ? 1 : 0;
+        return s != null && (end = strend(s)) - s == 2 && *s == '.' && *(s + 1) == '.' ? 1 : 0;
     }
     /// <summary>
     /// Returns 1 only for exactly ".".
@@ -535,7 +535,7 @@ partial class Module1
     internal static unsafe int bls(TEXT* s)
     {
         TEXT* end;
-        return s != null && (end = strend(s)) - s == 1 && *(TEXT*)(s) == '.' ? 1 : 0;
+        return s != null && (end = strend(s)) - s == 1 && *s == '.' ? 1 : 0;
     }
     internal static unsafe int blv(TokenizedFilename* a)
     {
@@ -559,7 +559,7 @@ partial class Module1
     /// </summary>
     internal static unsafe int bmc(TEXT* p)
     {
-        return *(TEXT*)p == '.' && *(TEXT*)((TEXT*)p + 1) == '.' && ((*(TEXT*)((TEXT*)p + 2) == '\\') || (*(TEXT*)((TEXT*)p + 2) == '/')) ? 1 : 0;
+        return *p == '.' && *(p + 1) == '.' && ((*(p + 2) == '\\') || (*(p + 2) == '/')) ? 1 : 0;
     }
     /// <summary>
     /// Returns 1 when both sets hold the same strings in the same order, comparing bytes as signed
@@ -573,13 +573,13 @@ partial class Module1
         {
             var otherStr = bnq(other, ix);
             var thisStr = bnq(a, ix);
-            var thisChar = *(TEXT*)thisStr;
-            var otherChar = *(TEXT*)otherStr;
+            var thisChar = *thisStr;
+            var otherChar = *otherStr;
             if (thisChar < otherChar)
                 return 0;
             // diff is the fixed distance between the two strings, so advancing otherStr alone
             // walks both in step.
-            var diff = (int)((TEXT*)thisStr - (TEXT*)otherStr);
+            var diff = (int)(thisStr - otherStr);
             while (true)
             {
                 if (thisChar > otherChar)
@@ -587,7 +587,7 @@ partial class Module1
                 if (thisChar == 0)
                     break;
                 otherStr = otherStr + 1;
-                thisChar = *((TEXT*)(diff + otherStr));
+                thisChar = *(diff + otherStr);
                 otherChar = *otherStr;
                 if (thisChar < otherChar)
                     return 0;
@@ -607,14 +607,14 @@ partial class Module1
         {
             if (ix > 0)
                 ayp(dest, delimiter);
-            var needsQuoting = (strchr(bnq(a, ix), (int)(delimiter)) != null) ? true : false;
+            var needsQuoting = (strchr(bnq(a, ix), delimiter) != null) ? true : false;
             if (needsQuoting && quote != 0)
                 ayp(dest, quote);
             var pStr = bnq(a, ix);
             if (pStr != null)
             {
-                var pStrEnd = (TEXT*)strend(pStr);
-                var pStrLen = (int)((TEXT*)pStrEnd - (TEXT*)pStr);
+                var pStrEnd = strend(pStr);
+                var pStrLen = (int)(pStrEnd - pStr);
                 avu(dest, pStr, pStrLen);
             }
             if (needsQuoting && quote != 0)
@@ -703,17 +703,17 @@ partial class Module1
         {
             var str = bnq(a, ix);
             var curr = *s;
-            var other = *(TEXT*)str;
+            var other = *str;
             if (curr >= other)
             {
-                var diff = (int)((TEXT*)s - (TEXT*)str);
+                var diff = (int)(s - str);
                 while (curr <= other)
                 {
                     if (curr == 0)
                         return ix;
                     ++str;
-                    curr = *(TEXT*)(diff + str);
-                    other = *(TEXT*)(str);
+                    curr = *(diff + str);
+                    other = *str;
                     if (curr < other)
                         break;
                 }
@@ -915,16 +915,16 @@ partial class Module1
         {
             var str = bpg(a, ix);
             var curr = *s;
-            var other = *(WTEXT*)str;
+            var other = *str;
             if (curr >= other)
             {
-                var diff = (int)((WTEXT*)s - (WTEXT*)str);
+                var diff = (int)(s - str);
                 while (curr <= other)
                 {
                     if (curr == 0)
                         return ix;
                     str = str + 1;
-                    curr = *(WTEXT*)(diff + str);
+                    curr = *(diff + str);
                     other = *str;
                     if (curr < other)
                         break;

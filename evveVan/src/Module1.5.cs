@@ -9,7 +9,7 @@ internal partial class Module1
         }
         // When ch is absent the search falls back to walking to the terminator, so callers always
         // get a valid position inside str unless str is null.
-        sbyte* found = strchr(str, (int)ch);
+        sbyte* found = strchr(str, ch);
         if (found == null)
         {
             found = str;
@@ -74,7 +74,7 @@ internal partial class Module1
         {
             // The product is taken in 64 bits so large inputs do not overflow before dividing;
             // 2,000,000,000 scaled by 50 over 100 gives 1,000,000,000.
-            return (int)((long)num * (long)scale / denom);
+            return (int)(num * (long)scale / denom);
         }
         return 0;
     }

@@ -85,7 +85,7 @@ internal partial class Module1
 
     internal unsafe static dtsBookMark* CopyBookMark(dtsBookMark* bookMark, dtsBookMark* other)
     {
-        memmove((void*)bookMark, (void*)other, 21u);
+        memmove(bookMark, other, 21u);
         return bookMark;
     }
 
@@ -224,13 +224,13 @@ internal partial class Module1
 
     internal unsafe static dtsRecognitionSignature* CopyRecognitionSignature(dtsRecognitionSignature* signature, dtsRecognitionSignature* other)
     {
-        memmove((void*)signature, (void*)other, 14u);
+        memmove(signature, other, 14u);
         return signature;
     }
 
     internal unsafe static dtsViewerInfo* CopyViewerInfo(dtsViewerInfo* info, dtsViewerInfo* other)
     {
-        memmove((void*)info, (void*)other, 247u);
+        memmove(info, other, 247u);
         return info;
     }
 
@@ -545,7 +545,7 @@ internal partial class Module1
 
     internal unsafe static void CopyEngineFunctions(dtsEngineFunctions* functions, dtsEngineFunctions* other)
     {
-        memmove((void*)functions, (void*)other, 476u);
+        memmove(functions, other, 476u);
     }
 
     internal unsafe static void CopyDataSourceFileInfo(dtsDataSourceFileInfo* info, dtsDataSourceFileInfo* other)
@@ -592,7 +592,7 @@ internal partial class Module1
         }
         // The memmove overwrites the size field at offset 54 with the source's value; the next
         // line restores the dest's original value, including a 0 if it had one.
-        memmove((void*)dest, (void*)source, (uint)copySize);
+        memmove(dest, source, (uint)copySize);
         *(int*)((IntPtr)dest + 54) = destSize;
     }
 
@@ -631,7 +631,7 @@ internal partial class Module1
         {
             copySize = destEffective;
         }
-        memmove((void*)dest, (void*)source, (uint)copySize);
+        memmove(dest, source, (uint)copySize);
         *(int*)((IntPtr)dest + 1602) = destSize;
     }
 
@@ -671,7 +671,7 @@ internal partial class Module1
         {
             copySize = destEffective;
         }
-        memmove((void*)dest, (void*)source, (uint)copySize);
+        memmove(dest, source, (uint)copySize);
         *(int*)((IntPtr)dest + 1602) = destSize;
     }
 
@@ -709,7 +709,7 @@ internal partial class Module1
         {
             copySize = destEffective;
         }
-        memmove((void*)dest, (void*)source, (uint)copySize);
+        memmove(dest, source, (uint)copySize);
         *(int*)dest = destSize;
     }
 
@@ -747,7 +747,7 @@ internal partial class Module1
         {
             copySize = destEffective;
         }
-        memmove((void*)dest, (void*)source, (uint)copySize);
+        memmove(dest, source, (uint)copySize);
         *(int*)dest = destSize;
     }
 
@@ -1016,9 +1016,9 @@ internal partial class Module1
         cnj(options);
         if ((flags & 1u) != 0)
         {
-            delete((void*)options);
+            delete(options);
         }
-        return (void*)options;
+        return options;
     }
 
     internal unsafe static void* DeleteErrorInfo(dtsErrorInfo* info, uint flags)
@@ -1026,9 +1026,9 @@ internal partial class Module1
         bwo(info);
         if ((flags & 1u) != 0)
         {
-            delete((void*)info);
+            delete(info);
         }
-        return (void*)info;
+        return info;
     }
 
     /// <summary>
@@ -1119,9 +1119,9 @@ internal partial class Module1
         }
         if ((flags & 1u) != 0)
         {
-            delete((void*)cache);
+            delete(cache);
         }
-        return (void*)cache;
+        return cache;
     }
 
     internal unsafe static void ClearJobStatus(InternalApiIndexJob.CJobStatus* status)

@@ -303,7 +303,7 @@ internal partial class Module1
 			if (ptr != null)
 			{
 				Module1.con(ptr);
-				Module1.delete((void*)ptr);
+				Module1.delete(ptr);
 			}
 		}
 		*(int*)self = 0;
@@ -344,9 +344,9 @@ internal partial class Module1
 		bool flag = (flags & 1U) != 0U;
 		if (flag)
 		{
-			Module1.delete((void*)self);
+			Module1.delete(self);
 		}
-		return (void*)self;
+		return self;
 	}
 
 	/// <summary>
@@ -579,7 +579,7 @@ internal partial class Module1
 			if (ptr != null)
 			{
 				Module1.cnj(ptr);
-				Module1.delete((void*)ptr);
+				Module1.delete(ptr);
 			}
 		}
 		*(int*)self = 0;

@@ -319,7 +319,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe std.exception_ptr* ExceptionPtrCopy(std.exception_ptr* self, std.exception_ptr* _Rhs)
     {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
+        __ExceptionPtrCopy(self, _Rhs);
         return self;
     }
 
@@ -425,8 +425,8 @@ internal partial class Module1 {
     {
         dtsWLB_Free((void*)*(int*)self);
         if ((flags & 1u) != 0u)
-          delete((void*)self);
-        return (void*)self;
+          delete(self);
+        return self;
     }
 
     internal static unsafe void WordListBuilderSetFlags(dtsWordListBuilder* self, int wordListBuilderFlags)

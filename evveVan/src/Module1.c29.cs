@@ -460,7 +460,7 @@ internal partial class Module1
 				// never kept.
 				if (!completed)
 				{
-					DeleteArray((void*)allocated);
+					DeleteArray(allocated);
 				}
 			}
 			*(int*)self = (int)retVal;
@@ -670,7 +670,7 @@ internal partial class Module1
 		// character alone leaves the name untouched.
 		if (strchr(ptr, 62) != null && strchr(ptr, 124) != null)
 		{
-			ptr = (sbyte*)strrchr(ptr, 124) + 1;
+			ptr = strrchr(ptr, 124) + 1;
 		}
 		int useTitle;
 		// The title is used only when it has visible text and differs from the full name, ignoring

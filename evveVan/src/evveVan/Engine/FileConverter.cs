@@ -304,7 +304,7 @@ namespace evveVan.Engine
                 return;
             // The result is not checked for null, so a failed allocation leaves m_convertJob null
             // and later native calls get a null job.
-            m_convertJob = (DFileConvertJob*)Module1.dtsFileConvertJob_new();
+            m_convertJob = Module1.dtsFileConvertJob_new();
         }
         protected override void DisposeUnmanagedItems()
         {

@@ -93,7 +93,7 @@ namespace evveVan.Engine {
         // constructed stays false only when an exception escapes before it is set, so the block is
         // freed only then.
         if (!constructed) {
-          Module1.delete((void*)allocated); 
+          Module1.delete(allocated); 
         }
       }
       Module1.dtassPutStr(&listIndexJob->m_indexPath, this.m_indexPath); 
@@ -105,7 +105,7 @@ namespace evveVan.Engine {
       }
       Module1.dtassPutStr(&listIndexJob->m_toMatch, this.m_toMatch); 
       Module1.dtassPutStr(&listIndexJob->m_outputFile, this.m_outputFile); 
-      int maxSize = (int)this.m_outputStringMaxSize; 
+      int maxSize = m_outputStringMaxSize; 
       // Zero or negative leaves the engine's own default for the maximum output size.
       if (maxSize > 0) {
         listIndexJob->m_outputStringMaxSize = maxSize; 

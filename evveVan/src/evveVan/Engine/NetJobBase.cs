@@ -55,7 +55,7 @@ namespace evveVan.Engine
                 }
                 catch
                 {
-                    Module1.delete((void*)mem);
+                    Module1.delete(mem);
                     throw;
                 }
             }
@@ -72,7 +72,7 @@ namespace evveVan.Engine
             {
                 DOptions* options = pOptions;
                 Module1.cnj(options);
-                Module1.delete((void*)options);
+                Module1.delete(options);
                 // Pointers are nulled after freeing so a second release cannot double free them.
                 pOptions = null;
             }
@@ -80,7 +80,7 @@ namespace evveVan.Engine
             {
                 dtsErrorInfo* info = pErrorInfo;
                 Module1.dtsErrorInfo_destruct(info);
-                Module1.delete((void*)info);
+                Module1.delete(info);
                 pErrorInfo = null;
             }
         }

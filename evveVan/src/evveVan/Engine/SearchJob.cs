@@ -384,7 +384,7 @@ namespace evveVan.Engine
                     *(uint*)filter = 0;
                     Module1.dtsSF_Free((void*)handle);
                 }
-                Module1.delete((void*)filter);
+                Module1.delete(filter);
                 m_searchFilter = null;
             }
         }

@@ -70,7 +70,7 @@ namespace evveVan.Engine
                 for (int off = 544; off < 664; off += 24)
                     Module1.azc((DString*)(b + off));
                 Module1.dtsErrorInfo_destruct((dtsErrorInfo*)(b + 8));
-                Module1.delete((void*)m_job);
+                Module1.delete(m_job);
                 m_job = null;
             }
             m_pResults = null;

@@ -265,7 +265,7 @@ namespace evveVan.Engine
 				}
 				catch
 				{
-					Module1.delete((void*)mem);
+					Module1.delete(mem);
 					throw;
 				}
 			}
@@ -291,7 +291,7 @@ namespace evveVan.Engine
                     // Job data is freed first, then the block itself; the reverse order would read
                     // freed memory.
                     Module1.dtsSR_deletejobData(sr);
-                    Module1.delete((void*)sr);
+                    Module1.delete(sr);
                 }
             }
         }

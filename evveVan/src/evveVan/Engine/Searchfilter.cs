@@ -224,7 +224,7 @@ namespace evveVan.Engine
                     *(int*)localImplementedPointer = 0;
                     Module1.dtsSF_Free((void*)localimplementedPointer2);
                 }
-                Module1.delete((void*)localImplementedPointer);
+                Module1.delete(localImplementedPointer);
                 // Nulling the pointer makes a later Dispose or free call a no-op.
                 this.m_searchFilter = null;
             }
@@ -256,7 +256,7 @@ namespace evveVan.Engine
                         *(int*)localImplementedPointer = 0;
                         Module1.dtsSF_Free((void*)localimplementedPointer2);
                     }
-                    Module1.delete((void*)localImplementedPointer);
+                    Module1.delete(localImplementedPointer);
                 }
             }
         }

@@ -224,7 +224,7 @@ namespace evveVan.Engine
             {
                 m_builder = null;
                 Module1.dtsWLB_Free((void*)*(int*)builder);
-                Module1.delete((void*)builder);
+                Module1.delete(builder);
             }
         }
 
