@@ -497,15 +497,15 @@ namespace MsgReader
                     string sRTFFileName;
                     if (string.IsNullOrEmpty(mstrTempGuid))
                         sRTFFileName = Path.GetTempPath() + @"\" +
-                            Strings.Right(((int)(1000001 + Directory.GetFiles(Path.GetTempPath() + @"\").Length)).ToString(), 6) +
+                            Strings.Right((1000001 + Directory.GetFiles(Path.GetTempPath() + @"\").Length).ToString(), 6) +
                             "_" + mstrFileName + ".rtf";
                     else
                         sRTFFileName = Path.GetTempPath() + @"\" +
                             mstrTempGuid + @"\" + Strings.Right(
-                            ((int)(1000001 +
+                            (1000001 +
                             Directory.GetFiles(
                             Path.GetTempPath() + @"\" +
-                            mstrTempGuid + @"\").Length)).ToString(), 6) +
+                            mstrTempGuid + @"\").Length).ToString(), 6) +
                             "_" + mstrFileName + ".rtf";
                     StreamWriter swOut = new StreamWriter(sRTFFileName);
                     swOut.Write(sbRTF.ToString());
