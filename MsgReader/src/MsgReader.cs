@@ -91,19 +91,19 @@ namespace MsgReader
                 }
             }
 
-            mstrSubject = (string)RemoveChr0(oMsg.Subject);
-            mstrBody = (string)RemoveChr0(oMsg.BodyText);
-            mstrRTFBody = (string)RemoveChr0(oMsg.BodyRTF);
-            mstrHTMLBody = (string)RemoveChr0(oMsg.BodyHTML);
+            mstrSubject = RemoveChr0(oMsg.Subject);
+            mstrBody = RemoveChr0(oMsg.BodyText);
+            mstrRTFBody = RemoveChr0(oMsg.BodyRTF);
+            mstrHTMLBody = RemoveChr0(oMsg.BodyHTML);
 
-            mstrFrom = (string)RemoveChr0(oMsg.From);
+            mstrFrom = RemoveChr0(oMsg.From);
             // Reads the sender address up to twice and stops at the first value that contains "@".
             // Between tries it waits 200 ms and pumps Windows messages. If no try has an "@", the
             // last value read is kept.
             lFileCount = 2;
             while (lFileCount > 0L)
             {
-                mstrFromAddress = (string)RemoveChr0(oMsg.FromAddress);
+                mstrFromAddress = RemoveChr0(oMsg.FromAddress);
                 if (Strings.InStr(mstrFromAddress, "@") != 0)
                     break;
                 lFileCount -= 1L;
@@ -159,9 +159,9 @@ namespace MsgReader
                         break;
                 }
 
-                mstrRecipientNames[(int)iPos] = (string)RemoveChr0(oNextRecipient.DisplayName);
+                mstrRecipientNames[(int)iPos] = RemoveChr0(oNextRecipient.DisplayName);
 
-                string strEmail = (string)RemoveChr0(oNextRecipient.Email);
+                string strEmail = RemoveChr0(oNextRecipient.Email);
                 if (string.IsNullOrEmpty(strEmail))
                     mstrRecipientEmails[(int)iPos] = "";
                 else
@@ -695,7 +695,7 @@ namespace MsgReader
             return strTemp;
         }
 
-        private object RemoveChr0(string strOriginal)
+        private string RemoveChr0(string strOriginal)
         {
             int iPos;
             try
