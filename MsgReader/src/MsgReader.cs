@@ -41,7 +41,7 @@ namespace MsgReader
         public void LoadFile(string sFileName)
         {
             long iPos;
-            long lFileCount;
+            long lTriesLeft;
             iwantedue.OutlookStorage.Recipient oNextRecipient;
             FileStream fs;
 
@@ -100,13 +100,13 @@ namespace MsgReader
             // Reads the sender address up to twice and stops at the first value that contains "@".
             // Between tries it waits 200 ms and pumps Windows messages. If no try has an "@", the
             // last value read is kept.
-            lFileCount = 2;
-            while (lFileCount > 0L)
+            lTriesLeft = 2;
+            while (lTriesLeft > 0L)
             {
                 mstrFromAddress = RemoveChr0(oMsg.FromAddress);
                 if (Strings.InStr(mstrFromAddress, "@") != 0)
                     break;
-                lFileCount -= 1L;
+                lTriesLeft -= 1L;
                 Thread.Sleep(200);
                 Application.DoEvents();
             }
