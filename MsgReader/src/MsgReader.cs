@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using iwantedue.OutlookStorage;
@@ -373,12 +372,11 @@ namespace MsgReader
         private void ProcessAttachments(iwantedue.OutlookStorage.Message oMsg)
         {
             long lItem = 0L;
-            long iPos = 0L;
 
             iwantedue.OutlookStorage.Attachment oAttach;
             FileStream fs;
             string sNextFile, sOutFile, sAttachName;
-            for (lItem = iPos; lItem <= oMsg.Attachments.Count - 1; lItem += 1L)
+            for (lItem = 0L; lItem <= oMsg.Attachments.Count - 1; lItem += 1L)
             {
                 oAttach = oMsg.Attachments[(int)lItem];
                 sAttachName = AttachmentFileName(oAttach.Filename);
@@ -493,7 +491,6 @@ namespace MsgReader
                 {
                     // The RTF body is written to a temp file because the converter takes its input
                     // as a file path.
-                    StringBuilder sbRTF = new StringBuilder(mstrRTFBody);
                     string sRTFFileName;
                     if (string.IsNullOrEmpty(mstrTempGuid))
                         sRTFFileName = Path.GetTempPath() + @"\" +
@@ -508,9 +505,8 @@ namespace MsgReader
                             mstrTempGuid + @"\").Length).ToString(), 6) +
                             "_" + mstrFileName + ".rtf";
                     StreamWriter swOut = new StreamWriter(sRTFFileName);
-                    swOut.Write(sbRTF.ToString());
+                    swOut.Write(mstrRTFBody);
                     swOut.Dispose();
-                    sbRTF = null;
                     oConv.InputFile = sRTFFileName;
                 }
                 oConv.OutputFormat = 226;
@@ -564,12 +560,9 @@ namespace MsgReader
                 // The temp-folder URL is stripped from the saved copy, so images in the .html file
                 // are referenced by bare file name next to it. mstrHTMLBody itself keeps the full
                 // file URLs.
-                StringBuilder sbHTML = new StringBuilder(Strings.Replace(mstrHTMLBody, mstrHTMLTempLocation, ""));
-
                 StreamWriter swOut2 = new StreamWriter(sHTMLFileName);
-                swOut2.Write(sbHTML.ToString());
+                swOut2.Write(Strings.Replace(mstrHTMLBody, mstrHTMLTempLocation, ""));
                 swOut2.Dispose();
-                sbHTML = null;
             }
 
         }
