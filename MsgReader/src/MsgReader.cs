@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using iwantedue.OutlookStorage;
@@ -41,7 +40,7 @@ namespace MsgReader
         public void LoadFile(string sFileName)
         {
             long iPos;
-            long lFileCount;
+            long lTriesLeft;
             iwantedue.OutlookStorage.Recipient oNextRecipient;
             FileStream fs;
 
@@ -91,22 +90,22 @@ namespace MsgReader
                 }
             }
 
-            mstrSubject = (string)RemoveChr0(oMsg.Subject);
-            mstrBody = (string)RemoveChr0(oMsg.BodyText);
-            mstrRTFBody = (string)RemoveChr0(oMsg.BodyRTF);
-            mstrHTMLBody = (string)RemoveChr0(oMsg.BodyHTML);
+            mstrSubject = RemoveChr0(oMsg.Subject);
+            mstrBody = RemoveChr0(oMsg.BodyText);
+            mstrRTFBody = RemoveChr0(oMsg.BodyRTF);
+            mstrHTMLBody = RemoveChr0(oMsg.BodyHTML);
 
-            mstrFrom = (string)RemoveChr0(oMsg.From);
+            mstrFrom = RemoveChr0(oMsg.From);
             // Reads the sender address up to twice and stops at the first value that contains "@".
             // Between tries it waits 200 ms and pumps Windows messages. If no try has an "@", the
             // last value read is kept.
-            lFileCount = 2;
-            while (lFileCount > 0L)
+            lTriesLeft = 2;
+            while (lTriesLeft > 0L)
             {
-                mstrFromAddress = (string)RemoveChr0(oMsg.FromAddress);
+                mstrFromAddress = RemoveChr0(oMsg.FromAddress);
                 if (Strings.InStr(mstrFromAddress, "@") != 0)
                     break;
-                lFileCount -= 1L;
+                lTriesLeft -= 1L;
                 Thread.Sleep(200);
                 Application.DoEvents();
             }
@@ -159,9 +158,9 @@ namespace MsgReader
                         break;
                 }
 
-                mstrRecipientNames[(int)iPos] = (string)RemoveChr0(oNextRecipient.DisplayName);
+                mstrRecipientNames[(int)iPos] = RemoveChr0(oNextRecipient.DisplayName);
 
-                string strEmail = (string)RemoveChr0(oNextRecipient.Email);
+                string strEmail = RemoveChr0(oNextRecipient.Email);
                 if (string.IsNullOrEmpty(strEmail))
                     mstrRecipientEmails[(int)iPos] = "";
                 else
@@ -373,12 +372,11 @@ namespace MsgReader
         private void ProcessAttachments(iwantedue.OutlookStorage.Message oMsg)
         {
             long lItem = 0L;
-            long iPos = 0L;
 
             iwantedue.OutlookStorage.Attachment oAttach;
             FileStream fs;
             string sNextFile, sOutFile, sAttachName;
-            for (lItem = iPos; lItem <= oMsg.Attachments.Count - 1; lItem += 1L)
+            for (lItem = 0L; lItem <= oMsg.Attachments.Count - 1; lItem += 1L)
             {
                 oAttach = oMsg.Attachments[(int)lItem];
                 sAttachName = AttachmentFileName(oAttach.Filename);
@@ -493,24 +491,22 @@ namespace MsgReader
                 {
                     // The RTF body is written to a temp file because the converter takes its input
                     // as a file path.
-                    StringBuilder sbRTF = new StringBuilder(mstrRTFBody);
                     string sRTFFileName;
                     if (string.IsNullOrEmpty(mstrTempGuid))
                         sRTFFileName = Path.GetTempPath() + @"\" +
-                            Strings.Right(((int)(1000001 + Directory.GetFiles(Path.GetTempPath() + @"\").Length)).ToString(), 6) +
+                            Strings.Right((1000001 + Directory.GetFiles(Path.GetTempPath() + @"\").Length).ToString(), 6) +
                             "_" + mstrFileName + ".rtf";
                     else
                         sRTFFileName = Path.GetTempPath() + @"\" +
                             mstrTempGuid + @"\" + Strings.Right(
-                            ((int)(1000001 +
+                            (1000001 +
                             Directory.GetFiles(
                             Path.GetTempPath() + @"\" +
-                            mstrTempGuid + @"\").Length)).ToString(), 6) +
+                            mstrTempGuid + @"\").Length).ToString(), 6) +
                             "_" + mstrFileName + ".rtf";
                     StreamWriter swOut = new StreamWriter(sRTFFileName);
-                    swOut.Write(sbRTF.ToString());
+                    swOut.Write(mstrRTFBody);
                     swOut.Dispose();
-                    sbRTF = null;
                     oConv.InputFile = sRTFFileName;
                 }
                 oConv.OutputFormat = 226;
@@ -564,12 +560,9 @@ namespace MsgReader
                 // The temp-folder URL is stripped from the saved copy, so images in the .html file
                 // are referenced by bare file name next to it. mstrHTMLBody itself keeps the full
                 // file URLs.
-                StringBuilder sbHTML = new StringBuilder(Strings.Replace(mstrHTMLBody, mstrHTMLTempLocation, ""));
-
                 StreamWriter swOut2 = new StreamWriter(sHTMLFileName);
-                swOut2.Write(sbHTML.ToString());
+                swOut2.Write(Strings.Replace(mstrHTMLBody, mstrHTMLTempLocation, ""));
                 swOut2.Dispose();
-                sbHTML = null;
             }
 
         }
@@ -695,7 +688,7 @@ namespace MsgReader
             return strTemp;
         }
 
-        private object RemoveChr0(string strOriginal)
+        private string RemoveChr0(string strOriginal)
         {
             int iPos;
             try
