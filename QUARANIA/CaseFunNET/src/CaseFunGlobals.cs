@@ -101,7 +101,7 @@ namespace QUARANIA
 					QUARANIA.CClasseWDL.GetVariableCollection(m_nIdentifier,"CaseFunGlobals", "EvlavelSAM");
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Object));
 			
-						return (System.Object)Convert.ChangeType(oRes, typeof(System.Object));
+						return Convert.ChangeType(oRes, typeof(System.Object));
 			}
 			set
 			{			
@@ -392,8 +392,8 @@ namespace QUARANIA
 				// (index 0) and nTrackRef second (index 1). Inserting a parameter ahead of them
 				// shifts both indices. The (Int32) cast unboxes, so it throws if the slot holds
 				// null or any type other than Int32.
-				nDiaryID = (Int32)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)0);
-				nTrackRef = (Int32)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)1);
+				nDiaryID = (Int32)QUARANIA.CClasseWDL.pGetParam(0);
+				nTrackRef = (Int32)QUARANIA.CClasseWDL.pGetParam(1);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Int32));
 			
 						return (Int32)Convert.ChangeType(oRes, typeof(Int32));
@@ -457,7 +457,7 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2141889204039001802, 458752, 0);
 			// Index 0 is sMatter, the only parameter. A null slot gives a null string, and any
 			// non-string value throws on the cast.
-			sMatter = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)0);
+			sMatter = (String)QUARANIA.CClasseWDL.pGetParam(0);
 		}
 		public static Object CheckWDUtils()
 		{
@@ -519,7 +519,7 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.AddParam(sFeeEarner);
 				QUARANIA.CClasseWDL.AddParam(sMessage);
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2218650143705983055, 458752, 1);
-			sMessage = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)2);
+			sMessage = (String)QUARANIA.CClasseWDL.pGetParam(2);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Boolean));
 			
 						return (Boolean)Convert.ChangeType(oRes, typeof(Boolean));
@@ -533,7 +533,7 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.AddParam(nActionId);
 				QUARANIA.CClasseWDL.AddParam(sMessage);
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2218681441134713464, 458752, 1);
-			sMessage = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)1);
+			sMessage = (String)QUARANIA.CClasseWDL.pGetParam(1);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Boolean));
 			
 						return (Boolean)Convert.ChangeType(oRes, typeof(Boolean));
@@ -557,9 +557,9 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.AddParam(sUNCPath);
 				QUARANIA.CClasseWDL.AddParam(sResult);
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2266532273078252989, 458752, 1);
-			sUNCDrive = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)0);
-			sUNCPath = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)1);
-			sResult = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)2);
+			sUNCDrive = (String)QUARANIA.CClasseWDL.pGetParam(0);
+			sUNCPath = (String)QUARANIA.CClasseWDL.pGetParam(1);
+			sResult = (String)QUARANIA.CClasseWDL.pGetParam(2);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Boolean));
 			
 						return (Boolean)Convert.ChangeType(oRes, typeof(Boolean));
@@ -578,7 +578,7 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.AddParam(sMatterNo);
 				QUARANIA.CClasseWDL.AddParam(sResult);
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2266568548371568690, 458752, 1);
-			sResult = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)5);
+			sResult = (String)QUARANIA.CClasseWDL.pGetParam(5);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Boolean));
 			
 						return (Boolean)Convert.ChangeType(oRes, typeof(Boolean));
@@ -592,7 +592,7 @@ namespace QUARANIA
 				QUARANIA.CClasseWDL.PrepareAppel();
 				QUARANIA.CClasseWDL.AddParam(sResult);
 				QUARANIA.CClasseWDL.AppelMethodeStatique(m_nIdentifier, 2266572903458607478, 458752, 1);
-			sResult = (String)(System.Object)QUARANIA.CClasseWDL.pGetParam((int)0);
+			sResult = (String)QUARANIA.CClasseWDL.pGetParam(0);
 				System.Object oRes = QUARANIA.CClasseWDL.pGetReturnedValue(typeof(Boolean));
 			
 						return (Boolean)Convert.ChangeType(oRes, typeof(Boolean));

@@ -29,7 +29,7 @@ m_clClasseWDL.GetMembreInstance("MatterCode");
 // For string members, a null result passes through as null rather than becoming an empty string.
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("MatterCode");
 } }
         public string ClientCode { get {
@@ -37,7 +37,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ClientCode");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ClientCode");
 } }
         public string Matter { get {
@@ -45,7 +45,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Matter");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Matter");
 } }
         public string MatterDescription { get {
@@ -53,7 +53,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("MatterDescription");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("MatterDescription");
 } }
         public string Handler { get {
@@ -61,7 +61,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Handler");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Handler");
 } }
         public string ClientHandler { get {
@@ -69,7 +69,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ClientHandler");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ClientHandler");
 } }
         public string Partner { get {
@@ -77,7 +77,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Partner");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Partner");
 } }
         public string Dept { get {
@@ -85,7 +85,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Dept");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Dept");
 } }
         public System.DateTime Started { get {
@@ -96,7 +96,7 @@ m_clClasseWDL.GetMembreInstance("Started");
 // en-GB and as 4 March under en-US.
 object a=CClasseWDL.pGetReturnedValue(typeof(System.DateTime));return (System.DateTime)System.Convert.ChangeType(a,typeof(System.DateTime));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Started");
 } }
         public string WType { get {
@@ -104,7 +104,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("WType");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("WType");
 } }
         public string CSMWorkType { get {
@@ -112,7 +112,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("CSMWorkType");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("CSMWorkType");
 } }
         public string ClientName { get {
@@ -120,7 +120,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ClientName");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ClientName");
 } }
         public string ClientAddress { get {
@@ -128,7 +128,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ClientAddress");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ClientAddress");
 } }
         public bool Closed { get {
@@ -137,7 +137,7 @@ m_clClasseWDL.GetMembreInstance("Closed");
 // As with Started, a null result throws rather than reading as false.
 object a=CClasseWDL.pGetReturnedValue(typeof(bool));return (bool)System.Convert.ChangeType(a,typeof(bool));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Closed");
 } }
         /// <summary>
@@ -147,7 +147,7 @@ m_clClasseWDL.SetMembreInstance("Closed");
         /// </summary>
         public cMatterInfo( string sMatterCode ) {
             CClasseWDL.PrepareAppel();
-            CClasseWDL.AddParam((object)sMatterCode);
+            CClasseWDL.AddParam(sMatterCode);
             m_clClasseWDL.AlloueInstance( m_nIdentifier , "cMatterInfo" );
         }
     }

@@ -32,7 +32,7 @@ m_clClasseWDL.GetMembreInstance("ActionCode");
 // types. Callers comparing against an empty string need to allow for both.
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ActionCode");
 } }
         public string DESC { get {
@@ -40,7 +40,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("DESC");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("DESC");
 } }
         public string WKTCode { get {
@@ -48,7 +48,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("WKTCode");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("WKTCode");
 } }
         public string ACTType { get {
@@ -56,7 +56,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ACTType");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ACTType");
 } }
         public string ACTIONCategory { get {
@@ -64,7 +64,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ACTIONCategory");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ACTIONCategory");
 } }
         public string STATUS { get {
@@ -72,7 +72,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("STATUS");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("STATUS");
 } }
         public string PROCESSTYPE { get {
@@ -80,7 +80,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("PROCESSTYPE");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("PROCESSTYPE");
 } }
         public string PUBLISHER { get {
@@ -88,7 +88,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("PUBLISHER");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("PUBLISHER");
 } }
         public string UPDATEFIELD { get {
@@ -96,7 +96,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("UPDATEFIELD");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("UPDATEFIELD");
 } }
         public string UPDATEVALUE { get {
@@ -104,7 +104,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("UPDATEVALUE");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("UPDATEVALUE");
 } }
         public string HIGHLIGHTED { get {
@@ -112,7 +112,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("HIGHLIGHTED");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("HIGHLIGHTED");
 } }
         public string MILESTONETYPE { get {
@@ -120,7 +120,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("MILESTONETYPE");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("MILESTONETYPE");
 } }
         public string PRIORITY { get {
@@ -128,7 +128,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("PRIORITY");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("PRIORITY");
 } }
         /// <summary>
@@ -140,7 +140,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("NEXTACTIONOPTIONAL");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("NEXTACTIONOPTIONAL");
 } }
         /// <summary>
@@ -152,7 +152,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("BILLABLE");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("BILLABLE");
 } }
         public string EMAIL { get {
@@ -160,7 +160,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("EMAIL");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("EMAIL");
 } }
         public string BILLDESCRIPTION { get {
@@ -168,7 +168,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("BILLDESCRIPTION");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("BILLDESCRIPTION");
 } }
         public string AssignActionTo { get {
@@ -176,7 +176,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AssignActionTo");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AssignActionTo");
 } }
         public string AssignHandler { get {
@@ -184,7 +184,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AssignHandler");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AssignHandler");
 } }
         public string AssignTeamActionTo { get {
@@ -192,7 +192,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AssignTeamActionTo");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AssignTeamActionTo");
 } }
         public string AssignTeam { get {
@@ -200,7 +200,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AssignTeam");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AssignTeam");
 } }
         /// <summary>
@@ -217,7 +217,7 @@ object a=CClasseWDL.pGetReturnedValue(typeof(decimal));return (decimal)System.Co
 CClasseWDL.PrepareAppel();
 // The value is boxed as decimal, so no rounding happens on this side before it reaches the
 // runtime.
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ChargeValue");
 } }
         public string Arrangement { get {
@@ -225,7 +225,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Arrangement");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Arrangement");
 } }
         public string ChargeInterest { get {
@@ -233,7 +233,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ChargeInterest");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ChargeInterest");
 } }
         public string Description { get {
@@ -241,7 +241,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Description");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Description");
 } }
         public string AutoPopulate { get {
@@ -249,7 +249,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AutoPopulate");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AutoPopulate");
 } }
         public string RequiredAction { get {
@@ -257,7 +257,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("RequiredAction");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("RequiredAction");
 } }
         public string AuthorisationRequired { get {
@@ -265,7 +265,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("AuthorisationRequired");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("AuthorisationRequired");
 } }
         public string Authby { get {
@@ -273,7 +273,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("Authby");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("Authby");
 } }
         public string ConfirmByPW { get {
@@ -281,7 +281,7 @@ CClasseWDL.PrepareAppel();
 m_clClasseWDL.GetMembreInstance("ConfirmByPW");
 object a=CClasseWDL.pGetReturnedValue(typeof(string));return (string)System.Convert.ChangeType(a,typeof(string));} set {
 CClasseWDL.PrepareAppel();
-CClasseWDL.AddParam((object)value);
+CClasseWDL.AddParam(value);
 m_clClasseWDL.SetMembreInstance("ConfirmByPW");
 } }
         /// <summary>
@@ -292,7 +292,7 @@ m_clClasseWDL.SetMembreInstance("ConfirmByPW");
         /// </summary>
         public cTemplateAction( ref string sActionCode ) {
             CClasseWDL.PrepareAppel();
-            CClasseWDL.AddParam((object)sActionCode);
+            CClasseWDL.AddParam(sActionCode);
             // The "cTemplateAction" string must match the class name inside CaseFunNET.WDL.
             // m_nIdentifier already holds the value from the static constructor, because that runs
             // before any instance is built.
@@ -300,7 +300,7 @@ m_clClasseWDL.SetMembreInstance("ConfirmByPW");
             // This read has to follow AlloueInstance, since only then has the constructor had its
             // chance to change the parameter. The cast throws InvalidCastException if the value
             // left there is not a string.
-            sActionCode = (string)(object)CClasseWDL.pGetParam(0);
+            sActionCode = (string)CClasseWDL.pGetParam(0);
         }
     }
 }
