@@ -15,7 +15,6 @@ namespace QUARANIA {
         /// library but keeps its own identifier.
         /// </summary>
         static cMatterInfo() {
-            m_nIdentifier = - 1;
             m_nIdentifier = CClasseWDL.nInitWDL( "" , "CaseFunNET.WDL" , 0 , 9 );
         }
         /// <summary>

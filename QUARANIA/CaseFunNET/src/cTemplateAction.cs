@@ -12,11 +12,9 @@ namespace QUARANIA {
         }
         /// <summary>
         /// If nInitWDL throws, the type is left unusable and every later use raises
-        /// TypeInitializationException. So no accessor ever runs with the -1 placed here. When the
-        /// call succeeds, its result replaces the -1 at once.
+        /// TypeInitializationException. So no accessor ever runs before the identifier is set here.
         /// </summary>
         static cTemplateAction() {
-            m_nIdentifier = - 1;
             m_nIdentifier = CClasseWDL.nInitWDL( "" , "CaseFunNET.WDL" , 0 , 9 );
         }
         /// <summary>
