@@ -10,7 +10,6 @@ namespace QUARANIA
 	{
 		static MatSearch()
 		{
-			m_nIdentifier = -1;
 			// The identifier is set once per process and is shared by every instance allocation
 			// below.
 			m_nIdentifier = CClasseWDL.nInitWDL("", "SollaNor.WDL", 0, 9);
