@@ -217,7 +217,7 @@ public static int CDotNetMethod_alfGetOutParameters(sbyte* pszTypeName, sbyte* p
       continue;
     wRvb = CRv_proDotNet(pValueArgs[i],pstOperation->m_wPileVersNumero,pstOperation->m_nTypePileVals,
                                 pclPile,&pclPile->m_nNombreElementPile);
-    if (wRvb == 0x48)
+    if (wRvb == RVB_PILE_PLEINE)
       return 0;
   }
 
@@ -226,7 +226,7 @@ public static int CDotNetMethod_alfGetOutParameters(sbyte* pszTypeName, sbyte* p
     wRvb = CRv_proDotNet(pOutValues,pstOperation->m_wPileVersNumero,pstOperation->m_nTypePileVals,
                                 pclPile,&pclPile->m_nNombreElementPile);
     CTypeCommun_SetValid(&pclPile->m_tcRetour,wRvb);
-    if (wRvb == 0x48)
+    if (wRvb == RVB_PILE_PLEINE)
       return 0;
   }
   return 1;

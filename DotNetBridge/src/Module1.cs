@@ -433,7 +433,7 @@ public static int CDotNetExecution_alfVirtualGetRetour(CDotNetExecution* This, I
   
   // 0 is returned only for the code 0x48, and every other code yields 1. In both cases the code
   // has already been stored in m_tcRetour through SetValid.
-  if (wRvb != 0x48)
+  if (wRvb != RVB_PILE_PLEINE)
     return 1;
   else return 0;
 }
