@@ -42,8 +42,6 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyLocation(CDotNetAssembly* Thi
   string pszUnicodeLocation = null;
   Assembly pRefAssembly = null;
   
-  pszUnicodeLocation = null;
-  
   // Location is fetched once and cached. For an assembly loaded from a byte array Location is
   // empty, so the cache stays empty and the lookup repeats on every call.
   if (CTString_fIsEmpty(&This->m_tszLocation) != 0)
@@ -59,8 +57,6 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyName(CDotNetAssembly* This)
 {
   string pszUnicodeName = null;
   Assembly pRefAssembly = null;
-  
-  pszUnicodeName = null;
   
   if (CTString_fIsEmpty(&This->m_tszName) != 0)
   {
@@ -980,11 +976,6 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   Object[] pValueArgs = null;
   ParameterInfo[] pParameterArray = null;
   Object pOutValues = null;
-  Exception pEx;
-  Exception pException = null;
-  
-  pOutValues = null;
-  pValueArgs = null;
   
   // GetParameters lists the parameters in declaration order, ref and out ones included. The
   // converter and alfGetOutParameters both index into this same array.
@@ -1004,8 +995,7 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   }
   catch(Exception ex)
   {	
-    pEx = ex;
-    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,pEx,pszTypeName,pszMethodName,pszParameters);
+    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,ex,pszTypeName,pszMethodName,pszParameters);
     return 0;
   }
   
@@ -1019,8 +1009,7 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   }         
   catch (Exception ex)
   {  
-    pException = ex;
-    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,pException,pszTypeName,pszMethodName,pszParameters);
+    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,ex,pszTypeName,pszMethodName,pszParameters);
     return 0;
   }
   
