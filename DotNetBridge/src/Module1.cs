@@ -83,16 +83,13 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyRuntimeVersion(CDotNetAssembl
 //++++++++++++++++++++++++++++++++++++++++++++
 public static Type CDotNetAssembly_alfGetType(CDotNetAssembly* This,sbyte* pszTypeName)
 {
-  Type pType = null;
   Assembly pRefAssembly = null;
   
   pRefAssembly = CDotNetAssembly_alfGetConstRefAssembly(&This->m_pRefAssembly);
   // new string(sbyte*) reads up to the first zero byte using the system default ANSI code page.
   // Assembly.GetType returns null rather than throwing when the type is absent, and alfTypeExists
   // relies on that. The name must be namespace-qualified, with '+' before nested type names.
-  pType = pRefAssembly.GetType(new string(pszTypeName));
-  
-  return pType;
+  return pRefAssembly.GetType(new string(pszTypeName));
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetAssembly_alfTypeExists(CDotNetAssembly* This,sbyte* pszTypeName)
@@ -237,12 +234,9 @@ public static void CDotNetConstructor_alfSetConstructorKey(CDotNetConstructor* T
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetConstructor_alfGetParameterCount(CDotNetConstructor* This)
 {  
-  int nNbParameter;  
-  
   // Length counts every declared parameter, including ref, out and optional ones; a params array
   // counts as one.
-  nNbParameter  = CDotNetConstructor_alfGetObjConstructorInfo(&This->m_gcConstructorInfo).GetParameters().Length;
-  return nNbParameter;
+  return CDotNetConstructor_alfGetObjConstructorInfo(&This->m_gcConstructorInfo).GetParameters().Length;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetConstructor_alfIsVirtual(CDotNetConstructor* This)
@@ -341,18 +335,12 @@ public static ConstructorInfo CDotNetConstructor_alfGetObjConstructorInfo(TgcCon
 //++++++++++++++++++++++++++++++++++++++++++++
 public static uint CDotNetExecution_alfGetExecType1(CDotNetExecution* This)
 {
-  int nExecType;
-
-  nExecType = 5; 
-  return (uint)nExecType;
+  return 5;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static uint CDotNetExecution_alfGetExecType2(CDotNetExecution* This)
 {
-  int nExecType;
-
-  nExecType = 3; 
-  return (uint)nExecType;
+  return 3;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfGetDWordAlignment(CDotNetExecution* This)
@@ -367,47 +355,27 @@ public static Object CDotNetInstance_alfGetObjectInstance(CDotNetInstance* This)
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfCompare(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2)
 {
-  int nResult;
-  
-  nResult =  CDotNetInstance_alfCompare((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2);
-  
-  return nResult;
+  return CDotNetInstance_alfCompare((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualMul(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfMultiply((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfMultiply((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualDiv(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfDivide((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfDivide((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualSubstract(CDotNetExecution* This,IDotNetInstance* piObj1, IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfSubstract((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfSubstract((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualNegate(CDotNetExecution* This,IDotNetInstance* piObj,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfNegate((CDotNetInstance*)piObj,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfNegate((CDotNetInstance*)piObj,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfVirtualCast(CDotNetExecution* This, IDotNetInstance* piObjet, int* nValeur, STOperationDotNet* pstOperation)
@@ -677,13 +645,9 @@ public static void CDotNetFinder_alfAddSingle(TFinderAssemblyInfoArray* This, CD
 //++++++++++++++++++++++++++++++++++++++++++++
 public static CDotNetFinder.CAssemblyInfo** CDotNetFinder_alfGetAssemblyFromCollection(TFinderAssemblyInfoArray* This, int nIndice)
 {
-  CDotNetFinder.CAssemblyInfo** pRetour;
-
   // There is no bounds check, so nIndice must lie in [0, item count) or the returned pointer falls
   // outside the element array.
-  pRetour = This->m_pElement + nIndice;
-  
-  return pRetour;
+  return This->m_pElement + nIndice;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 
@@ -696,13 +660,10 @@ public static int CDotNetInstance_alfMethodInvoke(CDotNetInstance* This,STOperat
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetInstance_alfDuplicate(CDotNetInstance* This)
 {
-  CDotNetInstance* pRetour;
-  
   // No copy is made. The same instance is returned with its reference count raised, so each
   // duplicate needs its own release.
   CAddRefRelease_alfIncRef(&This->m_tarrRefCount);
-  pRetour = This;
-  return (IDotNetInstance*)pRetour;
+  return (IDotNetInstance*)This;
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 [SpecialName()]  
@@ -770,13 +731,9 @@ public static void CDotNetLoader_alfAddSingle(TLoaderAssemblyArray* This,CDotNet
 //++++++++++++++++++++++++++++++++++++++++++++
 public static CDotNetAssembly** CDotNetLoader_alfGetAssemblyFromCollection(TLoaderAssemblyArray* This,int nIndice)
 {
-  CDotNetAssembly** pRetour;
-
   // nIndice must be below the loader's assembly count, because the pointer arithmetic is
   // unchecked.
-  pRetour = This->m_pElement + nIndice;
-  
-  return pRetour;
+  return This->m_pElement + nIndice;
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 [SpecialName()]  
@@ -919,10 +876,7 @@ public static sbyte* CDotNetMethod_alfGetMethodFullReturnTypeName(CDotNetMethod*
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetMethod_alfGetParameterCount(CDotNetMethod* This)
 {  
-  int nNbParameter;
-  
-  nNbParameter  = CDotNetMethod_alfGetObjMethodInfo(&This->m_gcMethodInfo).GetParameters().Length;
-  return nNbParameter;
+  return CDotNetMethod_alfGetObjMethodInfo(&This->m_gcMethodInfo).GetParameters().Length;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetMethod_alfIsVirtual(CDotNetMethod* This)
