@@ -16,11 +16,9 @@ public static void CDotNetExecution_ajtrIncNbCreationInstance(CDotNetExecution* 
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetAssembly_alfErase(CDotNetAssembly* This)
 {
-  CDotNetAssembly* pThis = This;
-
   // A null pointer is ignored, so erasing a null assembly pointer does nothing.
-  if (pThis != null)
-    CDotNetAssembly_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetAssembly_alfdestructor(This, 1);
   return;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
@@ -203,10 +201,8 @@ public static Module[] CDotNetAssembly_alfGetConstObjLoaderAssemblies(TGhLoaderA
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetConstructor_alfErase(CDotNetConstructor* This)
 {
-  CDotNetConstructor* pThis = This;
-
-  if (pThis != null)
-    CDotNetConstructor_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetConstructor_alfdestructor(This, 1);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetConstructor_alfdestructor(CDotNetConstructor* This,uint Flags)
@@ -411,10 +407,8 @@ public static Object CDotNetInstance_GetObjInstance(TdotnetStorage* This)
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetField_alfErase(CDotNetField* This)
 {
-  CDotNetField* pThis = This;
-
-  if (pThis != null)
-    CDotNetField_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetField_alfdestructor(This, 1);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetField_alfdestructor(CDotNetField* This,uint Flags)
@@ -801,10 +795,8 @@ public static void CDotNetLoader_alfAdd(TLoaderAssemblyArray* This,CDotNetAssemb
 //+++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetMethod_alfErase(CDotNetMethod* This)
 {
-  CDotNetMethod* pThis = This;
-
-  if (pThis != null)
-    CDotNetMethod_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetMethod_alfdestructor(This, 1);
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetMethod_alfdestructor(CDotNetMethod* This,uint Flags)
