@@ -16,11 +16,9 @@ public static void CDotNetExecution_ajtrIncNbCreationInstance(CDotNetExecution* 
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetAssembly_alfErase(CDotNetAssembly* This)
 {
-  CDotNetAssembly* pThis = This;
-
   // A null pointer is ignored, so erasing a null assembly pointer does nothing.
-  if (pThis != null)
-    CDotNetAssembly_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetAssembly_alfdestructor(This, 1);
   return;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
@@ -42,8 +40,6 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyLocation(CDotNetAssembly* Thi
   string pszUnicodeLocation = null;
   Assembly pRefAssembly = null;
   
-  pszUnicodeLocation = null;
-  
   // Location is fetched once and cached. For an assembly loaded from a byte array Location is
   // empty, so the cache stays empty and the lookup repeats on every call.
   if (CTString_fIsEmpty(&This->m_tszLocation) != 0)
@@ -59,8 +55,6 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyName(CDotNetAssembly* This)
 {
   string pszUnicodeName = null;
   Assembly pRefAssembly = null;
-  
-  pszUnicodeName = null;
   
   if (CTString_fIsEmpty(&This->m_tszName) != 0)
   {
@@ -87,16 +81,13 @@ public static sbyte* CDotNetAssembly_alfGetAssemblyRuntimeVersion(CDotNetAssembl
 //++++++++++++++++++++++++++++++++++++++++++++
 public static Type CDotNetAssembly_alfGetType(CDotNetAssembly* This,sbyte* pszTypeName)
 {
-  Type pType = null;
   Assembly pRefAssembly = null;
   
   pRefAssembly = CDotNetAssembly_alfGetConstRefAssembly(&This->m_pRefAssembly);
   // new string(sbyte*) reads up to the first zero byte using the system default ANSI code page.
   // Assembly.GetType returns null rather than throwing when the type is absent, and alfTypeExists
   // relies on that. The name must be namespace-qualified, with '+' before nested type names.
-  pType = pRefAssembly.GetType(new string(pszTypeName));
-  
-  return pType;
+  return pRefAssembly.GetType(new string(pszTypeName));
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetAssembly_alfTypeExists(CDotNetAssembly* This,sbyte* pszTypeName)
@@ -210,10 +201,8 @@ public static Module[] CDotNetAssembly_alfGetConstObjLoaderAssemblies(TGhLoaderA
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetConstructor_alfErase(CDotNetConstructor* This)
 {
-  CDotNetConstructor* pThis = This;
-
-  if (pThis != null)
-    CDotNetConstructor_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetConstructor_alfdestructor(This, 1);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetConstructor_alfdestructor(CDotNetConstructor* This,uint Flags)
@@ -241,12 +230,9 @@ public static void CDotNetConstructor_alfSetConstructorKey(CDotNetConstructor* T
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetConstructor_alfGetParameterCount(CDotNetConstructor* This)
 {  
-  int nNbParameter;  
-  
   // Length counts every declared parameter, including ref, out and optional ones; a params array
   // counts as one.
-  nNbParameter  = CDotNetConstructor_alfGetObjConstructorInfo(&This->m_gcConstructorInfo).GetParameters().Length;
-  return nNbParameter;
+  return CDotNetConstructor_alfGetObjConstructorInfo(&This->m_gcConstructorInfo).GetParameters().Length;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetConstructor_alfIsVirtual(CDotNetConstructor* This)
@@ -345,18 +331,12 @@ public static ConstructorInfo CDotNetConstructor_alfGetObjConstructorInfo(TgcCon
 //++++++++++++++++++++++++++++++++++++++++++++
 public static uint CDotNetExecution_alfGetExecType1(CDotNetExecution* This)
 {
-  int nExecType;
-
-  nExecType = 5; 
-  return (uint)nExecType;
+  return 5;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static uint CDotNetExecution_alfGetExecType2(CDotNetExecution* This)
 {
-  int nExecType;
-
-  nExecType = 3; 
-  return (uint)nExecType;
+  return 3;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfGetDWordAlignment(CDotNetExecution* This)
@@ -371,47 +351,27 @@ public static Object CDotNetInstance_alfGetObjectInstance(CDotNetInstance* This)
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfCompare(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2)
 {
-  int nResult;
-  
-  nResult =  CDotNetInstance_alfCompare((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2);
-  
-  return nResult;
+  return CDotNetInstance_alfCompare((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualMul(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfMultiply((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfMultiply((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualDiv(CDotNetExecution* This,IDotNetInstance* piObj1,IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfDivide((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfDivide((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualSubstract(CDotNetExecution* This,IDotNetInstance* piObj1, IDotNetInstance* piObj2,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfSubstract((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfSubstract((CDotNetInstance*)piObj1,(CDotNetInstance*)piObj2,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetExecution_alfVirtualNegate(CDotNetExecution* This,IDotNetInstance* piObj,STOperationDotNet* pstOperation)
 {
-  CDotNetInstance* pOp;
-
-  pOp = CDotNetInstance_alfNegate((CDotNetInstance*)piObj,pstOperation);
-  
-  return (IDotNetInstance*)pOp;
+  return (IDotNetInstance*)CDotNetInstance_alfNegate((CDotNetInstance*)piObj,pstOperation);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetExecution_alfVirtualCast(CDotNetExecution* This, IDotNetInstance* piObjet, int* nValeur, STOperationDotNet* pstOperation)
@@ -433,7 +393,7 @@ public static int CDotNetExecution_alfVirtualGetRetour(CDotNetExecution* This, I
   
   // 0 is returned only for the code 0x48, and every other code yields 1. In both cases the code
   // has already been stored in m_tcRetour through SetValid.
-  if (wRvb != 0x48)
+  if (wRvb != RVB_PILE_PLEINE)
     return 1;
   else return 0;
 }
@@ -447,10 +407,8 @@ public static Object CDotNetInstance_GetObjInstance(TdotnetStorage* This)
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetField_alfErase(CDotNetField* This)
 {
-  CDotNetField* pThis = This;
-
-  if (pThis != null)
-    CDotNetField_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetField_alfdestructor(This, 1);
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetField_alfdestructor(CDotNetField* This,uint Flags)
@@ -681,13 +639,9 @@ public static void CDotNetFinder_alfAddSingle(TFinderAssemblyInfoArray* This, CD
 //++++++++++++++++++++++++++++++++++++++++++++
 public static CDotNetFinder.CAssemblyInfo** CDotNetFinder_alfGetAssemblyFromCollection(TFinderAssemblyInfoArray* This, int nIndice)
 {
-  CDotNetFinder.CAssemblyInfo** pRetour;
-
   // There is no bounds check, so nIndice must lie in [0, item count) or the returned pointer falls
   // outside the element array.
-  pRetour = This->m_pElement + nIndice;
-  
-  return pRetour;
+  return This->m_pElement + nIndice;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 
@@ -700,13 +654,10 @@ public static int CDotNetInstance_alfMethodInvoke(CDotNetInstance* This,STOperat
 //++++++++++++++++++++++++++++++++++++++++++++
 public static IDotNetInstance* CDotNetInstance_alfDuplicate(CDotNetInstance* This)
 {
-  CDotNetInstance* pRetour;
-  
   // No copy is made. The same instance is returned with its reference count raised, so each
   // duplicate needs its own release.
   CAddRefRelease_alfIncRef(&This->m_tarrRefCount);
-  pRetour = This;
-  return (IDotNetInstance*)pRetour;
+  return (IDotNetInstance*)This;
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 [SpecialName()]  
@@ -774,13 +725,9 @@ public static void CDotNetLoader_alfAddSingle(TLoaderAssemblyArray* This,CDotNet
 //++++++++++++++++++++++++++++++++++++++++++++
 public static CDotNetAssembly** CDotNetLoader_alfGetAssemblyFromCollection(TLoaderAssemblyArray* This,int nIndice)
 {
-  CDotNetAssembly** pRetour;
-
   // nIndice must be below the loader's assembly count, because the pointer arithmetic is
   // unchecked.
-  pRetour = This->m_pElement + nIndice;
-  
-  return pRetour;
+  return This->m_pElement + nIndice;
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 [SpecialName()]  
@@ -848,10 +795,8 @@ public static void CDotNetLoader_alfAdd(TLoaderAssemblyArray* This,CDotNetAssemb
 //+++++++++++++++++++++++++++++++++++++++++++++
 public static void CDotNetMethod_alfErase(CDotNetMethod* This)
 {
-  CDotNetMethod* pThis = This;
-
-  if (pThis != null)
-    CDotNetMethod_alfdestructor(pThis, 1);
+  if (This != null)
+    CDotNetMethod_alfdestructor(This, 1);
 }
 //+++++++++++++++++++++++++++++++++++++++++++++
 public static void* CDotNetMethod_alfdestructor(CDotNetMethod* This,uint Flags)
@@ -923,10 +868,7 @@ public static sbyte* CDotNetMethod_alfGetMethodFullReturnTypeName(CDotNetMethod*
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetMethod_alfGetParameterCount(CDotNetMethod* This)
 {  
-  int nNbParameter;
-  
-  nNbParameter  = CDotNetMethod_alfGetObjMethodInfo(&This->m_gcMethodInfo).GetParameters().Length;
-  return nNbParameter;
+  return CDotNetMethod_alfGetObjMethodInfo(&This->m_gcMethodInfo).GetParameters().Length;
 }
 //++++++++++++++++++++++++++++++++++++++++++++
 public static int CDotNetMethod_alfIsVirtual(CDotNetMethod* This)
@@ -980,11 +922,6 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   Object[] pValueArgs = null;
   ParameterInfo[] pParameterArray = null;
   Object pOutValues = null;
-  Exception pEx;
-  Exception pException = null;
-  
-  pOutValues = null;
-  pValueArgs = null;
   
   // GetParameters lists the parameters in declaration order, ref and out ones included. The
   // converter and alfGetOutParameters both index into this same array.
@@ -1004,8 +941,7 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   }
   catch(Exception ex)
   {	
-    pEx = ex;
-    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,pEx,pszTypeName,pszMethodName,pszParameters);
+    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,ex,pszTypeName,pszMethodName,pszParameters);
     return 0;
   }
   
@@ -1019,8 +955,7 @@ public static int CDotNetMethod_alfMethodInvoke(sbyte* pszTypeName,sbyte* pszMet
   }         
   catch (Exception ex)
   {  
-    pException = ex;
-    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,pException,pszTypeName,pszMethodName,pszParameters);
+    CDotNetMethod_alfSetException(pstOperation->m_nTypePileVals,ex,pszTypeName,pszMethodName,pszParameters);
     return 0;
   }
   
