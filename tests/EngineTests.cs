@@ -7,7 +7,7 @@ namespace Tests
 	public class EngineTests : TempFolder
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		static unsafe void RootNewStream(gi* root)
+		static unsafe void RootNewStream(StreamRoot* root)
 		{
 			Module1.InitStreamRoot(root, new MemoryStream(new byte[] { 1, 2, 3 }));
 		}
@@ -39,7 +39,7 @@ namespace Tests
 			// An allocated block and the engine handle it holds, kept in an owning holder.
 			DSearchResults* results = Module1.DSearchResults_construct((DSearchResults*)Module1.@new(636u), 256, 0);
 			Assert.True((ulong)results < 0x80000000UL);
-			fz* holder = (fz*)Module1.@new(8u);
+			SearchResultsPtr* holder = (SearchResultsPtr*)Module1.@new(8u);
 			Module1.InitResultsPtr(holder, results);
 			Assert.True(Module1.GetResults(holder) == results);
 			void* handle = Module1.GetResultsHandle((dtsSearchResults*)Module1.GetResults(holder));
@@ -50,7 +50,7 @@ namespace Tests
 			Assert.NotEqual((long)handle, (long)other->getHandle());
 
 			// A managed object that only a GC handle in a gcroot holder keeps alive.
-			gi* root = (gi*)Module1.@new(4u);
+			StreamRoot* root = (StreamRoot*)Module1.@new(4u);
 			RootNewStream(root);
 			System.GC.Collect();
 			System.GC.WaitForPendingFinalizers();

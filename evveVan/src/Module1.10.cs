@@ -39,7 +39,7 @@ internal partial class Module1
         self->Length = len;
     }
 
-    internal static unsafe void avu(DString* self, sbyte* source, int bytes)
+    internal static unsafe void StringAppend(DString* self, sbyte* source, int bytes)
     {
         if (source == null || bytes <= 0)
         {
@@ -52,33 +52,33 @@ internal partial class Module1
         self->Value[self->Length] = 0;
     }
 
-    internal static unsafe DString* avw(DString* self, int v)
+    internal static unsafe DString* StringAppend(DString* self, int v)
     {
         NumImage n;
         return Append(self, NumImageText(FormatInt64(&n, v)));
     }
 
-    internal static unsafe void ayp(DString* self, sbyte c)
+    internal static unsafe void StringAppendChar(DString* self, sbyte c)
     {
-        avu(self, &c, 1);
+        StringAppend(self, &c, 1);
     }
 
-    internal static unsafe DString* bhh(DString* self, sbyte* s)
+    internal static unsafe DString* StringAssign(DString* self, sbyte* s)
     {
         if (s != null && self->ValueSlot == (int)s)
             return self;
-        bhs(self, 0);
+        StringTruncate(self, 0);
         return Append(self, s);
     }
 
-    internal static unsafe void bhi(DString* self, DString* other)
+    internal static unsafe void StringCopy(DString* self, DString* other)
     {
-        bhs(self, 0);
+        StringTruncate(self, 0);
         if (other->ValueSlot != 0)
-            avu(self, other->Value, other->Length);
+            StringAppend(self, other->Value, other->Length);
     }
 
-    internal static unsafe void bhs(DString* self, int n)
+    internal static unsafe void StringTruncate(DString* self, int n)
     {
         if (self->ValueSlot == 0)
             return;
@@ -91,7 +91,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void azc(DString* self)
+    internal static unsafe void StringDestroy(DString* self)
     {
         if (self->ValueSlot != 0 && self->Owns != 0)
             DeleteArray(self->Value);
@@ -101,7 +101,7 @@ internal partial class Module1
         self->MaxLength = 0;
     }
 
-    internal static unsafe void bii(DString* self, sbyte* s, int pos)
+    internal static unsafe void StringInsert(DString* self, sbyte* s, int pos)
     {
         int n = sstrlen(s);
         if (pos < 0 || pos > self->Length || n == 0)
@@ -112,7 +112,7 @@ internal partial class Module1
         self->Length += n;
     }
 
-    internal static unsafe void bij(DString* self, int pos, int n)
+    internal static unsafe void StringRemove(DString* self, int pos, int n)
     {
         if (pos < 0 || pos >= self->Length || n <= 0)
             return;
@@ -122,7 +122,7 @@ internal partial class Module1
         self->Length -= n;
     }
 
-    internal static unsafe void bik(DString* self)
+    internal static unsafe void StringTrimEnd(DString* self)
     {
         while (self->Length > 0 && _IsSpace(self->Value[self->Length - 1]))
             self->Length--;
@@ -133,27 +133,27 @@ internal partial class Module1
     /// <summary>
     /// Trims blanks at the end, and also at the start when fLeading is set.
     /// </summary>
-    internal static unsafe void bis(DString* self, bool fLeading)
+    internal static unsafe void StringTrim(DString* self, bool fLeading)
     {
-        bik(self);
+        StringTrimEnd(self);
         if (fLeading && self->ValueSlot != 0)
         {
             int n = 0;
             while (n < self->Length && _IsSpace(self->Value[n]))
                 n++;
-            bij(self, 0, n);
+            StringRemove(self, 0, n);
         }
     }
 
     /// <summary>
     /// Appends v with at least digits digits, padded with zeros.
     /// </summary>
-    internal static unsafe void bji(DString* self, int v, int digits)
+    internal static unsafe void StringAppendZeroPadded(DString* self, int v, int digits)
     {
         NumImage n;
         sbyte* buf = NumImageText(FormatInt64(&n, v));
         for (int i = sstrlen(buf); i < digits; i++)
-            ayp(self, (sbyte)'0');
+            StringAppendChar(self, (sbyte)'0');
         Append(self, buf);
     }
 
@@ -161,25 +161,25 @@ internal partial class Module1
     /// Sets the string from UTF-16 text of the given length (-1: up to the terminator), as UTF-8.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool axo(DString* self, char* text, int length)
+    internal static unsafe bool StringAssignWide(DString* self, char* text, int length)
     {
-        bhs(self, 0);
+        StringTruncate(self, 0);
         if (text == null)
             return true;
         if (length < 0)
             length = swcslen(text);
         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(new string(text, 0, length));
         fixed (byte* b = bytes)
-            avu(self, (sbyte*)b, bytes.Length);
+            StringAppend(self, (sbyte*)b, bytes.Length);
         return true;
     }
 
     /// <summary>
     /// Sets dest from an engine string handle, deleting the handle when fRelease is set.
     /// </summary>
-    internal static unsafe void cik(DString* dest, void* hString, int fRelease)
+    internal static unsafe void StringAssignFromHandle(DString* dest, void* hString, int fRelease)
     {
-        bhs(dest, 0);
+        StringTruncate(dest, 0);
         if (hString == null)
             return;
         int len = dtssStringGetLength(hString);
@@ -190,26 +190,26 @@ internal partial class Module1
             dtssStringDelete(hString);
     }
 
-    internal static unsafe void bgh(DStringProperty* self)
+    internal static unsafe void StringPropertyRefresh(DStringProperty* self)
     {
         self->CachedSlot = self->Str.ValueSlot;
     }
 
-    internal static unsafe void bgi(DStringProperty* self, sbyte* s)
+    internal static unsafe void StringPropertyAssign(DStringProperty* self, sbyte* s)
     {
-        bhh((DString*)self, s);
-        bgh(self);
+        StringAssign((DString*)self, s);
+        StringPropertyRefresh(self);
     }
 
-    internal static unsafe void cng(DStringProperty* self, char* ws)
+    internal static unsafe void StringPropertyAssignWide(DStringProperty* self, char* ws)
     {
-        axo((DString*)self, ws, -1);
-        bgh(self);
+        StringAssignWide((DString*)self, ws, -1);
+        StringPropertyRefresh(self);
     }
 
     // ---- DStringSet: strings one after another in p, each NUL-terminated, then a final NUL.
 
-    internal static unsafe void bmg(DStringSet* self)
+    internal static unsafe void StringSetConstruct(DStringSet* self)
     {
         self->NumElements = 0;
         self->BytesAllocated = 0;
@@ -217,9 +217,9 @@ internal partial class Module1
         self->BytesUsed = 0;
     }
 
-    internal static unsafe void bnd(DStringSet* self)
+    internal static unsafe void StringSetClear(DStringSet* self)
     {
-        bne(self);
+        StringSetFreeBuffer(self);
         self->NumElements = 0;
         self->BytesAllocated = 0;
         self->BytesUsed = 0;
@@ -234,12 +234,12 @@ internal partial class Module1
         if (self->BytesUsed > 0)
             memmove(buf, self->p, (uint)self->BytesUsed);
         buf[self->BytesUsed] = 0;
-        bne(self);
+        StringSetFreeBuffer(self);
         self->p = buf;
         self->BytesAllocated = size;
     }
 
-    internal static unsafe void ayo(DStringSet* self, sbyte* s, int len)
+    internal static unsafe void StringSetAdd(DStringSet* self, sbyte* s, int len)
     {
         if (s == null)
             len = 0;
@@ -254,13 +254,13 @@ internal partial class Module1
         self->NumElements++;
     }
 
-    internal static unsafe void ayo(DStringSet* self, int v)
+    internal static unsafe void StringSetAdd(DStringSet* self, int v)
     {
         NumImage n;
-        ayo(self, NumImageText(FormatInt64(&n, v)), -1);
+        StringSetAdd(self, NumImageText(FormatInt64(&n, v)), -1);
     }
 
-    internal static unsafe sbyte* bnq(DStringSet* self, int i)
+    internal static unsafe sbyte* StringSetAt(DStringSet* self, int i)
     {
         if (i < 0 || i >= self->NumElements)
             return null;
@@ -270,9 +270,9 @@ internal partial class Module1
         return s;
     }
 
-    internal static unsafe void bnn(DStringSet* self, int i)
+    internal static unsafe void StringSetRemoveAt(DStringSet* self, int i)
     {
-        sbyte* s = bnq(self, i);
+        sbyte* s = StringSetAt(self, i);
         if (s == null)
             return;
         int n = sstrlen(s) + 1;
@@ -286,7 +286,7 @@ internal partial class Module1
     /// Loads the set from a buffer of NUL-terminated strings; len -1 means the buffer ends with an
     /// empty string (a double NUL).
     /// </summary>
-    internal static unsafe void bmw(DStringSet* self, sbyte* buf, int len)
+    internal static unsafe void StringSetLoad(DStringSet* self, sbyte* buf, int len)
     {
         self->NumElements = 0;
         self->BytesUsed = 0;
@@ -295,67 +295,67 @@ internal partial class Module1
         if (buf == null)
             return;
         if (len < 0)
-            len = bmx(buf) - 1;
+            len = StringListSize(buf) - 1;
         sbyte* s = buf;
         while (s < buf + len && *s != 0)
         {
             sbyte* e = s;
             while (e < buf + len && *e != 0)
                 e++;
-            ayo(self, s, (int)(e - s));
+            StringSetAdd(self, s, (int)(e - s));
             s = e + 1;
         }
     }
 
-    internal static unsafe void bmw(DStringSet* self, int buf, int len)
+    internal static unsafe void StringSetLoad(DStringSet* self, int buf, int len)
     {
-        bmw(self, (sbyte*)buf, len);
+        StringSetLoad(self, (sbyte*)buf, len);
     }
 
-    internal static unsafe void bmh(DStringSet* self, DStringSet* other)
+    internal static unsafe void StringSetAssign(DStringSet* self, DStringSet* other)
     {
         if (self == other)
             return;
-        bmw(self, other->p, other->BytesUsed);
+        StringSetLoad(self, other->p, other->BytesUsed);
     }
 
-    internal static unsafe int avm(DStringSetProperty* self, sbyte* s, int fCheckUnique)
+    internal static unsafe int StringSetPropertyAppend(DStringSetProperty* self, sbyte* s, int fCheckUnique)
     {
         DStringSet* set = (DStringSet*)self;
         if (fCheckUnique != 0)
         {
-            int ix = bni(set, s);
+            int ix = StringSetFindNoCase(set, s);
             if (ix >= 0)
                 return ix;
         }
-        ayo(set, s, -1);
+        StringSetAdd(set, s, -1);
         return set->NumElements - 1;
     }
 
-    // ---- DStringMap: pairs in the set at +48, name pointers in the dk table at +0.
+    // ---- DStringMap: pairs in the set at +48, name pointers in the StringArray table at +0.
 
     /// <summary>
     /// Rebuilds the name table: entry n points at the name of pair n.
     /// </summary>
-    internal static unsafe void boe(DStringMap* self)
+    internal static unsafe void StringMapBuildTables(DStringMap* self)
     {
         DStringSet* set = &self->Pairs;
         int pairs = set->NumElements / 2;
         if (pairs > self->MaxPairs)
-            bqh((dk*)self, pairs);
+            ReserveStringArray((StringArray*)self, pairs);
         sbyte** table = *(sbyte***)((byte*)self + 8);
         for (int ix = 0; ix < pairs; ix++)
-            table[ix] = bnq(set, 2 * ix);
+            table[ix] = StringSetAt(set, 2 * ix);
         self->NumPointers = pairs;
         *(int*)((byte*)self + 4) = self->MaxPairs;
         self->NumPairs = pairs;
     }
 
-    internal static unsafe int boh(DStringMap* self, sbyte* name, int iStart)
+    internal static unsafe int StringMapFind(DStringMap* self, sbyte* name, int iStart)
     {
         for (int ix = iStart < 0 ? 0 : iStart; ix < self->NumPairs; ix++)
         {
-            if (_stricmp(name, bnq(&self->Pairs, 2 * ix)) == 0)
+            if (_stricmp(name, StringSetAt(&self->Pairs, 2 * ix)) == 0)
                 return ix;
         }
         return -1;
@@ -364,7 +364,7 @@ internal partial class Module1
     /// <summary>
     /// Makes the name table hold at least n pointers, keeping the entries.
     /// </summary>
-    internal static unsafe void bqh(dk* self, int n)
+    internal static unsafe void ReserveStringArray(StringArray* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
             return;
@@ -376,7 +376,7 @@ internal partial class Module1
         ReplaceStringItems(self, n, items);
     }
 
-    internal static unsafe void bqj(dl* self, int n)
+    internal static unsafe void ReserveWideStringArray(WideStringArray* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
             return;
@@ -390,39 +390,39 @@ internal partial class Module1
 
     // ---- Wide strings and wide string sets (UTF-16, sizes of sets in bytes).
 
-    internal static unsafe void bjz(DWString* self, char* s, int n)
+    internal static unsafe void WideStringAppend(DWString* self, char* s, int n)
     {
         if (s == null || n <= 0)
             return;
-        bka(self, self->Length + n);
+        WideStringReserve(self, self->Length + n);
         memmove(self->Value + self->Length, s, (uint)(n * 2));
         self->Length += n;
         self->Value[self->Length] = '\0';
     }
 
-    internal static unsafe void bun(DWString* self, char c)
+    internal static unsafe void WideStringAppendChar(DWString* self, char c)
     {
-        bjz(self, &c, 1);
+        WideStringAppend(self, &c, 1);
     }
 
-    internal static unsafe void bkp(DWString* self, int v)
+    internal static unsafe void WideStringAppend(DWString* self, int v)
     {
         NumImage n;
         AppendToWString(self, NumImageText(FormatInt64(&n, v)));
     }
 
-    internal static unsafe void bkf(DWString* self, char* s, int pos)
+    internal static unsafe void WideStringInsert(DWString* self, char* s, int pos)
     {
         int n = swcslen(s);
         if (pos < 0 || pos > self->Length || n == 0)
             return;
-        bka(self, self->Length + n);
+        WideStringReserve(self, self->Length + n);
         memmove(self->Value + pos + n, self->Value + pos, (uint)((self->Length - pos + 1) * 2));
         memmove(self->Value + pos, s, (uint)(n * 2));
         self->Length += n;
     }
 
-    internal static unsafe void bkg(DWString* self, int pos, int n)
+    internal static unsafe void WideStringRemove(DWString* self, int pos, int n)
     {
         if (pos < 0 || pos >= self->Length || n <= 0)
             return;
@@ -432,7 +432,7 @@ internal partial class Module1
         self->Length -= n;
     }
 
-    internal static unsafe void bkh(DWString* self)
+    internal static unsafe void WideStringTrimEnd(DWString* self)
     {
         while (self->Length > 0 && char.IsWhiteSpace(self->Value[self->Length - 1]))
             self->Length--;
@@ -440,15 +440,15 @@ internal partial class Module1
             self->Value[self->Length] = '\0';
     }
 
-    internal static unsafe void bki(DWString* self)
+    internal static unsafe void WideStringTrimStart(DWString* self)
     {
         int n = 0;
         while (n < self->Length && char.IsWhiteSpace(self->Value[n]))
             n++;
-        bkg(self, 0, n);
+        WideStringRemove(self, 0, n);
     }
 
-    internal static unsafe void boy(DWStringSet* self, char* s, int len)
+    internal static unsafe void WideStringSetAdd(DWStringSet* self, char* s, int len)
     {
         if (s == null)
             len = 0;
@@ -475,14 +475,14 @@ internal partial class Module1
         self->NumElements++;
     }
 
-    internal static unsafe void bud(DWStringSet* self, sbyte* s)
+    internal static unsafe void WideStringSetAddUtf8(DWStringSet* self, sbyte* s)
     {
         string text = ToNetString(s) ?? "";
         fixed (char* t = text)
-            boy(self, t, text.Length);
+            WideStringSetAdd(self, t, text.Length);
     }
 
-    internal static unsafe char* bpg(DWStringSet* self, int i)
+    internal static unsafe char* WideStringSetAt(DWStringSet* self, int i)
     {
         if (i < 0 || i >= self->NumElements)
             return null;
@@ -492,24 +492,24 @@ internal partial class Module1
         return s;
     }
 
-    internal static unsafe void bop(DWStringSet* self, DWStringSet* other)
+    internal static unsafe void WideStringSetAssign(DWStringSet* self, DWStringSet* other)
     {
         if (self == other)
             return;
         self->NumElements = 0;
         self->BytesUsed = 0;
         for (int ix = 0; ix < other->NumElements; ix++)
-            boy(self, bpg(other, ix), -1);
+            WideStringSetAdd(self, WideStringSetAt(other, ix), -1);
     }
 
     // ---- File names.
 
-    internal static unsafe int blm(sbyte* s)
+    internal static unsafe int StartsWithDoubleSlash(sbyte* s)
     {
         return s != null && (s[0] == '\\' || s[0] == '/') && s[1] == s[0] ? 1 : 0;
     }
 
-    internal static unsafe int blm(char* s)
+    internal static unsafe int StartsWithDoubleSlash(char* s)
     {
         return s != null && (s[0] == '\\' || s[0] == '/') && s[1] == s[0] ? 1 : 0;
     }
@@ -517,7 +517,7 @@ internal partial class Module1
     /// <summary>
     /// Appends a path component, with one delimiter between it and the name.
     /// </summary>
-    internal static unsafe void bky(DFilename* self, DString* tail)
+    internal static unsafe void FilenameAppendComponent(DFilename* self, DString* tail)
     {
         DString* name = (DString*)self;
         if (tail->ValueSlot == 0 || tail->Length == 0)
@@ -535,28 +535,28 @@ internal partial class Module1
                 n--;
             }
             else if (!endsDelim && !startsDelim)
-                ayp(name, (sbyte)'\\');
+                StringAppendChar(name, (sbyte)'\\');
         }
-        avu(name, t, n);
+        StringAppend(name, t, n);
     }
 
     /// <summary>
     /// Puts path (with a delimiter) in front of the name.
     /// </summary>
-    internal static unsafe void blf(DFilename* self, DString* path)
+    internal static unsafe void FilenamePrependPath(DFilename* self, DString* path)
     {
         DString* name = (DString*)self;
         if (path->ValueSlot == 0 || path->Length == 0)
             return;
         DString joined = default;
-        bhi(&joined, path);
+        StringCopy(&joined, path);
         sbyte last = path->Value[path->Length - 1];
         if (last != '\\' && last != '/' && name->Length > 0 && name->Value[0] != '\\' && name->Value[0] != '/')
-            ayp(&joined, (sbyte)'\\');
+            StringAppendChar(&joined, (sbyte)'\\');
         if (name->ValueSlot != 0)
-            avu(&joined, name->Value, name->Length);
-        bhi(name, &joined);
-        azc(&joined);
+            StringAppend(&joined, name->Value, name->Length);
+        StringCopy(name, &joined);
+        StringDestroy(&joined);
     }
 
     /// <summary>

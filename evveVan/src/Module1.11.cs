@@ -2,7 +2,7 @@
 // Addresses live in 4-byte slots, as in the rest of Module1.
 internal partial class Module1
 {
-    // Opened and closed file handle counters (baw reports the difference).
+    // Opened and closed file handle counters (CountOpenFiles reports the difference).
     internal static int os;
     internal static int ot;
 
@@ -27,7 +27,8 @@ internal partial class Module1
     }
 
     // The seven file functions of CUnicodeWinApi, wide (ph..pn) and ANSI (pa..pg) sets. The
-    // native function table is not used in this process; bbp, bbr, bbs and bbw call the ANSI
+    // native function table is not used in this process; WinApiCreateFile,
+    // WinApiGetFileAttributes, WinApiSetFileAttributes and WinApiDeleteFile call the ANSI
     // functions directly.
     internal static int ph, pi, pj, pk, pl, pm, pn;
     internal static int pa, pb, pd, pe, pg, pf, pc;
@@ -38,14 +39,14 @@ internal partial class Module1
     internal static int rd, qv, qw, qx;
     internal static int ra, rb, rc;
 
-    // ---- Arrays (k: int, br: uint, bx: DJobBase*; capacity +0, count +4, items +8).
+    // ---- Arrays (IntArray: int, UIntArray: uint, JobArray: DJobBase*; capacity +0, count +4, items +8).
 
-    internal static unsafe void chw(k* self)
+    internal static unsafe void EmptyIntArray(IntArray* self)
     {
         *(int*)((byte*)self + 4) = 0;
     }
 
-    internal static unsafe void cic(k* self, int n)
+    internal static unsafe void ReserveIntArray(IntArray* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
             return;
@@ -56,16 +57,16 @@ internal partial class Module1
         ReplaceArrayData(self, n, items);
     }
 
-    internal static unsafe void cfs(k* self, int* value)
+    internal static unsafe void AppendToIntArray(IntArray* self, int* value)
     {
         int count = *(int*)((byte*)self + 4);
         if (count >= *(int*)self)
-            cic(self, count * 2 + 8);
+            ReserveIntArray(self, count * 2 + 8);
         ((int*)*(int*)((byte*)self + 8))[count] = *value;
         *(int*)((byte*)self + 4) = count + 1;
     }
 
-    internal static unsafe void css(br* self, int n)
+    internal static unsafe void ReserveUIntArray(UIntArray* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
             return;
@@ -73,10 +74,10 @@ internal partial class Module1
         int count = *(int*)((byte*)self + 4);
         if (count > 0)
             memmove(items, (void*)*(int*)((byte*)self + 8), (uint)(count * 4));
-        csv(self, n, items);
+        ReplaceUIntArrayData(self, n, items);
     }
 
-    internal static unsafe void axf(bx* self, int n)
+    internal static unsafe void ReserveJobArray(JobArray* self, int n)
     {
         if (n <= *(int*)self && *(int*)((byte*)self + 8) != 0)
             return;
@@ -90,7 +91,7 @@ internal partial class Module1
 
     // ---- Bit vector (data +0, bit count +4).
 
-    internal static unsafe void cge(DBitVector* self, int n)
+    internal static unsafe void AllocateBitVector(DBitVector* self, int n)
     {
         FreeBitVector(self);
         if (n < 1)
@@ -102,7 +103,7 @@ internal partial class Module1
         *(int*)((byte*)self + 4) = n;
     }
 
-    internal static unsafe void cfy(DBitVector* self, int i)
+    internal static unsafe void SetBit(DBitVector* self, int i)
     {
         if (*(int*)self == 0 || i < 0 || i >= *(int*)((byte*)self + 4))
             return;
@@ -113,20 +114,20 @@ internal partial class Module1
 
     // ---- Owning holders (target +0, owns byte +4).
 
-    internal static unsafe void aux(ae* self)
+    internal static unsafe void FreeMemoryStream(MemoryInputStreamPtr* self)
     {
         DMemoryInputStream* p = (DMemoryInputStream*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
         {
-            FreeByteBuffer((ce*)((byte*)p + 1868));
-            bnd((DStringSet*)((byte*)p + 4));
+            FreeByteBuffer((ByteBuffer*)((byte*)p + 1868));
+            StringSetClear((DStringSet*)((byte*)p + 4));
             delete(p);
         }
         *(int*)self = 0;
         *((byte*)self + 4) = 0;
     }
 
-    internal static unsafe void avc(af* self)
+    internal static unsafe void FreeFileStream(FileInputStreamPtr* self)
     {
         DFileInputStream* p = (DFileInputStream*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
@@ -138,7 +139,7 @@ internal partial class Module1
         *((byte*)self + 4) = 0;
     }
 
-    internal static unsafe void aww(bz* self)
+    internal static unsafe void FreeInputStream(InputStreamPtr* self)
     {
         DInputStreamBase* p = (DInputStreamBase*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
@@ -147,7 +148,7 @@ internal partial class Module1
         *((byte*)self + 4) = 0;
     }
 
-    internal static unsafe void cgy(gb* self)
+    internal static unsafe void FreeDataSource(DataSourcePtr* self)
     {
         DDataSourceBase* p = (DDataSourceBase*)*(int*)self;
         if (*((byte*)self + 4) != 0 && p != null)
@@ -158,7 +159,7 @@ internal partial class Module1
 
     // ---- Memory input streams and data sources.
 
-    internal static unsafe DMemoryInputStream* bee(DMemoryInputStream* self)
+    internal static unsafe DMemoryInputStream* InitMemoryInputStream(DMemoryInputStream* self)
     {
         byte* b = (byte*)self;
         ZeroMemory(b, 1888);
@@ -167,17 +168,17 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void bei(DMemoryInputStream* self, sbyte* data, int n)
+    internal static unsafe void SetMemoryInputStreamData(DMemoryInputStream* self, sbyte* data, int n)
     {
-        ce* buffer = (ce*)((byte*)self + 1868);
+        ByteBuffer* buffer = (ByteBuffer*)((byte*)self + 1868);
         if (*(int*)buffer < n)
             AllocateByteBuffer(buffer, n);
         if (n > 0)
             memmove((void*)*(int*)((byte*)buffer + 4), data, (uint)n);
-        bej(self, n);
+        SetMemoryInputStreamSize(self, n);
     }
 
-    internal static unsafe void bej(DMemoryInputStream* self, int n)
+    internal static unsafe void SetMemoryInputStreamSize(DMemoryInputStream* self, int n)
     {
         *(int*)((byte*)self + 1884) = n;
         *(int*)((byte*)self + 1880) = 0;
@@ -187,30 +188,30 @@ internal partial class Module1
     /// <summary>
     /// The engine input stream of the stream whose address the maker holds.
     /// </summary>
-    internal static unsafe dtsInputStream* bed(int stream)
+    internal static unsafe dtsInputStream* MakeEngineInputStream(int stream)
     {
-        DInputStreamBase* p = bea((void*)stream);
+        DInputStreamBase* p = InputStreamFromData((void*)stream);
         if (p == null)
             return null;
         dtsInputStream* s = (dtsInputStream*)@new(98u);
-        bec(p, s);
+        FillEngineInputStream(p, s);
         return s;
     }
 
     /// <summary>
     /// The dtsDataSource that a data source hands to the engine, built in the source.
     /// </summary>
-    internal static unsafe int bez(DDataSourceBase* self)
+    internal static unsafe int GetEngineDataSource(DDataSourceBase* self)
     {
         dtsDataSource* ds = (dtsDataSource*)((byte*)self + 8);
         if (*(int*)((byte*)self + 224) == 50529027)
-            bfl((DDataSourceBase2*)self, ds);
+            FillEngineDataSource((DDataSourceBase2*)self, ds);
         else
-            bfh(self, ds);
+            FillEngineDataSource(self, ds);
         return (int)ds;
     }
 
-    internal static unsafe void bfh(DDataSourceBase* self, dtsDataSource* dest)
+    internal static unsafe void FillEngineDataSource(DDataSourceBase* self, dtsDataSource* dest)
     {
         byte* d = (byte*)dest;
         ZeroMemory(d, 48);
@@ -224,7 +225,7 @@ internal partial class Module1
     // ---- Files (DFile: handle +8, owns +12, access +16, flags +28, error +32, position +40,
     // size +104, name +112).
 
-    internal static unsafe void bas(DFile* self)
+    internal static unsafe void OnFileOpened(DFile* self)
     {
         uint high;
         uint low = GetFileSize((void*)*(int*)((byte*)self + 8), &high);
@@ -237,12 +238,12 @@ internal partial class Module1
     /// Opens the file by its stored name with the stored access: bit 16 for writing, bit 64 to
     /// create it.
     /// </summary>
-    internal static unsafe void bao(DFile* self)
+    internal static unsafe void OpenFile(DFile* self)
     {
         int flags = *(int*)((byte*)self + 28);
         uint access = (flags & 16) != 0 ? 3221225472U : 2147483648U;
         uint disposition = (flags & 64) != 0 ? 2U : ((flags & 16) != 0 ? 4U : 3U);
-        void* h = bbp((sbyte*)*(int*)((byte*)self + 124), access, 3U, 0, disposition, 128U, 0);
+        void* h = WinApiCreateFile((sbyte*)*(int*)((byte*)self + 124), access, 3U, 0, disposition, 128U, 0);
         if ((nint)h == -1)
         {
             *(int*)((byte*)self + 32) = (int)GetLastError();
@@ -251,10 +252,10 @@ internal partial class Module1
         }
         *(int*)((byte*)self + 8) = (int)h;
         *((byte*)self + 12) = 1;
-        bas(self);
+        OnFileOpened(self);
     }
 
-    internal static unsafe long bau(DFile* self, void* buf, long len)
+    internal static unsafe long FileWriteAt(DFile* self, void* buf, long len)
     {
         void* h = (void*)*(int*)((byte*)self + 8);
         SetFilePointer(h, (int)*(long*)((byte*)self + 40), null, 0U);
@@ -267,22 +268,22 @@ internal partial class Module1
         return written;
     }
 
-    internal static unsafe void* bbp(sbyte* name, uint access, uint share, int sa, uint disposition, uint flags, int template)
+    internal static unsafe void* WinApiCreateFile(sbyte* name, uint access, uint share, int sa, uint disposition, uint flags, int template)
     {
         return CreateFileA(name, access, share, null, disposition, flags, null);
     }
 
-    internal static unsafe uint bbr(sbyte* name)
+    internal static unsafe uint WinApiGetFileAttributes(sbyte* name)
     {
         return GetFileAttributesA(name);
     }
 
-    internal static unsafe int bbs(sbyte* name, uint attrs)
+    internal static unsafe int WinApiSetFileAttributes(sbyte* name, uint attrs)
     {
         return SetFileAttributesA(name, attrs);
     }
 
-    internal static unsafe void bbw(sbyte* name)
+    internal static unsafe void WinApiDeleteFile(sbyte* name)
     {
         DeleteFileA(name);
     }
@@ -291,7 +292,7 @@ internal partial class Module1
     /// The wide file functions are not used in this process.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool bbf()
+    internal static bool UseWideWinApi()
     {
         return false;
     }
@@ -299,7 +300,7 @@ internal partial class Module1
     /// <summary>
     /// Applies the times whose flag bytes (+1..+3) are set: created +4, accessed +12, modified +20.
     /// </summary>
-    internal static unsafe void bcf(FileTimes* self, void* handle)
+    internal static unsafe void ApplyFileTimes(FileTimes* self, void* handle)
     {
         byte* t = (byte*)self;
         SetFileTime(handle, t[1] != 0 ? (_FILETIME*)(t + 4) : null, t[2] != 0 ? (_FILETIME*)(t + 12) : null, t[3] != 0 ? (_FILETIME*)(t + 20) : null);
@@ -310,20 +311,20 @@ internal partial class Module1
     /// <summary>
     /// The stream object is the DString that collects what is written to it.
     /// </summary>
-    internal static unsafe void bqa(std.dj* @out, sbyte* s)
+    internal static unsafe void OstreamWriteText(std.ostream* @out, sbyte* s)
     {
         Append((DString*)@out, s);
     }
 
-    internal static unsafe void daf(std.dj* @out, char* s, uint bytes)
+    internal static unsafe void OstreamWriteWide(std.ostream* @out, char* s, uint bytes)
     {
         if (s != null)
-            avu((DString*)@out, (sbyte*)s, (int)bytes);
+            StringAppend((DString*)@out, (sbyte*)s, (int)bytes);
     }
 
-    internal static unsafe std.dx* brp(std.dx* str, sbyte* s, uint n)
+    internal static unsafe std.basic_string* AssignString(std.basic_string* str, sbyte* s, uint n)
     {
-        bst(str, true, 0u);
+        ResetString(str, true, 0u);
         sbyte* buf = (sbyte*)NewArray(n + 1);
         if (n > 0)
             memmove(buf, s, n);
@@ -334,7 +335,7 @@ internal partial class Module1
         return str;
     }
 
-    internal static unsafe void bst(std.dx* str, bool built, uint newSize)
+    internal static unsafe void ResetString(std.basic_string* str, bool built, uint newSize)
     {
         if (built && *(int*)((byte*)str + 20) > 15 && *(int*)str != 0)
             DeleteArray((void*)*(int*)str);
@@ -344,7 +345,7 @@ internal partial class Module1
         *(byte*)str = 0;
     }
 
-    internal static unsafe void cwd(std._Iterator_base12* self, std._Iterator_base12* other)
+    internal static unsafe void IteratorBaseCopy(std._Iterator_base12* self, std._Iterator_base12* other)
     {
         *(int*)self = *(int*)other;
         *(int*)((byte*)self + 4) = 0;
@@ -353,7 +354,7 @@ internal partial class Module1
     /// <summary>
     /// Copies the engine options behind other into a new options handle.
     /// </summary>
-    internal static unsafe void cvw(dtsJobOptions* self, dtsJobOptions* other)
+    internal static unsafe void JobOptionsCopy(dtsJobOptions* self, dtsJobOptions* other)
     {
         *(int*)self = 0;
         if (*(int*)other == 0)
@@ -368,66 +369,66 @@ internal partial class Module1
     /// Type name of an engine type id. No table of type names ships with this build, so none is
     /// found and SetFileInfoTypeId leaves the name empty.
     /// </summary>
-    internal static unsafe sbyte* bxj(int typeId)
+    internal static unsafe sbyte* GetTypeName(int typeId)
     {
         return null;
     }
 
-    internal static unsafe void bxs(dtsOutputInfo* self)
+    internal static unsafe void InitOutputInfo(dtsOutputInfo* self)
     {
         ZeroMemory(self, 136);
         *(int*)self = 136;
     }
 
-    internal static unsafe void cmq(DExtractionOptions* self, dtsExtractionOptions* other)
+    internal static unsafe void SetExtractionOptionsStruct(DExtractionOptions* self, dtsExtractionOptions* other)
     {
-        bze((dtsExtractionOptions*)((byte*)self + 236), other, 52);
+        CopySizedExtractionOptions((dtsExtractionOptions*)((byte*)self + 236), other, 52);
     }
 
-    internal static unsafe void ceu(DCrashHandlerInfo* self, dtsCrashHandlerInfo* other)
+    internal static unsafe void SetCrashHandlerInfoStruct(DCrashHandlerInfo* self, dtsCrashHandlerInfo* other)
     {
-        bzm((dtsCrashHandlerInfo*)self, other, 368);
+        CopySizedCrashHandlerInfo((dtsCrashHandlerInfo*)self, other, 368);
     }
 
     // ---- Index job status copies.
 
-    internal static unsafe void cod(InternalApiIndexJob.CIndexProgressWithBuffers* self)
+    internal static unsafe void ClearIndexProgress(InternalApiIndexJob.CIndexProgressWithBuffers* self)
     {
         ZeroMemory(self, 280);
         for (int off = 280; off <= 400; off += 20)
-            bhs((DString*)((byte*)self + off), 0);
+            StringTruncate((DString*)((byte*)self + off), 0);
     }
 
-    internal static unsafe void cob(InternalApiIndexJob.CMergeStatusWithBuffers* self)
+    internal static unsafe void ClearMergeStatus(InternalApiIndexJob.CMergeStatusWithBuffers* self)
     {
         ZeroMemory(self, 112);
-        bhs((DString*)((byte*)self + 112), 0);
+        StringTruncate((DString*)((byte*)self + 112), 0);
     }
 
-    internal static unsafe void cnz(InternalApiIndexJob.CVerifyStatusWithBuffers* self)
+    internal static unsafe void ClearVerifyStatus(InternalApiIndexJob.CVerifyStatusWithBuffers* self)
     {
         ZeroMemory(self, 112);
-        bhs((DString*)((byte*)self + 112), 0);
+        StringTruncate((DString*)((byte*)self + 112), 0);
     }
 
-    internal static unsafe void con(InternalApiIndexJob.CJobStatus* self)
+    internal static unsafe void DestroyJobStatus(InternalApiIndexJob.CJobStatus* self)
     {
         for (int off = 280; off <= 400; off += 20)
-            azc((DString*)((byte*)self + off));
-        azc((DString*)((byte*)self + 420 + 112));
-        azc((DString*)((byte*)self + 552 + 112));
+            StringDestroy((DString*)((byte*)self + off));
+        StringDestroy((DString*)((byte*)self + 420 + 112));
+        StringDestroy((DString*)((byte*)self + 552 + 112));
     }
 
     /// <summary>
     /// Progress of an index job: copies it into the job's IndexProgressInfo (OnIndexJobProgress
     /// then passes that to the status handler).
     /// </summary>
-    internal static unsafe void cqa(CApiIndexJobForNet* job, dtsIndexProgressInfo* info)
+    internal static unsafe void CopyIndexJobProgress(CApiIndexJobForNet* job, dtsIndexProgressInfo* info)
     {
-        InternalIndexJobUtil.CopyInfo(cqr((gp*)((byte*)job + 4720)), info, null);
+        InternalIndexJobUtil.CopyInfo(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)((byte*)job + 4720)), info, null);
     }
 
-    internal static unsafe void cnj(DOptions* self)
+    internal static unsafe void DestroyOptions(DOptions* self)
     {
     }
 
@@ -438,7 +439,7 @@ internal partial class Module1
     /// its status handler, which is then asked whether to stop. The answer to the engine is the
     /// job's abort value (0 goes on).
     /// </summary>
-    internal static unsafe int cad(DJobBase* job, dtsMessage* msg)
+    internal static unsafe int DispatchJobMessage(DJobBase* job, dtsMessage* msg)
     {
         if (job->Kind != JobKindIndex)
         {
@@ -458,7 +459,7 @@ internal partial class Module1
                 OnIndexJobVerifyStatus(indexJob, (dtsVerifyStatusInfo*)msg->ptrParam);
                 break;
         }
-        evveVan.Engine.IIndexStatusHandler handler = cqm((go*)((byte*)job + 4712));
+        evveVan.Engine.IIndexStatusHandler handler = GetIndexStatusHandlerRootTarget((IndexStatusHandlerRoot*)((byte*)job + 4712));
         if (handler != null)
         {
             evveVan.Engine.AbortValue answer = handler.CheckForAbort();
@@ -472,7 +473,7 @@ internal partial class Module1
     /// The engine reported an error (left at the end of info): it joins the job's messages and
     /// goes to the job's error hook.
     /// </summary>
-    internal static unsafe int cac(DJobBase* job, dtsErrorInfo* info)
+    internal static unsafe int DispatchJobError(DJobBase* job, dtsErrorInfo* info)
     {
         sbyte* message = (sbyte*)info->PendingMessage;
         sbyte* arg1 = (sbyte*)info->PendingArg1;
@@ -485,26 +486,26 @@ internal partial class Module1
     /// <summary>
     /// Prepares a job to run: running, not done, no failure, no errors.
     /// </summary>
-    internal static unsafe void caj(DJobBase* job)
+    internal static unsafe void PrepareJob(DJobBase* job)
     {
         *(int*)((byte*)job + 92) = 0;
         *(int*)((byte*)job + 96) = 1;
         *(int*)((byte*)job + 100) = 0;
         *(int*)((byte*)job + 104) = 0;
-        bwn((dtsErrorInfo*)((byte*)job + 8));
+        ClearErrorInfo((dtsErrorInfo*)((byte*)job + 8));
         *(int*)((byte*)job + 8 + 4) = (int)job;
     }
 
-    internal static unsafe void cag(DJobBase* job)
+    internal static unsafe void PrepareJobBase(DJobBase* job)
     {
-        caj(job);
+        PrepareJob(job);
     }
 
     /// <summary>
     /// Hands the output settings (destination +536, maximum size +540) to the engine's
     /// dtsOutputInfo at +400, which holds the format itself (+424).
     /// </summary>
-    internal static unsafe void ccq(DOutputBase* output)
+    internal static unsafe void UpdateOutputInfo(DOutputBase* output)
     {
         *(int*)((byte*)output + 400 + 4) = *(int*)((byte*)output + 536);
         *(int*)((byte*)output + 400 + 8) = *(int*)((byte*)output + 540);
@@ -513,10 +514,10 @@ internal partial class Module1
     /// <summary>
     /// Formats the messages of info, one a line, into dest (at most maxLen bytes).
     /// </summary>
-    internal static unsafe void can(DString* dest, dtsErrorInfo* info, int maxLen)
+    internal static unsafe void FormatErrorMessages(DString* dest, dtsErrorInfo* info, int maxLen)
     {
-        bhs(dest, 0);
-        for (int i = 0; i < bwr(info); i++)
+        StringTruncate(dest, 0);
+        for (int i = 0; i < GetErrorInfoCount(info); i++)
         {
             sbyte* s = dtsEI_getMessage(info, i);
             if (s == null)
@@ -525,17 +526,17 @@ internal partial class Module1
             if (dest->Length + n + 1 > maxLen)
                 break;
             if (i > 0)
-                ayp(dest, (sbyte)'\n');
-            avu(dest, s, n);
+                StringAppendChar(dest, (sbyte)'\n');
+            StringAppend(dest, s, n);
         }
     }
 
-    internal static unsafe void cea(DConvertPathRequest* request)
+    internal static unsafe void ConvertPath(DConvertPathRequest* request)
     {
         dtssConvertPath2((dtsConvertPathRequest*)request);
     }
 
-    internal static unsafe void cel(DJobThread* thread, int priority)
+    internal static unsafe void ResumeJobThread(DJobThread* thread, int priority)
     {
         void* h = (void*)*(int*)((byte*)thread + 8);
         if (h != null)
@@ -548,12 +549,12 @@ internal partial class Module1
     /// <summary>
     /// Body of a native job thread: prepares the thread's job and marks the thread finished.
     /// </summary>
-    internal static unsafe void ceo(void* pData)
+    internal static unsafe void RunJobThread(void* pData)
     {
         DJobThread* thread = (DJobThread*)pData;
         DJobBase* job = (DJobBase*)*(int*)((byte*)thread + 12);
         if (job != null)
-            caj(job);
+            PrepareJob(job);
         *((sbyte*)thread + 5) = 1;
         *((sbyte*)thread + 4) = 1;
     }
@@ -563,21 +564,21 @@ internal partial class Module1
     /// <summary>
     /// Hands the hit array at +3112 to the engine.
     /// </summary>
-    internal static unsafe void cdg(DFileConvertJob* job)
+    internal static unsafe void UpdateConvertJobHits(DFileConvertJob* job)
     {
         job->m_job.hits = *(int*)((byte*)job + 3112 + 8);
-        job->m_job.hitCount = GetArrayCount((k*)((byte*)job + 3112));
+        job->m_job.hitCount = GetArrayCount((IntArray*)((byte*)job + 3112));
     }
 
-    internal static unsafe void cde(DFileConvertJob* job, sbyte* text, int length, sbyte* name, int typeId)
+    internal static unsafe void SetConvertJobInputBytes(DFileConvertJob* job, sbyte* text, int length, sbyte* name, int typeId)
     {
         DMemoryInputStream* stream = (DMemoryInputStream*)@new(1888u);
-        bee(stream);
+        InitMemoryInputStream(stream);
         AllocateMemoryInputStreamBuffer(stream, length);
-        bei(stream, text, length);
-        bgi((DStringProperty*)((byte*)stream + 1816), name);
+        SetMemoryInputStreamData(stream, text, length);
+        StringPropertyAssign((DStringProperty*)((byte*)stream + 1816), name);
         *(int*)((byte*)stream + 52 + 1602) = typeId;
         SetConvertJobType(job, typeId);
-        ResetMemoryStream((ae*)((byte*)job + 1152), stream);
+        ResetMemoryStream((MemoryInputStreamPtr*)((byte*)job + 1152), stream);
     }
 }

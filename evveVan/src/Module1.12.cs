@@ -64,15 +64,15 @@ internal partial class Module1
         info->TextSlot = (int)NewArray((uint)textSize);
         info->MaxMessages = maxMessages;
         info->TextSize = textSize;
-        bwn(info);
+        ClearErrorInfo(info);
         return info;
     }
 
     internal static unsafe void dtsErrorInfo_destruct(dtsErrorInfo* info)
     {
-        bwo(info);
+        FreeErrorInfoBuffers(info);
         info->CodesSlot = info->MessagesSlot = info->Args1Slot = info->Args2Slot = info->TextSlot = 0;
-        bwn(info);
+        ClearErrorInfo(info);
     }
 
     /// <summary>
@@ -149,27 +149,27 @@ internal partial class Module1
     /// <summary>
     /// Destructor body: frees the engine results (when owned) and the strings and sets.
     /// </summary>
-    internal static unsafe void cfl(DSearchResults* results)
+    internal static unsafe void DestroySearchResults(DSearchResults* results)
     {
         FreeResults((dtsSearchResults*)results);
-        azc(&results->sDocDetails);
-        azc(&results->sRequest);
-        azc(&results->sCurrDocFile);
-        bnd((DStringSet*)((byte*)results + 520));
-        bnd((DStringSet*)((byte*)results + 560));
-        azc((DString*)((byte*)results + 604));
+        StringDestroy(&results->sDocDetails);
+        StringDestroy(&results->sRequest);
+        StringDestroy(&results->sCurrDocFile);
+        StringSetClear((DStringSet*)((byte*)results + 520));
+        StringSetClear((DStringSet*)((byte*)results + 560));
+        StringDestroy((DString*)((byte*)results + 604));
         results->iCurrentDoc = -1;
     }
 
     internal static unsafe void dtsSR_deletejobData(DSearchResults* results)
     {
-        cfl(results);
+        DestroySearchResults(results);
     }
 
     /// <summary>
     /// After the handle changed: counts reloaded, no current item.
     /// </summary>
-    internal static unsafe void cap(DSearchResults* results)
+    internal static unsafe void ReloadResultsState(DSearchResults* results)
     {
         UpdateCounts((dtsSearchResults*)results, 1);
         results->iCurrentDoc = -1;
@@ -180,7 +180,7 @@ internal partial class Module1
     /// <summary>
     /// Makes item i current; -1 when i is out of range.
     /// </summary>
-    internal static unsafe int cas(DSearchResults* results, int i)
+    internal static unsafe int SetCurrentItem(DSearchResults* results, int i)
     {
         UpdateCounts((dtsSearchResults*)results, 0);
         if (i < 0 || i >= results->iItemCount)
@@ -193,8 +193,8 @@ internal partial class Module1
             results->iCurrentDoc = i;
             results->iDocHits = results->currItem.nHitCount;
             results->fieldsLoaded = 0;
-            bhh(&results->sCurrDocFile, results->currItem.szFilename);
-            bnd((DStringSet*)((byte*)results + 560));
+            StringAssign(&results->sCurrDocFile, results->currItem.szFilename);
+            StringSetClear((DStringSet*)((byte*)results + 560));
         }
         return 0;
     }
@@ -203,7 +203,7 @@ internal partial class Module1
     /// Loads the engine's name/value strings of the current item into the set at +560 and its
     /// text into the string at +604.
     /// </summary>
-    internal static unsafe void cat(DSearchResults* results)
+    internal static unsafe void LoadDocInfoStrings(DSearchResults* results)
     {
         DStringSet* set = (DStringSet*)((byte*)results + 560);
         if (results->iCurrentDoc < 0 || set->NumElements > 0)
@@ -213,11 +213,11 @@ internal partial class Module1
         buf[0] = 0;
         buf[1] = 0;
         GetDocInfoStrings((dtsSearchResults*)results, results->iCurrentDoc, buf, size);
-        bmw(set, buf, -1);
+        StringSetLoad(set, buf, -1);
         DString* text = (DString*)((byte*)results + 604);
-        bhs(text, 0);
-        bmu(set, text, (sbyte)'\t', 0);
-        bgh((DStringProperty*)text);
+        StringTruncate(text, 0);
+        StringSetJoin(set, text, (sbyte)'\t', 0);
+        StringPropertyRefresh((DStringProperty*)text);
         DeleteArray(buf);
     }
 
@@ -226,9 +226,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void dtsSR_makeCurrItemDisplay(DSearchResults* results)
     {
-        bhs(&results->sDocDetails, 0);
-        cat(results);
-        bhi(&results->sDocDetails, (DString*)((byte*)results + 604));
+        StringTruncate(&results->sDocDetails, 0);
+        LoadDocInfoStrings(results);
+        StringCopy(&results->sDocDetails, (DString*)((byte*)results + 604));
     }
 
     // ---- List-index jobs.
@@ -240,13 +240,13 @@ internal partial class Module1
 
     internal static unsafe void dtaListIndexJobSetOutputToString(DListIndexJob* job)
     {
-        csf(job, 1);
+        SetListIndexOutputToString(job, 1);
     }
 
     internal static unsafe void dtassPutStr(DString* dest, string s)
     {
         fixed (char* w = s)
-            axo(dest, w, s == null ? 0 : s.Length);
+            StringAssignWide(dest, w, s == null ? 0 : s.Length);
     }
 
     // ---- File conversion jobs.
@@ -255,7 +255,7 @@ internal partial class Module1
     {
         DFileConvertJob* job = (DFileConvertJob*)InitJobBase((DJobBase*)@new(3136u), 0, 3136u);
         byte* b = (byte*)job;
-        InitIntArray((k*)(b + 3112), 16);
+        InitIntArray((IntArray*)(b + 3112), 16);
         job->m_job.structSize = 88;
         job->m_job.errorInfo = (int)(b + 8);
         job->m_job.output = (int)(b + 400);
@@ -270,15 +270,15 @@ internal partial class Module1
         if (SearchResultsAt(results, i) < 0)
             return;
         dtsSearchResultsItem* item = &results->currItem;
-        bgi(&job->m_sInputFile, item->szFilename);
-        bgi(&job->m_sIndexRetrievedFrom, item->pCurrItemRetrievedFrom);
+        StringPropertyAssign(&job->m_sInputFile, item->szFilename);
+        StringPropertyAssign(&job->m_sIndexRetrievedFrom, item->pCurrItemRetrievedFrom);
         job->m_iInputDocID = item->docId;
         job->m_iInputTypeId = item->eTypeId;
     }
 
     // ---- Report jobs.
 
-    internal static unsafe void cdt(DSearchReportJob* job)
+    internal static unsafe void ClearSelectedItems(DSearchReportJob* job)
     {
         *(int*)((byte*)job + 748) &= -5;
         DBitVector* selection = (DBitVector*)((byte*)job + 856);

@@ -22,7 +22,7 @@ internal partial class Module1
 
     // The delegates stay referenced here for as long as the engine may call them.
     private static readonly unsafe JobMessageCallback jobMessageCallback = HandleJobMessage;
-    private static readonly unsafe ErrorInfoCallback errorInfoCallback = cab;
+    private static readonly unsafe ErrorInfoCallback errorInfoCallback = HandleJobError;
     internal static readonly IntPtr JobMessageFn = Marshal.GetFunctionPointerForDelegate(jobMessageCallback);
     internal static readonly IntPtr ErrorInfoFn = Marshal.GetFunctionPointerForDelegate(errorInfoCallback);
 
@@ -37,7 +37,7 @@ internal partial class Module1
 
     /// <summary>
     /// Constructs the job base of a size-byte block: zeroed, its kind, the job tag, and its error
-    /// info (which reports to the job through cab).
+    /// info (which reports to the job through HandleJobError).
     /// </summary>
     internal static unsafe DJobBase* InitJobBase(DJobBase* job, int kind, uint size)
     {
@@ -65,7 +65,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void RunJob(DJobBase* job)
     {
-        caj(job);
+        PrepareJob(job);
         switch (job->Kind)
         {
             case JobKindIndex:
@@ -98,16 +98,16 @@ internal partial class Module1
                 break;
             case JobKindListIndex:
                 DListIndexJob* list = (DListIndexJob*)job;
-                azc(&list->m_indexPath);
-                azc(&list->m_toMatch);
-                azc(&list->m_outputFile);
-                azc(&list->m_outputStr);
+                StringDestroy(&list->m_indexPath);
+                StringDestroy(&list->m_toMatch);
+                StringDestroy(&list->m_outputFile);
+                StringDestroy(&list->m_outputStr);
                 break;
             case JobKindMerge:
-                bnd(&((DIndexMergeJob*)job)->at124);
+                StringSetClear(&((DIndexMergeJob*)job)->indexes);
                 break;
             case JobKindVerify:
-                azc(&((DIndexVerifyJob*)job)->indexPath);
+                StringDestroy(&((DIndexVerifyJob*)job)->indexPath);
                 break;
             case JobKindSearch:
                 DestroySearchJob((NetSearchJob*)job);
@@ -127,20 +127,20 @@ internal partial class Module1
     internal static unsafe void DestroyIndexJob(CApiIndexJobForNet* job)
     {
         DIndexJob* ix = (DIndexJob*)job;
-        azc((DString*)&ix->indexPath);
-        azc((DString*)&ix->tempFileDir);
-        azc((DString*)&ix->toRemoveListName);
-        azc((DString*)&ix->toAddFileListName);
-        bnd((DStringSet*)&ix->foldersToIndex);
-        bnd((DStringSet*)&ix->includeFilters);
-        bnd((DStringSet*)&ix->excludeFilters);
-        bnd((DStringSet*)&ix->storedFields);
-        bnd((DStringSet*)&ix->enumerableFields);
-        bnd((DStringSet*)&job->indexesToMerge);
+        StringDestroy((DString*)&ix->indexPath);
+        StringDestroy((DString*)&ix->tempFileDir);
+        StringDestroy((DString*)&ix->toRemoveListName);
+        StringDestroy((DString*)&ix->toAddFileListName);
+        StringSetClear((DStringSet*)&ix->foldersToIndex);
+        StringSetClear((DStringSet*)&ix->includeFilters);
+        StringSetClear((DStringSet*)&ix->excludeFilters);
+        StringSetClear((DStringSet*)&ix->storedFields);
+        StringSetClear((DStringSet*)&ix->enumerableFields);
+        StringSetClear((DStringSet*)&job->indexesToMerge);
         if (job->StatusHandlerRoot != 0)
-            cqk((go*)((byte*)job + 4712));
+            FreeIndexStatusHandlerRoot((IndexStatusHandlerRoot*)((byte*)job + 4712));
         if (job->ProgressRoot != 0)
-            cqp((gp*)((byte*)job + 4720));
+            FreeIndexProgressInfoRoot((IndexProgressInfoRoot*)((byte*)job + 4720));
         DestroyNetDataSource((CNetDataSource*)((byte*)job + 4728));
     }
 
@@ -172,22 +172,22 @@ internal partial class Module1
         if (result == 0 && job->actionMerge != 0)
         {
             DIndexMergeJob* merge = (DIndexMergeJob*)InitJobBase((DJobBase*)@new(228u), JobKindMerge, 228u);
-            ayo(&merge->at124, ix->indexPath.Str.Value, -1);
-            ayo(&merge->at124, (DStringSet*)&job->indexesToMerge);
+            StringSetAdd(&merge->indexes, ix->indexPath.Str.Value, -1);
+            StringSetAdd(&merge->indexes, (DStringSet*)&job->indexesToMerge);
             SetMergeTarget(merge, 0, 0);
-            dtsIndexMergeJob* d = &merge->at168;
+            dtsIndexMergeJob* d = &merge->job;
             d->structSize = 60;
-            d->indexes = merge->at124.PSlot;
+            d->indexes = merge->indexes.PSlot;
             SetJobCallbacks((DJobBase*)job, &d->pReportCallBack, &d->pReportData, &d->errorHandler);
             result = RunSubJob((DJobBase*)merge);
         }
         if (result == 0 && job->actionVerify != 0)
         {
             DIndexVerifyJob* verify = (DIndexVerifyJob*)InitJobBase((DJobBase*)@new(200u), JobKindVerify, 200u);
-            bhi(&verify->indexPath, (DString*)&ix->indexPath);
-            dtsIndexVerifyJob* d = &verify->at156;
+            StringCopy(&verify->indexPath, (DString*)&ix->indexPath);
+            dtsIndexVerifyJob* d = &verify->job;
             d->structSize = 44;
-            d->indexPath = verify->at136;
+            d->indexPath = verify->indexPathSlot;
             SetJobCallbacks((DJobBase*)job, &d->pReportCallBack, &d->pReportData, &d->errorHandler);
             result = RunSubJob((DJobBase*)verify);
         }
@@ -221,8 +221,8 @@ internal partial class Module1
         dtssListIndex(d, &failed);
         if (d->outputString != 0)
         {
-            bhs(&job->m_outputStr, 0);
-            avu(&job->m_outputStr, (sbyte*)d->outputString, d->outputStringLength);
+            StringTruncate(&job->m_outputStr, 0);
+            StringAppend(&job->m_outputStr, (sbyte*)d->outputString, d->outputStringLength);
             delete((void*)d->outputString);
             d->outputString = 0;
         }

@@ -13,28 +13,28 @@ internal partial class Module1
     internal static unsafe NetSearchJob* NewNetSearchJob()
     {
         NetSearchJob* job = (NetSearchJob*)InitJobBase((DJobBase*)@new(4060u), JobKindSearch, 4060u);
-        cuc((gx*)&job->StatusHandlerRoot);
-        cuh((gz*)&job->ItemRoot);
-        cum((gy*)&job->StatusHandler2Root);
+        InitSearchStatusHandlerRoot((SearchStatusHandlerRoot*)&job->StatusHandlerRoot);
+        InitSearchResultsItemRoot((SearchResultsItemRoot*)&job->ItemRoot);
+        InitSearchStatusHandler2Root((SearchStatusHandler2Root*)&job->StatusHandler2Root);
         return job;
     }
 
     internal static unsafe void DestroySearchJob(NetSearchJob* job)
     {
         DSearchJob* s = (DSearchJob*)job;
-        azc((DString*)&s->request);
-        azc((DString*)&s->booleanConditions);
-        azc((DString*)&s->fileConditions);
-        azc((DString*)&s->fieldWeights);
-        bnd((DStringSet*)&s->indexesToSearch);
-        bnd((DStringSet*)&s->foldersToSearch);
-        bnd((DStringSet*)&s->includeFilters);
-        bnd((DStringSet*)&s->excludeFilters);
-        ResetResultsPtr((fz*)((byte*)s + 3728));
-        ResetFilterPtr((ga*)((byte*)s + 3744));
-        cud((gx*)&job->StatusHandlerRoot);
-        cui((gz*)&job->ItemRoot);
-        cun((gy*)&job->StatusHandler2Root);
+        StringDestroy((DString*)&s->request);
+        StringDestroy((DString*)&s->booleanConditions);
+        StringDestroy((DString*)&s->fileConditions);
+        StringDestroy((DString*)&s->fieldWeights);
+        StringSetClear((DStringSet*)&s->indexesToSearch);
+        StringSetClear((DStringSet*)&s->foldersToSearch);
+        StringSetClear((DStringSet*)&s->includeFilters);
+        StringSetClear((DStringSet*)&s->excludeFilters);
+        ResetResultsPtr((SearchResultsPtr*)((byte*)s + 3728));
+        ResetFilterPtr((SearchFilterPtr*)((byte*)s + 3744));
+        FreeSearchStatusHandlerRoot((SearchStatusHandlerRoot*)&job->StatusHandlerRoot);
+        FreeSearchResultsItemRoot((SearchResultsItemRoot*)&job->ItemRoot);
+        FreeSearchStatusHandler2Root((SearchStatusHandler2Root*)&job->StatusHandler2Root);
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ internal partial class Module1
     internal static unsafe void ExecuteSearchJob(NetSearchJob* job)
     {
         DSearchJob* s = (DSearchJob*)job;
-        dtsSearchJob* d = ctf(s);
+        dtsSearchJob* d = GetSearchJobStruct(s);
         d->structSize = 3254;
         SetJobCallbacks((DJobBase*)job, &d->pReportCallBack, &d->pReportData, &d->errorHandler);
         d->request = s->request.Str.ValueSlot;
@@ -63,45 +63,46 @@ internal partial class Module1
         dtssDoSearchJob(d, &failed);
         if (d->results != 0)
         {
-            DSearchResults* results = SetResults((fz*)((byte*)s + 3728), MakeSearchResults(d->results));
-            job->at3780 = ((dtsSearchResults*)results)->iCount;
-            job->at3784 = results->iTotalHits;
+            DSearchResults* results = SetResults((SearchResultsPtr*)((byte*)s + 3728), MakeSearchResults(d->results));
+            job->FileCount = ((dtsSearchResults*)results)->iCount;
+            job->HitCount = results->iTotalHits;
         }
         if (d->resultsAsFilter != 0)
         {
             dtsSearchFilter* filter = (dtsSearchFilter*)@new(4u);
             filter->Handle = d->resultsAsFilter;
-            SetFilter((ga*)((byte*)s + 3744), filter);
+            SetFilter((SearchFilterPtr*)((byte*)s + 3744), filter);
         }
         SetJobDone((DJobBase*)job, failed);
     }
 
     /// <summary>
-    /// A message of the engine to a search job: a found item (ctv; its veto goes back in the
-    /// message), the index or file being searched (ctx, ctw), or the progress; after each of the
-    /// first three the status handler is asked whether to stop (an abort value for the engine).
+    /// A message of the engine to a search job: a found item (OnFound; its veto goes back in the
+    /// message), the index or file being searched (OnSearchingIndex, OnSearchingFile), or the
+    /// progress; after each of the first three the status handler is asked whether to stop (an
+    /// abort value for the engine).
     /// </summary>
-    internal static unsafe void cbf(DSearchJob* job, dtsMessage* msg)
+    internal static unsafe void HandleSearchJobMessage(DSearchJob* job, dtsMessage* msg)
     {
         NetSearchJob* self = (NetSearchJob*)job;
         switch ((MessageCode)msg->command)
         {
             case MessageCode.dtsnSearchFound:
                 *((sbyte*)job + 3752) = 0;
-                ctv(self, msg->arg1, msg->arg2, (sbyte*)msg->text, msg->arg3, (dtsSearchResultsItem*)msg->ptrParam);
+                OnFound(self, msg->arg1, msg->arg2, (sbyte*)msg->text, msg->arg3, (dtsSearchResultsItem*)msg->ptrParam);
                 msg->result = *((sbyte*)job + 3752);
                 break;
             case MessageCode.dtsnSearchingIndex:
-                ctx(self, (sbyte*)msg->text);
+                OnSearchingIndex(self, (sbyte*)msg->text);
                 break;
             case MessageCode.dtsnSearchingFile:
-                ctw(self, (sbyte*)msg->text, msg->arg1, msg->arg2);
+                OnSearchingFile(self, (sbyte*)msg->text, msg->arg1, msg->arg2);
                 break;
             case MessageCode.dtsnSearchProgress:
                 OnSearchProgress(self, (dtsSearchProgressInfo*)msg->ptrParam);
                 return;
         }
-        ISearchStatusHandler handler = cuf((gx*)((byte*)job + 4048));
+        ISearchStatusHandler handler = GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)((byte*)job + 4048));
         if (handler != null)
         {
             AbortValue v = handler.CheckForAbort();
@@ -123,7 +124,7 @@ internal partial class Module1
         const int size = 4096;
         sbyte* buf = (sbyte*)NewArray(size);
         GetSearchRequest((dtsSearchResults*)results, buf, size);
-        bhh(&results->sRequest, buf);
+        StringAssign(&results->sRequest, buf);
         DeleteArray(buf);
         return results;
     }
@@ -133,7 +134,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void OnSearchProgress(NetSearchJob* job, dtsSearchProgressInfo* info)
     {
-        ISearchStatusHandler2 handler = cup((gy*)&job->StatusHandler2Root);
+        ISearchStatusHandler2 handler = GetSearchStatusHandler2RootTarget((SearchStatusHandler2Root*)&job->StatusHandler2Root);
         if (handler == null)
             return;
         SearchProgressInfo progress = new SearchProgressInfo();
@@ -169,7 +170,7 @@ internal partial class Module1
 
     internal static unsafe void StringSetPropertyAdd(DStringSetProperty* property, System.Collections.IEnumerable strings)
     {
-        bnd((DStringSet*)property);
+        StringSetClear((DStringSet*)property);
         if (strings == null)
             return;
         foreach (string s in strings)

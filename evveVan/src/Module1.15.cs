@@ -9,7 +9,7 @@ internal partial class Module1
     internal static unsafe void PutStringProperty(DStringProperty* property, string s)
     {
         fixed (char* w = s)
-            bgg(property, w);
+            SetStringPropertyText(property, w);
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ internal partial class Module1
 
     internal static unsafe void SetOutputStrings(DOutputBase* output, string outputFile, string beforeHit, string afterHit, string header, string footer)
     {
-        dtsOutputInfo* info = &output->at400;
+        dtsOutputInfo* info = &output->m_outputInfo;
         SetStringProperty(&output->m_outputFile, outputFile, &info->outputFile);
         SetStringProperty(&output->m_beforeHit, beforeHit, &info->beforeHit);
         SetStringProperty(&output->m_afterHit, afterHit, &info->afterHit);
@@ -43,8 +43,8 @@ internal partial class Module1
             SetOutputToString(output, maxLen);
             return;
         }
-        output->at536 = 0;
-        ccq(output);
+        output->m_outputTo = 0;
+        UpdateOutputInfo(output);
     }
 
     /// <summary>
@@ -53,20 +53,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string TakeOutputString(DOutputBase* output)
     {
-        void* hString = (void*)output->at400.outputString;
-        output->at400.outputString = 0;
-        cik(&output->m_outputString, hString, 1);
+        void* hString = (void*)output->m_outputInfo.outputString;
+        output->m_outputInfo.outputString = 0;
+        StringAssignFromHandle(&output->m_outputString, hString, 1);
         return hString != null ? ToNetString(&output->m_outputString) : null;
     }
 
     internal static unsafe void FreeOutputStrings(DOutputBase* output)
     {
-        azc(&output->m_outputString);
-        azc((DString*)&output->m_outputFile);
-        azc((DString*)&output->m_beforeHit);
-        azc((DString*)&output->m_afterHit);
-        azc((DString*)&output->m_header);
-        azc((DString*)&output->m_footer);
+        StringDestroy(&output->m_outputString);
+        StringDestroy((DString*)&output->m_outputFile);
+        StringDestroy((DString*)&output->m_beforeHit);
+        StringDestroy((DString*)&output->m_afterHit);
+        StringDestroy((DString*)&output->m_header);
+        StringDestroy((DString*)&output->m_footer);
     }
 
     // ---- File conversion jobs.
@@ -78,7 +78,7 @@ internal partial class Module1
     internal static unsafe void SetConvertJobInput(DFileConvertJob* job, string file, string text, byte[] bytes, System.IO.Stream stream, int typeId)
     {
         SetStringProperty(&job->m_sInputFile, file, &job->m_job.inputFile);
-        aux(&job->m_input);
+        FreeMemoryStream(&job->m_input);
         if (text == null && (bytes == null || bytes.Length == 0) && stream != null)
         {
             System.IO.MemoryStream copy = new System.IO.MemoryStream();
@@ -94,7 +94,7 @@ internal partial class Module1
         else if (bytes != null && bytes.Length > 0)
         {
             fixed (byte* p = bytes)
-                cde(job, (sbyte*)p, bytes.Length, name, typeId);
+                SetConvertJobInputBytes(job, (sbyte*)p, bytes.Length, name, typeId);
         }
         DMemoryInputStream* mem = (DMemoryInputStream*)*(int*)&job->m_input;
         job->m_job.inputBytes = mem != null ? *(int*)((byte*)mem + 1872) : 0;
@@ -114,7 +114,7 @@ internal partial class Module1
             return;
         }
         DExtractionOptions* opts = (DExtractionOptions*)((byte*)job + 792);
-        dtsExtractionOptions* e = &opts->at236;
+        dtsExtractionOptions* e = &opts->m_extractionOptions;
         e->structSize = 52;
         SetExtractionOptionsFlags(opts, (int)o.Flags);
         SetStringProperty(&opts->m_outputLocation, o.OutputLocation, &e->outputLocation);
@@ -130,7 +130,7 @@ internal partial class Module1
     internal static unsafe void FreeExtractionStrings(DExtractionOptions* opts)
     {
         for (int off = 0; off < 168; off += 24)
-            azc((DString*)((byte*)opts + off));
+            StringDestroy((DString*)((byte*)opts + off));
     }
 
     /// <summary>

@@ -49,11 +49,11 @@ internal partial class Module1
     {
         if (source->Tag == 0)
             return;
-        cqg(&source->Root);
+        FreeDataSourceRoot(&source->Root);
         FreeStreamRoot(&source->DocStream);
         FreeBufferRoot(&source->Buffer);
-        aux(&source->Stream);
-        azc(&source->Error);
+        FreeMemoryStream(&source->Stream);
+        StringDestroy(&source->Error);
     }
 
     /// <summary>
@@ -64,12 +64,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int NetDataSourceNextDoc(void* pData)
     {
-        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        CNetDataSource* source = (CNetDataSource*)DataSourceFromData(pData);
         if (source == null)
             return -1;
         try
         {
-            DataSource ds = crb(&source->Root);
+            DataSource ds = GetDataSourceRootTarget(&source->Root);
             while (true)
             {
                 ds.DocId = source->Source.docId;
@@ -102,12 +102,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int NetDataSourceRewind(void* pData)
     {
-        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        CNetDataSource* source = (CNetDataSource*)DataSourceFromData(pData);
         if (source == null)
             return -1;
         try
         {
-            return crb(&source->Root).Rewind() ? 1 : 0;
+            return GetDataSourceRootTarget(&source->Root).Rewind() ? 1 : 0;
         }
         catch (Exception e)
         {
@@ -122,24 +122,24 @@ internal partial class Module1
     /// </summary>
     internal static unsafe dtsInputStream* NetDataSourceDocStream(void* pData)
     {
-        CNetDataSource* source = (CNetDataSource*)bfg(pData);
+        CNetDataSource* source = (CNetDataSource*)DataSourceFromData(pData);
         DMemoryInputStream* stream = source == null ? null : (DMemoryInputStream*)*(int*)&source->Stream;
         if (stream == null)
             return null;
-        DataSource ds = crb(&source->Root);
+        DataSource ds = GetDataSourceRootTarget(&source->Root);
         InternalApiIndexJob.CInputStreamMaker maker = default(InternalApiIndexJob.CInputStreamMaker);
         dtassPutStr(&maker.DisplayName, ds.DocDisplayName);
         dtassPutStr(&maker.Name, ds.DocName);
         putFileDate(&maker.Modified, ds.DocModifiedDate);
         putFileDate(&maker.Created, ds.DocCreatedDate);
-        maker.at1784 = (int)stream;
+        maker.Stream = (int)stream;
         CopyInputStreamMakerFields(&maker);
         SetFileInfoTypeId(&maker.FileInfo, ds.DocTypeId, null);
         *(int*)((byte*)stream + 1860) = ds.DocWordCount;
         SetInputStreamFileInfo((DInputStreamBase*)stream, &maker.FileInfo);
-        bej(stream, bgm(stream));
-        azc(&maker.DisplayName);
-        azc(&maker.Name);
+        SetMemoryInputStreamSize(stream, GetMemoryInputStreamSize(stream));
+        StringDestroy(&maker.DisplayName);
+        StringDestroy(&maker.Name);
         return MakeInputStream(&maker);
     }
 
@@ -150,12 +150,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ReadInputStream(void* pData, void* dest, int bytes)
     {
-        DInputStreamBase* stream = bea(pData);
+        DInputStreamBase* stream = InputStreamFromData(pData);
         if (stream == null)
             return -1;
-        CNetDataSource* source = (CNetDataSource*)bfg((void*)*(int*)((byte*)stream + 1864));
+        CNetDataSource* source = (CNetDataSource*)DataSourceFromData((void*)*(int*)((byte*)stream + 1864));
         if (source == null)
-            return ben((DMemoryInputStream*)stream, dest, bytes);
+            return ReadMemoryInputStream((DMemoryInputStream*)stream, dest, bytes);
         try
         {
             byte[] buffer = GetBufferRootTarget(&source->Buffer);
@@ -178,7 +178,7 @@ internal partial class Module1
         if (source->HasError != 0)
             message = ToNetString(&source->Error) + "\n" + message;
         fixed (byte* s = Encoding.UTF8.GetBytes(message + "\0"))
-            bhh(&source->Error, (sbyte*)s);
+            StringAssign(&source->Error, (sbyte*)s);
         source->HasError = 1;
     }
 
@@ -203,20 +203,20 @@ internal partial class Module1
                 return null;
             }
         }
-        DMemoryInputStream* stream = bee((DMemoryInputStream*)@new(1888u));
+        DMemoryInputStream* stream = InitMemoryInputStream((DMemoryInputStream*)@new(1888u));
         FreeStreamRoot(&source->DocStream);
         InitStreamRoot(&source->DocStream, data == null ? ds.DocStream : null);
         if (data != null)
         {
             fixed (byte* p = data)
-                bei(stream, (sbyte*)p, data.Length);
+                SetMemoryInputStreamData(stream, (sbyte*)p, data.Length);
         }
         else if (ds.DocStream != null)
         {
             if (ds.DocStream.CanSeek)
                 ds.DocStream.Position = 0;
             *(int*)((byte*)stream + 1864) = (int)source;
-            bej(stream, ds.DocStream.CanSeek ? (int)ds.DocStream.Length : 0);
+            SetMemoryInputStreamSize(stream, ds.DocStream.CanSeek ? (int)ds.DocStream.Length : 0);
         }
         foreach (string pair in (ds.DocFields ?? "").Split('\t'))
         {
@@ -224,9 +224,9 @@ internal partial class Module1
             if (eq <= 0 || eq == pair.Length - 1)
                 continue;
             fixed (byte* name = Encoding.UTF8.GetBytes(pair.Substring(0, eq) + "\0"))
-                ayo((DStringSet*)((byte*)stream + 4), (sbyte*)name, -1);
+                StringSetAdd((DStringSet*)((byte*)stream + 4), (sbyte*)name, -1);
             fixed (byte* value = Encoding.UTF8.GetBytes(pair.Substring(eq + 1) + "\0"))
-                ayo((DStringSet*)((byte*)stream + 4), (sbyte*)value, -1);
+                StringSetAdd((DStringSet*)((byte*)stream + 4), (sbyte*)value, -1);
         }
         return stream;
     }

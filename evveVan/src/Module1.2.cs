@@ -1,14 +1,14 @@
 internal partial class Module1
 {
-    internal static unsafe ae* AssignMemoryStream(ae* holder, DMemoryInputStream* p)
+    internal static unsafe MemoryInputStreamPtr* AssignMemoryStream(MemoryInputStreamPtr* holder, DMemoryInputStream* p)
     {
         // The pointer is compared with the stored 32-bit slot, so assigning the stream already
         // held changes nothing and releases nothing. The ownership byte at offset 4 is then set
         // only when the new pointer is non-null.
         if ((nint)p != *(int*)holder)
         {
-            aux(holder);
-            aux(holder);
+            FreeMemoryStream(holder);
+            FreeMemoryStream(holder);
             *(DMemoryInputStream**)holder = p;
             int hasTarget;
             if ((nint)p == 0)
@@ -25,28 +25,28 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe DMemoryInputStream* GetMemoryStream(ae* holder)
+    internal static unsafe DMemoryInputStream* GetMemoryStream(MemoryInputStreamPtr* holder)
     {
         return *(DMemoryInputStream**)holder;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsMemoryStreamNull(ae* holder)
+    internal static unsafe bool IsMemoryStreamNull(MemoryInputStreamPtr* holder)
     {
         return (byte)(*(int*)holder == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe DMemoryInputStream* MemoryStreamTarget(ae* holder)
+    internal static unsafe DMemoryInputStream* MemoryStreamTarget(MemoryInputStreamPtr* holder)
     {
         return *(DMemoryInputStream**)holder;
     }
 
-    internal static unsafe af* AssignFileStream(af* holder, DFileInputStream* p)
+    internal static unsafe FileInputStreamPtr* AssignFileStream(FileInputStreamPtr* holder, DFileInputStream* p)
     {
         if ((nint)p != *(int*)holder)
         {
-            avc(holder);
-            avc(holder);
+            FreeFileStream(holder);
+            FreeFileStream(holder);
             *(DFileInputStream**)holder = p;
             int hasTarget;
             if ((nint)p == 0)
@@ -63,18 +63,18 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe DFileInputStream* GetFileStream(af* holder)
+    internal static unsafe DFileInputStream* GetFileStream(FileInputStreamPtr* holder)
     {
         return *(DFileInputStream**)holder;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsFileStreamNull(af* holder)
+    internal static unsafe bool IsFileStreamNull(FileInputStreamPtr* holder)
     {
         return (byte)(*(int*)holder == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe DFileInputStream* FileStreamTarget(af* holder)
+    internal static unsafe DFileInputStream* FileStreamTarget(FileInputStreamPtr* holder)
     {
         return *(DFileInputStream**)holder;
     }
@@ -83,9 +83,9 @@ internal partial class Module1
     /// Unlike AssignMemoryStream, this releases the current target with no equality check. Passing
     /// the pointer already held releases it first and then stores it again.
     /// </summary>
-    internal static unsafe DMemoryInputStream* ResetMemoryStream(ae* holder, DMemoryInputStream* p)
+    internal static unsafe DMemoryInputStream* ResetMemoryStream(MemoryInputStreamPtr* holder, DMemoryInputStream* p)
     {
-        aux(holder);
+        FreeMemoryStream(holder);
         *(int*)holder = (int)p;
         int hasTarget;
         if ((nint)p == 0)
@@ -101,9 +101,9 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe DFileInputStream* ResetFileStream(af* holder, DFileInputStream* p)
+    internal static unsafe DFileInputStream* ResetFileStream(FileInputStreamPtr* holder, DFileInputStream* p)
     {
-        avc(holder);
+        FreeFileStream(holder);
         *(DFileInputStream**)holder = p;
         int hasTarget;
         if ((nint)p == 0)
@@ -126,12 +126,12 @@ internal partial class Module1
 
     internal static unsafe int StringSetPropertyAdd(DStringSetProperty* property, sbyte* s, int fCheckUnique)
     {
-        return avm(property, s, fCheckUnique);
+        return StringSetPropertyAppend(property, s, fCheckUnique);
     }
 
     internal static unsafe int StringSetPropertyCount(DStringSetProperty* property)
     {
-        return bng((DStringSet*)property);
+        return StringSetCount((DStringSet*)property);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -241,7 +241,7 @@ internal partial class Module1
                 }
                 bytes = (int)((nint)end - (nint)s);
             }
-            avu(str, s, bytes);
+            StringAppend(str, s, bytes);
         }
     }
 
@@ -259,14 +259,14 @@ internal partial class Module1
                 while (*end != 0);
             }
             int length = (int)((nint)end - (nint)s);
-            avu(str, s, length);
+            StringAppend(str, s, length);
         }
         return str;
     }
 
     internal static unsafe int FileInputStreamFileState(DFileInputStream* stream)
     {
-        return ban((DFile*)((nint)stream + 1872));
+        return FileHandleIsValid((DFile*)((nint)stream + 1872));
     }
 
     internal static unsafe void CopyVerifyStatus(InternalApiIndexJob.CVerifyStatusWithBuffers* status, dtsVerifyStatusInfo* other)
@@ -281,13 +281,13 @@ internal partial class Module1
         *(int*)((nint)status + 8) = *(int*)((nint)other + 8);
         // The message is copied before its buffer pointer is published at offset 4, which keeps
         // the status free of references to the caller's memory.
-        bhh((DString*)((nint)status + 112), *(sbyte**)((nint)other + 4));
+        StringAssign((DString*)((nint)status + 112), *(sbyte**)((nint)other + 4));
         *(int*)((nint)status + 4) = *(int*)((nint)status + 124);
     }
 
     internal static unsafe void CopyMergeStatus(InternalApiIndexJob.CMergeStatusWithBuffers* status, dtsMergeStatusInfo* other)
     {
-        bhh((DString*)((nint)status + 112), *(sbyte**)((nint)other + 4));
+        StringAssign((DString*)((nint)status + 112), *(sbyte**)((nint)other + 4));
         *(int*)((nint)status + 4) = *(int*)((nint)status + 124);
         *(int*)((nint)status + 8) = *(int*)((nint)other + 8);
         *(int*)((nint)status + 12) = *(int*)((nint)other + 12);
@@ -306,13 +306,13 @@ internal partial class Module1
         // The seven text fields are copied into owned buffers first. RefreshIndexProgressText then
         // points the public fields at those buffers, so the caller's strings may be freed
         // afterwards.
-        bhh((DString*)((nint)progress + 280), *(sbyte**)((nint)other + 8));
-        bhh((DString*)((nint)progress + 300), *(sbyte**)((nint)other + 12));
-        bhh((DString*)((nint)progress + 320), *(sbyte**)((nint)other + 16));
-        bhh((DString*)((nint)progress + 340), *(sbyte**)((nint)other + 56));
-        bhh((DString*)((nint)progress + 360), *(sbyte**)((nint)other + 60));
-        bhh((DString*)((nint)progress + 380), *(sbyte**)((nint)other + 68));
-        bhh((DString*)((nint)progress + 400), *(sbyte**)((nint)other + 64));
+        StringAssign((DString*)((nint)progress + 280), *(sbyte**)((nint)other + 8));
+        StringAssign((DString*)((nint)progress + 300), *(sbyte**)((nint)other + 12));
+        StringAssign((DString*)((nint)progress + 320), *(sbyte**)((nint)other + 16));
+        StringAssign((DString*)((nint)progress + 340), *(sbyte**)((nint)other + 56));
+        StringAssign((DString*)((nint)progress + 360), *(sbyte**)((nint)other + 60));
+        StringAssign((DString*)((nint)progress + 380), *(sbyte**)((nint)other + 68));
+        StringAssign((DString*)((nint)progress + 400), *(sbyte**)((nint)other + 64));
         *(int*)progress = *(int*)other;
         *(int*)((nint)progress + 4) = *(int*)((nint)other + 4);
         *(int*)((nint)progress + 20) = *(int*)((nint)other + 20);
@@ -397,7 +397,7 @@ internal partial class Module1
 
     internal static unsafe void ClearJobQueue(InternalApiIndexJob.CJobQueue* queue)
     {
-        crh((bx*)((nint)queue + 124));
+        DestroyJobArray((JobArray*)((nint)queue + 124));
     }
 
     internal static unsafe void CopyInputStreamMakerFields(InternalApiIndexJob.CInputStreamMaker* maker)
@@ -424,7 +424,7 @@ internal partial class Module1
     /// An index out of range does not fail. It returns the address of a spare slot at offset 12
     /// inside the array header, so writes through it land there.
     /// </summary>
-    internal static unsafe DJobBase** JobArrayItem(bx* array, int i)
+    internal static unsafe DJobBase** JobArrayItem(JobArray* array, int i)
     {
         if (i >= 0 && i < *(int*)((nint)array + 4))
         {
@@ -433,25 +433,25 @@ internal partial class Module1
         return (DJobBase**)((nint)array + 12);
     }
 
-    internal static unsafe int JobArrayCount(bx* array)
+    internal static unsafe int JobArrayCount(JobArray* array)
     {
         return *(int*)((nint)array + 4);
     }
 
-    internal static unsafe void ClearJobArray(bx* array)
+    internal static unsafe void ClearJobArray(JobArray* array)
     {
-        crh(array);
+        DestroyJobArray(array);
     }
 
     /// <summary>
     /// This has the same rules as AssignMemoryStream, but for the base input-stream holder.
     /// </summary>
-    internal static unsafe bz* AssignInputStream(bz* holder, DInputStreamBase* p)
+    internal static unsafe InputStreamPtr* AssignInputStream(InputStreamPtr* holder, DInputStreamBase* p)
     {
         if ((nint)p != *(int*)holder)
         {
-            aww(holder);
-            aww(holder);
+            FreeInputStream(holder);
+            FreeInputStream(holder);
             *(DInputStreamBase**)holder = p;
             int hasTarget;
             if ((nint)p == 0)
@@ -468,7 +468,7 @@ internal partial class Module1
         return holder;
     }
 
-    internal static unsafe DInputStreamBase* GetInputStream(bz* holder)
+    internal static unsafe DInputStreamBase* GetInputStream(InputStreamPtr* holder)
     {
         return *(DInputStreamBase**)holder;
     }
@@ -477,7 +477,7 @@ internal partial class Module1
     /// This hands the target to the caller. The slot and the ownership byte are cleared without
     /// releasing anything, so the holder no longer disposes of it.
     /// </summary>
-    internal static unsafe DInputStreamBase* ReleaseInputStream(bz* holder)
+    internal static unsafe DInputStreamBase* ReleaseInputStream(InputStreamPtr* holder)
     {
         DInputStreamBase* target = *(DInputStreamBase**)holder;
         *(int*)holder = 0;
@@ -489,23 +489,23 @@ internal partial class Module1
     /// The stream is stored with the ownership byte set to 0, so the holder keeps the pointer but
     /// later releases will not treat it as owned.
     /// </summary>
-    internal static unsafe DInputStreamBase* AttachInputStream(bz* holder, DInputStreamBase* p)
+    internal static unsafe DInputStreamBase* AttachInputStream(InputStreamPtr* holder, DInputStreamBase* p)
     {
-        aww(holder);
+        FreeInputStream(holder);
         *(sbyte*)((nint)holder + 4) = 0;
         *(DInputStreamBase**)holder = p;
         return p;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsInputStreamNull(bz* holder)
+    internal static unsafe bool IsInputStreamNull(InputStreamPtr* holder)
     {
         return (byte)(*(int*)holder == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe DInputStreamBase* ResetInputStream(bz* holder, DInputStreamBase* p)
+    internal static unsafe DInputStreamBase* ResetInputStream(InputStreamPtr* holder, DInputStreamBase* p)
     {
-        aww(holder);
+        FreeInputStream(holder);
         *(DInputStreamBase**)holder = p;
         int hasTarget;
         if ((nint)p == 0)
@@ -521,7 +521,7 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe void FreeJobArrayStorage(bx* array)
+    internal static unsafe void FreeJobArrayStorage(JobArray* array)
     {
         void* items = *(void**)((nint)array + 8);
         if (items != null)
@@ -535,7 +535,7 @@ internal partial class Module1
     /// The old storage is freed before the new pointer is taken. Here the capacity at offset 0 is
     /// set, while the used count at offset 4 is left as it was.
     /// </summary>
-    internal static unsafe void ReplaceJobArrayStorage(bx* array, int aSize,
+    internal static unsafe void ReplaceJobArrayStorage(JobArray* array, int aSize,
     DJobBase** tempNewArray)
     {
         void* items = *(void**)((nint)array + 8);
@@ -578,7 +578,7 @@ internal partial class Module1
         {
             length = 0;
         }
-        return axo(str, text, length);
+        return StringAssignWide(str, text, length);
     }
 
     internal static unsafe void SetInputStreamFileInfo(DInputStreamBase* stream, dtsFileInfo* info)
@@ -586,7 +586,7 @@ internal partial class Module1
         CopyFileInfo((dtsFileInfo*)((nint)stream + 52), info);
     }
 
-    internal static unsafe sbyte* ByteBufferData(ce* buffer)
+    internal static unsafe sbyte* ByteBufferData(ByteBuffer* buffer)
     {
         return *(sbyte**)((nint)buffer + 4);
     }
@@ -600,7 +600,7 @@ internal partial class Module1
     /// Memory is freed only when the owns flag at offset 8 is set. A borrowed pointer is just
     /// forgotten. Pointer, flag and count always end at zero.
     /// </summary>
-    internal static unsafe void FreeByteBuffer(ce* buffer)
+    internal static unsafe void FreeByteBuffer(ByteBuffer* buffer)
     {
         void* data = (void*)*(int*)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
@@ -613,7 +613,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool AllocateByteBuffer(ce* buffer, int aCount)
+    internal static unsafe bool AllocateByteBuffer(ByteBuffer* buffer, int aCount)
     {
         FreeByteBuffer(buffer);
         void* data = NewArray((uint)aCount);
@@ -637,7 +637,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool AllocateMemoryInputStreamBuffer(DMemoryInputStream* stream, int size)
     {
-        return AllocateByteBuffer((ce*)((nint)stream + 1868), size);
+        return AllocateByteBuffer((ByteBuffer*)((nint)stream + 1868), size);
     }
 
     internal static unsafe long FileInfoSize(dtsFileInfo* info)
@@ -686,7 +686,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void InitWideBuffer(cf* buffer)
+    internal static unsafe void InitWideBuffer(WideBuffer* buffer)
     {
         *(int*)buffer = 0;
         *(int*)((nint)buffer + 4) = 0;
@@ -697,7 +697,7 @@ internal partial class Module1
     /// The fields are zeroed before allocating, because AllocateWideBuffer first frees whatever it
     /// sees. A size of 0 or less leaves the buffer empty.
     /// </summary>
-    internal static unsafe cf* ConstructWideBuffer(cf* buffer, int aSize)
+    internal static unsafe WideBuffer* ConstructWideBuffer(WideBuffer* buffer, int aSize)
     {
         *(int*)buffer = 0;
         *(int*)((nint)buffer + 4) = 0;
@@ -710,7 +710,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool AllocateWideBuffer(cf* buffer, int aCount)
+    internal static unsafe bool AllocateWideBuffer(WideBuffer* buffer, int aCount)
     {
         FreeWideBuffer(buffer);
         int byteCount;
@@ -742,7 +742,7 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe void FreeWideBuffer(cf* buffer)
+    internal static unsafe void FreeWideBuffer(WideBuffer* buffer)
     {
         void* data = (void*)*(int*)((nint)buffer + 4);
         if (data != null && *(byte*)((nint)buffer + 8) != 0)
@@ -754,7 +754,7 @@ internal partial class Module1
         *(int*)buffer = 0;
     }
 
-    internal static unsafe void DestroyWideBuffer(cf* buffer)
+    internal static unsafe void DestroyWideBuffer(WideBuffer* buffer)
     {
         FreeWideBuffer(buffer);
     }
@@ -817,7 +817,7 @@ internal partial class Module1
         return *(int*)((nint)str + 16);
     }
 
-    internal static unsafe char* WideBufferData(cf* buffer)
+    internal static unsafe char* WideBufferData(WideBuffer* buffer)
     {
         return *(char**)((nint)buffer + 4);
     }
@@ -829,7 +829,7 @@ internal partial class Module1
 
     internal static unsafe DString* Append(DString* str, sbyte c)
     {
-        ayp(str, c);
+        StringAppendChar(str, c);
         return str;
     }
 
@@ -851,7 +851,7 @@ internal partial class Module1
 
     internal static unsafe int MergeJobIsEmpty(DIndexMergeJob* job)
     {
-        return bng((DStringSet*)((nint)job + 124)) == 0 ? 1 : 0;
+        return StringSetCount((DStringSet*)((nint)job + 124)) == 0 ? 1 : 0;
     }
 
     internal static unsafe int IndexJobIsEmpty(DIndexJob* job)
@@ -875,7 +875,7 @@ internal partial class Module1
 
     internal static unsafe void CopyStringSet(DStringSet* set, DStringSet* other)
     {
-        bmh(set, other);
+        StringSetAssign(set, other);
     }
 
     internal static unsafe void ClearFileDate(dtsFileDate* date)
@@ -1040,13 +1040,13 @@ internal partial class Module1
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     bool fShouldClose)
     {
-        bbb(file);
+        CloseFileHandle(file);
         *(void**)((nint)file + 8) = handle;
         *(bool*)((nint)file + 12) = fShouldClose;
         SetFileAccess(file, access);
         if (*(int*)((nint)file + 8) != -1)
         {
-            bas(file);
+            OnFileOpened(file);
         }
     }
 
@@ -1120,14 +1120,14 @@ internal partial class Module1
 
     internal static unsafe void CloseFile(DFile* file)
     {
-        bbb(file);
+        CloseFileHandle(file);
         // The name-match step and the call on the stored name run only when the byte at offset 13
         // is set and the file was opened with write flag 16. After that, flag value 2 and the
         // stored access word are always cleared, whichever branch ran.
         if (*(byte*)((nint)file + 13) != 0 && (*(int*)((nint)file + 28) & 16) != 0)
         {
             int found;
-            if (bhn((DString*)((nint)file + 112), oi, 0) < 0)
+            if (Find((DString*)((nint)file + 112), oi, 0) < 0)
             {
                 found = 0;
             }
@@ -1137,7 +1137,7 @@ internal partial class Module1
             }
             if ((byte)found != 0)
             {
-                bbw(*(sbyte**)((nint)file + 124));
+                WinApiDeleteFile(*(sbyte**)((nint)file + 124));
             }
         }
         *(int*)((nint)file + 28) = *(int*)((nint)file + 28) & -3;
@@ -1165,7 +1165,7 @@ internal partial class Module1
         // position reached.
         if ((*(int*)((nint)file + 28) & 16) != 0)
         {
-            long written = bau(file, buf, len);
+            long written = FileWriteAt(file, buf, len);
             if (written >= 0L)
             {
                 *(long*)((nint)file + 40) = *(long*)((nint)file + 40) + written;

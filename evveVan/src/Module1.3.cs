@@ -1,6 +1,6 @@
 internal partial class Module1
 {
-    internal unsafe static int ban(DFile* self)
+    internal unsafe static int FileHandleIsValid(DFile* self)
     {
         int return_value;
         if (*(int*)((nint)self + 8) == -1)
@@ -15,63 +15,63 @@ internal partial class Module1
         return return_value;
     }
 
-    internal static int baw()
+    internal static int CountOpenFiles()
     {
         // The difference between two counters; it is nonzero while some handles opened have not
         // been closed.
         return os - ot;
     }
 
-    internal unsafe static void bax(sbyte* filename, FileTimes* fileTimes)
+    internal unsafe static void SetFileTimesByName(sbyte* filename, FileTimes* fileTimes)
     {
         void* handle;
         // Opens with read and write access, sharing read and write, on an existing file only, so
         // the timestamps can be written through the handle.
-        handle = bbp(filename, 3221225472U, 3U, 0, 3U, 0U, 0);
+        handle = WinApiCreateFile(filename, 3221225472U, 3U, 0, 3U, 0U, 0);
         if ((nint)handle != -1)
         {
-            bcf(fileTimes, handle);
+            ApplyFileTimes(fileTimes, handle);
             CloseHandle(handle);
         }
         else
         {
             uint attrs;
-            attrs = bbr(filename);
+            attrs = WinApiGetFileAttributes(filename);
             // Only when the open failed on a file that exists and has the read-only bit set is the
             // bit cleared for a retry.
             if (attrs != 4294967295U && (attrs & 1U) != 0U)
             {
                 uint adj_attrs;
                 adj_attrs = attrs & 4294967294U;
-                if (bbs(filename, adj_attrs) != 0)
+                if (WinApiSetFileAttributes(filename, adj_attrs) != 0)
                 {
                     // The retry asks for write access only, which is enough to set the file times.
-                    handle = bbp(filename, 1073741824U, 3U, 0, 3U, 0U, 0);
+                    handle = WinApiCreateFile(filename, 1073741824U, 3U, 0, 3U, 0U, 0);
                     if ((nint)handle != -1)
                     {
-                        bcf(fileTimes, handle);
+                        ApplyFileTimes(fileTimes, handle);
                         CloseHandle(handle);
                     }
 
                     // The read-only bit is set again whether or not the retry opened the file, so
                     // the attributes end as they began.
-                    bbs(filename, attrs | 1U);
+                    WinApiSetFileAttributes(filename, attrs | 1U);
                 }
             }
         }
     }
 
-    internal unsafe static int bba(DFile* self)
+    internal unsafe static int ReopenFile(DFile* self)
     {
-        bbb(self);
+        CloseFileHandle(self);
         uint flags;
         flags = (uint)(*(int*)((nint)self + 28));
         int preserved_flags;
-        // Bit 6 is saved here because it is cleared around the call to bao below and restored
+        // Bit 6 is saved here because it is cleared around the call to OpenFile below and restored
         // after it.
         preserved_flags = (int)flags >> 6 & 1;
         *(int*)((nint)self + 28) = (int)flags & -65;
-        bao(self);
+        OpenFile(self);
         *(int*)((nint)self + 28) = *(int*)((nint)self + 28) ^ (preserved_flags << 6 ^ *(int*)((nint)self + 28)) & 64;
         int return_value;
         return_value = 0;
@@ -84,7 +84,7 @@ internal partial class Module1
         return return_value;
     }
 
-    internal unsafe static void bbb(DFile* self)
+    internal unsafe static void CloseFileHandle(DFile* self)
     {
         uint h;
         h = (uint)(*(int*)((nint)self + 8));
@@ -98,7 +98,7 @@ internal partial class Module1
             }
             else
             {
-                // Counts each close so that baw can report opens minus closes.
+                // Counts each close so that CountOpenFiles can report opens minus closes.
                 ot = ot + 1;
                 if (CloseHandle((void*)h) == 0)
                 {
@@ -111,18 +111,18 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static CUnicodeWinApi* bbe(CUnicodeWinApi* self)
+    internal unsafe static CUnicodeWinApi* UnicodeWinApiConstruct(CUnicodeWinApi* self)
     {
-        bbg(self);
+        SelectWinApiFunctions(self);
         return self;
     }
 
-    internal unsafe static void bbg(CUnicodeWinApi* self)
+    internal unsafe static void SelectWinApiFunctions(CUnicodeWinApi* self)
     {
         int wide;
         // The flag at +28 records which of the two sets of seven values fills the slots at +0 to
         // +24.
-        wide = bbf() ? 1 : 0;
+        wide = UseWideWinApi() ? 1 : 0;
         *(int*)((nint)self + 28) = wide;
         if (wide != 0)
         {
@@ -146,15 +146,15 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static bool bbx(sbyte* fn)
+    internal unsafe static bool PathExists(sbyte* fn)
     {
-        return bbr(fn) != 4294967295;
+        return WinApiGetFileAttributes(fn) != 4294967295;
     }
 
-    internal unsafe static bool bby(sbyte* fn)
+    internal unsafe static bool FileExists(sbyte* fn)
     {
         uint attrs;
-        attrs = bbr(fn);
+        attrs = WinApiGetFileAttributes(fn);
         if (attrs == 4294967295)
         {
             return false;
@@ -164,10 +164,10 @@ internal partial class Module1
         return (~(attrs >> 4) & 1U) != 0U;
     }
 
-    internal unsafe static bool bcb(sbyte* fn)
+    internal unsafe static bool DirectoryExists(sbyte* fn)
     {
         uint attrs;
-        attrs = bbr(fn);
+        attrs = WinApiGetFileAttributes(fn);
         if (attrs == 4294967295)
         {
             return false;
@@ -177,13 +177,13 @@ internal partial class Module1
         return (attrs >> 4 & 1U) != 0U;
     }
 
-    internal unsafe static void bcd(_FILETIME* dest, _FILETIME* source)
+    internal unsafe static void CopyFileTime(_FILETIME* dest, _FILETIME* source)
     {
         *(int*)((nint)dest + 4) = *(int*)((nint)source + 4);
         *(int*)dest = *(int*)source;
     }
 
-    internal unsafe static void bcg(FileTimes* self, _BY_HANDLE_FILE_INFORMATION* bhfi)
+    internal unsafe static void SetFileTimesFromInfo(FileTimes* self, _BY_HANDLE_FILE_INFORMATION* bhfi)
     {
         *(int*)((nint)self + 12 + 4) = *(int*)((nint)bhfi + 4 + 4);
         *(int*)((nint)self + 12) = *(int*)((nint)bhfi + 4);
@@ -199,7 +199,7 @@ internal partial class Module1
 
     internal unsafe static void bch(DFile* self)
     {
-        bbb(self);
+        CloseFileHandle(self);
     }
 
     internal unsafe static bool bci(DFile* self)
@@ -207,22 +207,22 @@ internal partial class Module1
         return true;
     }
 
-    internal unsafe static bool bcj(DFile* self)
+    internal unsafe static bool FileCanRead(DFile* self)
     {
         return (*(int*)((nint)self + 28) >> 3 & 1) != 0;
     }
 
-    internal unsafe static bool bck(DFile* self)
+    internal unsafe static bool FileCanWrite(DFile* self)
     {
         return (*(int*)((nint)self + 28) >> 4 & 1) != 0;
     }
 
-    internal unsafe static int bcr(DWString* self)
+    internal unsafe static int WideStringLength(DWString* self)
     {
         return *(int*)((nint)self + 4);
     }
 
-    internal unsafe static void bcs(DString* self, char* text)
+    internal unsafe static void AssignWideText(DString* self, char* text)
     {
         int text_chars;
         if (text != null)
@@ -245,41 +245,41 @@ internal partial class Module1
             text_chars = 0;
         }
 
-        axo(self, text, text_chars);
+        StringAssignWide(self, text, text_chars);
     }
 
-    internal unsafe static void* bcu(DFile* self)
+    internal unsafe static void* FileHandle(DFile* self)
     {
         return (void*)*(int*)((nint)self + 8);
     }
 
-    internal unsafe static bool bcv(DString* self, sbyte* substr)
+    internal unsafe static bool StringContains(DString* self, sbyte* substr)
     {
-        return bhn(self, substr, 0) >= 0;
+        return Find(self, substr, 0) >= 0;
     }
 
-    internal unsafe static sbyte* bcw(DUtf8StringFromUiString* self)
+    internal unsafe static sbyte* Utf8StringText(DUtf8StringFromUiString* self)
     {
         return (sbyte*)*(int*)((nint)self + 12);
     }
 
-    internal unsafe static HexNum* bda(HexNum* self, long v)
+    internal unsafe static HexNum* InitHexNum(HexNum* self, long v)
     {
         I64_to_A(v, (sbyte*)self, 64, 16);
         return self;
     }
 
-    internal unsafe static sbyte* bdb(HexNum* self)
+    internal unsafe static sbyte* HexNumText(HexNum* self)
     {
         return (sbyte*)self;
     }
 
-    internal unsafe static long bdc(long* _Time)
+    internal unsafe static long time(long* _Time)
     {
         return _time64(_Time);
     }
 
-    internal unsafe static dtsFileDate* bdh(dtsFileDate* self)
+    internal unsafe static dtsFileDate* InitFileDate(dtsFileDate* self)
     {
         *(short*)self = 0;
         *(sbyte*)((nint)self + 2) = 0;
@@ -290,7 +290,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static DFileDate* bct(DFileDate* self)
+    internal unsafe static DFileDate* InitFileDate(DFileDate* self)
     {
         *(short*)self = 0;
         *(sbyte*)((nint)self + 2) = 0;
@@ -301,7 +301,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static bool bdi(dtsFileDate* self)
+    internal unsafe static bool FileDateHasValidTime(dtsFileDate* self)
     {
         sbyte secs;
         sbyte mins;
@@ -323,7 +323,7 @@ internal partial class Module1
         return false;
     }
 
-    internal unsafe static bool bdj(dtsFileDate* self)
+    internal unsafe static bool FileDateHasValidDate(dtsFileDate* self)
     {
         sbyte day;
         sbyte month;
@@ -346,39 +346,39 @@ internal partial class Module1
         return false;
     }
 
-    internal unsafe static bool bdk(dtsFileDate* self)
+    internal unsafe static bool FileDateIsValid(dtsFileDate* self)
     {
         // The time fields are checked before the date fields; both must pass.
-        return bdi(self) && bdj(self);
+        return FileDateHasValidTime(self) && FileDateHasValidDate(self);
     }
 
-    internal unsafe static int bdl(tm* _Tm, long* _Time)
+    internal unsafe static int gmtime_s(tm* _Tm, long* _Time)
     {
         return _gmtime64_s(_Tm, _Time);
     }
 
-    internal unsafe static void bdp(DWStringFromUiString* self)
+    internal unsafe static void DestroyWStringFromUiString(DWStringFromUiString* self)
     {
-        bjs((DWString*)self);
+        WideStringDestroy((DWString*)self);
     }
 
-    internal unsafe static char* bdq(DWString* self)
+    internal unsafe static char* WideStringBuffer(DWString* self)
     {
         return (char*)*(int*)self;
     }
 
-    internal unsafe static void avu(DString* self, sbyte* source, uint bytes)
+    internal unsafe static void StringAppend(DString* self, sbyte* source, uint bytes)
     {
-        avu(self, source, (int)bytes);
+        StringAppend(self, source, (int)bytes);
     }
 
-    internal unsafe static DString* avw(DString* self, DString* ds)
+    internal unsafe static DString* StringAppend(DString* self, DString* ds)
     {
-        avu(self, (sbyte*)*(int*)((nint)ds + 12), *(int*)((nint)ds + 4));
+        StringAppend(self, (sbyte*)*(int*)((nint)ds + 12), *(int*)((nint)ds + 4));
         return self;
     }
 
-    internal unsafe static DInputStreamBase* bea(void* pData)
+    internal unsafe static DInputStreamBase* InputStreamFromData(void* pData)
     {
         // Offset +48 must hold this tag before the pointer is treated as a DInputStreamBase;
         // anything else, including null, yields null rather than a bad cast.
@@ -390,13 +390,13 @@ internal partial class Module1
         return null;
     }
 
-    internal unsafe static void beb(DInputStreamBase* self, int code, sbyte* msg)
+    internal unsafe static void SetInputStreamError(DInputStreamBase* self, int code, sbyte* msg)
     {
         *(int*)((nint)self + 1836) = code;
-        bhh((DString*)((nint)self + 1840), msg);
+        StringAssign((DString*)((nint)self + 1840), msg);
     }
 
-    internal unsafe static void bec(DInputStreamBase* self, dtsInputStream* dest)
+    internal unsafe static void FillEngineInputStream(DInputStreamBase* self, dtsInputStream* dest)
     {
         *(int*)((nint)dest + 26) = (int)self;
         *(int*)((nint)dest + 30) = rd;
@@ -424,13 +424,13 @@ internal partial class Module1
         SetInputStreamSize(dest, (info_filesize != 0) ? info_filesize : *(int*)((nint)info + 1024));
         CopyFileDate((dtsFileDate*)((nint)dest + 12), (dtsFileDate*)((nint)self + 1080));
         CopyFileDate((dtsFileDate*)((nint)dest + 19), (dtsFileDate*)((nint)self + 1087));
-        *(int*)((nint)dest + 46) = (int)bnr((DStringSet*)((nint)self + 4));
+        *(int*)((nint)dest + 46) = (int)StringSetBuffer((DStringSet*)((nint)self + 4));
         *(int*)((nint)dest + 62) = *(int*)((nint)self + 1836);
         *(int*)((nint)dest + 58) = *(int*)((nint)self + 1852);
         *(int*)((nint)dest + 50) = *(int*)((nint)self + 1860);
     }
 
-    internal unsafe static void bek(DMemoryInputStream* self, int offset, int bytes)
+    internal unsafe static void RemoveMemoryInputStreamBytes(DMemoryInputStream* self, int offset, int bytes)
     {
         int a_Size;
         a_Size = *(int*)((nint)self + 1884);
@@ -455,18 +455,18 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void bel(DMemoryInputStream* self, void* pData, int bytes)
+    internal unsafe static void AttachMemoryInputStreamData(DMemoryInputStream* self, void* pData, int bytes)
     {
         DMemoryInputStream* buffer;
         buffer = (DMemoryInputStream*)((nint)self + 1868);
-        FreeByteBuffer((ce*)buffer);
+        FreeByteBuffer((ByteBuffer*)buffer);
         *(int*)((nint)buffer + 4) = (int)pData;
         *(int*)buffer = bytes;
         *(sbyte*)((nint)buffer + 8) = 0;
-        bej(self, bytes);
+        SetMemoryInputStreamSize(self, bytes);
     }
 
-    internal unsafe static DMemoryInputStream* bem(DMemoryInputStream* self)
+    internal unsafe static DMemoryInputStream* CloneMemoryInputStream(DMemoryInputStream* self)
     {
         DMemoryInputStream* return_value;
         DMemoryInputStream* mem;
@@ -478,7 +478,7 @@ internal partial class Module1
         {
             if (mem != null)
             {
-                return_value = bee(mem);
+                return_value = InitMemoryInputStream(mem);
             }
             else
             {
@@ -489,7 +489,7 @@ internal partial class Module1
         }
         finally
         {
-            // The new block is freed only if bee throws; when it succeeds, ownership passes to the
+            // The new block is freed only if InitMemoryInputStream throws; when it succeeds, ownership passes to the
             // copy.
             if (!try_initialized)
             {
@@ -501,16 +501,16 @@ internal partial class Module1
         // here.
         CopyFileInfo((dtsFileInfo*)((nint)return_value + 52), (dtsFileInfo*)((nint)self + 52));
         *(int*)((nint)return_value + 1836) = *(int*)((nint)self + 1836);
-        bhh((DString*)((nint)return_value + 1840), (DString*)((nint)self + 1840));
-        bhh((DString*)((nint)return_value + 1816), (DString*)((nint)self + 1816));
+        StringAssign((DString*)((nint)return_value + 1840), (DString*)((nint)self + 1840));
+        StringAssign((DString*)((nint)return_value + 1816), (DString*)((nint)self + 1816));
         // The copy gets its own buffer sized to the source's data, and the bytes are then copied
         // into it.
-        AllocateByteBuffer((ce*)((nint)return_value + 1868), *(int*)((nint)self + 1884));
-        bei(return_value, (sbyte*)*(int*)((nint)self + 1872), *(int*)((nint)self + 1884));
+        AllocateByteBuffer((ByteBuffer*)((nint)return_value + 1868), *(int*)((nint)self + 1884));
+        SetMemoryInputStreamData(return_value, (sbyte*)*(int*)((nint)self + 1872), *(int*)((nint)self + 1884));
         return return_value;
     }
 
-    internal unsafe static int ben(DMemoryInputStream* self, void* dest, int bytes)
+    internal unsafe static int ReadMemoryInputStream(DMemoryInputStream* self, void* dest, int bytes)
     {
         int pos, bytes_read;
         pos = *(int*)((nint)self + 1880);
@@ -531,17 +531,17 @@ internal partial class Module1
         return bytes;
     }
 
-    internal unsafe static void beo(DMemoryInputStream* self, long where)
+    internal unsafe static void SeekMemoryInputStream(DMemoryInputStream* self, long where)
     {
         *(int*)((nint)self + 1880) = (int)where;
     }
 
-    internal unsafe static void bev(DFileInputStream* self, long where)
+    internal unsafe static void SeekFileInputStream(DFileInputStream* self, long where)
     {
         *(long*)((nint)self + 2008) = where;
     }
 
-    internal unsafe static DDataSourceBase* bfg(void* pData)
+    internal unsafe static DDataSourceBase* DataSourceFromData(void* pData)
     {
         // Offset +4 must hold this tag before the pointer is accepted as a DDataSourceBase; null
         // or a mismatched tag yields null.
@@ -553,15 +553,15 @@ internal partial class Module1
         return null;
     }
 
-    internal unsafe static void bfl(DDataSourceBase2* self, dtsDataSource* dest)
+    internal unsafe static void FillEngineDataSource(DDataSourceBase2* self, dtsDataSource* dest)
     {
-        bfh((DDataSourceBase*)self, dest);
+        FillEngineDataSource((DDataSourceBase*)self, dest);
         *(int*)((nint)dest + 32) = ra;
         *(int*)((nint)dest + 36) = rb;
         *(int*)((nint)dest + 40) = rc;
     }
 
-    internal unsafe static DDataSourceBase2* bfm(void* pData)
+    internal unsafe static DDataSourceBase2* DataSource2FromData(void* pData)
     {
         // A DDataSourceBase2 must pass the base tag at +4 and a second tag at +224, so a plain
         // DDataSourceBase is rejected here.
@@ -573,22 +573,22 @@ internal partial class Module1
         return null;
     }
 
-    internal unsafe static void bfn(DDataSourceFileInfo* self, dtsDataSourceFileInfo* other)
+    internal unsafe static void AssignDataSourceFileInfo(DDataSourceFileInfo* self, dtsDataSourceFileInfo* other)
     {
         CopyDataSourceFileInfo((dtsDataSourceFileInfo*)self, other);
-        bgi((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)((nint)other + 4));
-        bgi((DStringProperty*)((nint)self + 108), (sbyte*)*(int*)((nint)other + 20));
+        StringPropertyAssign((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)((nint)other + 4));
+        StringPropertyAssign((DStringProperty*)((nint)self + 108), (sbyte*)*(int*)((nint)other + 20));
     }
 
-    internal unsafe static void bfo(DDataSourceFileInfo* self, dtsInputStream* stream)
+    internal unsafe static void SetDataSourceFileInfoFromStream(DDataSourceFileInfo* self, dtsInputStream* stream)
     {
-        bgi((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)stream);
+        StringPropertyAssign((DStringProperty*)((nint)self + 76), (sbyte*)*(int*)stream);
         CopyFileDate((dtsFileDate*)((nint)self + 24), (dtsFileDate*)((nint)stream + 12));
         CopyFileDate((dtsFileDate*)((nint)self + 31), (dtsFileDate*)((nint)stream + 19));
         *(long*)((nint)self + 8) = (*(long*)((nint)stream + 86) > 0) ? *(long*)((nint)stream + 86) : *(int*)((nint)stream + 8);
     }
 
-    internal unsafe static ce* bfp(ce* self, int aSize)
+    internal unsafe static ByteBuffer* ConstructByteBuffer(ByteBuffer* self, int aSize)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -601,12 +601,12 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static void bfq(ce* self)
+    internal unsafe static void DestroyByteBuffer(ByteBuffer* self)
     {
         FreeByteBuffer(self);
     }
 
-    internal unsafe static void bfr(ce* self, sbyte* pData, int aCount, bool shouldDelete)
+    internal unsafe static void AttachByteBuffer(ByteBuffer* self, sbyte* pData, int aCount, bool shouldDelete)
     {
         // Releases any buffer already held before taking pData; shouldDelete decides whether the
         // new buffer is freed later.
@@ -616,24 +616,24 @@ internal partial class Module1
         *(bool*)((nint)self + 8) = shouldDelete;
     }
 
-    internal unsafe static af* bfs(af* self, DFileInputStream* p)
+    internal unsafe static FileInputStreamPtr* InitFileStreamHolder(FileInputStreamPtr* self, DFileInputStream* p)
     {
         *(sbyte*)((nint)self + 4) = 0;
         *(int*)self = 0;
         // Whatever the holder owned before is released first; the owned flag is then set only for
         // a non-null pointer.
-        avc(self);
+        FreeFileStream(self);
         *(int*)self = (int)p;
         *(sbyte*)((nint)self + 4) = (sbyte)(((nint)p != 0) ? 1 : 0);
         return self;
     }
 
-    internal unsafe static void bft(af* self)
+    internal unsafe static void DestroyFileStreamHolder(FileInputStreamPtr* self)
     {
-        avc(self);
+        FreeFileStream(self);
     }
 
-    internal unsafe static DFileInputStream* bfu(af* self)
+    internal unsafe static DFileInputStream* ReleaseFileStream(FileInputStreamPtr* self)
     {
         // Hands the pointer to the caller and clears the owned flag, so the holder no longer
         // releases it.
@@ -644,24 +644,24 @@ internal partial class Module1
         return return_value;
     }
 
-    internal unsafe static ae* bfv(ae* self, DMemoryInputStream* p)
+    internal unsafe static MemoryInputStreamPtr* InitMemoryStreamHolder(MemoryInputStreamPtr* self, DMemoryInputStream* p)
     {
         *(sbyte*)((nint)self + 4) = 0;
         *(int*)self = 0;
         // Whatever the holder owned before is released first; the owned flag is then set only for
         // a non-null pointer.
-        aux(self);
+        FreeMemoryStream(self);
         *(int*)self = (int)p;
         *(sbyte*)((nint)self + 4) = (sbyte)(((nint)p != 0) ? 1 : 0);
         return self;
     }
 
-    internal unsafe static void bfw(ae* self)
+    internal unsafe static void DestroyMemoryStreamHolder(MemoryInputStreamPtr* self)
     {
-        aux(self);
+        FreeMemoryStream(self);
     }
 
-    internal unsafe static DMemoryInputStream* bfx(ae* self)
+    internal unsafe static DMemoryInputStream* ReleaseMemoryStream(MemoryInputStreamPtr* self)
     {
         // Hands the pointer to the caller and clears the owned flag, so the holder no longer
         // releases it.
@@ -672,20 +672,20 @@ internal partial class Module1
         return return_value;
     }
 
-    internal unsafe static void bfy(ce* self)
+    internal unsafe static void InitByteBuffer(ByteBuffer* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
         *(sbyte*)((nint)self + 8) = 0;
     }
 
-    internal unsafe static void bfz(af* self)
+    internal unsafe static void ClearFileStreamHolder(FileInputStreamPtr* self)
     {
         *(sbyte*)((nint)self + 4) = 0;
         *(int*)self = 0;
     }
 
-    internal unsafe static void bga(ae* self)
+    internal unsafe static void ClearMemoryStreamHolder(MemoryInputStreamPtr* self)
     {
         *(sbyte*)((nint)self + 4) = 0;
         *(int*)self = 0;
@@ -695,36 +695,36 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static long bgc(DFileInputStream* self)
+    internal unsafe static long GetFileInputStreamPosition(DFileInputStream* self)
     {
         return *(long*)((nint)self + 2008);
     }
 
-    internal unsafe static long bgd(DMemoryInputStream* self)
+    internal unsafe static long GetMemoryInputStreamPosition(DMemoryInputStream* self)
     {
         return *(int*)((nint)self + 1880);
     }
 
-    internal unsafe static long bge(dtsInputStream* self)
+    internal unsafe static long GetInputStreamSize(dtsInputStream* self)
     {
         // A positive 64-bit size at +86 wins; zero or a negative value falls back to the 32-bit
         // size at +8.
         return (*(long*)((nint)self + 86) > 0) ? *(long*)((nint)self + 86) : *(int*)((nint)self + 8);
     }
 
-    internal unsafe static void bgj(DInputStreamBase* self, dtsFileInfo* info)
+    internal unsafe static void GetInputStreamFileInfo(DInputStreamBase* self, dtsFileInfo* info)
     {
         CopyFileInfo(info, (dtsFileInfo*)((nint)self + 52));
     }
 
-    internal unsafe static int bgm(DMemoryInputStream* self)
+    internal unsafe static int GetMemoryInputStreamSize(DMemoryInputStream* self)
     {
         return *(int*)((nint)self + 1884);
     }
 
-    internal unsafe static sbyte* bgn(DStringSetProperty* self)
+    internal unsafe static sbyte* StringSetPropertyBuffer(DStringSetProperty* self)
     {
-        return bnr((DStringSet*)self);
+        return StringSetBuffer((DStringSet*)self);
     }
 
     /// <summary>
@@ -927,22 +927,22 @@ internal partial class Module1
         memmove(dest, source, (uint)(cch << 1));
     }
 
-    internal unsafe static std.dj* bgs(std.dj* @out, DString* s)
+    internal unsafe static std.ostream* WriteString(std.ostream* @out, DString* s)
     {
-        bqa(@out, (sbyte*)*(int*)((nint)s + 12));
+        OstreamWriteText(@out, (sbyte*)*(int*)((nint)s + 12));
         return @out;
     }
 
-    internal unsafe static std.dj* bgs(std.dj* @out, DWString* ws)
+    internal unsafe static std.ostream* WriteString(std.ostream* @out, DWString* ws)
     {
         // The length at +4 is in characters, so it is doubled into a byte count.
-        daf(@out, (char*)*(int*)ws, (uint)(*(int*)((nint)ws + 4) << 1));
+        OstreamWriteWide(@out, (char*)*(int*)ws, (uint)(*(int*)((nint)ws + 4) << 1));
         return @out;
     }
 
-    internal unsafe static void bgu(DString* self, int aSize)
+    internal unsafe static void AllocateString(DString* self, int aSize)
     {
-        azc(self);
+        StringDestroy(self);
         *(int*)((nint)self + 8) = 0;
         void* buffer;
         // One extra byte is allocated for the terminator; if the allocation fails, the capacity
@@ -963,7 +963,7 @@ internal partial class Module1
         return wchars * 5 + 12;
     }
 
-    internal unsafe static bool bgw(sbyte* s, int len)
+    internal unsafe static bool IsAsciiText(sbyte* s, int len)
     {
         // A negative length means s is null-terminated and its length is measured here.
         if (len < 0)
@@ -1009,7 +1009,7 @@ internal partial class Module1
         return true;
     }
 
-    internal unsafe static bool bgx(DString* self, sbyte* s, bool bSkipSpaces)
+    internal unsafe static bool StringStartsWithNoCase(DString* self, sbyte* s, bool bSkipSpaces)
     {
         sbyte* ap;
         sbyte* p;
@@ -1048,13 +1048,13 @@ internal partial class Module1
         return _strnicmp(ap, s, (uint)len) == 0;
     }
 
-    internal unsafe static void bhd(DString* self, char* dest, int maxLen)
+    internal unsafe static void GetWideText(DString* self, char* dest, int maxLen)
     {
         // The decode covers the length at +4 plus one, so that the terminator is decoded as well.
         dtssUtf8Decode(dest, maxLen, (sbyte*)*(int*)((nint)self + 12), *(int*)((nint)self + 4) + 1, 0);
     }
 
-    internal unsafe static char* bhd(DString* self)
+    internal unsafe static char* GetWideText(DString* self)
     {
         char* return_value;
         char* text;
@@ -1074,24 +1074,24 @@ internal partial class Module1
         return return_value;
     }
 
-    internal unsafe static DString* bhh(DString* self, DString* other)
+    internal unsafe static DString* StringAssign(DString* self, DString* other)
     {
         // Copying is skipped when both strings already share the same buffer pointer, which covers
         // self-assignment.
         if (*(int*)((nint)self + 12) != *(int*)((nint)other + 12))
         {
-            bhi(self, other);
+            StringCopy(self, other);
         }
 
         return self;
     }
 
-    internal unsafe static void bhj(DString* self)
+    internal unsafe static void StringToUpper(DString* self)
     {
         _strupr_s((sbyte*)*(int*)((nint)self + 12), (uint)(*(int*)((nint)self + 8) + 1));
     }
 
-    internal unsafe static void bhk(DString* self)
+    internal unsafe static void StringToLower(DString* self)
     {
         // Lowercasing is skipped for an empty string; uppercasing above has no such guard.
         if (*(int*)((nint)self + 4) > 0)
@@ -1100,7 +1100,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int bhm(DString* self, sbyte* s, int offset)
+    internal unsafe static int FindNoCase(DString* self, sbyte* s, int offset)
     {
         if (s == null)
         {
@@ -1141,7 +1141,7 @@ internal partial class Module1
         return -1;
     }
 
-    internal unsafe static int bhn(DString* self, sbyte c)
+    internal unsafe static int Find(DString* self, sbyte c)
     {
         // A NUL character is rejected, since a search for it would match the terminator.
         if (c == 0)
@@ -1159,7 +1159,7 @@ internal partial class Module1
         return -1;
     }
 
-    internal unsafe static int bhn(DString* self, sbyte* s, int offset)
+    internal unsafe static int Find(DString* self, sbyte* s, int offset)
     {
         if (s == null)
         {
@@ -1199,7 +1199,7 @@ internal partial class Module1
         return -1;
     }
 
-    internal unsafe static int bho(DString* self, sbyte* s)
+    internal unsafe static int FindLast(DString* self, sbyte* s)
     {
         sbyte* b;
         b = strrstr((sbyte*)*(int*)((nint)self + 12), s);
@@ -1211,25 +1211,25 @@ internal partial class Module1
         return -1;
     }
 
-    internal unsafe static void bht(DString* self, sbyte* s)
+    internal unsafe static void TruncateAt(DString* self, sbyte* s)
     {
         sbyte* b;
         // When s is found, the string is cut at its first occurrence.
         b = strstr((sbyte*)*(int*)((nint)self + 12), s);
         if (b != null)
         {
-            bhs(self, (int)((nint)b - *(int*)((nint)self + 12)));
+            StringTruncate(self, (int)((nint)b - *(int*)((nint)self + 12)));
         }
     }
 
-    internal unsafe static void bhu(DString* self, sbyte ch)
+    internal unsafe static void TruncateAt(DString* self, sbyte ch)
     {
         sbyte* pos;
         // When ch is found, the string is cut at its first occurrence.
         pos = strchr((sbyte*)*(int*)((nint)self + 12), ch);
         if (pos != null)
         {
-            bhs(self, (int)((nint)pos - *(int*)((nint)self + 12)));
+            StringTruncate(self, (int)((nint)pos - *(int*)((nint)self + 12)));
         }
     }
 }

@@ -32,7 +32,7 @@ using BOOLCODE = dtStr9size.STR9SIZE;
 partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bil(TEXT* s)
+    internal static unsafe bool IsUtf8NoBreakSpace(TEXT* s)
     {
         // Tests for the two-byte UTF-8 encoding of the no-break space (U+00A0). Reads s[1], so s
         // must have at least one readable byte after s[0]; a terminator at s[0] fails the first
@@ -40,10 +40,10 @@ partial class Module1
         return (U8)s[0] == 0xC2 && (U8)s[1] == 0xA0;
     }
     /// <summary>
-    /// Removes leading ASCII whitespace only, counting bytes and then deleting them in a single bij
+    /// Removes leading ASCII whitespace only, counting bytes and then deleting them in a single StringRemove
     /// call from position 0.
     /// </summary>
-    internal static unsafe void bin(DString* a)
+    internal static unsafe void StringTrimStart(DString* a)
     {
         var s = a->Value;
         var numLeadingSpaces = 0;
@@ -53,13 +53,13 @@ partial class Module1
             numLeadingSpaces++;
         }
         if (numLeadingSpaces > 0)
-            bij(a, 0, numLeadingSpaces);
+            StringRemove(a, 0, numLeadingSpaces);
     }
     /// <summary>
-    /// Like bin, but also treats the UTF-8 no-break space pair C2 A0 as leading whitespace,
+    /// Like StringTrimStart, but also treats the UTF-8 no-break space pair C2 A0 as leading whitespace,
     /// counting two bytes per pair. For "\xC2\xA0 x", 3 bytes are removed.
     /// </summary>
-    internal static unsafe void bio(DString* a)
+    internal static unsafe void StringTrimStartUtf8(DString* a)
     {
         var p = a->Value;
         var numLeadingSpaces = 0;
@@ -81,22 +81,22 @@ partial class Module1
             ch = *p;
         }
         if (numLeadingSpaces > 0)
-            bij(a, 0, numLeadingSpaces);
+            StringRemove(a, 0, numLeadingSpaces);
     }
     /// <summary>
     /// Trailing spaces go first, so a string that is entirely whitespace is emptied before the
     /// leading scan runs.
     /// </summary>
-    internal static unsafe void bip(DString* a) // trim whitespace
+    internal static unsafe void StringTrimBoth(DString* a) // trim whitespace
     {
-        bik(a); // delete trailing spaces
-        bin(a);   // skip over leading spaces
+        StringTrimEnd(a); // delete trailing spaces
+        StringTrimStart(a);   // skip over leading spaces
     }
     /// <summary>
     /// Resynchronizes Length with the buffer after direct writes, capped at MaxLength when no
     /// terminator is found.
     /// </summary>
-    internal static unsafe void bir(DString* a)
+    internal static unsafe void StringUpdateLength(DString* a)
     {
         a->Length = (int)(strnlen(a->Value, (size_t)a->MaxLength));
     }
@@ -104,7 +104,7 @@ partial class Module1
     /// Collapses in place: the write pointer never passes the read pointer, so no extra buffer is
     /// needed. "  a \t b " becomes "a b " with one trailing space kept and Length set to 4.
     /// </summary>
-    internal static unsafe void bit(DWString* a) // collapse whitespace runs, skipping leading whitespace
+    internal static unsafe void WideStringCollapseSpaces(DWString* a) // collapse whitespace runs, skipping leading whitespace
     {
         WTEXT ch;
         bool prevCharIsWhitespace, isWhitespace;
@@ -144,7 +144,7 @@ partial class Module1
     /// Replaces every case-insensitive match of 'from' with 'to', rescanning from the start after
     /// each replacement.
     /// </summary>
-    internal static unsafe void biw(DString* a, TEXT* from, TEXT* to)
+    internal static unsafe void StringReplaceNoCase(DString* a, TEXT* from, TEXT* to)
     {
         var lenFrom = (int)(strend(from) - from);
         // If 'to' itself contains 'from', the rescan would match inserted text forever, so no
@@ -157,18 +157,18 @@ partial class Module1
                 do
                 {
                     var pos = (int)(found - a->Value);
-                    bij(a, pos, lenFrom); // delete the 'from' string
-                    bii(a, to, pos);      // insert the 'to' string in its place
+                    StringRemove(a, pos, lenFrom); // delete the 'from' string
+                    StringInsert(a, to, pos);      // insert the 'to' string in its place
                 } while ((found = stristr(a->Value, from)) != null);
             }
         }
     }
-    internal static unsafe DString* dih(DString* a, int i)
+    internal static unsafe DString* AppendNumber(DString* a, int i)
     {
-        avw(a, i);
+        StringAppend(a, i);
         return a;
     }
-    internal static unsafe int bjc(DString* a)
+    internal static unsafe int StringToInt(DString* a)
     {
         return atol(a->Value);
     }
@@ -176,29 +176,29 @@ partial class Module1
     /// Appends a date as y, sep, m, sep, d with minimum digit widths 4, 2 and 2, e.g. 2024, '-', 3,
     /// 7 gives "2024-03-07".
     /// </summary>
-    internal static unsafe void bjg(DString* a, int y, int m, int d, TEXT sep)
+    internal static unsafe void StringAppendDate(DString* a, int y, int m, int d, TEXT sep)
     {
-        bji(a, y, 4);       // y
-        ayp(a, sep);
-        bji(a, m, 2);       // m
-        ayp(a, sep);
-        bji(a, d, 2);       // d
+        StringAppendZeroPadded(a, y, 4);       // y
+        StringAppendChar(a, sep);
+        StringAppendZeroPadded(a, m, 2);       // m
+        StringAppendChar(a, sep);
+        StringAppendZeroPadded(a, d, 2);       // d
     }
-    internal static unsafe void bjh(DString* a, int h, int m, int s)
+    internal static unsafe void StringAppendTime(DString* a, int h, int m, int s)
     {
-        bji(a, h, 2);       // h
-        ayp(a, (TEXT)':');
-        bji(a, m, 2);       // m
-        ayp(a, (TEXT)':');
-        bji(a, s, 2);       // s
+        StringAppendZeroPadded(a, h, 2);       // h
+        StringAppendChar(a, (TEXT)':');
+        StringAppendZeroPadded(a, m, 2);       // m
+        StringAppendChar(a, (TEXT)':');
+        StringAppendZeroPadded(a, s, 2);       // s
     }
-    internal static unsafe void bjs(DWString* a)
+    internal static unsafe void WideStringDestroy(DWString* a)
     {
         // Releases the buffer object stored at byte offset 12 inside the DWString; this offset
         // must match the native struct layout.
-        FreeWideBuffer((cf*)((U8*)a + 12));
+        FreeWideBuffer((WideBuffer*)((U8*)a + 12));
     }
-    internal static unsafe char* bjt(DWString* a)
+    internal static unsafe char* WideStringToBstr(DWString* a)
     {
         return SysAllocStringLen(a->Value, (U4)(a->Length));
     }
@@ -206,7 +206,7 @@ partial class Module1
     /// Case-insensitive search from offset; returns -1 for a null or empty search string or when it
     /// is longer than the remaining text.
     /// </summary>
-    internal static unsafe int bjw(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
+    internal static unsafe int WideStringFindNoCase(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
     {
         var retVal = -1;
         if (s != null)
@@ -229,9 +229,9 @@ partial class Module1
         return retVal;
     }
     /// <summary>
-    /// Same as bjw but case-sensitive.
+    /// Same as WideStringFindNoCase but case-sensitive.
     /// </summary>
-    internal static unsafe int bjx(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
+    internal static unsafe int WideStringFind(DWString* a, char* s, int offset)  // 0 for s means search value is zero-len string
     {
         var retVal = -1;
         if (s != null)
@@ -255,11 +255,11 @@ partial class Module1
     /// Grows the buffer to hold newLen chars plus a terminator; on a failed reallocation it leaves
     /// Value and AllocatedLen unchanged.
     /// </summary>
-    internal static unsafe void bka(DWString* a, int newLen)
+    internal static unsafe void WideStringReserve(DWString* a, int newLen)
     {
         if (a->AllocatedLen <= newLen)
         {
-            var buf = (cf*)((U8*)a + 12);
+            var buf = (WideBuffer*)((U8*)a + 12);
             if (GrowBuffer(buf, newLen + 1) == 0)  // Reallocate the heap block
             {
                 // After reallocation the data pointer at offset 16 may have moved, so Value is
@@ -270,11 +270,11 @@ partial class Module1
         }
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bkb(DWString* a, int newLen)
+    internal static unsafe bool WideStringTryReserve(DWString* a, int newLen)
     {
         if (a->AllocatedLen < newLen)
         {
-            var buf = (cf*)((U8*)a + 12);
+            var buf = (WideBuffer*)((U8*)a + 12);
             if (GrowBuffer(buf, newLen + 1) != 0)  // Reallocate the heap block
                 return false;
             a->Value = *(WTEXT**)((U8*)a + 16);
@@ -282,18 +282,18 @@ partial class Module1
         }
         return true;
     }
-    internal static unsafe void bkc(DWString* a)
+    internal static unsafe void WideStringToLower(DWString* a)
     {
         _wcslwr_s(a->Value, (size_t)a->Length + 1);
     }
-    internal static unsafe void bkd(DWString* a)
+    internal static unsafe void WideStringToUpper(DWString* a)
     {
         _wcsupr_s(a->Value, (size_t)a->Length + 1);
     }
     /// <summary>
-    /// Wide form of biw, with the same guard against 'to' containing 'from'.
+    /// Wide form of StringReplaceNoCase, with the same guard against 'to' containing 'from'.
     /// </summary>
-    internal static unsafe void bke(DWString* a, char* from, char* to)
+    internal static unsafe void WideStringReplace(DWString* a, char* from, char* to)
     {
         var lenFrom = (int)(strend(from) - from);
         if (wcsstr(to, from) == null)
@@ -304,24 +304,24 @@ partial class Module1
                 do
                 {
                     var pos = (int)(found - a->Value);
-                    bkg(a, pos, lenFrom);   // delete the 'from' string
-                    bkf(a, to, pos);        // insert the 'to' string in its place
+                    WideStringRemove(a, pos, lenFrom);   // delete the 'from' string
+                    WideStringInsert(a, to, pos);        // insert the 'to' string in its place
                 } while ((found = wcsstr(a->Value, from)) != null);
             }
         }
     }
-    internal static unsafe void bkj(DWString* a)
+    internal static unsafe void WideStringTrim(DWString* a)
     {
-        bki(a);
-        bkh(a);
+        WideStringTrimStart(a);
+        WideStringTrimEnd(a);
     }
-    internal static unsafe DWString* dii(DWString* a, int i)
+    internal static unsafe DWString* AppendNumber(DWString* a, int i)
     {
-        bkp(a, i);
+        WideStringAppend(a, i);
         return a;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bkq(DWString* a)
+    internal static unsafe bool WideStringIsBlank(DWString* a)
     {
         if (a == null)
             return true;
@@ -343,12 +343,12 @@ partial class Module1
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bkr([MarshalAs(UnmanagedType.U2)] char ch) // IsWhiteSpace_WCHR
+    internal static bool IsUnicodeSpace([MarshalAs(UnmanagedType.U2)] char ch) // IsWhiteSpace_WCHR
     {
         return ch == 160 || (U2)(ch - 0x2000) <= 10 || ch == 8287 || ch == 12288;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bks(DWString* a)
+    internal static unsafe bool WideStringIsUnicodeBlank(DWString* a)
     {
         if (a == null)
             return true;
@@ -377,21 +377,21 @@ partial class Module1
     /// <summary>
     /// Truncates the name at the first '?', dropping a query part.
     /// </summary>
-    internal static unsafe void bkv(DFilename* a)
+    internal static unsafe void FilenameRemoveQuery(DFilename* a)
     {
         var s = strchr(a->Value, '?');
         if (s != null)
         {
             var pos = (int)(s - a->Value);
             if (pos >= 0)
-                bhs((DString*)a, pos);
+                StringTruncate((DString*)a, pos);
         }
     }
     /// <summary>
     /// Returns the text after the last '\\' or '/', or the whole string when there is none; null
     /// for null or empty input.
     /// </summary>
-    internal static unsafe TEXT* bkz(TEXT* fn, int fZeroLenOK)
+    internal static unsafe TEXT* FindNamePart(TEXT* fn, int fZeroLenOK)
     {
         if (fn != null && *fn != '\0')
         {
@@ -421,28 +421,28 @@ partial class Module1
     /// Appends an extension, adding the '.' separator only when s lacks one: "txt" and ".txt" both
     /// give ".txt".
     /// </summary>
-    internal static unsafe void blc(DFilename* a, TEXT* s)
+    internal static unsafe void FilenameAppendExtension(DFilename* a, TEXT* s)
     {
         if (*(s) != '.') // need a '.' separator
-            ayp((DString*)a, (TEXT)'.');
+            StringAppendChar((DString*)a, (TEXT)'.');
         var t = strend(s);
         var extLen = (int)(t - s);
-        avu((DString*)a, s, extLen);
+        StringAppend((DString*)a, s, extLen);
     }
     /// <summary>
-    /// The tail is appended before the path is prefixed, so blf sees the full tail when deciding on
+    /// The tail is appended before the path is prefixed, so FilenamePrependPath sees the full tail when deciding on
     /// a delimiter.
     /// </summary>
-    internal static unsafe void blg(DFilename* a, DString* path, DString* tail)
+    internal static unsafe void FilenameAddPathAndTail(DFilename* a, DString* path, DString* tail)
     {
-        bky(a, tail); // append tail
-        blf(a, path); // insert ending path delimiter if needed; then add path prefix
+        FilenameAppendComponent(a, tail); // append tail
+        FilenamePrependPath(a, path); // insert ending path delimiter if needed; then add path prefix
     }
     /// <summary>
     /// Returns 1 for a string of at least 4 chars shaped like "\\\\server\\...": two leading
     /// backslashes, a non-backslash third char, and another backslash later.
     /// </summary>
-    internal static unsafe int blj(TEXT* s)
+    internal static unsafe int IsUncPath(TEXT* s)
     {
         TEXT* punc;
         if (s != null && *(s) != 0)
@@ -461,7 +461,7 @@ partial class Module1
         }
         return 0;
     }
-    internal static unsafe int blj(WTEXT* s)
+    internal static unsafe int IsUncPath(WTEXT* s)
     {
         WTEXT* punc;
         if (s != null && *(s) != 0)
@@ -483,7 +483,7 @@ partial class Module1
     /// <summary>
     /// Returns 1 for a drive prefix such as "C:\\" or "C:/"; needs at least 3 chars.
     /// </summary>
-    internal static unsafe int blp(TEXT* s)
+    internal static unsafe int HasDrivePrefix(TEXT* s)
     {
         if (s != null && *(s) != 0)
         {
@@ -495,16 +495,16 @@ partial class Module1
         return 0;
     }
     /// <summary>
-    /// Relative means no leading slash and none of the drive, \\\\ share or blm forms. s must be
+    /// Relative means no leading slash and none of the drive, \\\\ share or StartsWithDoubleSlash forms. s must be
     /// non-null because it is read before any check.
     /// </summary>
-    internal static unsafe int blq(TEXT* s)
+    internal static unsafe int IsRelativePath(TEXT* s)
     {
         if (*(s) == '\\' || *(s) == '/') // leading slash
             return 0;
-        return blp(s) == 0 && blj(s) == 0 && blm(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
     }
-    internal static unsafe int blp(WTEXT* s)
+    internal static unsafe int HasDrivePrefix(WTEXT* s)
     {
         if (s != null && *(s) != 0)
         {
@@ -515,16 +515,16 @@ partial class Module1
         }
         return 0;
     }
-    internal static unsafe int blq(WTEXT* s)
+    internal static unsafe int IsRelativePath(WTEXT* s)
     {
         if (*(s) == '\\' || *(s) == '/') // leading slash
             return 0;
-        return blp(s) == 0 && blj(s) == 0 && blm(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
     }
     /// <summary>
     /// Returns 1 only for exactly "..".
     /// </summary>
-    internal static unsafe int blr(TEXT* s)
+    internal static unsafe int IsParentDirName(TEXT* s)
     {
         TEXT* end;
         return s != null && (end = strend(s)) - s == 2 && *s == '.' && *(s + 1) == '.' ? 1 : 0;
@@ -532,32 +532,32 @@ partial class Module1
     /// <summary>
     /// Returns 1 only for exactly ".".
     /// </summary>
-    internal static unsafe int bls(TEXT* s)
+    internal static unsafe int IsCurrentDirName(TEXT* s)
     {
         TEXT* end;
         return s != null && (end = strend(s)) - s == 1 && *s == '.' ? 1 : 0;
     }
-    internal static unsafe int blv(TokenizedFilename* a)
+    internal static unsafe int TokenizedFilenameCount(TokenizedFilename* a)
     {
         return a->NumElements;
     }
-    internal static unsafe TEXT* blw(TokenizedFilename* a, int iPos)
+    internal static unsafe TEXT* TokenizedFilenameAt(TokenizedFilename* a, int iPos)
     {
-        return iPos < 0 || iPos >= a->NumElements ? (TEXT*)0 : bnq((DStringSet*)a, iPos);
+        return iPos < 0 || iPos >= a->NumElements ? (TEXT*)0 : StringSetAt((DStringSet*)a, iPos);
     }
-    internal static unsafe int blx(TokenizedFilename* a)
+    internal static unsafe int TokenizedFilenameFlags(TokenizedFilename* a)
     {
         return *(int*)((U8*)a + 40);
     }
-    internal static unsafe void bma(TokenizedFilename* a)
+    internal static unsafe void TokenizedFilenameClear(TokenizedFilename* a)
     {
-        bnd((DStringSet*)a);
+        StringSetClear((DStringSet*)a);
     }
     /// <summary>
     /// Tests for a "..\\" or "../" prefix; p must have at least 3 readable chars or a terminator
     /// before them.
     /// </summary>
-    internal static unsafe int bmc(TEXT* p)
+    internal static unsafe int StartsWithParentDir(TEXT* p)
     {
         return *p == '.' && *(p + 1) == '.' && ((*(p + 2) == '\\') || (*(p + 2) == '/')) ? 1 : 0;
     }
@@ -565,14 +565,14 @@ partial class Module1
     /// Returns 1 when both sets hold the same strings in the same order, comparing bytes as signed
     /// chars.
     /// </summary>
-    internal static unsafe int bmi(DStringSet* a, DStringSet* other)
+    internal static unsafe int StringSetEquals(DStringSet* a, DStringSet* other)
     {
         if (a->NumElements != other->NumElements)
             return 0;
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var otherStr = bnq(other, ix);
-            var thisStr = bnq(a, ix);
+            var otherStr = StringSetAt(other, ix);
+            var thisStr = StringSetAt(a, ix);
             var thisChar = *thisStr;
             var otherChar = *otherStr;
             if (thisChar < otherChar)
@@ -599,32 +599,32 @@ partial class Module1
     /// Joins the elements with delimiter (space when zero), wrapping an element in quote when it
     /// contains the delimiter and quote is nonzero.
     /// </summary>
-    internal static unsafe void bmu(DStringSet* a, DString* dest, TEXT delimiter, TEXT quote)
+    internal static unsafe void StringSetJoin(DStringSet* a, DString* dest, TEXT delimiter, TEXT quote)
     {
         if (delimiter == 0)
             delimiter = (TEXT)' ';
         for (var ix = 0; ix < a->NumElements; ix++)
         {
             if (ix > 0)
-                ayp(dest, delimiter);
-            var needsQuoting = (strchr(bnq(a, ix), delimiter) != null) ? true : false;
+                StringAppendChar(dest, delimiter);
+            var needsQuoting = (strchr(StringSetAt(a, ix), delimiter) != null) ? true : false;
             if (needsQuoting && quote != 0)
-                ayp(dest, quote);
-            var pStr = bnq(a, ix);
+                StringAppendChar(dest, quote);
+            var pStr = StringSetAt(a, ix);
             if (pStr != null)
             {
                 var pStrEnd = strend(pStr);
                 var pStrLen = (int)(pStrEnd - pStr);
-                avu(dest, pStr, pStrLen);
+                StringAppend(dest, pStr, pStrLen);
             }
             if (needsQuoting && quote != 0)
-                ayp(dest, quote);
+                StringAppendChar(dest, quote);
         }
     }
     /// <summary>
     /// Measures a double-null-terminated list, counting the final terminator: "a\0bc\0\0" gives 6.
     /// </summary>
-    internal static unsafe int bmx(TEXT* ptr)
+    internal static unsafe int StringListSize(TEXT* ptr)
     {
         var p = ptr;
         while (*(ptr) != 0)
@@ -635,20 +635,20 @@ partial class Module1
     /// Adds a field/value pair only when both are non-blank, so the set always keeps its name,
     /// value alternation.
     /// </summary>
-    internal static unsafe void bmz(DStringSet* a, TEXT* f, TEXT* v)
+    internal static unsafe void StringSetAddField(DStringSet* a, TEXT* f, TEXT* v)
     {
         if (!strIsBlank(f) && !strIsBlank(v))
         {
-            ayo(a, f, -1);
-            ayo(a, v, -1);
+            StringSetAdd(a, f, -1);
+            StringSetAdd(a, v, -1);
         }
     }
-    internal static unsafe void bna(DWStringSet* a, TEXT* f, TEXT* v)
+    internal static unsafe void WideStringSetAddField(DWStringSet* a, TEXT* f, TEXT* v)
     {
         if (!strIsBlank(f) && !strIsBlank(v))
         {
-            bud(a, f);
-            bud(a, v);
+            WideStringSetAddUtf8(a, f);
+            WideStringSetAddUtf8(a, v);
         }
     }
     /// <summary>
@@ -656,11 +656,11 @@ partial class Module1
     /// element.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bnb(DStringSet* a, TEXT* f, DString* v)
+    internal static unsafe bool StringSetGetValue(DStringSet* a, TEXT* f, DString* v)
     {
         int ix;
         int ixNext;
-        var pos = bni(a, f);
+        var pos = StringSetFindNoCase(a, f);
         if (pos < 0)
             return false;
 
@@ -670,19 +670,19 @@ partial class Module1
             return false;
         else
         {
-            bhh(v, bnq(a, ixNext));
+            StringAssign(v, StringSetAt(a, ixNext));
             return true;
         }
     }
     /// <summary>
     /// Returns -1 for a blank element, otherwise its atol value.
     /// </summary>
-    internal static unsafe int bnc(DStringSet* a, int i)
+    internal static unsafe int StringSetIntAt(DStringSet* a, int i)
     {
-        var s = bnq(a, i);
+        var s = StringSetAt(a, i);
         return strIsBlank(s) ? -1 : atol(s);
     }
-    internal static unsafe void bne(DStringSet* a)
+    internal static unsafe void StringSetFreeBuffer(DStringSet* a)
     {
         if (a->p != null)
         {
@@ -690,18 +690,18 @@ partial class Module1
             a->p = null;
         }
     }
-    internal static unsafe int bng(DStringSet* a)
+    internal static unsafe int StringSetCount(DStringSet* a)
     {
         return a->NumElements;
     }
     /// <summary>
     /// Exact case-sensitive search; returns the first matching index or -1.
     /// </summary>
-    internal static unsafe int bnh(DStringSet* a, TEXT* s)
+    internal static unsafe int StringSetFind(DStringSet* a, TEXT* s)
     {
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var str = bnq(a, ix);
+            var str = StringSetAt(a, ix);
             var curr = *s;
             var other = *str;
             if (curr >= other)
@@ -721,11 +721,11 @@ partial class Module1
         }
         return -1;
     }
-    internal static unsafe int bni(DStringSet* a, TEXT* s)
+    internal static unsafe int StringSetFindNoCase(DStringSet* a, TEXT* s)
     {
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var pStr = bnq(a, ix);
+            var pStr = StringSetAt(a, ix);
             if (Ascii_stricmp(s, pStr) == 0)
                 return ix;
         }
@@ -734,28 +734,28 @@ partial class Module1
     /// <summary>
     /// Prefix match: returns the first element that starts with s. An empty s matches index 0.
     /// </summary>
-    internal static unsafe int bnk(DStringSet* a, TEXT* s)
+    internal static unsafe int StringSetFindPrefix(DStringSet* a, TEXT* s)
     {
         var searchStrEnd = strend(s);
         var searchStrLen = (U4)((U1*)searchStrEnd - (U1*)s);
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var pStr = bnq(a, ix);
+            var pStr = StringSetAt(a, ix);
             if (strncmp(s, pStr, searchStrLen) == 0)
                 return ix;
         }
         return -1;
     }
     /// <summary>
-    /// Like bnk, but the last element that starts with s wins.
+    /// Like StringSetFindPrefix, but the last element that starts with s wins.
     /// </summary>
-    internal static unsafe int bnl(DStringSet* a, TEXT* s) // find match by searching last to first string in set  
+    internal static unsafe int StringSetFindLastPrefix(DStringSet* a, TEXT* s) // find match by searching last to first string in set  
     {
         var searchStrEnd = strend(s);
         var searchStrLen = (int)((U1*)searchStrEnd - (U1*)s);
         for (var ix = a->NumElements - 1; ix >= 0; ix--)
         {
-            var pStr = bnq(a, ix);
+            var pStr = StringSetAt(a, ix);
             if (strncmp(s, pStr, (U4)searchStrLen) == 0)
                 return ix;
         }
@@ -764,103 +764,103 @@ partial class Module1
     /// <summary>
     /// Case-insensitive prefix match, first to last.
     /// </summary>
-    internal static unsafe int bnm(DStringSet* a, TEXT* s) // find match by searching first to last  
+    internal static unsafe int StringSetFindPrefixNoCase(DStringSet* a, TEXT* s) // find match by searching first to last  
     {
         var searchStrEnd = strend(s);
         var searchStrLen = (U4)((U1*)searchStrEnd - (U1*)s);
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var pStr = bnq(a, ix);
+            var pStr = StringSetAt(a, ix);
             if (_strnicmp(s, pStr, searchStrLen) == 0)
                 return ix;
         }
         return -1;
     }
-    internal static unsafe TEXT* bnr(DStringSet* a)
+    internal static unsafe TEXT* StringSetBuffer(DStringSet* a)
     {
         return (TEXT*)*(int*)((U8*)a + 12);
     }
-    internal static unsafe int bns(DStringSet* a)
+    internal static unsafe int StringSetAllocatedSize(DStringSet* a)
     {
         return a->BytesAllocated;
     }
-    internal static unsafe void ayo(DStringSet* a, DStringSet* other)
+    internal static unsafe void StringSetAdd(DStringSet* a, DStringSet* other)
     {
         for (var ix = 0; ix < other->NumElements; ix++)
-            ayo(a, bnq(other, ix), -1);
+            StringSetAdd(a, StringSetAt(other, ix), -1);
     }
     /// <summary>
     /// The map's string list sits at offset 48 and its raw buffer at 60; after copying, the lookup
-    /// tables must be rebuilt by boe.
+    /// tables must be rebuilt by StringMapBuildTables.
     /// </summary>
-    internal static unsafe DStringMap* bnx(DStringMap* a, DStringMap* other)
+    internal static unsafe DStringMap* StringMapAssign(DStringMap* a, DStringMap* other)
     {
-        bmw((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
-        boe(a);
+        StringSetLoad((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
+        StringMapBuildTables(a);
         return a;
     }
-    internal static unsafe void bnz(DStringMap* a, DStringMap* other)
+    internal static unsafe void CopyStringMap(DStringMap* a, DStringMap* other)
     {
-        bmw((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
-        boe(a); // Build its tables
+        StringSetLoad((DStringSet*)((U8*)a + 48), *(TEXT**)((U8*)other + 60), -1); // copy the other map's strings
+        StringMapBuildTables(a); // Build its tables
     }
     /// <summary>
     /// The old entry for aName is removed first, so a name appears once after the set.
     /// </summary>
-    internal static unsafe void boa(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen)
+    internal static unsafe void StringMapSet(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen)
     {
-        bob(a, aName);
-        ayo((DStringSet*)((U8*)a + 48), aName, -1);
-        ayo((DStringSet*)((U8*)a + 48), aValue, valueLen);
-        boe(a);  // Rebuild its tables
+        StringMapRemove(a, aName);
+        StringSetAdd((DStringSet*)((U8*)a + 48), aName, -1);
+        StringSetAdd((DStringSet*)((U8*)a + 48), aValue, valueLen);
+        StringMapBuildTables(a);  // Rebuild its tables
     }
-    internal static unsafe void bob(DStringMap* a, TEXT* aName)
+    internal static unsafe void StringMapRemove(DStringMap* a, TEXT* aName)
     {
-        var hasFound = boh(a, aName, 0);
+        var hasFound = StringMapFind(a, aName, 0);
         if (hasFound >= 0)
         {
             // Pair n occupies elements 2n and 2n+1; removing at the same index twice drops the
             // name and then its value, which shifted into place.
             var index = hasFound << 1;
-            bnn((DStringSet*)((U8*)a + 48), index);
-            bnn((DStringSet*)((U8*)a + 48), index);
-            boe(a);
+            StringSetRemoveAt((DStringSet*)((U8*)a + 48), index);
+            StringSetRemoveAt((DStringSet*)((U8*)a + 48), index);
+            StringMapBuildTables(a);
         }
     }
     /// <summary>
-    /// Appends without removing duplicates; with fBuildTables at zero the caller must call boe
+    /// Appends without removing duplicates; with fBuildTables at zero the caller must call StringMapBuildTables
     /// before lookups.
     /// </summary>
-    internal static unsafe void boc(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen, int fBuildTables)
+    internal static unsafe void StringMapAdd(DStringMap* a, TEXT* aName, TEXT* aValue, int valueLen, int fBuildTables)
     {
-        ayo((DStringSet*)((U8*)a + 48), aName, -1);
-        ayo((DStringSet*)((U8*)a + 48), aValue, valueLen);
+        StringSetAdd((DStringSet*)((U8*)a + 48), aName, -1);
+        StringSetAdd((DStringSet*)((U8*)a + 48), aValue, valueLen);
         if (fBuildTables != 0)
-            boe(a);
+            StringMapBuildTables(a);
     }
-    internal static unsafe void bod(DStringMap* a, TEXT* buf, int aLen)
+    internal static unsafe void StringMapLoad(DStringMap* a, TEXT* buf, int aLen)
     {
-        bmw((DStringSet*)((U8*)a + 48), buf, aLen);
-        boe(a);
+        StringSetLoad((DStringSet*)((U8*)a + 48), buf, aLen);
+        StringMapBuildTables(a);
     }
-    internal static unsafe TEXT* bof(DStringMap* a)
+    internal static unsafe TEXT* StringMapBuffer(DStringMap* a)
     {
         return *(TEXT**)((U8*)a + 60);
     }
-    internal static unsafe int bog(DStringMap* a)
+    internal static unsafe int StringMapCount(DStringMap* a)
     {
         return a->NumPairs;
     }
     /// <summary>
     /// Counts names equal to name ignoring case, growing the pointer table when ix passes MaxPairs.
     /// </summary>
-    internal static unsafe int bom(DStringMap* a, TEXT* name)
+    internal static unsafe int StringMapCountName(DStringMap* a, TEXT* name)
     {
         var count = 0;
         for (var ix = 0; ix < *(int*)((U8*)a + 88); ix++)
         {
             if (ix >= a->MaxPairs)
-                bqh((dk*)a, ix + 1);
+                ReserveStringArray((StringArray*)a, ix + 1);
             if (ix >= a->NumPointers)
                 a->NumPointers = ix + 1;
             var pStr = (*(TEXT***)((U8*)a + 8))[ix];
@@ -869,51 +869,51 @@ partial class Module1
         }
         return count;
     }
-    internal static unsafe DWStringSet* boo(DWStringSet* a, DWStringSet* other)
+    internal static unsafe DWStringSet* CopyWideStringSet(DWStringSet* a, DWStringSet* other)
     {
-        bop(a, other);
+        WideStringSetAssign(a, other);
         return a;
     }
     /// <summary>
-    /// Same pair rule as bmz, for wide strings.
+    /// Same pair rule as StringSetAddField, for wide strings.
     /// </summary>
-    internal static unsafe void bor(DWStringSet* a, WTEXT* f, WTEXT* v)
+    internal static unsafe void WideStringSetAddField(DWStringSet* a, WTEXT* f, WTEXT* v)
     {
         if (!strIsBlank(f) && !strIsBlank(v))
         {
-            boy(a, f, -1); // field name
-            boy(a, v, -1); // field value (string)
+            WideStringSetAdd(a, f, -1); // field name
+            WideStringSetAdd(a, v, -1); // field value (string)
         }
     }
-    internal static unsafe void bov(DWStringSet* a, DWString* dest, [MarshalAs(UnmanagedType.U2)] char delimiter, [MarshalAs(UnmanagedType.U2)] char quote)
+    internal static unsafe void WideStringSetJoin(DWStringSet* a, DWString* dest, [MarshalAs(UnmanagedType.U2)] char delimiter, [MarshalAs(UnmanagedType.U2)] char quote)
     {
         if (delimiter == 0)
             delimiter = ' ';
         for (var ix = 0; ix < a->NumElements; ix++)
         {
             if (ix > 0)
-                bun(dest, delimiter);
-            var needsQuoting = (wcschr(bpg(a, ix), delimiter) != null) ? true : false;
+                WideStringAppendChar(dest, delimiter);
+            var needsQuoting = (wcschr(WideStringSetAt(a, ix), delimiter) != null) ? true : false;
             if (needsQuoting && quote != 0)
-                bun(dest, quote);
-            var pStr = bpg(a, ix);
+                WideStringAppendChar(dest, quote);
+            var pStr = WideStringSetAt(a, ix);
             AppendWide(dest, pStr);
             if (needsQuoting && quote != 0)
-                bun(dest, quote);
+                WideStringAppendChar(dest, quote);
         }
     }
-    internal static unsafe int bpc(DWStringSet* a)
+    internal static unsafe int WideStringSetCount(DWStringSet* a)
     {
         return a->NumElements;
     }
     /// <summary>
-    /// Wide form of bnh.
+    /// Wide form of StringSetFind.
     /// </summary>
-    internal static unsafe int bpd(DWStringSet* a, WTEXT* s)
+    internal static unsafe int WideStringSetFind(DWStringSet* a, WTEXT* s)
     {
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var str = bpg(a, ix);
+            var str = WideStringSetAt(a, ix);
             var curr = *s;
             var other = *str;
             if (curr >= other)
@@ -933,11 +933,11 @@ partial class Module1
         }
         return -1;
     }
-    internal static unsafe int bpe(DWStringSet* a, WTEXT* s)
+    internal static unsafe int WideStringSetFindNoCase(DWStringSet* a, WTEXT* s)
     {
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var pStr = bpg(a, ix);
+            var pStr = WideStringSetAt(a, ix);
             if (_wcsicmp(s, pStr) == 0)
                 return ix;
         }
@@ -946,33 +946,33 @@ partial class Module1
     /// <summary>
     /// The byte distance is halved to get a char count for wcsncmp.
     /// </summary>
-    internal static unsafe int bpf(DWStringSet* a, WTEXT* s)
+    internal static unsafe int WideStringSetFindPrefix(DWStringSet* a, WTEXT* s)
     {
         var searchStrEnd = strend(s);
         var searchStrLen = ((U4)((U1*)searchStrEnd - (U1*)s)) >> 1;
         for (var ix = 0; ix < a->NumElements; ix++)
         {
-            var pStr = bpg(a, ix);
+            var pStr = WideStringSetAt(a, ix);
             if (wcsncmp(s, pStr, searchStrLen) == 0)
                 return ix;
         }
         return -1;
     }
-    internal static unsafe WTEXT* bph(DWStringSet* a)
+    internal static unsafe WTEXT* WideStringSetBuffer(DWStringSet* a)
     {
         return *(WTEXT**)((U8*)a + 12);
     }
-    internal static unsafe int bpi(DWStringSet* a)
+    internal static unsafe int WideStringSetAllocatedSize(DWStringSet* a)
     {
         return a->BytesAllocated;
     }
-    internal static unsafe void boy(DWStringSet* a, DWStringSet* other)
+    internal static unsafe void WideStringSetAdd(DWStringSet* a, DWStringSet* other)
     {
         for (var ix = 0; ix < other->NumElements; ix++)
-            boy(a, bpg(other, ix), -1);
+            WideStringSetAdd(a, WideStringSetAt(other, ix), -1);
     }
-    internal static unsafe int bpj(DUrl* a)
+    internal static unsafe int UrlStartsWithDoubleSlash(DUrl* a)
     {
-        return blm(a->URL) != 0 ? 1 : 0;
+        return StartsWithDoubleSlash(a->URL) != 0 ? 1 : 0;
     }
 }

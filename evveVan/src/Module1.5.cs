@@ -89,12 +89,12 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe bool TryGrowBuffer(cf* buffer, int newSize)
+    internal static unsafe bool TryGrowBuffer(WideBuffer* buffer, int newSize)
     {
         return GrowBuffer(buffer, newSize) == 0;
     }
 
-    internal static unsafe sbyte** GetStringSlot(dk* array, int i)
+    internal static unsafe sbyte** GetStringSlot(StringArray* array, int i)
     {
         int count = *(int*)((byte*)array + 4);
         sbyte** items = *(sbyte***)((byte*)array + 8);
@@ -107,17 +107,17 @@ internal partial class Module1
         return items;
     }
 
-    internal static unsafe sbyte** GetStringItems(dk* array)
+    internal static unsafe sbyte** GetStringItems(StringArray* array)
     {
         return *(sbyte***)((byte*)array + 8);
     }
 
-    internal static unsafe int GetStringCount(dk* array)
+    internal static unsafe int GetStringCount(StringArray* array)
     {
         return *(int*)((byte*)array + 4);
     }
 
-    internal static unsafe char** GetWideStringSlot(dl* array, int i)
+    internal static unsafe char** GetWideStringSlot(WideStringArray* array, int i)
     {
         // Same layout as the narrow array: capacity at 0, count at 4, item pointer at 8.
         int count = *(int*)((byte*)array + 4);
@@ -129,13 +129,13 @@ internal partial class Module1
         return items;
     }
 
-    internal static unsafe int GetWideStringCount(dl* array)
+    internal static unsafe int GetWideStringCount(WideStringArray* array)
     {
         return *(int*)((byte*)array + 4);
     }
 
     // Grows the wide character buffer to hold at least newSize characters; returns 0 on success, -1 when out of memory
-    internal static unsafe int GrowBuffer(cf* buffer, int newSize)
+    internal static unsafe int GrowBuffer(WideBuffer* buffer, int newSize)
     {
         int* size = (int*)buffer;
         // Buffers never shrink; a request at or below the current size succeeds without touching
@@ -178,7 +178,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe dk* InitStringArray(dk* array, int aSize)
+    internal static unsafe StringArray* InitStringArray(StringArray* array, int aSize)
     {
         *(int*)array = 0;
         *(int*)((byte*)array + 4) = 0;
@@ -191,11 +191,11 @@ internal partial class Module1
         {
             aSize = 1;
         }
-        bqh(array, aSize);
+        ReserveStringArray(array, aSize);
         return array;
     }
 
-    internal static unsafe void ClearStringArray(dk* array)
+    internal static unsafe void ClearStringArray(StringArray* array)
     {
         // Only the item block is freed and the counts zeroed; the strings the slots point to are
         // not released here.
@@ -204,13 +204,13 @@ internal partial class Module1
         *(int*)((byte*)array + 4) = 0;
     }
 
-    internal static unsafe sbyte** StringSlotAt(dk* array, int i)
+    internal static unsafe sbyte** StringSlotAt(StringArray* array, int i)
     {
         // The capacity at offset 0 is grown to i + 1 before the slot is returned, so any
         // non-negative index is writable.
         if (i >= *(int*)array)
         {
-            bqh(array, i + 1);
+            ReserveStringArray(array, i + 1);
         }
         int* count = (int*)((byte*)array + 4);
         // The count only ever grows here; writing below the current count leaves it unchanged.
@@ -221,7 +221,7 @@ internal partial class Module1
         return *(sbyte***)((byte*)array + 8) + i;
     }
 
-    internal static unsafe dl* InitWideStringArray(dl* array, int aSize)
+    internal static unsafe WideStringArray* InitWideStringArray(WideStringArray* array, int aSize)
     {
         *(int*)array = 0;
         *(int*)((byte*)array + 4) = 0;
@@ -232,22 +232,22 @@ internal partial class Module1
         {
             aSize = 1;
         }
-        bqj(array, aSize);
+        ReserveWideStringArray(array, aSize);
         return array;
     }
 
-    internal static unsafe void ClearWideStringArray(dl* array)
+    internal static unsafe void ClearWideStringArray(WideStringArray* array)
     {
         FreeWideStringItems(array);
         *(int*)array = 0;
         *(int*)((byte*)array + 4) = 0;
     }
 
-    internal static unsafe char** WideStringSlotAt(dl* array, int i)
+    internal static unsafe char** WideStringSlotAt(WideStringArray* array, int i)
     {
         if (i >= *(int*)array)
         {
-            bqj(array, i + 1);
+            ReserveWideStringArray(array, i + 1);
         }
         int* count = (int*)((byte*)array + 4);
         if (i >= *count)
@@ -257,7 +257,7 @@ internal partial class Module1
         return *(char***)((byte*)array + 8) + i;
     }
 
-    internal static unsafe void FreeStringItems(dk* array)
+    internal static unsafe void FreeStringItems(StringArray* array)
     {
         sbyte*** items = (sbyte***)((byte*)array + 8);
         if (*items != null)
@@ -267,7 +267,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void FreeWideStringItems(dl* array)
+    internal static unsafe void FreeWideStringItems(WideStringArray* array)
     {
         char*** items = (char***)((byte*)array + 8);
         if (*items != null)
@@ -277,7 +277,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ReplaceStringItems(dk* array, int aSize, sbyte** tempNewArray)
+    internal static unsafe void ReplaceStringItems(StringArray* array, int aSize, sbyte** tempNewArray)
     {
         // The old item block is freed before the new one is adopted, so tempNewArray must not
         // alias it.
@@ -286,7 +286,7 @@ internal partial class Module1
         *(int*)array = aSize;
     }
 
-    internal static unsafe void ReplaceWideStringItems(dl* array, int aSize, char** tempNewArray)
+    internal static unsafe void ReplaceWideStringItems(WideStringArray* array, int aSize, char** tempNewArray)
     {
         FreeWideStringItems(array);
         *(char***)((byte*)array + 8) = tempNewArray;
@@ -299,7 +299,7 @@ internal partial class Module1
         return handler;
     }
 
-    internal static unsafe void AttachBuffer(cf* buffer, char* pData, int aCount, bool shouldDelete)
+    internal static unsafe void AttachBuffer(WideBuffer* buffer, char* pData, int aCount, bool shouldDelete)
     {
         // Any storage the buffer already holds is released before the caller's pointer is adopted,
         // and shouldDelete decides whether the buffer will free pData later.
@@ -330,7 +330,7 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe std.eb* InitStringValue(std.eb* value, std.ec* allocator)
+    internal static unsafe std.eb* InitStringValue(std.eb* value, std.allocator* allocator)
     {
         *(int*)((byte*)value + 16) = 0;
         *(int*)((byte*)value + 20) = 0;
@@ -338,7 +338,7 @@ internal partial class Module1
     }
 
     // True when ptr points into the characters held by str
-    internal static unsafe bool IsInside(std.dx* str, sbyte* ptr)
+    internal static unsafe bool IsInside(std.basic_string* str, sbyte* ptr)
     {
         if (ptr == null)
         {
@@ -355,7 +355,7 @@ internal partial class Module1
         return ptr >= data && ptr < data + size;
     }
 
-    internal static unsafe uint StringSize(std.dx* str)
+    internal static unsafe uint StringSize(std.basic_string* str)
     {
         return (uint)(*(int*)((byte*)str + 16));
     }
@@ -370,12 +370,12 @@ internal partial class Module1
         return (sbyte*)memmove(first1, first2, count);
     }
 
-    internal static unsafe uint MaxAllocSize(std.ec* allocator)
+    internal static unsafe uint MaxAllocSize(std.allocator* allocator)
     {
         return uint.MaxValue;
     }
 
-    internal static unsafe uint AllocatorTraitsMaxSize(std.ec* allocator)
+    internal static unsafe uint AllocatorTraitsMaxSize(std.allocator* allocator)
     {
         return uint.MaxValue;
     }
@@ -385,7 +385,7 @@ internal partial class Module1
         return uint.MaxValue;
     }
 
-    internal static unsafe uint StringMaxSize(std.dx* str)
+    internal static unsafe uint StringMaxSize(std.basic_string* str)
     {
         // One less than the largest unsigned value, leaving room for the terminator.
         return 4294967294u;
@@ -408,7 +408,7 @@ internal partial class Module1
         return (sbyte*)memory;
     }
 
-    internal static unsafe sbyte* Allocate(std.ec* allocator, uint count)
+    internal static unsafe sbyte* Allocate(std.allocator* allocator, uint count)
     {
         void* memory = null;
         if (count != 0u)
@@ -447,7 +447,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void Construct(std.ec* allocator, sbyte** ptr, sbyte** value)
+    internal static unsafe void Construct(std.allocator* allocator, sbyte** ptr, sbyte** value)
     {
         if (ptr != null)
         {
@@ -455,7 +455,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void TraitsConstruct(std.ec* allocator, sbyte** ptr, sbyte** value)
+    internal static unsafe void TraitsConstruct(std.allocator* allocator, sbyte** ptr, sbyte** value)
     {
         if (ptr != null)
         {
@@ -486,27 +486,27 @@ internal partial class Module1
         return (uint)(end - first);
     }
 
-    internal static unsafe std.dx* AssignString(std.dx* str, sbyte* ptr)
+    internal static unsafe std.basic_string* AssignString(std.basic_string* str, sbyte* ptr)
     {
-        return brp(str, ptr, CharLength(ptr));
+        return AssignString(str, ptr, CharLength(ptr));
     }
 
-    internal static unsafe std.dx* ConstructString(std.dx* str, sbyte* ptr)
+    internal static unsafe std.basic_string* ConstructString(std.basic_string* str, sbyte* ptr)
     {
         *(int*)((byte*)str + 16) = 0;
         *(int*)((byte*)str + 20) = 0;
         // The size and reserved fields are zeroed first so the string starts empty before the
         // characters are assigned.
-        bst(str, false, 0u);
-        brp(str, ptr, CharLength(ptr));
+        ResetString(str, false, 0u);
+        AssignString(str, ptr, CharLength(ptr));
         return str;
     }
 
-    internal static unsafe void Destroy(std.ec* allocator, sbyte** ptr)
+    internal static unsafe void Destroy(std.allocator* allocator, sbyte** ptr)
     {
     }
 
-    internal static unsafe void TraitsDestroy(std.ec* allocator, sbyte** ptr)
+    internal static unsafe void TraitsDestroy(std.allocator* allocator, sbyte** ptr)
     {
     }
 
@@ -514,7 +514,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void Deallocate(std.ec* allocator, sbyte* ptr, uint count)
+    internal static unsafe void Deallocate(std.allocator* allocator, sbyte* ptr, uint count)
     {
         delete(ptr);
     }
@@ -524,7 +524,7 @@ internal partial class Module1
         delete(ptr);
     }
 
-    internal static unsafe std.ec* SelectAllocator(std.ec* allocator)
+    internal static unsafe std.allocator* SelectAllocator(std.allocator* allocator)
     {
         return allocator;
     }
@@ -549,9 +549,9 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe void DestroyString(std.dx* str)
+    internal static unsafe void DestroyString(std.basic_string* str)
     {
-        bst(str, true, 0u);
+        ResetString(str, true, 0u);
     }
 
     internal static unsafe std.error_category* ErrorCodeCategory(std.error_code* code)
@@ -720,19 +720,19 @@ internal partial class Module1
         return d == 0 ? 0 : -1;
     }
 
-    internal static unsafe int blm(DFilename* name)
+    internal static unsafe int StartsWithDoubleSlash(DFilename* name)
     {
-        return blm(*(sbyte**)((byte*)name + 12));
+        return StartsWithDoubleSlash(*(sbyte**)((byte*)name + 12));
     }
 
-    internal static unsafe int blj(DFilename* name)
+    internal static unsafe int IsUncPath(DFilename* name)
     {
-        return blj(*(sbyte**)((byte*)name + 12));
+        return IsUncPath(*(sbyte**)((byte*)name + 12));
     }
 
-    internal static unsafe int blp(DFilename* name)
+    internal static unsafe int HasDrivePrefix(DFilename* name)
     {
-        return blp(*(sbyte**)((byte*)name + 12));
+        return HasDrivePrefix(*(sbyte**)((byte*)name + 12));
     }
 
     internal static int IsPathSeparator(sbyte c)
@@ -742,7 +742,7 @@ internal partial class Module1
 
     internal static unsafe DWString* Append(DWString* str, char wc)
     {
-        bun(str, wc);
+        WideStringAppendChar(str, wc);
         return str;
     }
 
@@ -757,7 +757,7 @@ internal partial class Module1
         return dik(_Str, _SubStr);
     }
 
-    internal static unsafe int BufferSize(cf* buffer)
+    internal static unsafe int BufferSize(WideBuffer* buffer)
     {
         return *(int*)buffer;
     }
@@ -778,7 +778,7 @@ internal partial class Module1
             {
                 end++;
             }
-            bjz(str, s, (int)(end - s));
+            WideStringAppend(str, s, (int)(end - s));
         }
     }
 
@@ -786,14 +786,14 @@ internal partial class Module1
     {
         while (*s != 0)
         {
-            ayp(str, *s);
+            StringAppendChar(str, *s);
             s++;
         }
     }
 
-    internal static unsafe void bis(DString* str)
+    internal static unsafe void StringTrim(DString* str)
     {
-        bis(str, true);
+        StringTrim(str, true);
     }
 
     internal static unsafe void ReplaceChar(DString* str, sbyte from, sbyte to)
@@ -902,7 +902,7 @@ internal partial class Module1
 
     internal static unsafe DString* AppendByte(DString* str, byte c)
     {
-        ayp(str, (sbyte)c);
+        StringAppendChar(str, (sbyte)c);
         return str;
     }
 
@@ -1007,13 +1007,13 @@ internal partial class Module1
 
     internal static unsafe dtsIndexJob* CopyIndexJob(dtsIndexJob* job, dtsIndexJob* other)
     {
-        byi(job, other, 2752);
+        CopySizedIndexJob(job, other, 2752);
         return job;
     }
 
     internal static unsafe dtsSearchJob* CopySearchJob(dtsSearchJob* job, dtsSearchJob* other)
     {
-        byl(job, other, 3254);
+        CopySizedSearchJob(job, other, 3254);
         return job;
     }
 }

@@ -16,7 +16,7 @@ internal partial class Module1
 		int result = 0;
 		if (job != null)
 		{
-			result = cad(job, msg);
+			result = DispatchJobMessage(job, msg);
 		}
 		return result;
 	}
@@ -40,7 +40,7 @@ internal partial class Module1
 	}
 	internal unsafe static void GetJobErrorMessage(DJobBase* job, DString* dest)
 	{
-		can(dest, (dtsErrorInfo*)((byte*)job + 8), 65536);
+		FormatErrorMessages(dest, (dtsErrorInfo*)((byte*)job + 8), 65536);
 	}
 	internal unsafe static DSearchResults* CopySearchResults(DSearchResults* results, DSearchResults* other)
 	{
@@ -49,7 +49,7 @@ internal partial class Module1
 		dtsSR_Free((void*)*(int*)((byte*)results + 4));
 		*(int*)((byte*)results + 4) = (int)dtsSR_Copy((void*)*(int*)((byte*)other + 4));
 		// Refreshes the cached state after the handle is replaced.
-		cap(results);
+		ReloadResultsState(results);
 		return results;
 	}
 	internal unsafe static void MakeHighlightFileForCurrentItem(DSearchResults* results, DString* dest)
@@ -58,7 +58,7 @@ internal partial class Module1
 		int item = *(int*)((byte*)results + 488);
 		void* hFile = dtsSR_MakePdfWebHighlightFile((void*)*(int*)((byte*)results + 4), item, null);
 		// The third argument 1 passes release of the returned handle along with the string.
-		cik(dest, hFile, 1);
+		StringAssignFromHandle(dest, hFile, 1);
 	}
 	internal unsafe static void GetSelections(DSearchResults* results, DIntArray* dest)
 	{
@@ -71,7 +71,7 @@ internal partial class Module1
 		{
 			// When the engine returns no selections, the destination array is emptied rather than
 			// left with stale contents.
-			chw((k*)dest);
+			EmptyIntArray((IntArray*)dest);
 		}
 	}
 	internal unsafe static void LoadDocFields(DSearchResults* results)
@@ -80,7 +80,7 @@ internal partial class Module1
 		// queried once per results object.
 		if (*((byte*)results + 517) == 0)
 		{
-			bmw((DStringSet*)((byte*)results + 520), *(int*)((byte*)results + 207), -1);
+			StringSetLoad((DStringSet*)((byte*)results + 520), *(int*)((byte*)results + 207), -1);
 			*((sbyte*)results + 517) = 1;
 		}
 	}
@@ -90,13 +90,13 @@ internal partial class Module1
 		// the document fields.
 		if (*fieldName == 95)
 		{
-			cat(results);
+			LoadDocInfoStrings(results);
 			// The set stores name and value pairs, so a match at index i has its value at i + 1;
 			// -1 means the name is absent.
 			int index = FindName((DStringSetProperty*)((byte*)results + 560), fieldName);
 			if (index > -1)
 			{
-				bhh(dest, bnq((DStringSet*)((byte*)results + 560), index + 1));
+				StringAssign(dest, StringSetAt((DStringSet*)((byte*)results + 560), index + 1));
 				return 0;
 			}
 			return -1;
@@ -107,14 +107,14 @@ internal partial class Module1
 			// in step.
 			if (*((byte*)results + 517) == 0)
 			{
-				bmw((DStringSet*)((byte*)results + 520), *(int*)((byte*)results + 207), -1);
+				StringSetLoad((DStringSet*)((byte*)results + 520), *(int*)((byte*)results + 207), -1);
 				*((sbyte*)results + 517) = 1;
 			}
 			DSearchResults* fields = (DSearchResults*)((byte*)results + 520);
-			int index2 = bni((DStringSet*)fields, fieldName);
+			int index2 = StringSetFindNoCase((DStringSet*)fields, fieldName);
 			if (index2 > -1)
 			{
-				bhh(dest, bnq((DStringSet*)fields, index2 + 1));
+				StringAssign(dest, StringSetAt((DStringSet*)fields, index2 + 1));
 				return 0;
 			}
 			return -1;
@@ -122,11 +122,11 @@ internal partial class Module1
 	}
 	internal unsafe static sbyte* GetDisplayName(dtsSearchResultsItem* item, int fPdfTitleAsName, int fHtmlTitleAsName)
 	{
-		return bxh(item, fPdfTitleAsName, fHtmlTitleAsName);
+		return PickDisplayName(item, fPdfTitleAsName, fHtmlTitleAsName);
 	}
 	internal unsafe static void ReleaseFieldSet(DFieldSet* fields)
 	{
-		bnd((DStringSet*)fields);
+		StringSetClear((DStringSet*)fields);
 	}
 	/// <summary>
 	/// The int at offset 3666 holds the full flag set; the short at offset 3658 keeps a 16-bit
@@ -293,7 +293,7 @@ internal partial class Module1
 	internal unsafe static void ExecuteMergeJob(DIndexMergeJob* job)
 	{
 		// The job is prepared before the engine call, which runs synchronously here.
-		caj((DJobBase*)job);
+		PrepareJob((DJobBase*)job);
 		// The engine structure embedded at offset 168 is what the engine reads and writes.
 		dtssMergeIndexes((dtsIndexMergeJob*)((byte*)job + 168));
 		*(int*)((byte*)job + 96) = 0;
@@ -302,7 +302,7 @@ internal partial class Module1
 	}
 	internal unsafe static void ExecuteVerifyJob(DIndexVerifyJob* job)
 	{
-		caj((DJobBase*)job);
+		PrepareJob((DJobBase*)job);
 		dtssVerifyIndex((dtsIndexVerifyJob*)((byte*)job + 156));
 		*(int*)((byte*)job + 96) = 0;
 		*(int*)((byte*)job + 100) = 1;
@@ -311,19 +311,19 @@ internal partial class Module1
 	internal unsafe static void PrepareOutputJob(DOutputBase* output)
 	{
 		// The output info embedded at offset 400 is set up before the shared job preparation.
-		bxs((dtsOutputInfo*)((byte*)output + 400));
-		cag((DJobBase*)output);
+		InitOutputInfo((dtsOutputInfo*)((byte*)output + 400));
+		PrepareJobBase((DJobBase*)output);
 	}
 	internal unsafe static void SetOutputToCallbacks(DOutputBase* output)
 	{
 		*(int*)((byte*)output + 536) = 2;
-		ccq(output);
+		UpdateOutputInfo(output);
 	}
 	internal unsafe static void SetOutputToString(DOutputBase* output, int aMaxLen)
 	{
 		*(int*)((byte*)output + 540) = aMaxLen;
 		*(int*)((byte*)output + 536) = 1;
-		ccq(output);
+		UpdateOutputInfo(output);
 	}
 	internal unsafe static void SetOutputFormat(DOutputBase* output, int fmtId)
 	{
@@ -340,24 +340,24 @@ internal partial class Module1
 	}
 	internal unsafe static void SetHits(DFileConvertJob* job, int* hits, int ct)
 	{
-		k* hitArray = (k*)((byte*)job + 3112);
+		IntArray* hitArray = (IntArray*)((byte*)job + 3112);
 		// Any existing hits are cleared first, so the call replaces the list; ct of 0 or less
 		// leaves it empty.
-		chw(hitArray);
+		EmptyIntArray(hitArray);
 		if (0 < ct)
 		{
 			int* hit = hits;
 			int remaining = ct;
 			do
 			{
-				cfs(hitArray, hit);
+				AppendToIntArray(hitArray, hit);
 				hit++;
 				remaining--;
 			}
 			while (remaining > 0);
 		}
 		// Called after the hits are copied, including when the list is empty.
-		cdg(job);
+		UpdateConvertJobHits(job);
 	}
 	internal unsafe static void SetInputText(DFileConvertJob* job, sbyte* text, sbyte* aFn, int aTypeId)
 	{
@@ -372,11 +372,11 @@ internal partial class Module1
 			while (*end != 0);
 		}
 		int length = (int)(end - text);
-		cde(job, text, length, aFn, aTypeId);
+		SetConvertJobInputBytes(job, text, length, aFn, aTypeId);
 	}
 	internal unsafe static void PrepareSearchReport(DSearchReportJob* job)
 	{
-		ccq((DOutputBase*)job);
+		UpdateOutputInfo((DOutputBase*)job);
 		*(int*)((byte*)job + 744) = (int)((byte*)job + 400);
 	}
 	internal unsafe static void SetContextWords(DSearchReportJob* job, int n, int fExact)
@@ -413,7 +413,7 @@ internal partial class Module1
 			DSearchReportJob* selection = (DSearchReportJob*)((byte*)job + 856);
 			do
 			{
-				cfy((DBitVector*)selection, item);
+				SetBit((DBitVector*)selection, item);
 				item++;
 			}
 			while (item <= nLast);
@@ -422,7 +422,7 @@ internal partial class Module1
 	internal unsafe static void MakeLocal(DConvertPathRequest* request)
 	{
 		*(int*)((byte*)request + 104) = 48;
-		cea(request);
+		ConvertPath(request);
 	}
 	internal unsafe static void MakeVirtual(DConvertPathRequest* request, int siteId, [MarshalAs(UnmanagedType.U1)] bool readFromRegistry)
 	{
@@ -432,7 +432,7 @@ internal partial class Module1
 			*(int*)((byte*)request + 104) = 66;
 		}
 		*(int*)((byte*)request + 120) = siteId;
-		cea(request);
+		ConvertPath(request);
 	}
 	internal unsafe static void MakePhysical(DConvertPathRequest* request, int siteId, [MarshalAs(UnmanagedType.U1)] bool readFromRegistry)
 	{
@@ -442,12 +442,12 @@ internal partial class Module1
 			*(int*)((byte*)request + 104) = 65;
 		}
 		*(int*)((byte*)request + 120) = siteId;
-		cea(request);
+		ConvertPath(request);
 	}
 	internal unsafe static void MakeUnc(DConvertPathRequest* request)
 	{
 		*(int*)((byte*)request + 104) = 8;
-		cea(request);
+		ConvertPath(request);
 	}
 	internal unsafe static DJobThread* InitJobThread(DJobThread* thread, DJobBase* aJob)
 	{
@@ -491,7 +491,7 @@ internal partial class Module1
 	}
 	internal unsafe static uint JobThreadProc(void* pData)
 	{
-		ceo(pData);
+		RunJobThread(pData);
 		return 0u;
 	}
 	internal unsafe static void CloseJobThreadHandle(DJobThread* thread)
@@ -505,14 +505,14 @@ internal partial class Module1
 	}
 	internal unsafe static void StartJobThread(DJobThread* thread)
 	{
-		cel(thread, 0);
+		ResumeJobThread(thread, 0);
 	}
 	internal unsafe static DCrashHandlerInfo* CopyCrashHandlerInfo(DCrashHandlerInfo* info, dtsCrashHandlerInfo* other)
 	{
-		ceu(info, other);
+		SetCrashHandlerInfoStruct(info, other);
 		return info;
 	}
-	internal unsafe static int* GetArrayData(k* array)
+	internal unsafe static int* GetArrayData(IntArray* array)
 	{
 		// Offset 8 holds the data pointer and offset 4 the count.
 		return (int*)(*(int*)((byte*)array + 8));
@@ -521,7 +521,7 @@ internal partial class Module1
 	/// The byte at offset 4 records ownership; only a non-null pointer is owned, and only an owned
 	/// pointer is deleted on reset.
 	/// </summary>
-	internal unsafe static fz* InitResultsPtr(fz* holder, DSearchResults* p)
+	internal unsafe static SearchResultsPtr* InitResultsPtr(SearchResultsPtr* holder, DSearchResults* p)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
@@ -539,7 +539,7 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return holder;
 	}
-	internal unsafe static void ResetResultsPtr(fz* holder)
+	internal unsafe static void ResetResultsPtr(SearchResultsPtr* holder)
 	{
 		// Unowned pointers are only dropped and never deleted.
 		if (*((byte*)holder + 4) != 0)
@@ -548,18 +548,18 @@ internal partial class Module1
 			*(int*)holder = 0;
 			if (results != null)
 			{
-				cfl(results);
+				DestroySearchResults(results);
 				delete(results);
 			}
 		}
 		*(int*)holder = 0;
 		*((sbyte*)holder + 4) = 0;
 	}
-	internal unsafe static void DestroyResultsPtr(fz* holder)
+	internal unsafe static void DestroyResultsPtr(SearchResultsPtr* holder)
 	{
 		ResetResultsPtr(holder);
 	}
-	internal unsafe static fz* AssignResultsPtr(fz* holder, DSearchResults* p)
+	internal unsafe static SearchResultsPtr* AssignResultsPtr(SearchResultsPtr* holder, DSearchResults* p)
 	{
 		// Assigning the pointer already held does nothing, which avoids deleting it and then
 		// storing it again.
@@ -581,15 +581,15 @@ internal partial class Module1
 		}
 		return holder;
 	}
-	internal unsafe static DSearchResults* GetResults(fz* holder)
+	internal unsafe static DSearchResults* GetResults(SearchResultsPtr* holder)
 	{
 		return (DSearchResults*)(*(int*)holder);
 	}
-	internal unsafe static DSearchResults* DerefResults(fz* holder)
+	internal unsafe static DSearchResults* DerefResults(SearchResultsPtr* holder)
 	{
 		return (DSearchResults*)(*(int*)holder);
 	}
-	internal unsafe static ga* InitFilterPtr(ga* holder, dtsSearchFilter* p)
+	internal unsafe static SearchFilterPtr* InitFilterPtr(SearchFilterPtr* holder, dtsSearchFilter* p)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
@@ -607,15 +607,15 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return holder;
 	}
-	internal unsafe static void DestroyFilterPtr(ga* holder)
+	internal unsafe static void DestroyFilterPtr(SearchFilterPtr* holder)
 	{
 		ResetFilterPtr(holder);
 	}
-	internal unsafe static dtsSearchFilter* GetFilter(ga* holder)
+	internal unsafe static dtsSearchFilter* GetFilter(SearchFilterPtr* holder)
 	{
 		return (dtsSearchFilter*)(*(int*)holder);
 	}
-	internal unsafe static dtsSearchFilter* SetFilter(ga* holder, dtsSearchFilter* p)
+	internal unsafe static dtsSearchFilter* SetFilter(SearchFilterPtr* holder, dtsSearchFilter* p)
 	{
 		ResetFilterPtr(holder);
 		*(int*)holder = (int)p;
@@ -631,11 +631,11 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return p;
 	}
-	internal unsafe static gb* InitDataSourcePtr(gb* holder, DDataSourceBase* p)
+	internal unsafe static DataSourcePtr* InitDataSourcePtr(DataSourcePtr* holder, DDataSourceBase* p)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
-		cgy(holder);
+		FreeDataSource(holder);
 		*(int*)holder = (int)p;
 		int owns;
 		if (p == null)
@@ -649,24 +649,24 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return holder;
 	}
-	internal unsafe static void DestroyDataSourcePtr(gb* holder)
+	internal unsafe static void DestroyDataSourcePtr(DataSourcePtr* holder)
 	{
-		cgy(holder);
+		FreeDataSource(holder);
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsDataSourceNull(gb* holder)
+	internal unsafe static bool IsDataSourceNull(DataSourcePtr* holder)
 	{
 		// The null and empty checks test the same condition.
 		return (byte)((*(int*)holder == 0) ? 1 : 0) != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsDataSourceEmpty(gb* holder)
+	internal unsafe static bool IsDataSourceEmpty(DataSourcePtr* holder)
 	{
 		return (byte)((*(int*)holder == 0) ? 1 : 0) != 0;
 	}
 	internal unsafe static void* DeleteSearchResults(DSearchResults* results, uint flags)
 	{
-		cfl(results);
+		DestroySearchResults(results);
 		// Bit 1 of flags decides whether the memory is freed after cleanup, following the scalar
 		// deleting destructor pattern.
 		if ((flags & 1u) != 0u)
@@ -675,7 +675,7 @@ internal partial class Module1
 		}
 		return results;
 	}
-	internal unsafe static DSearchResults* SetResults(fz* holder, DSearchResults* p)
+	internal unsafe static DSearchResults* SetResults(SearchResultsPtr* holder, DSearchResults* p)
 	{
 		ResetResultsPtr(holder);
 		*(int*)holder = (int)p;
@@ -691,12 +691,12 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return p;
 	}
-	internal unsafe static void InitEmptyResultsPtr(fz* holder)
+	internal unsafe static void InitEmptyResultsPtr(SearchResultsPtr* holder)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
 	}
-	internal unsafe static void ResetFilterPtr(ga* holder)
+	internal unsafe static void ResetFilterPtr(SearchFilterPtr* holder)
 	{
 		if (*((byte*)holder + 4) != 0)
 		{
@@ -718,12 +718,12 @@ internal partial class Module1
 		*(int*)holder = 0;
 		*((sbyte*)holder + 4) = 0;
 	}
-	internal unsafe static void InitEmptyFilterPtr(ga* holder)
+	internal unsafe static void InitEmptyFilterPtr(SearchFilterPtr* holder)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
 	}
-	internal unsafe static void InitEmptyDataSourcePtr(gb* holder)
+	internal unsafe static void InitEmptyDataSourcePtr(DataSourcePtr* holder)
 	{
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = 0;
@@ -773,8 +773,8 @@ internal partial class Module1
 	}
 	internal unsafe static void SetStringFromHandle(DStringProperty* property, void* hStr, int fReleaseHandle)
 	{
-		cik((DString*)property, hStr, fReleaseHandle);
-		bgh(property);
+		StringAssignFromHandle((DString*)property, hStr, fReleaseHandle);
+		StringPropertyRefresh(property);
 	}
 	internal unsafe static void MakeReport(dtsSearchResults* results, dtsSearchReportJob* aJob)
 	{
@@ -821,7 +821,7 @@ internal partial class Module1
 	{
 		*(int*)bits = 0;
 		*(int*)((byte*)bits + 4) = 0;
-		cge(bits, ct);
+		AllocateBitVector(bits, ct);
 		return bits;
 	}
 	internal unsafe static void SetFileConvertOption(DFileConvertJob* job, int v)
@@ -840,11 +840,11 @@ internal partial class Module1
 	{
 		return (sbyte*)(*(int*)((byte*)property + 12));
 	}
-	internal unsafe static int GetArrayCount(k* array)
+	internal unsafe static int GetArrayCount(IntArray* array)
 	{
 		return *(int*)((byte*)array + 4);
 	}
-	internal unsafe static void DestroyIntArray(k* array)
+	internal unsafe static void DestroyIntArray(IntArray* array)
 	{
 		uint data = (uint)(*(int*)((byte*)array + 8));
 		if (data != 0u)
@@ -855,7 +855,7 @@ internal partial class Module1
 		*(int*)array = 0;
 		*(int*)((byte*)array + 4) = 0;
 	}
-	internal unsafe static k* InitIntArray(k* array, int aSize)
+	internal unsafe static IntArray* InitIntArray(IntArray* array, int aSize)
 	{
 		*(int*)array = 0;
 		*(int*)((byte*)array + 4) = 0;
@@ -873,7 +873,7 @@ internal partial class Module1
 			size = 1;
 		}
 		aSize = size;
-		cic(array, aSize);
+		ReserveIntArray(array, aSize);
 		return array;
 	}
 	internal unsafe static void BindStringValue(DStringProperty* property, sbyte** apValue)
@@ -898,9 +898,9 @@ internal partial class Module1
 	internal unsafe static void OnIndexProgress(DIndexJob* job, dtsIndexProgressInfo* info)
 	{
 	}
-	internal unsafe static DDataSourceBase* SetDataSource(gb* holder, DDataSourceBase* p)
+	internal unsafe static DDataSourceBase* SetDataSource(DataSourcePtr* holder, DDataSourceBase* p)
 	{
-		cgy(holder);
+		FreeDataSource(holder);
 		*(int*)holder = (int)p;
 		int owns;
 		if (p == null)
@@ -914,28 +914,28 @@ internal partial class Module1
 		*((sbyte*)holder + 4) = (sbyte)owns;
 		return p;
 	}
-	internal unsafe static DDataSourceBase* AttachDataSource(gb* holder, DDataSourceBase* p)
+	internal unsafe static DDataSourceBase* AttachDataSource(DataSourcePtr* holder, DDataSourceBase* p)
 	{
 		// Attaching does not transfer ownership, so the ownership flag stays 0 and the source is
 		// not deleted on reset.
-		cgy(holder);
+		FreeDataSource(holder);
 		*((sbyte*)holder + 4) = 0;
 		*(int*)holder = (int)p;
 		return p;
 	}
-	internal unsafe static DDataSourceBase* GetDataSource(gb* holder)
+	internal unsafe static DDataSourceBase* GetDataSource(DataSourcePtr* holder)
 	{
 		return (DDataSourceBase*)(*(int*)holder);
 	}
 	internal unsafe static void SetIndexDataSource(DIndexJob* job, DDataSourceBase* ds, int fShouldDelete)
 	{
-		gb* holder;
+		DataSourcePtr* holder;
 		// When fShouldDelete is set, the holder at offset 3288 owns ds; otherwise it only refers
 		// to it.
 		if (fShouldDelete != 0)
 		{
-			holder = (gb*)((byte*)job + 3288);
-			cgy(holder);
+			holder = (DataSourcePtr*)((byte*)job + 3288);
+			FreeDataSource(holder);
 			*(int*)holder = (int)ds;
 			int owns;
 			if (ds == null)
@@ -950,15 +950,15 @@ internal partial class Module1
 		}
 		else
 		{
-			holder = (gb*)((byte*)job + 3288);
-			cgy(holder);
+			holder = (DataSourcePtr*)((byte*)job + 3288);
+			FreeDataSource(holder);
 			*((sbyte*)holder + 4) = 0;
 			*(int*)holder = (int)ds;
 		}
 		if (ds != null)
 		{
 			DDataSourceBase* source = (DDataSourceBase*)(*(int*)holder);
-			*(int*)((byte*)job + 3232) = bez(source);
+			*(int*)((byte*)job + 3232) = GetEngineDataSource(source);
 			return;
 		}
 		*(int*)((byte*)job + 3232) = 0;
@@ -971,7 +971,7 @@ internal partial class Module1
 	}
 	internal unsafe static void RefreshResults(DSearchResults* results)
 	{
-		cap(results);
+		ReloadResultsState(results);
 	}
 	internal unsafe static int AddFilterIndex(dtsSearchFilter* filter, sbyte* indexPath)
 	{
@@ -1013,60 +1013,60 @@ internal partial class Module1
 	internal unsafe static int FindField(DFieldSet* fields, sbyte* fieldName)
 	{
 		int index = 0;
-		if (0 < bng((DStringSet*)fields))
+		if (0 < StringSetCount((DStringSet*)fields))
 		{
 			do
 			{
 				// Names are compared without regard to case and only at even indexes, because odd
 				// slots hold values.
-				if (_stricmp(fieldName, bnq((DStringSet*)fields, index)) == 0)
+				if (_stricmp(fieldName, StringSetAt((DStringSet*)fields, index)) == 0)
 				{
 					return index;
 				}
 				index += 2;
 			}
-			while (index < bng((DStringSet*)fields));
+			while (index < StringSetCount((DStringSet*)fields));
 		}
 		return -1;
 	}
 	internal unsafe static void AddField(DFieldSet* fields, sbyte* name, int value)
 	{
-		ayo((DStringSet*)fields, name, -1);
+		StringSetAdd((DStringSet*)fields, name, -1);
 		// Name and value are appended as a pair, which keeps the even and odd layout that
 		// FindField relies on.
-		ayo((DStringSet*)fields, value);
+		StringSetAdd((DStringSet*)fields, value);
 	}
 	internal unsafe static DFieldSet* InitFieldSet(DFieldSet* fields)
 	{
-		bmg((DStringSet*)fields);
+		StringSetConstruct((DStringSet*)fields);
 		return fields;
 	}
 	internal unsafe static void GetStringAt(DStringSetProperty* set, int i, DString* dest)
 	{
-		bhh(dest, bnq((DStringSet*)set, i));
+		StringAssign(dest, StringSetAt((DStringSet*)set, i));
 	}
 	internal unsafe static int FindName(DStringSetProperty* set, sbyte* fn)
 	{
 		int index = 0;
-		if (0 < bng((DStringSet*)set))
+		if (0 < StringSetCount((DStringSet*)set))
 		{
 			do
 			{
-				if (_stricmp(fn, bnq((DStringSet*)set, index)) == 0)
+				if (_stricmp(fn, StringSetAt((DStringSet*)set, index)) == 0)
 				{
 					return index;
 				}
 				index += 2;
 			}
-			while (index < bng((DStringSet*)set));
+			while (index < StringSetCount((DStringSet*)set));
 		}
 		return -1;
 	}
-	internal unsafe static void ClearIntArray(k* array)
+	internal unsafe static void ClearIntArray(IntArray* array)
 	{
-		chw(array);
+		EmptyIntArray(array);
 	}
-	internal unsafe static void FreeArrayData(k* array)
+	internal unsafe static void FreeArrayData(IntArray* array)
 	{
 		uint data = (uint)(*(int*)((byte*)array + 8));
 		if (data != 0u)
@@ -1075,7 +1075,7 @@ internal partial class Module1
 			*(int*)((byte*)array + 8) = 0;
 		}
 	}
-	internal unsafe static void ReplaceArrayData(k* array, int aSize, int* tempNewArray)
+	internal unsafe static void ReplaceArrayData(IntArray* array, int aSize, int* tempNewArray)
 	{
 		// The old buffer is freed before the new one is stored; ownership of tempNewArray passes
 		// to the array, and the capacity at offset 0 is set to aSize.
@@ -1091,11 +1091,11 @@ internal partial class Module1
 	internal unsafe static void CopyFromHandle(DIntArray* array, void* hArray, int fReleaseHandle)
 	{
 		// The array is cleared first, so a handle with length 0 leaves it empty.
-		chw((k*)array);
+		EmptyIntArray((IntArray*)array);
 		int length = dtssIntArrayGetLength(hArray);
 		if (length > 0)
 		{
-			cic((k*)array, length);
+			ReserveIntArray((IntArray*)array, length);
 			dtssIntArrayGetItems(hArray, (int*)*(int*)((byte*)array + 8), length);
 			*(int*)((byte*)array + 4) = length;
 		}
@@ -1110,7 +1110,7 @@ internal partial class Module1
 	}
 	internal unsafe static sbyte* GetStringAt(DStringSetProperty* set, int i)
 	{
-		return bnq((DStringSet*)set, i);
+		return StringSetAt((DStringSet*)set, i);
 	}
 	internal unsafe static int GetDocInfoStrings(dtsSearchResults* results, int iItem, sbyte* buf, int bufSize)
 	{
@@ -1133,8 +1133,8 @@ internal partial class Module1
 	}
 	internal unsafe static DStringProperty* AssignStringProperty(DStringProperty* property, DStringProperty* other)
 	{
-		bhh((DString*)property, (DString*)other);
-		bgh(property);
+		StringAssign((DString*)property, (DString*)other);
+		StringPropertyRefresh(property);
 		return property;
 	}
 	internal unsafe static void UpdateCounts(dtsSearchResults* results, int fForceUpdate)

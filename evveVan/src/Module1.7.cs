@@ -28,7 +28,7 @@ internal partial class Module1
     internal unsafe static void OnJobMessage(DJobBase* job, dtsMessage* message)
     {
         if (job->Kind == JobKindSearch)
-            ctu((NetSearchJob*)job, message);
+            OnSearchJobMessage((NetSearchJob*)job, message);
     }
 
     internal unsafe static void OnJobError(DJobBase* job, int code, sbyte* arg1, sbyte* arg2, sbyte* arg3)
@@ -187,7 +187,7 @@ internal partial class Module1
             else
             {
                 int remaining = 40;
-                sbyte* typeName = bxj(aTypeId);
+                sbyte* typeName = GetTypeName(aTypeId);
                 sbyte* source = typeName;
                 sbyte* target = (sbyte*)((IntPtr)info + 1558);
                 sbyte* dest = target;
@@ -791,18 +791,18 @@ internal partial class Module1
 
     internal unsafe static dtsInputStream* MakeInputStream(InternalApiIndexJob.CInputStreamMaker* maker)
     {
-        return bed(*(int*)((IntPtr)maker + 1784));
+        return MakeEngineInputStream(*(int*)((IntPtr)maker + 1784));
     }
 
     /// <summary>
-    /// The holder is cleared before aww runs on it, so aww never sees leftover values. The owned
+    /// The holder is cleared before FreeInputStream runs on it, so FreeInputStream never sees leftover values. The owned
     /// flag is then set only for a non-null p.
     /// </summary>
-    internal unsafe static bz* InitStreamHolder(bz* holder, DInputStreamBase* p)
+    internal unsafe static InputStreamPtr* InitStreamHolder(InputStreamPtr* holder, DInputStreamBase* p)
     {
         *(sbyte*)((IntPtr)holder + 4) = 0;
         *(int*)holder = 0;
-        aww(holder);
+        FreeInputStream(holder);
         *(int*)holder = (int)p;
         int owned;
         if (p != null)
@@ -818,16 +818,16 @@ internal partial class Module1
         return holder;
     }
 
-    internal unsafe static void ReleaseStreamHolder(bz* holder)
+    internal unsafe static void ReleaseStreamHolder(InputStreamPtr* holder)
     {
-        aww(holder);
+        FreeInputStream(holder);
     }
 
     /// <summary>
     /// Allocates a normal GCHandle that keeps t alive until FreeStreamRoot frees it. Each Init must
     /// be paired with one Free, or the handle leaks.
     /// </summary>
-    internal unsafe static gi* InitStreamRoot(gi* root, Stream t)
+    internal unsafe static StreamRoot* InitStreamRoot(StreamRoot* root, Stream t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)root = (int)handle.ToPointer();
@@ -839,7 +839,7 @@ internal partial class Module1
     /// affecting the other.
     /// </summary>
     [SpecialName]
-    internal unsafe static gi* InitStreamRoot(gi* root, gi* r)
+    internal unsafe static StreamRoot* InitStreamRoot(StreamRoot* root, StreamRoot* r)
     {
         IntPtr sourceHandle = new IntPtr(*(int*)r);
         GCHandle gcHandle = (GCHandle)sourceHandle;
@@ -850,7 +850,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void FreeStreamRoot(gi* root)
+    internal unsafe static void FreeStreamRoot(StreamRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -862,7 +862,7 @@ internal partial class Module1
     /// The existing handle is retargeted rather than reallocated, so root must already hold a live
     /// handle.
     /// </summary>
-    internal unsafe static gi* AssignStreamRoot(gi* root, gi* r)
+    internal unsafe static StreamRoot* AssignStreamRoot(StreamRoot* root, StreamRoot* r)
     {
         IntPtr handle = default(IntPtr);
         Stream t = GetStreamRootTarget(r);
@@ -872,7 +872,7 @@ internal partial class Module1
         return root;
     }
 
-    internal unsafe static gj* InitBufferRoot(gj* root, byte[] t)
+    internal unsafe static BufferRoot* InitBufferRoot(BufferRoot* root, byte[] t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)root = (int)handle.ToPointer();
@@ -881,7 +881,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void FreeBufferRoot(gj* root)
+    internal unsafe static void FreeBufferRoot(BufferRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -889,7 +889,7 @@ internal partial class Module1
         *(int*)root = 0;
     }
 
-    internal unsafe static gj* AssignBufferRoot(gj* root, gj* r)
+    internal unsafe static BufferRoot* AssignBufferRoot(BufferRoot* root, BufferRoot* r)
     {
         IntPtr handle = default(IntPtr);
         byte[] t = GetBufferRootTarget(r);
@@ -899,14 +899,14 @@ internal partial class Module1
         return root;
     }
 
-    internal unsafe static void ClearStreamHolder(bz* holder)
+    internal unsafe static void ClearStreamHolder(InputStreamPtr* holder)
     {
         *(sbyte*)((IntPtr)holder + 4) = 0;
         *(int*)holder = 0;
     }
 
     [SecuritySafeCritical]
-    internal unsafe static Stream GetStreamRootTarget(gi* root)
+    internal unsafe static Stream GetStreamRootTarget(StreamRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -914,7 +914,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static byte[] GetBufferRootTarget(gj* root)
+    internal unsafe static byte[] GetBufferRootTarget(BufferRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -933,7 +933,7 @@ internal partial class Module1
 
     internal unsafe static void CopyExtractionOptions(DExtractionOptions* options, DExtractionOptions* other)
     {
-        cmq(options, (dtsExtractionOptions*)((IntPtr)other + 236));
+        SetExtractionOptionsStruct(options, (dtsExtractionOptions*)((IntPtr)other + 236));
     }
 
     internal unsafe static dtsExtractionOptions* GetExtractionOptionsStruct(DExtractionOptions* options)
@@ -943,7 +943,7 @@ internal partial class Module1
 
     internal unsafe static void SetConvertJobExtractionOptions(DFileConvertJob* job, DExtractionOptions* opts)
     {
-        cmq((DExtractionOptions*)((IntPtr)job + 792), (dtsExtractionOptions*)((IntPtr)opts + 236));
+        SetExtractionOptionsStruct((DExtractionOptions*)((IntPtr)job + 792), (dtsExtractionOptions*)((IntPtr)opts + 236));
         *(int*)((IntPtr)job + 776) = (int)((IntPtr)job + 1028);
     }
 
@@ -1001,7 +1001,7 @@ internal partial class Module1
 
     internal unsafe static DStringProperty* GetResultsStringProperty(DSearchResults* results)
     {
-        cat(results);
+        LoadDocInfoStrings(results);
         return (DStringProperty*)((IntPtr)results + 604);
     }
 
@@ -1013,7 +1013,7 @@ internal partial class Module1
 
     internal unsafe static void* DeleteOptions(DOptions* options, uint flags)
     {
-        cnj(options);
+        DestroyOptions(options);
         if ((flags & 1u) != 0)
         {
             delete(options);
@@ -1023,7 +1023,7 @@ internal partial class Module1
 
     internal unsafe static void* DeleteErrorInfo(dtsErrorInfo* info, uint flags)
     {
-        bwo(info);
+        FreeErrorInfoBuffers(info);
         if ((flags & 1u) != 0)
         {
             delete(info);
@@ -1126,9 +1126,9 @@ internal partial class Module1
 
     internal unsafe static void ClearJobStatus(InternalApiIndexJob.CJobStatus* status)
     {
-        cod((InternalApiIndexJob.CIndexProgressWithBuffers*)status);
-        cob((InternalApiIndexJob.CMergeStatusWithBuffers*)((IntPtr)status + 420));
-        cnz((InternalApiIndexJob.CVerifyStatusWithBuffers*)((IntPtr)status + 552));
+        ClearIndexProgress((InternalApiIndexJob.CIndexProgressWithBuffers*)status);
+        ClearMergeStatus((InternalApiIndexJob.CMergeStatusWithBuffers*)((IntPtr)status + 420));
+        ClearVerifyStatus((InternalApiIndexJob.CVerifyStatusWithBuffers*)((IntPtr)status + 552));
         *(int*)((IntPtr)status + 688) = 0;
         *(int*)((IntPtr)status + 692) = 0;
         *(int*)((IntPtr)status + 684) = 0;
@@ -1193,7 +1193,7 @@ internal partial class Module1
         // reports that flag.
         if (*(byte*)((IntPtr)source + 226) != 0)
         {
-            avu(dest, (sbyte*)*(int*)((IntPtr)source + 228 + 12), *(int*)((IntPtr)source + 228 + 4));
+            StringAppend(dest, (sbyte*)*(int*)((IntPtr)source + 228 + 12), *(int*)((IntPtr)source + 228 + 4));
         }
         return *(byte*)((IntPtr)source + 226) != 0;
     }
@@ -1203,7 +1203,7 @@ internal partial class Module1
     {
         if (*(byte*)((IntPtr)job + 4728 + 226) != 0)
         {
-            avu(dest, (sbyte*)*(int*)((IntPtr)job + 4728 + 228 + 12), *(int*)((IntPtr)job + 4728 + 228 + 4));
+            StringAppend(dest, (sbyte*)*(int*)((IntPtr)job + 4728 + 228 + 12), *(int*)((IntPtr)job + 4728 + 228 + 4));
         }
         return *(byte*)((IntPtr)job + 4728 + 226) != 0;
     }
@@ -1215,10 +1215,10 @@ internal partial class Module1
     internal unsafe static void OnIndexJobProgress(CApiIndexJobForNet* job, dtsIndexProgressInfo* info)
     {
         CApiIndexJobForNet* callback = (CApiIndexJobForNet*)((IntPtr)job + 4712);
-        if (cqm((go*)callback) != null)
+        if (GetIndexStatusHandlerRootTarget((IndexStatusHandlerRoot*)callback) != null)
         {
-            cqa(job, info);
-            cqn((go*)callback).OnProgressUpdate(cqr((gp*)((IntPtr)job + 4720)));
+            CopyIndexJobProgress(job, info);
+            GetIndexStatusHandlerRootValue((IndexStatusHandlerRoot*)callback).OnProgressUpdate(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)((IntPtr)job + 4720)));
         }
     }
 
@@ -1226,11 +1226,11 @@ internal partial class Module1
     {
         CApiIndexJobForNet* progress;
         CApiIndexJobForNet* callback = (CApiIndexJobForNet*)((IntPtr)job + 4712);
-        if (cqm((go*)callback) != null)
+        if (GetIndexStatusHandlerRootTarget((IndexStatusHandlerRoot*)callback) != null)
         {
             progress = (CApiIndexJobForNet*)((IntPtr)job + 4720);
-            InternalIndexJobUtil.CopyInfo(cqr((gp*)progress), info);
-            cqn((go*)callback).OnProgressUpdate(cqr((gp*)progress));
+            InternalIndexJobUtil.CopyInfo(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)progress), info);
+            GetIndexStatusHandlerRootValue((IndexStatusHandlerRoot*)callback).OnProgressUpdate(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)progress));
         }
     }
 
@@ -1238,11 +1238,11 @@ internal partial class Module1
     {
         CApiIndexJobForNet* progress;
         CApiIndexJobForNet* callback = (CApiIndexJobForNet*)((IntPtr)job + 4712);
-        if (cqm((go*)callback) != null)
+        if (GetIndexStatusHandlerRootTarget((IndexStatusHandlerRoot*)callback) != null)
         {
             progress = (CApiIndexJobForNet*)((IntPtr)job + 4720);
-            InternalIndexJobUtil.CopyInfo(cqr((gp*)progress), info);
-            cqn((go*)callback).OnProgressUpdate(cqr((gp*)progress));
+            InternalIndexJobUtil.CopyInfo(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)progress), info);
+            GetIndexStatusHandlerRootValue((IndexStatusHandlerRoot*)callback).OnProgressUpdate(GetIndexProgressInfoRootTarget((IndexProgressInfoRoot*)progress));
         }
     }
 
@@ -1251,7 +1251,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gi* InitStreamRoot(gi* root)
+    internal unsafe static StreamRoot* InitStreamRoot(StreamRoot* root)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
@@ -1259,7 +1259,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static Stream GetStreamRootValue(gi* root)
+    internal unsafe static Stream GetStreamRootValue(StreamRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -1268,7 +1268,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static gj* InitBufferRoot(gj* root)
+    internal unsafe static BufferRoot* InitBufferRoot(BufferRoot* root)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
@@ -1277,7 +1277,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gj* AssignBufferRoot(gj* root, byte[] t)
+    internal unsafe static BufferRoot* AssignBufferRoot(BufferRoot* root, byte[] t)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gcHandle = (GCHandle)handle;
@@ -1287,14 +1287,14 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gk* InitDataSourceRoot(gk* root)
+    internal unsafe static DataSourceRoot* InitDataSourceRoot(DataSourceRoot* root)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
         return root;
     }
 
-    internal unsafe static gk* InitDataSourceRoot(gk* root, evveVan.Engine.DataSource t)
+    internal unsafe static DataSourceRoot* InitDataSourceRoot(DataSourceRoot* root, evveVan.Engine.DataSource t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)root = (int)handle.ToPointer();
@@ -1302,7 +1302,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static gk* InitDataSourceRoot(gk* root, gk* r)
+    internal unsafe static DataSourceRoot* InitDataSourceRoot(DataSourceRoot* root, DataSourceRoot* r)
     {
         IntPtr sourceHandle = new IntPtr(*(int*)r);
         GCHandle gcHandle = (GCHandle)sourceHandle;

@@ -12,7 +12,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cqg(gk* self)
+	internal static unsafe void FreeDataSourceRoot(DataSourceRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -25,9 +25,9 @@ internal partial class Module1
 	/// Assigns through the existing handle in self instead of allocating a new one; self must
 	/// already hold a live handle.
 	/// </summary>
-	internal static unsafe gk* cqh(gk* self, gk* r)
+	internal static unsafe DataSourceRoot* AssignDataSourceRoot(DataSourceRoot* self, DataSourceRoot* r)
 	{
-		DataSource dataSource = Module1.crb(r);
+		DataSource dataSource = Module1.GetDataSourceRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -36,7 +36,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe DataSource cqi(gk* self)
+	internal static unsafe DataSource GetDataSourceRootValue(DataSourceRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -49,14 +49,14 @@ internal partial class Module1
 	/// </summary>
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe go* cqj(go* self)
+	internal static unsafe IndexStatusHandlerRoot* InitIndexStatusHandlerRoot(IndexStatusHandlerRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
 		return self;
 	}
 
-	internal static unsafe go* cqj(go* self, IIndexStatusHandler t)
+	internal static unsafe IndexStatusHandlerRoot* InitIndexStatusHandlerRoot(IndexStatusHandlerRoot* self, IIndexStatusHandler t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -67,7 +67,7 @@ internal partial class Module1
 	/// Copy-construct: self gets its own new handle to the same target, so either one can be freed
 	/// on its own.
 	/// </summary>
-	internal static unsafe go* cqj(go* self, go* r)
+	internal static unsafe IndexStatusHandlerRoot* InitIndexStatusHandlerRoot(IndexStatusHandlerRoot* self, IndexStatusHandlerRoot* r)
 	{
 		int num = *(int*)r;
 		IntPtr intPtr = new IntPtr(num);
@@ -83,7 +83,7 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void cqk(go* self)
+	internal static unsafe void FreeIndexStatusHandlerRoot(IndexStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -95,9 +95,9 @@ internal partial class Module1
 	/// <summary>
 	/// Copies only the target object, not the handle, so both holders keep separate handles.
 	/// </summary>
-	internal static unsafe go* cql(go* self, go* r)
+	internal static unsafe IndexStatusHandlerRoot* AssignIndexStatusHandlerRoot(IndexStatusHandlerRoot* self, IndexStatusHandlerRoot* r)
 	{
-		IIndexStatusHandler indexStatusHandler = Module1.cqm(r);
+		IIndexStatusHandler indexStatusHandler = Module1.GetIndexStatusHandlerRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -106,7 +106,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe IIndexStatusHandler cqm(go* self)
+	internal static unsafe IIndexStatusHandler GetIndexStatusHandlerRootTarget(IndexStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -115,7 +115,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe IIndexStatusHandler cqn(go* self)
+	internal static unsafe IIndexStatusHandler GetIndexStatusHandlerRootValue(IndexStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -125,7 +125,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gp* cqo(gp* self)
+	internal static unsafe IndexProgressInfoRoot* InitIndexProgressInfoRoot(IndexProgressInfoRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -133,10 +133,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Pins the progress object behind a new handle. The handle must be freed with cqp, or the
+	/// Pins the progress object behind a new handle. The handle must be freed with FreeIndexProgressInfoRoot, or the
 	/// object stays reachable.
 	/// </summary>
-	internal static unsafe gp* cqo(gp* self, IndexProgressInfo t)
+	internal static unsafe IndexProgressInfoRoot* InitIndexProgressInfoRoot(IndexProgressInfoRoot* self, IndexProgressInfo t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -145,7 +145,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void cqp(gp* self)
+	internal static unsafe void FreeIndexProgressInfoRoot(IndexProgressInfoRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -156,7 +156,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gp* cqq(gp* self, IndexProgressInfo t)
+	internal static unsafe IndexProgressInfoRoot* AssignIndexProgressInfoRoot(IndexProgressInfoRoot* self, IndexProgressInfo t)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -165,9 +165,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe gp* cqq(gp* self, gp* r)
+	internal static unsafe IndexProgressInfoRoot* AssignIndexProgressInfoRoot(IndexProgressInfoRoot* self, IndexProgressInfoRoot* r)
 	{
-		IndexProgressInfo indexProgressInfo = Module1.cqr(r);
+		IndexProgressInfo indexProgressInfo = Module1.GetIndexProgressInfoRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -176,7 +176,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe IndexProgressInfo cqr(gp* self)
+	internal static unsafe IndexProgressInfo GetIndexProgressInfoRootTarget(IndexProgressInfoRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -185,7 +185,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe IndexProgressInfo cqs(gp* self)
+	internal static unsafe IndexProgressInfo GetIndexProgressInfoRootValue(IndexProgressInfoRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -195,14 +195,14 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gq* cqt(gq* self)
+	internal static unsafe IndexFileInfoRoot* InitIndexFileInfoRoot(IndexFileInfoRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
 		return self;
 	}
 
-	internal static unsafe gq* cqt(gq* self, IndexFileInfo t)
+	internal static unsafe IndexFileInfoRoot* InitIndexFileInfoRoot(IndexFileInfoRoot* self, IndexFileInfo t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -211,7 +211,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cqu(gq* self)
+	internal static unsafe void FreeIndexFileInfoRoot(IndexFileInfoRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -222,7 +222,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gq* cqv(gq* self, IndexFileInfo t)
+	internal static unsafe IndexFileInfoRoot* AssignIndexFileInfoRoot(IndexFileInfoRoot* self, IndexFileInfo t)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -231,9 +231,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe gq* cqv(gq* self, gq* r)
+	internal static unsafe IndexFileInfoRoot* AssignIndexFileInfoRoot(IndexFileInfoRoot* self, IndexFileInfoRoot* r)
 	{
-		IndexFileInfo indexFileInfo = Module1.cqw(r);
+		IndexFileInfo indexFileInfo = Module1.GetIndexFileInfoRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -242,7 +242,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe IndexFileInfo cqw(gq* self)
+	internal static unsafe IndexFileInfo GetIndexFileInfoRootTarget(IndexFileInfoRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -251,37 +251,37 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Initializes the holder as empty before adopting p, so the release inside crc sees no owned
+	/// Initializes the holder as empty before adopting p, so the release inside ResetJobStatusPtr sees no owned
 	/// pointer and frees nothing. Afterwards the holder owns p only when p is non-null.
 	/// </summary>
-	internal static unsafe gr* cqx(gr* self, InternalApiIndexJob.CJobStatus* p)
+	internal static unsafe JobStatusPtr* InitJobStatusPtr(JobStatusPtr* self, InternalApiIndexJob.CJobStatus* p)
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
-		Module1.crc(self);
+		Module1.ResetJobStatusPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
 		return self;
 	}
 
-	internal static unsafe void cqy(gr* self)
+	internal static unsafe void DestroyJobStatusPtr(JobStatusPtr* self)
 	{
-		Module1.crc(self);
+		Module1.ResetJobStatusPtr(self);
 	}
 
-	internal static unsafe InternalApiIndexJob.CJobStatus* cqz(gr* self)
+	internal static unsafe InternalApiIndexJob.CJobStatus* GetJobStatus(JobStatusPtr* self)
 	{
 		return (InternalApiIndexJob.CJobStatus*)(*(int*)self);
 	}
 
-	internal static unsafe InternalApiIndexJob.CJobStatus* cra(gr* self)
+	internal static unsafe InternalApiIndexJob.CJobStatus* DerefJobStatus(JobStatusPtr* self)
 	{
 		return (InternalApiIndexJob.CJobStatus*)(*(int*)self);
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe DataSource crb(gk* self)
+	internal static unsafe DataSource GetDataSourceRootTarget(DataSourceRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -294,7 +294,7 @@ internal partial class Module1
 	/// field is cleared before the destructor and delete run, so a re-entrant call finds nothing
 	/// left to free. Both fields are always zero on return.
 	/// </summary>
-	internal static unsafe void crc(gr* self)
+	internal static unsafe void ResetJobStatusPtr(JobStatusPtr* self)
 	{
 		if (*(byte*)((nint)self + 4) != 0)
 		{
@@ -302,7 +302,7 @@ internal partial class Module1
 			*(int*)self = 0;
 			if (ptr != null)
 			{
-				Module1.con(ptr);
+				Module1.DestroyJobStatus(ptr);
 				Module1.delete(ptr);
 			}
 		}
@@ -314,9 +314,9 @@ internal partial class Module1
 	/// Frees any status the holder already owns, then takes ownership of p. A null p leaves the
 	/// holder empty and not owning.
 	/// </summary>
-	internal static unsafe InternalApiIndexJob.CJobStatus* crd(gr* self, InternalApiIndexJob.CJobStatus* p)
+	internal static unsafe InternalApiIndexJob.CJobStatus* SetJobStatus(JobStatusPtr* self, InternalApiIndexJob.CJobStatus* p)
 	{
-		Module1.crc(self);
+		Module1.ResetJobStatusPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -327,7 +327,7 @@ internal partial class Module1
 	/// Drops the pointer and the ownership flag without freeing, so the caller becomes responsible
 	/// for the status.
 	/// </summary>
-	internal static unsafe void cre(gr* self)
+	internal static unsafe void ClearJobStatusPtr(JobStatusPtr* self)
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
@@ -338,9 +338,9 @@ internal partial class Module1
 	/// example, flags 1 destroys and frees, flags 0 only destroys. The returned pointer is dangling
 	/// once it has been deleted.
 	/// </summary>
-	internal static unsafe void* crf(InternalApiIndexJob.CJobStatus* self, uint flags)
+	internal static unsafe void* DeleteJobStatus(InternalApiIndexJob.CJobStatus* self, uint flags)
 	{
-		Module1.con(self);
+		Module1.DestroyJobStatus(self);
 		bool flag = (flags & 1U) != 0U;
 		if (flag)
 		{
@@ -353,7 +353,7 @@ internal partial class Module1
 	/// Zeroes every field, then sizes storage to at least one element. For example, aSize 0 or a
 	/// negative value becomes 1.
 	/// </summary>
-	internal static unsafe bx* crg(bx* self, int aSize)
+	internal static unsafe JobArray* InitJobArray(JobArray* self, int aSize)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
@@ -362,7 +362,7 @@ internal partial class Module1
 		*(sbyte*)((nint)self + 20) = 0;
 		int num = ((aSize >= 1) ? aSize : 1);
 		aSize = num;
-		Module1.axf(self, aSize);
+		Module1.ReserveJobArray(self, aSize);
 		return self;
 	}
 
@@ -370,7 +370,7 @@ internal partial class Module1
 	/// Releases the storage handle only when it is non-zero, then zeroes the size and count fields
 	/// so the object reads as empty.
 	/// </summary>
-	internal static unsafe void crh(bx* self)
+	internal static unsafe void DestroyJobArray(JobArray* self)
 	{
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
@@ -386,15 +386,15 @@ internal partial class Module1
 	/// Returns the index of the first set entry that equals s byte for byte, or -1 when the set is
 	/// empty or has no match.
 	/// </summary>
-	internal static unsafe int cri(DStringSetProperty* self, sbyte* s)
+	internal static unsafe int StringSetPropertyIndexOf(DStringSetProperty* self, sbyte* s)
 	{
-		bool flag = 0 < Module1.bng((DStringSet*)self);
+		bool flag = 0 < Module1.StringSetCount((DStringSet*)self);
 		if (flag)
 		{
 			int num = 0;
-			while (num < Module1.bng((DStringSet*)self))
+			while (num < Module1.StringSetCount((DStringSet*)self))
 			{
-				sbyte* ptr = Module1.bnq((DStringSet*)self, num);
+				sbyte* ptr = Module1.StringSetAt((DStringSet*)self, num);
 				sbyte b = *s;
 				sbyte b2 = *ptr;
 				bool flag2 = b >= b2;
@@ -422,12 +422,12 @@ internal partial class Module1
 		return -1;
 	}
 
-	internal static unsafe void crj(DIndexMergeJob* self, int f)
+	internal static unsafe void SetMergeFlags(DIndexMergeJob* self, int f)
 	{
 		*(int*)((nint)self + 224) = f;
 	}
 
-	internal static unsafe void crk(DIndexJob* self, int v)
+	internal static unsafe void SetStartingDocId(DIndexJob* self, int v)
 	{
 		*(int*)((nint)self + 3252) = v;
 	}
@@ -436,73 +436,73 @@ internal partial class Module1
 	/// Stores any non-zero v as 1 in a 16-bit flag field; the other flag setters below do the same
 	/// at their own offsets.
 	/// </summary>
-	internal static unsafe void crl(DIndexJob* self, int v)
+	internal static unsafe void SetCreateAccentSensitive(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1138) = (short)num;
 	}
 
-	internal static unsafe void crm(DIndexJob* self, int v)
+	internal static unsafe void SetCreateRelativePaths(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1140) = (short)num;
 	}
 
-	internal static unsafe void crn(DIndexJob* self, int v)
+	internal static unsafe void SetCreateCaseSensitive(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1136) = (short)num;
 	}
 
-	internal static unsafe void cro(DIndexJob* self, int v)
+	internal static unsafe void SetActionRemoveListed(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1130) = (short)num;
 	}
 
-	internal static unsafe void crp(DIndexJob* self, int v)
+	internal static unsafe void SetActionCompress(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1134) = (short)num;
 	}
 
-	internal static unsafe void crq(DIndexJob* self, int v)
+	internal static unsafe void SetActionRemoveDeleted(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1132) = (short)num;
 	}
 
-	internal static unsafe void crr(DIndexJob* self, int v)
+	internal static unsafe void SetActionAdd(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1128) = (short)num;
 	}
 
-	internal static unsafe void crs(DIndexJob* self, int v)
+	internal static unsafe void SetActionCreate(DIndexJob* self, int v)
 	{
 		int num = (v != 0) ? 1 : 0;
 		*(short*)((nint)self + 1126) = (short)num;
 	}
 
-	internal static unsafe void crt(DIndexJob* self, int v)
+	internal static unsafe void SetIndexingFlags(DIndexJob* self, int v)
 	{
 		*(int*)((nint)self + 3240) = v;
 	}
 
-	internal static unsafe void crw(DStringProperty* self, sbyte* s)
+	internal static unsafe void SetStringPropertyText(DStringProperty* self, sbyte* s)
 	{
-		Module1.bgi(self, s);
+		Module1.StringPropertyAssign(self, s);
 	}
 
-	internal static unsafe void bgg(DStringProperty* self, char* ws)
+	internal static unsafe void SetStringPropertyText(DStringProperty* self, char* ws)
 	{
-		Module1.cng(self, ws);
+		Module1.StringPropertyAssignWide(self, ws);
 	}
 
 	/// <summary>
 	/// When the value at offset 4 is 7, the count is read from offset 140 instead of offset 20.
 	/// </summary>
-	internal static unsafe int csb(dtsIndexProgressInfo* self)
+	internal static unsafe int GetFilePercentDone(dtsIndexProgressInfo* self)
 	{
 		bool flag = *(int*)((nint)self + 4) == 7;
 		if (flag)
@@ -513,30 +513,30 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Must run only on a section that cse initialized, and only once.
+	/// Must run only on a section that InitCriticalSection initialized, and only once.
 	/// </summary>
-	internal static unsafe void csd(DCriticalSection* self)
+	internal static unsafe void DestroyCriticalSection(DCriticalSection* self)
 	{
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
 	}
 
-	internal static unsafe DCriticalSection* cse(DCriticalSection* self)
+	internal static unsafe DCriticalSection* InitCriticalSection(DCriticalSection* self)
 	{
 		InitializeCriticalSection((_RTL_CRITICAL_SECTION*)self);
 		return self;
 	}
 
-	internal static unsafe void csf(DListIndexJob* self, int v)
+	internal static unsafe void SetListIndexOutputToString(DListIndexJob* self, int v)
 	{
 		*(int*)((nint)self + 288) = v;
 	}
 
-	internal static unsafe void csg(DListIndexJob* self, int v)
+	internal static unsafe void SetListIndexOutputStringMaxSize(DListIndexJob* self, int v)
 	{
 		*(int*)((nint)self + 292) = v;
 	}
 
-	internal static unsafe dtsErrorInfo* csh(DJobBase* self)
+	internal static unsafe dtsErrorInfo* GetErrorInfo(DJobBase* self)
 	{
 		return (dtsErrorInfo*)((nint)self + 8);
 	}
@@ -545,23 +545,23 @@ internal partial class Module1
 	/// Same ownership scheme as the job status holder: the byte at offset 4 marks whether the held
 	/// options are owned and must be freed.
 	/// </summary>
-	internal static unsafe gw* csi(gw* self, DOptions* p)
+	internal static unsafe OptionsPtr* InitOptionsPtr(OptionsPtr* self, DOptions* p)
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
-		Module1.csl(self);
+		Module1.ResetOptionsPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
 		return self;
 	}
 
-	internal static unsafe void csj(gw* self)
+	internal static unsafe void DestroyOptionsPtr(OptionsPtr* self)
 	{
-		Module1.csl(self);
+		Module1.ResetOptionsPtr(self);
 	}
 
-	internal static unsafe DOptions* csk(gw* self)
+	internal static unsafe DOptions* GetOptions(OptionsPtr* self)
 	{
 		return (DOptions*)(*(int*)self);
 	}
@@ -570,7 +570,7 @@ internal partial class Module1
 	/// Destroys and deletes the options only when they are owned. Both fields end up zero in every
 	/// case.
 	/// </summary>
-	internal static unsafe void csl(gw* self)
+	internal static unsafe void ResetOptionsPtr(OptionsPtr* self)
 	{
 		if (*(byte*)((nint)self + 4) != 0)
 		{
@@ -578,7 +578,7 @@ internal partial class Module1
 			*(int*)self = 0;
 			if (ptr != null)
 			{
-				Module1.cnj(ptr);
+				Module1.DestroyOptions(ptr);
 				Module1.delete(ptr);
 			}
 		}
@@ -589,9 +589,9 @@ internal partial class Module1
 	/// <summary>
 	/// Frees any owned options before adopting p; a null p leaves the holder not owning.
 	/// </summary>
-	internal static unsafe DOptions* csm(gw* self, DOptions* p)
+	internal static unsafe DOptions* SetOptions(OptionsPtr* self, DOptions* p)
 	{
-		Module1.csl(self);
+		Module1.ResetOptionsPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -601,26 +601,26 @@ internal partial class Module1
 	/// <summary>
 	/// Releases ownership without freeing the options.
 	/// </summary>
-	internal static unsafe void csn(gw* self)
+	internal static unsafe void ClearOptionsPtr(OptionsPtr* self)
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
 	}
 
-	internal static unsafe uint* cso(br* self)
+	internal static unsafe uint* GetUIntArrayData(UIntArray* self)
 	{
 		return (uint*)(*(int*)((nint)self + 8));
 	}
 
-	internal static unsafe int csp(br* self)
+	internal static unsafe int GetUIntArrayCount(UIntArray* self)
 	{
 		return *(int*)((nint)self + 4);
 	}
 
 	/// <summary>
-	/// Same setup as crg: all fields start zeroed and the requested size is raised to at least 1.
+	/// Same setup as InitJobArray: all fields start zeroed and the requested size is raised to at least 1.
 	/// </summary>
-	internal static unsafe br* csq(br* self, int aSize)
+	internal static unsafe UIntArray* InitUIntArray(UIntArray* self, int aSize)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
@@ -629,11 +629,11 @@ internal partial class Module1
 		*(sbyte*)((nint)self + 20) = 0;
 		int num = ((aSize >= 1) ? aSize : 1);
 		aSize = num;
-		Module1.css(self, aSize);
+		Module1.ReserveUIntArray(self, aSize);
 		return self;
 	}
 
-	internal static unsafe void csr(br* self)
+	internal static unsafe void DestroyUIntArray(UIntArray* self)
 	{
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
@@ -648,7 +648,7 @@ internal partial class Module1
 	/// <summary>
 	/// Frees the storage but leaves the size and count fields as they were.
 	/// </summary>
-	internal static unsafe void cst(br* self)
+	internal static unsafe void FreeUIntArrayData(UIntArray* self)
 	{
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
@@ -662,7 +662,7 @@ internal partial class Module1
 	/// Replaces the storage with tempNewArray and takes ownership of it; the old storage is freed
 	/// first.
 	/// </summary>
-	internal static unsafe void csv(br* self, int aSize, uint* tempNewArray)
+	internal static unsafe void ReplaceUIntArrayData(UIntArray* self, int aSize, uint* tempNewArray)
 	{
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
@@ -677,12 +677,12 @@ internal partial class Module1
 	/// <summary>
 	/// Passes the raw native handle through with no zero check, unlike the selection helpers below.
 	/// </summary>
-	internal static unsafe void* csx(dtsSearchFilter* self, int iIndex)
+	internal static unsafe void* SearchFilterGetIndexPath(dtsSearchFilter* self, int iIndex)
 	{
 		return dtsSF_GetIndexPath((void*)*(int*)self, iIndex);
 	}
 
-	internal static unsafe void* csy(dtsSearchFilter* self, int iIndex)
+	internal static unsafe void* SearchFilterGetItems(dtsSearchFilter* self, int iIndex)
 	{
 		return dtsSF_GetItems((void*)*(int*)self, iIndex);
 	}
@@ -690,7 +690,7 @@ internal partial class Module1
 	/// <summary>
 	/// A zero filter handle gives -1 without calling native code.
 	/// </summary>
-	internal static unsafe int csz(dtsSearchFilter* self, sbyte* name)
+	internal static unsafe int SearchFilterWrite(dtsSearchFilter* self, sbyte* name)
 	{
 		uint num = (uint)(*(int*)self);
 		return ((num == 0U) ? (-1) : dtsSF_Write((void*)num, name));
@@ -701,7 +701,7 @@ internal partial class Module1
 	/// the free, so a failed read leaves it zero rather than stale. Returns 0 when the read
 	/// produced a filter and -1 otherwise; ~(-1) is 0.
 	/// </summary>
-	internal static unsafe int cta(dtsSearchFilter* self, sbyte* name)
+	internal static unsafe int SearchFilterRead(dtsSearchFilter* self, sbyte* name)
 	{
 		uint num = (uint)(*(int*)self);
 		bool flag = num != 0U;
@@ -722,27 +722,27 @@ internal partial class Module1
 		return num3;
 	}
 
-	internal static unsafe int ctb(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe int SearchFilterEquals(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		return dtsSF_Equals((void*)*(int*)self, (void*)*(int*)other);
 	}
 
-	internal static unsafe void ctc(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe void SearchFilterOr(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		dtsSF_Or((void*)*(int*)self, (void*)*(int*)other);
 	}
 
-	internal static unsafe void ctd(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe void SearchFilterAndNot(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		dtsSF_AndNot((void*)*(int*)self, (void*)*(int*)other);
 	}
 
-	internal static unsafe void cte(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe void SearchFilterAnd(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		dtsSF_And((void*)*(int*)self, (void*)*(int*)other);
 	}
 
-	internal static unsafe dtsSearchJob* ctf(DSearchJob* self)
+	internal static unsafe dtsSearchJob* GetSearchJobStruct(DSearchJob* self)
 	{
 		return (dtsSearchJob*)((nint)self + 460);
 	}
@@ -750,7 +750,7 @@ internal partial class Module1
 	/// <summary>
 	/// Selection calls are skipped silently when the filter handle is zero.
 	/// </summary>
-	internal static unsafe void ctg(dtsSearchFilter* self, int iIndex, dtsSearchJob* searchJob, int fSelected)
+	internal static unsafe void SearchFilterSelectItemsBySearch(dtsSearchFilter* self, int iIndex, dtsSearchJob* searchJob, int fSelected)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
@@ -759,12 +759,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void cth(DSearchJob* self, int v)
+	internal static unsafe void SetUnindexedSearchFlags(DSearchJob* self, int v)
 	{
 		*(int*)((nint)self + 3716) = v;
 	}
 
-	internal static unsafe void cti(dtsSearchFilter* self, int iIndex, uint* idList, uint idCount, int fSelected)
+	internal static unsafe void SearchFilterSetSelections(dtsSearchFilter* self, int iIndex, uint* idList, uint idCount, int fSelected)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
@@ -773,7 +773,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ctj(dtsSearchFilter* self, int iIndex, uint firstId, uint lastId, int fSelected)
+	internal static unsafe void SearchFilterSelectItems(dtsSearchFilter* self, int iIndex, uint firstId, uint lastId, int fSelected)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
@@ -782,7 +782,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ctk(dtsSearchFilter* self, int iIndex)
+	internal static unsafe void SearchFilterSelectNone(dtsSearchFilter* self, int iIndex)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
@@ -791,7 +791,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ctl(dtsSearchFilter* self, int iIndex)
+	internal static unsafe void SearchFilterSelectAll(dtsSearchFilter* self, int iIndex)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0U)
@@ -804,7 +804,7 @@ internal partial class Module1
 	/// Frees the current filter, then stores a copy of the other filter, so the two never share one
 	/// native handle.
 	/// </summary>
-	internal static unsafe void ctm(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe void SearchFilterAssign(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		uint num = (uint)(*(int*)self);
 		bool flag = num != 0U;
@@ -821,54 +821,54 @@ internal partial class Module1
 	/// Copy-constructs the filter: the handle starts at zero, so nothing is freed before the copy
 	/// is stored.
 	/// </summary>
-	internal static unsafe dtsSearchFilter* chh(dtsSearchFilter* self, dtsSearchFilter* other)
+	internal static unsafe dtsSearchFilter* SearchFilterCopyConstruct(dtsSearchFilter* self, dtsSearchFilter* other)
 	{
 		*(int*)self = 0;
 		*(int*)self = (int)dtsSF_Copy((void*)*(int*)other);
 		return self;
 	}
 
-	internal static unsafe int ctn(dtsSearchFilter* self)
+	internal static unsafe int SearchFilterGetIndexCount(dtsSearchFilter* self)
 	{
 		return dtsSF_GetIndexCount((void*)*(int*)self);
 	}
 
-	internal static unsafe void* cto(dtsIndexCache* self)
+	internal static unsafe void* GetIndexCacheHandle(dtsIndexCache* self)
 	{
 		return (void*)(*(int*)((nint)self + 4));
 	}
 
-	internal static unsafe void cts(SearchJobStatus* self)
+	internal static unsafe void DestroySearchJobStatus(SearchJobStatus* self)
 	{
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
 	}
 
-	internal static unsafe void ctu(NetSearchJob* self, dtsMessage* msg)
+	internal static unsafe void OnSearchJobMessage(NetSearchJob* self, dtsMessage* msg)
 	{
-		Module1.cbf((DSearchJob*)self, msg);
+		Module1.HandleSearchJobMessage((DSearchJob*)self, msg);
 	}
 
 	/// <summary>
 	/// Records the running totals, then, only when a search status handler is present, wraps the
 	/// native item and passes it to OnFound.
 	/// </summary>
-	internal static unsafe void ctv(NetSearchJob* self, int totalFiles, int totalHits, sbyte* name, int hitsInFile, dtsSearchResultsItem* item)
+	internal static unsafe void OnFound(NetSearchJob* self, int totalFiles, int totalHits, sbyte* name, int hitsInFile, dtsSearchResultsItem* item)
 	{
 		*(int*)((nint)self + 3780) = totalFiles;
 		*(int*)((nint)self + 3784) = totalHits;
 		// The status handler's handle sits at offset 4048 and the result item's handle at offset
 		// 4052 within the job.
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.cuf((gx*)tempHandle) != null;
+		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
 			NetSearchJob* tempHandle2 = (NetSearchJob*)((nint)self + 4052);
-			Module1.cuj((gz*)tempHandle2, Converters.MakeResultsItem(item));
+			Module1.AssignSearchResultsItemRoot((SearchResultsItemRoot*)tempHandle2, Converters.MakeResultsItem(item));
 			// The veto flag is reset before each callback, so a veto from an earlier item does not
 			// carry over.
-			Module1.cul((gz*)tempHandle2).VetoThisItem = false;
-			Module1.cug((gx*)tempHandle).OnFound(Module1.cuk((gz*)tempHandle2));
-			bool vetoThisItem = Module1.cul((gz*)tempHandle2).VetoThisItem;
+			Module1.GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem = false;
+			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnFound(Module1.GetSearchResultsItemRootTarget((SearchResultsItemRoot*)tempHandle2));
+			bool vetoThisItem = Module1.GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem;
 			// A veto from the handler sets the byte at offset 3752. It is never cleared here, so
 			// later items do not undo it.
 			if (vetoThisItem)
@@ -881,36 +881,36 @@ internal partial class Module1
 	/// <summary>
 	/// Forwards the file name to the handler only when one is set; the counts are not passed on.
 	/// </summary>
-	internal static unsafe void ctw(NetSearchJob* self, sbyte* file, int toSearch, int searched)
+	internal static unsafe void OnSearchingFile(NetSearchJob* self, sbyte* file, int toSearch, int searched)
 	{
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.cuf((gx*)tempHandle) != null;
+		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.cug((gx*)tempHandle).OnSearchingFile(Module1.ToNetString(file));
+			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingFile(Module1.ToNetString(file));
 		}
 	}
 
-	internal static unsafe void ctx(NetSearchJob* self, sbyte* indexPath)
+	internal static unsafe void OnSearchingIndex(NetSearchJob* self, sbyte* indexPath)
 	{
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.cuf((gx*)tempHandle) != null;
+		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.cug((gx*)tempHandle).OnSearchingIndex(Module1.ToNetString(indexPath));
+			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingIndex(Module1.ToNetString(indexPath));
 		}
 	}
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gx* cuc(gx* self)
+	internal static unsafe SearchStatusHandlerRoot* InitSearchStatusHandlerRoot(SearchStatusHandlerRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
 		return self;
 	}
 
-	internal static unsafe gx* cuc(gx* self, ISearchStatusHandler t)
+	internal static unsafe SearchStatusHandlerRoot* InitSearchStatusHandlerRoot(SearchStatusHandlerRoot* self, ISearchStatusHandler t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -920,7 +920,7 @@ internal partial class Module1
 	/// <summary>
 	/// Creates an independent handle to the same handler, as the other copy constructors do.
 	/// </summary>
-	internal static unsafe gx* cuc(gx* self, gx* r)
+	internal static unsafe SearchStatusHandlerRoot* InitSearchStatusHandlerRoot(SearchStatusHandlerRoot* self, SearchStatusHandlerRoot* r)
 	{
 		int num = *(int*)r;
 		IntPtr intPtr = new IntPtr(num);
@@ -932,7 +932,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void cud(gx* self)
+	internal static unsafe void FreeSearchStatusHandlerRoot(SearchStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -943,7 +943,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe gx* cue(gx* self, ISearchStatusHandler t)
+	internal static unsafe SearchStatusHandlerRoot* AssignSearchStatusHandlerRoot(SearchStatusHandlerRoot* self, ISearchStatusHandler t)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -952,9 +952,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe gx* cue(gx* self, gx* r)
+	internal static unsafe SearchStatusHandlerRoot* AssignSearchStatusHandlerRoot(SearchStatusHandlerRoot* self, SearchStatusHandlerRoot* r)
 	{
-		ISearchStatusHandler searchStatusHandler = Module1.cuf(r);
+		ISearchStatusHandler searchStatusHandler = Module1.GetSearchStatusHandlerRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -963,7 +963,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ISearchStatusHandler cuf(gx* self)
+	internal static unsafe ISearchStatusHandler GetSearchStatusHandlerRootTarget(SearchStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -972,7 +972,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ISearchStatusHandler cug(gx* self)
+	internal static unsafe ISearchStatusHandler GetSearchStatusHandlerRootValue(SearchStatusHandlerRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -981,11 +981,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The item handle starts with no target; ctv fills it for each result.
+	/// The item handle starts with no target; OnFound fills it for each result.
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe gz* cuh(gz* self)
+	internal static unsafe SearchResultsItemRoot* InitSearchResultsItemRoot(SearchResultsItemRoot* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
@@ -994,7 +994,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void cui(gz* self)
+	internal static unsafe void FreeSearchResultsItemRoot(SearchResultsItemRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1005,7 +1005,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe gz* cuj(gz* self, SearchResultsItem t)
+	internal static unsafe SearchResultsItemRoot* AssignSearchResultsItemRoot(SearchResultsItemRoot* self, SearchResultsItem t)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1015,7 +1015,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe SearchResultsItem cuk(gz* self)
+	internal static unsafe SearchResultsItem GetSearchResultsItemRootTarget(SearchResultsItemRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1024,7 +1024,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe SearchResultsItem cul(gz* self)
+	internal static unsafe SearchResultsItem GetSearchResultsItemRootValue(SearchResultsItemRoot* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1034,21 +1034,21 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gy* cum(gy* self)
+	internal static unsafe SearchStatusHandler2Root* InitSearchStatusHandler2Root(SearchStatusHandler2Root* self)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)intPtr.ToPointer();
 		return self;
 	}
 
-	internal static unsafe gy* cum(gy* self, ISearchStatusHandler2 t)
+	internal static unsafe SearchStatusHandler2Root* InitSearchStatusHandler2Root(SearchStatusHandler2Root* self, ISearchStatusHandler2 t)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(t);
 		*(int*)self = (int)intPtr.ToPointer();
 		return self;
 	}
 
-	internal static unsafe gy* cum(gy* self, gy* r)
+	internal static unsafe SearchStatusHandler2Root* InitSearchStatusHandler2Root(SearchStatusHandler2Root* self, SearchStatusHandler2Root* r)
 	{
 		int num = *(int*)r;
 		IntPtr intPtr = new IntPtr(num);
@@ -1060,7 +1060,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void cun(gy* self)
+	internal static unsafe void FreeSearchStatusHandler2Root(SearchStatusHandler2Root* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1071,7 +1071,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe gy* cuo(gy* self, ISearchStatusHandler2 t)
+	internal static unsafe SearchStatusHandler2Root* AssignSearchStatusHandler2Root(SearchStatusHandler2Root* self, ISearchStatusHandler2 t)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1080,9 +1080,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe gy* cuo(gy* self, gy* r)
+	internal static unsafe SearchStatusHandler2Root* AssignSearchStatusHandler2Root(SearchStatusHandler2Root* self, SearchStatusHandler2Root* r)
 	{
-		ISearchStatusHandler2 searchStatusHandler = Module1.cup(r);
+		ISearchStatusHandler2 searchStatusHandler = Module1.GetSearchStatusHandler2RootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1091,7 +1091,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ISearchStatusHandler2 cup(gy* self)
+	internal static unsafe ISearchStatusHandler2 GetSearchStatusHandler2RootTarget(SearchStatusHandler2Root* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1100,7 +1100,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe ISearchStatusHandler2 cuq(gy* self)
+	internal static unsafe ISearchStatusHandler2 GetSearchStatusHandler2RootValue(SearchStatusHandler2Root* self)
 	{
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
@@ -1111,27 +1111,27 @@ internal partial class Module1
 	/// <summary>
 	/// Stores the cache pointer as a 32-bit value, so this layout assumes a 32-bit process.
 	/// </summary>
-	internal static unsafe void cur(DSearchJob* self, void* hCache)
+	internal static unsafe void SetIndexCacheHandle(DSearchJob* self, void* hCache)
 	{
 		*(int*)((nint)self + 3702) = (int)hCache;
 	}
 
-	internal static unsafe void cus(DSearchJob* self, void* hFilter)
+	internal static unsafe void SetSearchFilterHandle(DSearchJob* self, void* hFilter)
 	{
 		*(int*)((nint)self + 3670) = (int)hFilter;
 	}
 
-	internal static unsafe void cut(DSearchJob* self, int v)
+	internal static unsafe void SetWantResultsAsFilter(DSearchJob* self, int v)
 	{
 		*(int*)((nint)self + 3740) = v;
 	}
 
-	internal static unsafe void cuu(DSearchJob* self, int v)
+	internal static unsafe void SetTimeoutSeconds(DSearchJob* self, int v)
 	{
 		*(int*)((nint)self + 3662) = v;
 	}
 
-	internal static unsafe void cuv(DSearchJob* self, short v)
+	internal static unsafe void SetAutoStopLimit(DSearchJob* self, short v)
 	{
 		*(short*)((nint)self + 3656) = v;
 	}

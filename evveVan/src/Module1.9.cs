@@ -13,7 +13,7 @@ internal partial class Module1 {
     /// Hands over the filter pointer and clears both the pointer and the flag byte at offset 4, so
     /// this holder no longer refers to the filter and the caller now owns it.
     /// </summary>
-    internal static unsafe dtsSearchFilter* ReleaseFilterPointer(ga* self)
+    internal static unsafe dtsSearchFilter* ReleaseFilterPointer(SearchFilterPtr* self)
     {
         int result;
         result = *(int*)self;
@@ -38,7 +38,7 @@ internal partial class Module1 {
     /// Hands over the results pointer and clears the holder's pointer and flag byte, so ownership
     /// passes to the caller.
     /// </summary>
-    internal static unsafe DSearchResults* ReleaseResultsPointer(fz* self)
+    internal static unsafe DSearchResults* ReleaseResultsPointer(SearchResultsPtr* self)
     {
         int result;
         result = *(int*)self;
@@ -155,7 +155,7 @@ internal partial class Module1 {
             sbyte ch = *s;
             if (ch == 0)
               break;
-            bun(self, (char)ch);
+            WideStringAppendChar(self, (char)ch);
             s += 1;
           }
           while (s != null);
@@ -165,13 +165,13 @@ internal partial class Module1 {
 
     internal static unsafe DWString* AppendToWString(DWString* self, sbyte c)
     {
-        bun(self, (char)c);
+        WideStringAppendChar(self, (char)c);
         return self;
     }
     
     internal static unsafe int SearchResultsAt(DSearchResults* self, int i)
     {
-        return cas(self, i);
+        return SetCurrentItem(self, i);
     }
 
     /// <summary>
@@ -221,13 +221,13 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Unlike the dtsSearchResults overload, this one also runs cap after resetting offset 24.
+    /// Unlike the dtsSearchResults overload, this one also runs ReloadResultsState after resetting offset 24.
     /// </summary>
     internal static unsafe void ResultsSerializeFromXml(DSearchResults* self, sbyte* s)
     {
         dtsSR_SerializeFromXml((void*)*(int*)((byte*)self + 4), s);
         *(int*)((byte*)self + 24) = 0;
-        cap(self);
+        ReloadResultsState(self);
     }
 
     internal static unsafe void SearchResultsSetSortKey(dtsSearchResults* self, int iItem, sbyte* key)
@@ -264,14 +264,14 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The handle is zeroed before cvw runs, so cvw never sees an uninitialized handle in the new
+    /// The handle is zeroed before JobOptionsCopy runs, so JobOptionsCopy never sees an uninitialized handle in the new
     /// object.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe dtsJobOptions* JobOptionsCopyConstruct(dtsJobOptions* self, dtsJobOptions* other)
     {
         *(int*)self = 0;
-        cvw(self, other);
+        JobOptionsCopy(self, other);
         return self;
     }
     
@@ -342,7 +342,7 @@ internal partial class Module1 {
     {
         *(int*)self = 0;
         *(int*)((byte*)self + 4) = 0;
-        cwd(self, _Right);
+        IteratorBaseCopy(self, _Right);
         return self;
     }
 
@@ -393,15 +393,15 @@ internal partial class Module1 {
         *(int*)((byte*)self + 92) = *(int*)((byte*)other + 92);
         *(long*)((byte*)self + 128) = *(long*)((byte*)other + 128);
         strCopy((sbyte*)((byte*)self + 96), (sbyte*)((byte*)other + 96), 32u);
-        // The string property at offset 456 is copied through bhh first and then refreshed through
-        // bgh.
+        // The string property at offset 456 is copied through StringAssign first and then refreshed through
+        // StringPropertyRefresh.
         DIndexInfo* property = (DIndexInfo*)((byte*)self + 456);
-        bhh((DString*)property, (DString*)((byte*)other + 456));
-        bgh((DStringProperty*)property);
+        StringAssign((DString*)property, (DString*)((byte*)other + 456));
+        StringPropertyRefresh((DStringProperty*)property);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.ec* StdEcCopy(std.ec* self, std.ec* source)
+    internal static unsafe std.allocator* StdEcCopy(std.allocator* self, std.allocator* source)
     {
         return self;
     }
@@ -412,9 +412,9 @@ internal partial class Module1 {
         return self;
     }
 
-    internal static unsafe void CleanupBr(br* self)
+    internal static unsafe void CleanupBr(UIntArray* self)
     {
-        cst(self);
+        FreeUIntArrayData(self);
     }
     
     /// <summary>

@@ -3,7 +3,7 @@ internal partial class Module1
 	/// <summary>
 	/// Clamps *val into [lowBound, highBound]. If lowBound exceeds highBound, the high bound wins.
 	/// </summary>
-	internal unsafe static void bvr(int* val, int lowBound, int highBound)
+	internal unsafe static void ClampValue(int* val, int lowBound, int highBound)
 	{
 		if (*val < lowBound)
 		{
@@ -19,7 +19,7 @@ internal partial class Module1
 	/// Clamps each tunable option into its allowed range, in place. Values already inside are left
 	/// alone.
 	/// </summary>
-	internal unsafe static void bvs(dtsOptions* self)
+	internal unsafe static void ClampOptions(dtsOptions* self)
 	{
 		byte* options = (byte*)self;
 		if (*(int*)(options + 1808) < 16)
@@ -86,13 +86,13 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bvt(dtsOptions* self, dtsOptions* other)
+	internal unsafe static void CopyOptions(dtsOptions* self, dtsOptions* other)
 	{
-		byp(self, other, 6988);
+		CopySizedOptions(self, other, 6988);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool bvu(dtsOptions* self, dtsOptions* other)
+	internal unsafe static bool OptionsEqual(dtsOptions* self, dtsOptions* other)
 	{
 		// Size-aware equality of two option blocks. A differing leading size field means not
 		// equal. Identical bytes over that size give true at once; any byte difference falls
@@ -360,15 +360,16 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Zeroes all four fields before bvx, because bvx frees any non-zero array pointer it finds.
+	/// Zeroes all four fields before AllocateRetrievedFileTable, because AllocateRetrievedFileTable
+	/// frees any non-zero array pointer it finds.
 	/// </summary>
-	internal unsafe static dtsRetrievedFileTable* bvv(dtsRetrievedFileTable* self, int aMaxCount)
+	internal unsafe static dtsRetrievedFileTable* InitRetrievedFileTable(dtsRetrievedFileTable* self, int aMaxCount)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
 		*(int*)((byte*)self + 8) = 0;
 		*(int*)((byte*)self + 12) = 0;
-		bvx(self, aMaxCount);
+		AllocateRetrievedFileTable(self, aMaxCount);
 		return self;
 	}
 
@@ -376,10 +377,10 @@ internal partial class Module1
 	/// Copies the count field, reallocates to the source's capacity, then copies both arrays. The
 	/// reallocation must come before the copies, since it frees the old arrays.
 	/// </summary>
-	internal unsafe static void bvw(dtsRetrievedFileTable* self, dtsRetrievedFileTable* other)
+	internal unsafe static void CopyRetrievedFileTable(dtsRetrievedFileTable* self, dtsRetrievedFileTable* other)
 	{
 		*(int*)((byte*)self + 12) = *(int*)((byte*)other + 12);
-		bvx(self, *(int*)((byte*)other + 8));
+		AllocateRetrievedFileTable(self, *(int*)((byte*)other + 8));
 		memmove((void*)*(int*)self, (void*)*(int*)other, (uint)(*(int*)((byte*)other + 8) * 795));
 		memmove((void*)*(int*)((byte*)self + 4), (void*)*(int*)((byte*)other + 4), (uint)(*(int*)((byte*)other + 8) << 2));
 	}
@@ -389,7 +390,7 @@ internal partial class Module1
 	/// four-byte indexes. Zero only frees, and the capacity field is set to aMaxSize either way. An
 	/// allocation failure leaves a null array pointer.
 	/// </summary>
-	internal unsafe static void bvx(dtsRetrievedFileTable* self, int aMaxSize)
+	internal unsafe static void AllocateRetrievedFileTable(dtsRetrievedFileTable* self, int aMaxSize)
 	{
 		uint files;
 		files = (uint)(*(int*)self);
@@ -432,7 +433,7 @@ internal partial class Module1
 				else
 				{
 					// Only the first seven bytes of each 795-byte entry are zeroed, the same
-					// fields bvy resets.
+					// fields InitRetrievedFile resets.
 					int remaining = aMaxSize - 1;
 					if (remaining >= 0)
 					{
@@ -480,7 +481,7 @@ internal partial class Module1
 		*(int*)((byte*)self + 8) = aMaxSize;
 	}
 
-	internal unsafe static dtsRetrievedFile* bvy(dtsRetrievedFile* self)
+	internal unsafe static dtsRetrievedFile* InitRetrievedFile(dtsRetrievedFile* self)
 	{
 		*(short*)self = 0;
 		*(sbyte*)((byte*)self + 2) = 0;
@@ -491,12 +492,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void bvz(dtsRetrievedFileTable* self)
+	internal unsafe static void FreeRetrievedFileTable(dtsRetrievedFileTable* self)
 	{
-		bvx(self, 0);
+		AllocateRetrievedFileTable(self, 0);
 	}
 
-	internal unsafe static void bwa(dtsRetrievedFileTable* self)
+	internal unsafe static void ClearRetrievedFileTable(dtsRetrievedFileTable* self)
 	{
 		*(int*)((byte*)self + 12) = 0;
 	}
@@ -505,9 +506,9 @@ internal partial class Module1
 	/// After the copy, these fields of the destination are cleared rather than shared with the
 	/// source.
 	/// </summary>
-	internal unsafe static void bwj(dtsIndexProgressInfo* self, dtsIndexProgressInfo* other)
+	internal unsafe static void CopyIndexProgressInfo(dtsIndexProgressInfo* self, dtsIndexProgressInfo* other)
 	{
-		byx(self, other, 279);
+		CopySizedIndexProgressInfo(self, other, 279);
 		*(int*)((byte*)self + 8) = 0;
 		*(int*)((byte*)self + 12) = 0;
 		*(int*)((byte*)self + 16) = 0;
@@ -522,14 +523,14 @@ internal partial class Module1
 	/// Frees the buffer, then zeroes its pointer and the field beside it so a second call does not
 	/// free it twice.
 	/// </summary>
-	internal unsafe static void bwl(dtsMapHitsJob* self)
+	internal unsafe static void FreeMapHitsJobBuffer(dtsMapHitsJob* self)
 	{
 		DeleteArray((void*)*(int*)((byte*)self + 40));
 		*(int*)((byte*)self + 40) = 0;
 		*(int*)((byte*)self + 44) = 0;
 	}
 
-	internal unsafe static void bwn(dtsErrorInfo* self)
+	internal unsafe static void ClearErrorInfo(dtsErrorInfo* self)
 	{
 		*(int*)((byte*)self + 36) = 0;
 		*(int*)((byte*)self + 40) = 0;
@@ -540,7 +541,7 @@ internal partial class Module1
 	/// Frees five buffers without clearing the pointers, so calling it twice on the same block
 	/// frees them again.
 	/// </summary>
-	internal unsafe static void bwo(dtsErrorInfo* self)
+	internal unsafe static void FreeErrorInfoBuffers(dtsErrorInfo* self)
 	{
 		DeleteArray((void*)*(int*)((byte*)self + 8));
 		DeleteArray((void*)*(int*)((byte*)self + 12));
@@ -549,23 +550,23 @@ internal partial class Module1
 		DeleteArray((void*)*(int*)((byte*)self + 24));
 	}
 
-	internal unsafe static int bwp(dtsErrorInfo* self)
+	internal unsafe static int ErrorInfoHasMessages(dtsErrorInfo* self)
 	{
 		int result;
 		result = ((*(int*)((byte*)self + 44) != 0) ? 1 : 0);
 		return result;
 	}
 
-	internal unsafe static int bwr(dtsErrorInfo* self)
+	internal unsafe static int GetErrorInfoCount(dtsErrorInfo* self)
 	{
 		int result;
 		result = *(int*)((byte*)self + 36);
 		return result;
 	}
 
-	internal unsafe static void bxc(dtsSearchResultsItem* self, dtsSearchResultsItem* other)
+	internal unsafe static void CopySearchResultsItem(dtsSearchResultsItem* self, dtsSearchResultsItem* other)
 	{
-		bza(self, other, 190);
+		CopySizedSearchResultsItem(self, other, 190);
 	}
 
 	/// <summary>
@@ -573,7 +574,7 @@ internal partial class Module1
 	/// 32 or negative ends the test at once, so isspace is reached only for control and space
 	/// characters.
 	/// </summary>
-	internal unsafe static int bxf(sbyte* p)
+	internal unsafe static int IsBlank(sbyte* p)
 	{
 		int result;
 		if (p != null)
@@ -607,7 +608,7 @@ internal partial class Module1
 	/// none. For "a/b.txt" the result points at "b.txt". A one-character string is returned as is,
 	/// and null or empty input gives null.
 	/// </summary>
-	internal unsafe static sbyte* bxg(sbyte* fn)
+	internal unsafe static sbyte* GetFileNamePart(sbyte* fn)
 	{
 		if (fn != null && *fn != 0)
 		{
@@ -654,13 +655,13 @@ internal partial class Module1
 		return null;
 	}
 
-	internal unsafe static sbyte* bxh(dtsSearchResultsItem* self, int fPdfUseTitleAsName, int fHtmlUseTitleAsName)
+	internal unsafe static sbyte* PickDisplayName(dtsSearchResultsItem* self, int fPdfUseTitleAsName, int fHtmlUseTitleAsName)
 	{
 		sbyte* value;
 		value = (sbyte*)*(int*)((byte*)self + 8);
 		sbyte* title = (sbyte*)*(int*)((byte*)self + 12);
 		sbyte* ptr;
-		ptr = bxg(value);
+		ptr = GetFileNamePart(value);
 		// A null or empty name has no file part, so it is returned unchanged.
 		if (ptr == null)
 		{
@@ -675,7 +676,7 @@ internal partial class Module1
 		int useTitle;
 		// The title is used only when it has visible text and differs from the full name, ignoring
 		// case; a title equal to the name adds nothing.
-		useTitle = ((bxf(title) == 0 && _stricmp(title, value) != 0) ? 1 : 0);
+		useTitle = ((IsBlank(title) == 0 && _stricmp(title, value) != 0) ? 1 : 0);
 		int typeId = *(int*)((byte*)self + 67);
 		// For this type the title replaces the name only when fPdfUseTitleAsName is set; every
 		// other type not listed below prefers a usable title unconditionally.
@@ -704,7 +705,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Picks the display title. For the two types handled by bxh, when the caller did not ask for
+	/// Picks the display title. For the two types handled by PickDisplayName, when the caller did not ask for
 	/// the title to be used as the name, a non-blank title overrides the stored value; otherwise
 	/// the field at offset 16 is returned.
 	/// </summary>
@@ -713,11 +714,11 @@ internal partial class Module1
 		sbyte* val;
 		val = (sbyte*)*(int*)((byte*)self + 16);
 		sbyte* title = (sbyte*)*(int*)((byte*)self + 12);
-		if (*(int*)((byte*)self + 67) == 227 && fPdfUseTitleAsName == 0 && bxf(title) == 0)
+		if (*(int*)((byte*)self + 67) == 227 && fPdfUseTitleAsName == 0 && IsBlank(title) == 0)
 		{
 			val = title;
 		}
-		if (*(int*)((byte*)self + 67) == 226 && fHtmlUseTitleAsName == 0 && bxf(title) == 0)
+		if (*(int*)((byte*)self + 67) == 226 && fHtmlUseTitleAsName == 0 && IsBlank(title) == 0)
 		{
 			val = title;
 		}
@@ -727,7 +728,7 @@ internal partial class Module1
 	/// <summary>
 	/// Entries are equal when their first int matches; the rest of the 32 bytes is ignored.
 	/// </summary>
-	internal unsafe static int bxm(dtsFileMapEntry* self, dtsFileMapEntry* other)
+	internal unsafe static int FileMapEntriesEqual(dtsFileMapEntry* self, dtsFileMapEntry* other)
 	{
 		int result;
 		result = ((*(int*)self == *(int*)other) ? 1 : 0);
@@ -735,46 +736,46 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static dtsFileMapEntry* bxk(dtsFileMapEntry* self, dtsFileMapEntry* other)
+	internal unsafe static dtsFileMapEntry* FileMapEntryCopyConstruct(dtsFileMapEntry* self, dtsFileMapEntry* other)
 	{
 		memmove(self, other, 32u);
 		return self;
 	}
 
-	internal unsafe static dtsFileMapEntry* bxn(dtsFileMapEntry* self, dtsFileMapEntry* other)
+	internal unsafe static dtsFileMapEntry* FileMapEntryAssign(dtsFileMapEntry* self, dtsFileMapEntry* other)
 	{
 		memmove(self, other, 32u);
 		return self;
 	}
 
-	internal unsafe static void bxq(dtsExtractionOptions* self, dtsExtractionOptions* other)
+	internal unsafe static void CopyExtractionOptionsStruct(dtsExtractionOptions* self, dtsExtractionOptions* other)
 	{
-		bze(self, other, 52);
+		CopySizedExtractionOptions(self, other, 52);
 	}
 
-	internal unsafe static void bxt(dtsOutputInfo* self, dtsOutputInfo* other)
+	internal unsafe static void CopyOutputInfo(dtsOutputInfo* self, dtsOutputInfo* other)
 	{
-		bzh(self, other, 136);
+		CopySizedOutputInfo(self, other, 136);
 	}
 
-	internal unsafe static void bxv(dtsSearchReportJob* self, dtsSearchReportJob* other)
+	internal unsafe static void CopySearchReportJob(dtsSearchReportJob* self, dtsSearchReportJob* other)
 	{
-		bzj(self, other, 152);
+		CopySizedSearchReportJob(self, other, 152);
 	}
 
-	internal unsafe static void bxy(dtsCrashHandlerInfo* self, dtsCrashHandlerInfo* other)
+	internal unsafe static void CopyCrashHandlerInfoStruct(dtsCrashHandlerInfo* self, dtsCrashHandlerInfo* other)
 	{
-		bzm(self, other, 368);
+		CopySizedCrashHandlerInfo(self, other, 368);
 	}
 
-	internal unsafe static void byb(dtsIndexInfo* self, dtsIndexInfo* other)
+	internal unsafe static void CopyIndexInfo(dtsIndexInfo* self, dtsIndexInfo* other)
 	{
-		bzo(self, other, 452);
+		CopySizedIndexInfo(self, other, 452);
 	}
 
-	internal unsafe static void byd(dtsSearchProgressInfo* self, dtsSearchProgressInfo* other)
+	internal unsafe static void CopySearchProgressInfo(dtsSearchProgressInfo* self, dtsSearchProgressInfo* other)
 	{
-		bzq(self, other, 56);
+		CopySizedSearchProgressInfo(self, other, 56);
 	}
 
 	/// <summary>
@@ -783,7 +784,7 @@ internal partial class Module1
 	/// dest 100 and source 120, 100 bytes move. The destination keeps its own size field
 	/// afterwards.
 	/// </summary>
-	internal unsafe static void byi(dtsIndexJob* dest, dtsIndexJob* source, int defaultSize)
+	internal unsafe static void CopySizedIndexJob(dtsIndexJob* dest, dtsIndexJob* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -793,7 +794,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void byl(dtsSearchJob* dest, dtsSearchJob* source, int defaultSize)
+	internal unsafe static void CopySizedSearchJob(dtsSearchJob* dest, dtsSearchJob* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -803,7 +804,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void byp(dtsOptions* dest, dtsOptions* source, int defaultSize)
+	internal unsafe static void CopySizedOptions(dtsOptions* dest, dtsOptions* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -817,7 +818,7 @@ internal partial class Module1
 	/// Same size-versioned copy, but the size field of this structure sits at offset 220, not at
 	/// the start.
 	/// </summary>
-	internal unsafe static void byx(dtsIndexProgressInfo* dest, dtsIndexProgressInfo* source, int defaultSize)
+	internal unsafe static void CopySizedIndexProgressInfo(dtsIndexProgressInfo* dest, dtsIndexProgressInfo* source, int defaultSize)
 	{
 		int savedSize = *(int*)((byte*)dest + 220);
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -827,7 +828,7 @@ internal partial class Module1
 		*(int*)((byte*)dest + 220) = savedSize;
 	}
 
-	internal unsafe static void bza(dtsSearchResultsItem* dest, dtsSearchResultsItem* source, int defaultSize)
+	internal unsafe static void CopySizedSearchResultsItem(dtsSearchResultsItem* dest, dtsSearchResultsItem* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -837,7 +838,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bze(dtsExtractionOptions* dest, dtsExtractionOptions* source, int defaultSize)
+	internal unsafe static void CopySizedExtractionOptions(dtsExtractionOptions* dest, dtsExtractionOptions* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -847,7 +848,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bzh(dtsOutputInfo* dest, dtsOutputInfo* source, int defaultSize)
+	internal unsafe static void CopySizedOutputInfo(dtsOutputInfo* dest, dtsOutputInfo* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -857,7 +858,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bzj(dtsSearchReportJob* dest, dtsSearchReportJob* source, int defaultSize)
+	internal unsafe static void CopySizedSearchReportJob(dtsSearchReportJob* dest, dtsSearchReportJob* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -867,7 +868,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bzm(dtsCrashHandlerInfo* dest, dtsCrashHandlerInfo* source, int defaultSize)
+	internal unsafe static void CopySizedCrashHandlerInfo(dtsCrashHandlerInfo* dest, dtsCrashHandlerInfo* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -877,7 +878,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bzo(dtsIndexInfo* dest, dtsIndexInfo* source, int defaultSize)
+	internal unsafe static void CopySizedIndexInfo(dtsIndexInfo* dest, dtsIndexInfo* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -887,7 +888,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static void bzq(dtsSearchProgressInfo* dest, dtsSearchProgressInfo* source, int defaultSize)
+	internal unsafe static void CopySizedSearchProgressInfo(dtsSearchProgressInfo* dest, dtsSearchProgressInfo* source, int defaultSize)
 	{
 		int savedSize = *(int*)dest;
 		int destSize = (savedSize == 0) ? defaultSize : savedSize;
@@ -897,7 +898,7 @@ internal partial class Module1
 		*(int*)dest = savedSize;
 	}
 
-	internal unsafe static dtsHitLocation* bzs(dtsHitLocation* self)
+	internal unsafe static dtsHitLocation* InitHitLocation(dtsHitLocation* self)
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
@@ -922,7 +923,7 @@ internal partial class Module1
 	/// Accepts pData as a job only when the int at offset 4 holds the expected marker value;
 	/// anything else, including null, gives null.
 	/// </summary>
-	internal unsafe static DJobBase* bzz(void* pData)
+	internal unsafe static DJobBase* JobFromData(void* pData)
 	{
 		DJobBase* result;
 		if (pData != null && *(int*)((byte*)pData + 4) == 1126240820)
@@ -934,10 +935,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Null error info, or one whose job pointer fails the same marker test as bzz, yields 0
-	/// without calling cac.
+	/// Null error info, or one whose job pointer fails the same marker test as JobFromData, yields 0
+	/// without calling DispatchJobError.
 	/// </summary>
-	internal unsafe static int cab(dtsErrorInfo* pErrorInfo)
+	internal unsafe static int HandleJobError(dtsErrorInfo* pErrorInfo)
 	{
 		int result;
 		if (pErrorInfo == null)
@@ -958,12 +959,12 @@ internal partial class Module1
 		result = 0;
 		if (job != null)
 		{
-			result = cac(job, pErrorInfo);
+			result = DispatchJobError(job, pErrorInfo);
 		}
 		return result;
 	}
 
-	internal unsafe static void cae(DJobBase* self, DJobBase* parent)
+	internal unsafe static void SetParentJob(DJobBase* self, DJobBase* parent)
 	{
 		*(int*)((byte*)self + 120) = (int)parent;
 	}

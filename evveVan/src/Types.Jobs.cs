@@ -205,7 +205,7 @@ internal struct DFileConvertJob
     [FieldOffset(1080)] public DStringProperty m_sInputFile;
     [FieldOffset(1104)] public DStringProperty m_sAlphabetLocation;
     [FieldOffset(1128)] public DStringProperty m_sIndexRetrievedFrom;
-    [FieldOffset(1152)] public ae m_input;
+    [FieldOffset(1152)] public MemoryInputStreamPtr m_input;
     [FieldOffset(1160)] public DStringProperty m_sBaseHRef;
     [FieldOffset(1184)] public DStringProperty m_sDocTypeTag;
     [FieldOffset(1208)] public DStringProperty m_sHtmlHead;
@@ -270,10 +270,10 @@ namespace evveVan.Engine
     {
         [FieldOffset(4)] public int Tag;
         [FieldOffset(8)] public dtsDataSource Source;
-        [FieldOffset(56)] public gk Root;
-        [FieldOffset(60)] public ae Stream;
-        [FieldOffset(68)] public gi DocStream;
-        [FieldOffset(72)] public gj Buffer;
+        [FieldOffset(56)] public DataSourceRoot Root;
+        [FieldOffset(60)] public MemoryInputStreamPtr Stream;
+        [FieldOffset(68)] public StreamRoot DocStream;
+        [FieldOffset(72)] public BufferRoot Buffer;
         [FieldOffset(226)] public byte HasError;
         [FieldOffset(228)] public DString Error;
     }

@@ -60,7 +60,7 @@ internal unsafe struct DUrl
 }
 
 /// <summary>
-/// Wide string: wchar_t* at +0, length at +4, capacity at +8, its cf buffer at +12 (data at +16).
+/// Wide string: wchar_t* at +0, length at +4, capacity at +8, its WideBuffer buffer at +12 (data at +16).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
 internal unsafe struct DWString
@@ -68,7 +68,7 @@ internal unsafe struct DWString
     [FieldOffset(0)] public int ValueSlot;
     [FieldOffset(4)] public int Length;
     [FieldOffset(8)] public int AllocatedLen;
-    [FieldOffset(12)] public cf Buffer;
+    [FieldOffset(12)] public WideBuffer Buffer;
     public char* Value { get { return (char*)ValueSlot; } set { ValueSlot = (int)value; } }
 }
 
@@ -118,7 +118,7 @@ internal unsafe struct DWStringSet
 }
 
 /// <summary>
-/// Name/value map: a table of name pointers viewed as dk at +0 (capacity at +4, table at +8,
+/// Name/value map: a table of name pointers viewed as StringArray at +0 (capacity at +4, table at +8,
 /// pointers in use at +16), the pairs in a DStringSet at +48, the pair count at +88.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 92)]

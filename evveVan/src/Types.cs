@@ -105,7 +105,7 @@ internal struct DExtractionOptions
     [FieldOffset(96)] public DStringProperty m_unnamedAttachmentLinkText;
     [FieldOffset(120)] public DStringProperty m_allowedExtensions;
     [FieldOffset(144)] public DStringProperty m_defaultExtension;
-    [FieldOffset(236)] public dtsExtractionOptions at236;
+    [FieldOffset(236)] public dtsExtractionOptions m_extractionOptions;
     [FieldOffset(240)] public int at240;
 }
 
@@ -213,7 +213,7 @@ internal struct DIndexJob
     [FieldOffset(3232)] public int at3232;
     [FieldOffset(3240)] public int at3240;
     [FieldOffset(3252)] public int at3252;
-    [FieldOffset(3288)] public gb at3288;
+    [FieldOffset(3288)] public DataSourcePtr at3288;
 }
 
 /// <summary>
@@ -227,8 +227,8 @@ internal struct DIndexMergeJob
     [FieldOffset(92)] public int at92;
     [FieldOffset(96)] public int at96;
     [FieldOffset(100)] public int at100;
-    [FieldOffset(124)] public DStringSet at124;
-    [FieldOffset(168)] public dtsIndexMergeJob at168;
+    [FieldOffset(124)] public DStringSet indexes;
+    [FieldOffset(168)] public dtsIndexMergeJob job;
     [FieldOffset(208)] public int at208;
     [FieldOffset(216)] public int at216;
     [FieldOffset(220)] public int at220;
@@ -247,8 +247,8 @@ internal struct DIndexVerifyJob
     [FieldOffset(96)] public int at96;
     [FieldOffset(100)] public int at100;
     [FieldOffset(124)] public DString indexPath;
-    [FieldOffset(136)] public int at136;
-    [FieldOffset(156)] public dtsIndexVerifyJob at156;
+    [FieldOffset(136)] public int indexPathSlot;
+    [FieldOffset(156)] public dtsIndexVerifyJob job;
     [FieldOffset(196)] public int at196;
 }
 
@@ -272,7 +272,7 @@ internal struct DInputStreamBase
 }
 
 /// <summary>
-/// int array (view of k)
+/// int array (view of IntArray)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 12)]
 internal struct DIntArray
@@ -296,7 +296,7 @@ internal struct DJobThread
 }
 
 /// <summary>
-/// memory input stream (1888 bytes): ce buffer at +1868 (+1872 data ptr, +1880, +1884 size)
+/// memory input stream (1888 bytes): ByteBuffer buffer at +1868 (+1872 data ptr, +1880, +1884 size)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 1888)]
 internal struct DMemoryInputStream
@@ -308,7 +308,7 @@ internal struct DMemoryInputStream
     [FieldOffset(1816)] public DString at1816;
     [FieldOffset(1836)] public int at1836;
     [FieldOffset(1840)] public DString at1840;
-    [FieldOffset(1868)] public ce at1868;
+    [FieldOffset(1868)] public ByteBuffer at1868;
     [FieldOffset(1872)] public int at1872;
     [FieldOffset(1880)] public int at1880;
     [FieldOffset(1884)] public int at1884;
@@ -348,9 +348,9 @@ internal struct DOutputBase
     [FieldOffset(192)] public DStringProperty m_afterHit;
     [FieldOffset(216)] public DStringProperty m_header;
     [FieldOffset(240)] public DStringProperty m_footer;
-    [FieldOffset(400)] public dtsOutputInfo at400;
+    [FieldOffset(400)] public dtsOutputInfo m_outputInfo;
     [FieldOffset(424)] public int at424;
-    [FieldOffset(536)] public int at536;
+    [FieldOffset(536)] public int m_outputTo;
     [FieldOffset(540)] public int at540;
 }
 
@@ -449,16 +449,17 @@ internal struct HexNum
 }
 
 /// <summary>
-/// native search job subclass with managed callbacks: gcroot(ISearchStatusHandler) (gx) / gcroot(SearchResultsItem) (gz) at +4048/+4052,
-/// gcroot(ISearchStatusHandler2) (gy) at +4056; total files and hits at +3780/+3784
+/// native search job subclass with managed callbacks: gcroot(ISearchStatusHandler)
+/// (SearchStatusHandlerRoot) / gcroot(SearchResultsItem) (SearchResultsItemRoot) at +4048/+4052,
+/// gcroot(ISearchStatusHandler2) (SearchStatusHandler2Root) at +4056; total files and hits at +3780/+3784
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4060)]
 internal struct NetSearchJob
 {
     [FieldOffset(0)] public DSearchJob Base;
     [FieldOffset(3752)] public sbyte at3752;
-    [FieldOffset(3780)] public int at3780;
-    [FieldOffset(3784)] public int at3784;
+    [FieldOffset(3780)] public int FileCount;
+    [FieldOffset(3784)] public int HitCount;
     [FieldOffset(4048)] public int StatusHandlerRoot;
     [FieldOffset(4052)] public int ItemRoot;
     [FieldOffset(4056)] public int StatusHandler2Root;
@@ -592,17 +593,17 @@ internal struct _s__ThrowInfo
 /// auto-pointer(DMemoryInputStream): +0 ptr (int slot), +4 owns byte (8 bytes on x86)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 5)]
-internal struct ae
+internal struct MemoryInputStreamPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public sbyte at4;
 }
 
 /// <summary>
-/// auto-pointer(DFileInputStream): same layout as ae
+/// auto-pointer(DFileInputStream): same layout as MemoryInputStreamPtr
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 5)]
-internal struct af
+internal struct FileInputStreamPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public sbyte at4;
@@ -612,7 +613,7 @@ internal struct af
 /// array of uint: +4 count, +8 items ptr(int), +16, +20 flag
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 21)]
-internal struct br
+internal struct UIntArray
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -625,7 +626,7 @@ internal struct br
 /// array of DJobBase*: +0, +4 count, +8 items ptr, +12 inline, +16, +20 flag
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 136)]
-internal struct bx
+internal struct JobArray
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -639,7 +640,7 @@ internal struct bx
 /// auto-pointer(DInputStreamBase): same layout
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 5)]
-internal struct bz
+internal struct InputStreamPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public sbyte at4;
@@ -649,7 +650,7 @@ internal struct bz
 /// byte buffer: +0 count, +4 data ptr(int), +8 shouldDelete
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 12)]
-internal struct ce
+internal struct ByteBuffer
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -660,7 +661,7 @@ internal struct ce
 /// wide-char buffer: +0 count, +4 data ptr(int), +8 shouldDelete
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 12)]
-internal struct cf
+internal struct WideBuffer
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -671,7 +672,7 @@ internal struct cf
 /// array of char*: +4 count, +8 items, +16, +20
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
-internal struct dk
+internal struct StringArray
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -681,10 +682,10 @@ internal struct dk
 }
 
 /// <summary>
-/// array of wchar_t*: same layout as dk
+/// array of wchar_t*: same layout as StringArray
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
-internal struct dl
+internal struct WideStringArray
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -1250,7 +1251,7 @@ internal struct dtsViewerInfo
 /// auto-pointer(DSearchResults): +0 ptr(int), +4 owns
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 8)]
-internal struct fz
+internal struct SearchResultsPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -1260,7 +1261,7 @@ internal struct fz
 /// auto-pointer(dtsSearchFilter): +0 ptr(int), +4 owns
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 8)]
-internal struct ga
+internal struct SearchFilterPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -1270,7 +1271,7 @@ internal struct ga
 /// auto-pointer(DDataSourceBase): +0 ptr(int), +4 owns
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 8)]
-internal struct gb
+internal struct DataSourcePtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -1280,7 +1281,7 @@ internal struct gb
 /// gcroot(System.IO.Stream): GCHandle in a 4-byte int slot
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gi
+internal struct StreamRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1289,7 +1290,7 @@ internal struct gi
 /// gcroot(byte[])
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gj
+internal struct BufferRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1298,7 +1299,7 @@ internal struct gj
 /// gcroot(DataSource)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gk
+internal struct DataSourceRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1307,7 +1308,7 @@ internal struct gk
 /// gcroot(IIndexStatusHandler)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct go
+internal struct IndexStatusHandlerRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1316,7 +1317,7 @@ internal struct go
 /// gcroot(IndexProgressInfo)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gp
+internal struct IndexProgressInfoRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1325,7 +1326,7 @@ internal struct gp
 /// gcroot(IndexFileInfo)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gq
+internal struct IndexFileInfoRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1334,7 +1335,7 @@ internal struct gq
 /// auto-pointer(CJobStatus): +0 ptr(int), +4 owns
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 5)]
-internal struct gr
+internal struct JobStatusPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public sbyte at4;
@@ -1344,7 +1345,7 @@ internal struct gr
 /// auto-pointer(DOptions): +0 ptr(int), +4 owns
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 5)]
-internal struct gw
+internal struct OptionsPtr
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public sbyte at4;
@@ -1354,7 +1355,7 @@ internal struct gw
 /// gcroot(SearchResultsItem)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
-internal struct gz
+internal struct SearchResultsItemRoot
 {
     [FieldOffset(0)] public int at0;
 }
@@ -1363,7 +1364,7 @@ internal struct gz
 /// array of int: +4 count, +8 items ptr(int), +16, +20 flag
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 24)]
-internal struct k
+internal struct IntArray
 {
     [FieldOffset(0)] public int at0;
     [FieldOffset(4)] public int at4;
@@ -1439,10 +1440,10 @@ internal static class std
     }
 
     /// <summary>
-    /// std::ostream (operator(( targets of bgs)
+    /// std::ostream (operator(( targets of WriteString)
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    internal struct dj
+    internal struct ostream
     {
     }
 
@@ -1450,7 +1451,7 @@ internal static class std
     /// std::string (x86 MSVC layout: 16-byte buffer/ptr +0, size +16, capacity +20)
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    internal struct dx
+    internal struct basic_string
     {
         [FieldOffset(0)] public int at0;
         [FieldOffset(16)] public int at16;
@@ -1481,7 +1482,7 @@ internal static class std
     /// std::allocator(char)
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    internal struct ec
+    internal struct allocator
     {
     }
 
@@ -1691,16 +1692,16 @@ namespace InternalApiIndexJob
         [FieldOffset(1186)] public dtsFileDate at1186;
         [FieldOffset(1193)] public dtsFileDate at1193;
         [FieldOffset(1780)] public int at1780;
-        [FieldOffset(1784)] public int at1784;
+        [FieldOffset(1784)] public int Stream;
     }
 
     /// <summary>
-    /// job queue: bx job array at +124
+    /// job queue: JobArray job array at +124
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 260)]
     internal struct CJobQueue
     {
-        [FieldOffset(124)] public bx at124;
+        [FieldOffset(124)] public JobArray at124;
     }
 
     /// <summary>

@@ -52,14 +52,14 @@ namespace evveVan.Engine
             if (m_convertJob == null)
                 return;
             byte* job = (byte*)m_convertJob;
-            Module1.azc((DString*)(job + 1080));
-            Module1.azc((DString*)(job + 1104));
-            Module1.azc((DString*)(job + 1128));
-            Module1.aux((ae*)(job + 1152));
+            Module1.StringDestroy((DString*)(job + 1080));
+            Module1.StringDestroy((DString*)(job + 1104));
+            Module1.StringDestroy((DString*)(job + 1128));
+            Module1.FreeMemoryStream((MemoryInputStreamPtr*)(job + 1152));
             for (int off = 1160; off < 1256; off += 24)
-                Module1.azc((DString*)(job + off));
-            Module1.bnd((DStringSet*)(job + 1256));
-            Module1.DestroyIntArray((k*)(job + 3112));
+                Module1.StringDestroy((DString*)(job + off));
+            Module1.StringSetClear((DStringSet*)(job + 1256));
+            Module1.DestroyIntArray((IntArray*)(job + 3112));
             Module1.FreeOutputStrings((DOutputBase*)job);
             Module1.FreeExtractionStrings((DExtractionOptions*)(job + 792));
             Module1.dtsErrorInfo_destruct((dtsErrorInfo*)(job + 8));

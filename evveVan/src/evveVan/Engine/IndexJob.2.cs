@@ -27,16 +27,16 @@ namespace evveVan.Engine
         {
             CApiIndexJobForNet* job = Module1.NewIndexJobForNet();
             DIndexJob* ix = (DIndexJob*)job;
-            Module1.crs(ix, m_actionCreate ? 1 : 0);
-            Module1.crr(ix, m_actionAdd ? 1 : 0);
-            Module1.cro(ix, m_actionRemoveListed ? 1 : 0);
-            Module1.crq(ix, m_actionRemoveDeleted ? 1 : 0);
-            Module1.crp(ix, m_actionCompress ? 1 : 0);
-            Module1.crn(ix, m_createCaseSensitive ? 1 : 0);
-            Module1.crl(ix, m_createAccentSensitive ? 1 : 0);
-            Module1.crm(ix, m_createRelativePaths ? 1 : 0);
-            Module1.crt(ix, (int)m_indexingFlags);
-            Module1.crk(ix, m_startingDocId);
+            Module1.SetActionCreate(ix, m_actionCreate ? 1 : 0);
+            Module1.SetActionAdd(ix, m_actionAdd ? 1 : 0);
+            Module1.SetActionRemoveListed(ix, m_actionRemoveListed ? 1 : 0);
+            Module1.SetActionRemoveDeleted(ix, m_actionRemoveDeleted ? 1 : 0);
+            Module1.SetActionCompress(ix, m_actionCompress ? 1 : 0);
+            Module1.SetCreateCaseSensitive(ix, m_createCaseSensitive ? 1 : 0);
+            Module1.SetCreateAccentSensitive(ix, m_createAccentSensitive ? 1 : 0);
+            Module1.SetCreateRelativePaths(ix, m_createRelativePaths ? 1 : 0);
+            Module1.SetIndexingFlags(ix, (int)m_indexingFlags);
+            Module1.SetStartingDocId(ix, m_startingDocId);
             ix->job.maxMemToUseMB = m_maxMemToUseMB;
             ix->job.autoCommitIntervalMB = m_autoCommitIntervalMB;
             job->actionMerge = m_actionMerge ? 1 : 0;
@@ -51,8 +51,8 @@ namespace evveVan.Engine
             Module1.StringSetPropertyAdd(&ix->storedFields, m_storedFields);
             Module1.StringSetPropertyAdd(&ix->enumerableFields, m_enumerableFields);
             Module1.StringSetPropertyAdd(&job->indexesToMerge, m_indexesToMerge);
-            Module1.cqj((go*)((byte*)job + 4712), m_statusHandler);
-            Module1.cqo((gp*)((byte*)job + 4720), new IndexProgressInfo());
+            Module1.InitIndexStatusHandlerRoot((IndexStatusHandlerRoot*)((byte*)job + 4712), m_statusHandler);
+            Module1.InitIndexProgressInfoRoot((IndexProgressInfoRoot*)((byte*)job + 4720), new IndexProgressInfo());
             if (m_dataSourceToIndex != null)
                 Module1.SetNetDataSource(job, m_dataSourceToIndex);
             return ExecuteJob((DJobBase*)job);
@@ -69,7 +69,7 @@ namespace evveVan.Engine
                 indexJob = (CApiIndexJobForNet*)job;
             else if (Module1.GetIndexJobDataSourceError((CApiIndexJobForNet*)job, &error))
                 reportError(error.Value);
-            Module1.azc(&error);
+            Module1.StringDestroy(&error);
         }
 
         /// <summary>

@@ -136,7 +136,7 @@ namespace evveVan.Engine
             }
             // New tables are sized from the native count so all four stay parallel: entry i in
             // each belongs to the same error.
-            int iTemp = m_Count = Module1.bwr(pInfo);
+            int iTemp = m_Count = Module1.GetErrorInfoCount(pInfo);
             MessageCodeTable = new int[iTemp];
             MessageTable = new StringCollection();
             Arg1Table = new StringCollection();

@@ -90,10 +90,10 @@ namespace evveVan.Engine
                     pJob = job;
                     OnJobRun(job, false);
                 }
-                Module1.bwn(pErrorInfo);
+                Module1.ClearErrorInfo(pErrorInfo);
                 Module1.RunJob(job);
-                dtsErrorInfo* info = Module1.csh(job);
-                for (int i = 0; i < Module1.bwr(info); i++)
+                dtsErrorInfo* info = Module1.GetErrorInfo(job);
+                for (int i = 0; i < Module1.GetErrorInfoCount(info); i++)
                     Module1.dtsEI_handleMessage(pErrorInfo, Module1.dtsEI_getMessageCode(info, i), Module1.dtsEI_getMessage(info, i),
                         Module1.dtsEI_getMessageArg1(info, i), Module1.dtsEI_getMessageArg2(info, i));
                 OnJobRun(job, true);

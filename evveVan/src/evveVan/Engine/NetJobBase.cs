@@ -71,7 +71,7 @@ namespace evveVan.Engine
             if (pOptions != null)
             {
                 DOptions* options = pOptions;
-                Module1.cnj(options);
+                Module1.DestroyOptions(options);
                 Module1.delete(options);
                 // Pointers are nulled after freeing so a second release cannot double free them.
                 pOptions = null;

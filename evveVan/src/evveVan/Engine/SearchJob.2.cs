@@ -39,16 +39,16 @@ namespace evveVan.Engine
             Module1.SetFuzziness(searchJob, fuzziness);
             Module1.SetSearchFlags(searchJob, (int)searchFlags);
             Module1.SetMaxFiles(searchJob, maxFilesToRetrieve);
-            Module1.cuv(searchJob, (short)autoStopLimit);
-            Module1.cuu(searchJob, timeoutSeconds);
-            Module1.cut(searchJob, wantResultsAsFilter ? 1 : 0);
-            Module1.cth(searchJob, (int)unindexedSearchFlags);
+            Module1.SetAutoStopLimit(searchJob, (short)autoStopLimit);
+            Module1.SetTimeoutSeconds(searchJob, timeoutSeconds);
+            Module1.SetWantResultsAsFilter(searchJob, wantResultsAsFilter ? 1 : 0);
+            Module1.SetUnindexedSearchFlags(searchJob, (int)unindexedSearchFlags);
             if (m_searchFilter != null)
-                Module1.cus(searchJob, Module1.GetFilterHandle(m_searchFilter));
+                Module1.SetSearchFilterHandle(searchJob, Module1.GetFilterHandle(m_searchFilter));
             if (m_pIndexCache != null)
-                Module1.cur(searchJob, Module1.cto(m_pIndexCache));
-            Module1.cue((gx*)&job->StatusHandlerRoot, statusHandler);
-            Module1.cuo((gy*)&job->StatusHandler2Root, statusHandler as ISearchStatusHandler2);
+                Module1.SetIndexCacheHandle(searchJob, Module1.GetIndexCacheHandle(m_pIndexCache));
+            Module1.AssignSearchStatusHandlerRoot((SearchStatusHandlerRoot*)&job->StatusHandlerRoot, statusHandler);
+            Module1.AssignSearchStatusHandler2Root((SearchStatusHandler2Root*)&job->StatusHandler2Root, statusHandler as ISearchStatusHandler2);
             bool ok = ExecuteJob((DJobBase*)job);
             results = new SearchResults();
             resultsAsFilter = null;
@@ -60,8 +60,8 @@ namespace evveVan.Engine
                 dtsSearchFilter* filter = Module1.DetachSearchFilter(searchJob);
                 if (filter != null)
                     resultsAsFilter = new SearchFilter(filter);
-                fileCount = job->at3780;
-                hitCount = job->at3784;
+                fileCount = job->FileCount;
+                hitCount = job->HitCount;
             }
             m_resultsReady = true;
             return ok;
@@ -75,7 +75,7 @@ namespace evveVan.Engine
         {
             freeFilter();
             if (newFilter != null && newFilter.getImplementation() != null)
-                m_searchFilter = Module1.chh((dtsSearchFilter*)Module1.@new(4u), newFilter.getImplementation());
+                m_searchFilter = Module1.SearchFilterCopyConstruct((dtsSearchFilter*)Module1.@new(4u), newFilter.getImplementation());
         }
 
         protected override void DisposeUnmanagedItems()

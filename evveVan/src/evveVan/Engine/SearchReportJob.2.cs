@@ -68,7 +68,7 @@ namespace evveVan.Engine
                 Module1.FreeBitVector((DBitVector*)(b + 856));
                 Module1.FreeOutputStrings((DOutputBase*)b);
                 for (int off = 544; off < 664; off += 24)
-                    Module1.azc((DString*)(b + off));
+                    Module1.StringDestroy((DString*)(b + off));
                 Module1.dtsErrorInfo_destruct((dtsErrorInfo*)(b + 8));
                 Module1.delete(m_job);
                 m_job = null;

@@ -320,7 +320,7 @@ namespace evveVan.Engine
             DSearchReportJob* job = m_job;
             if (job != null)
             {
-                Module1.cdt(job);
+                Module1.ClearSelectedItems(job);
             }
         }
 

@@ -41,7 +41,7 @@ namespace evveVan.Engine
         public unsafe bool Write(string filename)
         {
             sbyte* name = Module1.NativeString(filename);
-            int result = Module1.csz(m_searchFilter, name);
+            int result = Module1.SearchFilterWrite(m_searchFilter, name);
             Module1.FreeMemory(name);
             return result == 0;
         }
@@ -54,7 +54,7 @@ namespace evveVan.Engine
         public unsafe bool Read(string filename)
         {
             sbyte* name = Module1.NativeString(filename);
-            int result = Module1.cta(m_searchFilter, name);
+            int result = Module1.SearchFilterRead(m_searchFilter, name);
             Module1.FreeMemory(name);
             return result == 0;
         }
