@@ -384,7 +384,7 @@ internal struct DCriticalSection
 }
 
 /// <summary>
-/// Holder of the engine's string-size type (alias target in Module1.4).
+/// Holder of the engine's string-size type (alias target in Module1.StringsAndPaths.cs).
 /// </summary>
 internal struct dtStr9size
 {

@@ -1,9 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Native string, string-set and file-name objects of Module1 (Module1.2 to Module1.5). Addresses
-// are kept in 4-byte slots, as the 32-bit code that reads them at fixed offsets expects (the memory
-// comes from libwin32's allocator, below 2 GiB); a property of the pointer type widens the slot
-// where the code reads it by name.
+// Native string, string-set and file-name objects of Module1 (Module1.StringsAndPaths.cs,
+// Module1.Strings.cs and the files beside them). Addresses are kept in 4-byte slots, as the 32-bit
+// code that reads them at fixed offsets expects (the memory comes from libwin32's allocator, below
+// 2 GiB); a property of the pointer type widens the slot where the code reads it by name.
 
 /// <summary>
 /// Narrow string: length at +4, capacity at +8 (without the terminator), char* at +12, owns byte at

@@ -499,7 +499,7 @@ internal struct TCFilenameBuf
 }
 
 /// <summary>
-/// va_list stand-in (alias only, Module1.4)
+/// va_list stand-in (alias only, Module1.StringsAndPaths.cs)
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 4)]
 internal struct VALIST_MARSHALER

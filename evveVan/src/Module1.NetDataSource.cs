@@ -26,7 +26,7 @@ internal partial class Module1
     internal static readonly IntPtr NextDocFn = Marshal.GetFunctionPointerForDelegate(nextDocCallback);
     internal static readonly IntPtr RewindFn = Marshal.GetFunctionPointerForDelegate(rewindCallback);
     internal static readonly IntPtr DocStreamFn = Marshal.GetFunctionPointerForDelegate(docStreamCallback);
-    internal static readonly nint qu = Marshal.GetFunctionPointerForDelegate(readCallback);
+    internal static readonly nint ReadFn = Marshal.GetFunctionPointerForDelegate(readCallback);
 
     /// <summary>
     /// Constructs the data source of an index job around ds and attaches it to the job, which

@@ -19,7 +19,7 @@ internal partial class Module1
     {
         // The difference between two counters; it is nonzero while some handles opened have not
         // been closed.
-        return os - ot;
+        return FilesOpened - FilesClosed;
     }
 
     internal unsafe static void SetFileTimesByName(sbyte* filename, FileTimes* fileTimes)
@@ -99,7 +99,7 @@ internal partial class Module1
             else
             {
                 // Counts each close so that CountOpenFiles can report opens minus closes.
-                ot = ot + 1;
+                FilesClosed = FilesClosed + 1;
                 if (CloseHandle((void*)h) == 0)
                 {
                     *(int*)((nint)self + 32) = (int)GetLastError();
@@ -403,7 +403,7 @@ internal partial class Module1
         *(int*)((nint)dest + 94) = qw;
         *(int*)((nint)dest + 38) = qx;
         *(int*)((nint)dest + 78) = qv;
-        *(nint*)((nint)dest + 66) = qu;
+        *(nint*)((nint)dest + 66) = ReadFn;
         DInputStreamBase* info;
         info = (DInputStreamBase*)((nint)self + 52);
         *(int*)dest = (int)info;

@@ -3,8 +3,8 @@
 internal partial class Module1
 {
     // Opened and closed file handle counters (CountOpenFiles reports the difference).
-    internal static int os;
-    internal static int ot;
+    internal static int FilesOpened;
+    internal static int FilesClosed;
 
     // Debug logging switch of debugLog.
     internal static int gfLoggingEnabled;
@@ -35,7 +35,7 @@ internal partial class Module1
 
     // Native callback addresses written into dtsInputStream (rd, qv..qx) and dtsDataSource
     // (ra..rc) slots; the jobs that hand streams and data sources to the engine fill them. The read
-    // callback qu is in Module1.16.cs.
+    // callback ReadFn is in Module1.NetDataSource.cs.
     internal static int rd, qv, qw, qx;
     internal static int ra, rb, rc;
 
@@ -231,7 +231,7 @@ internal partial class Module1
         uint low = GetFileSize((void*)*(int*)((byte*)self + 8), &high);
         *(long*)((byte*)self + 104) = ((long)high << 32) | low;
         *(long*)((byte*)self + 40) = 0;
-        os = os + 1;
+        FilesOpened = FilesOpened + 1;
     }
 
     /// <summary>
