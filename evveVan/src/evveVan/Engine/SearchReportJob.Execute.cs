@@ -60,7 +60,7 @@ namespace evveVan.Engine
         /// <summary>
         /// Releases the native job and the results it reports on.
         /// </summary>
-        private unsafe void dib()
+        private unsafe void freeJob()
         {
             if (m_job != null)
             {

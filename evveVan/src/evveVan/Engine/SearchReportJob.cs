@@ -351,7 +351,7 @@ namespace evveVan.Engine
             {
                 try
                 {
-                    dib();
+                    freeJob();
                 }
                 finally
                 {
