@@ -392,15 +392,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void AllocateRetrievedFileTable(dtsRetrievedFileTable* self, int aMaxSize)
 	{
-		uint files;
-		files = (uint)(*(int*)self);
+		uint files = (uint)(*(int*)self);
 		if (files != 0)
 		{
 			DeleteArray((void*)files);
 			*(int*)self = 0;
 		}
-		uint indexes;
-		indexes = (uint)(*(int*)((byte*)self + 4));
+		uint indexes = (uint)(*(int*)((byte*)self + 4));
 		if (indexes != 0)
 		{
 			DeleteArray((void*)indexes);
@@ -552,16 +550,12 @@ internal partial class Module1
 
 	internal unsafe static int ErrorInfoHasMessages(dtsErrorInfo* self)
 	{
-		int result;
-		result = ((*(int*)((byte*)self + 44) != 0) ? 1 : 0);
-		return result;
+		return ((*(int*)((byte*)self + 44) != 0) ? 1 : 0);
 	}
 
 	internal unsafe static int GetErrorInfoCount(dtsErrorInfo* self)
 	{
-		int result;
-		result = *(int*)((byte*)self + 36);
-		return result;
+		return *(int*)((byte*)self + 36);
 	}
 
 	internal unsafe static void CopySearchResultsItem(dtsSearchResultsItem* self, dtsSearchResultsItem* other)
@@ -730,9 +724,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int FileMapEntriesEqual(dtsFileMapEntry* self, dtsFileMapEntry* other)
 	{
-		int result;
-		result = ((*(int*)self == *(int*)other) ? 1 : 0);
-		return result;
+		return ((*(int*)self == *(int*)other) ? 1 : 0);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -909,9 +901,7 @@ internal partial class Module1
 
 	internal unsafe static int bzv(DOptions* self)
 	{
-		int result;
-		result = *(int*)((byte*)self + 264);
-		return result;
+		return *(int*)((byte*)self + 264);
 	}
 
 	internal unsafe static void bzw(DOptions* self, int v)

@@ -41,9 +41,7 @@ internal partial class Module1
             // bit cleared for a retry.
             if (attrs != 4294967295U && (attrs & 1U) != 0U)
             {
-                uint adj_attrs;
-                adj_attrs = attrs & 4294967294U;
-                if (WinApiSetFileAttributes(filename, adj_attrs) != 0)
+                if (WinApiSetFileAttributes(filename, attrs & 4294967294U) != 0)
                 {
                     // The retry asks for write access only, which is enough to set the file times.
                     handle = WinApiCreateFile(filename, 1073741824U, 3U, 0, 3U, 0U, 0);

@@ -360,8 +360,7 @@ internal partial class Module1
 		*(int*)((nint)self + 8) = 0;
 		*(int*)((nint)self + 16) = 0;
 		*(sbyte*)((nint)self + 20) = 0;
-		int num = ((aSize >= 1) ? aSize : 1);
-		aSize = num;
+		aSize = ((aSize >= 1) ? aSize : 1);
 		Module1.ReserveJobArray(self, aSize);
 		return self;
 	}
@@ -627,8 +626,7 @@ internal partial class Module1
 		*(int*)((nint)self + 8) = 0;
 		*(int*)((nint)self + 16) = 0;
 		*(sbyte*)((nint)self + 20) = 0;
-		int num = ((aSize >= 1) ? aSize : 1);
-		aSize = num;
+		aSize = ((aSize >= 1) ? aSize : 1);
 		Module1.ReserveUIntArray(self, aSize);
 		return self;
 	}

@@ -347,7 +347,6 @@ internal partial class Module1
         for (int ix = 0; ix < pairs; ix++)
             table[ix] = StringSetAt(set, 2 * ix);
         self->NumPointers = pairs;
-        *(int*)((byte*)self + 4) = self->MaxPairs;
         self->NumPairs = pairs;
     }
 

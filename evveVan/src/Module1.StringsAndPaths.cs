@@ -109,7 +109,7 @@ partial class Module1
         WTEXT ch;
         bool prevCharIsWhitespace, isWhitespace;
         var newStr = a->Value;
-        var writePtr = newStr; ;
+        var writePtr = newStr;
         var readPtr = newStr;
         // Starting as if a space was just written suppresses any space at the start of the output.
         prevCharIsWhitespace = true; // true because I want to skip over any initial leading space(s)
@@ -607,7 +607,7 @@ partial class Module1
         {
             if (ix > 0)
                 StringAppendChar(dest, delimiter);
-            var needsQuoting = (strchr(StringSetAt(a, ix), delimiter) != null) ? true : false;
+            var needsQuoting = strchr(StringSetAt(a, ix), delimiter) != null;
             if (needsQuoting && quote != 0)
                 StringAppendChar(dest, quote);
             var pStr = StringSetAt(a, ix);
@@ -893,7 +893,7 @@ partial class Module1
         {
             if (ix > 0)
                 WideStringAppendChar(dest, delimiter);
-            var needsQuoting = (wcschr(WideStringSetAt(a, ix), delimiter) != null) ? true : false;
+            var needsQuoting = wcschr(WideStringSetAt(a, ix), delimiter) != null;
             if (needsQuoting && quote != 0)
                 WideStringAppendChar(dest, quote);
             var pStr = WideStringSetAt(a, ix);

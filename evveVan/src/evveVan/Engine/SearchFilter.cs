@@ -122,7 +122,7 @@ namespace evveVan.Engine
             dtsSearchFilter* implementedOther = other.m_searchFilter;
 
             // The engine returns nonzero when the two filters match.
-            return (0 != Module1.dtsSF_Equals((void*)*(int*)this.m_searchFilter, (void*)*(int*)implementedOther)) ? true : false;
+            return 0 != Module1.dtsSF_Equals((void*)*(int*)this.m_searchFilter, (void*)*(int*)implementedOther);
         }
         
         /// <summary>
