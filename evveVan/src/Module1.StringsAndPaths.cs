@@ -291,7 +291,8 @@ partial class Module1
         _wcsupr_s(a->Value, (size_t)a->Length + 1);
     }
     /// <summary>
-    /// Wide form of StringReplaceNoCase, with the same guard against 'to' containing 'from'.
+    /// Wide, case-sensitive form of StringReplaceNoCase, with the same guard against 'to'
+    /// containing 'from'.
     /// </summary>
     internal static unsafe void WideStringReplace(DWString* a, char* from, char* to)
     {
@@ -502,7 +503,7 @@ partial class Module1
     {
         if (*(s) == '\\' || *(s) == '/') // leading slash
             return 0;
-        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "UNC-path"   // not "\\"
     }
     internal static unsafe int HasDrivePrefix(WTEXT* s)
     {
@@ -519,7 +520,7 @@ partial class Module1
     {
         if (*(s) == '\\' || *(s) == '/') // leading slash
             return 0;
-        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "\\"   // not "UNC-path"
+        return HasDrivePrefix(s) == 0 && IsUncPath(s) == 0 && StartsWithDoubleSlash(s) == 0 ? 1 : 0;  // not "C:\"    // not "UNC-path"   // not "\\"
     }
     /// <summary>
     /// Returns 1 only for exactly "..".

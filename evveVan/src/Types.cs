@@ -1125,7 +1125,7 @@ internal struct dtsRetrievedFile
 }
 
 /// <summary>
-/// table: +0/+4 arrays (int slots), +8 count, +12 max
+/// table: +0/+4 arrays (int slots), +8 max, +12 count
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct dtsRetrievedFileTable
