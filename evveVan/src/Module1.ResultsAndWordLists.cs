@@ -401,7 +401,7 @@ internal partial class Module1 {
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.allocator* StdEcCopy(std.allocator* self, std.allocator* source)
+    internal static unsafe std.allocator* AllocatorCopy(std.allocator* self, std.allocator* source)
     {
         return self;
     }
@@ -412,7 +412,7 @@ internal partial class Module1 {
         return self;
     }
 
-    internal static unsafe void CleanupBr(UIntArray* self)
+    internal static unsafe void CleanupUIntArray(UIntArray* self)
     {
         FreeUIntArrayData(self);
     }
