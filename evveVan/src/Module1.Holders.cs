@@ -27,7 +27,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe DataSourceRoot* AssignDataSourceRoot(DataSourceRoot* self, DataSourceRoot* r)
 	{
-		DataSource dataSource = Module1.GetDataSourceRootTarget(r);
+		DataSource dataSource = GetDataSourceRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -97,7 +97,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe IndexStatusHandlerRoot* AssignIndexStatusHandlerRoot(IndexStatusHandlerRoot* self, IndexStatusHandlerRoot* r)
 	{
-		IIndexStatusHandler indexStatusHandler = Module1.GetIndexStatusHandlerRootTarget(r);
+		IIndexStatusHandler indexStatusHandler = GetIndexStatusHandlerRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -167,7 +167,7 @@ internal partial class Module1
 
 	internal static unsafe IndexProgressInfoRoot* AssignIndexProgressInfoRoot(IndexProgressInfoRoot* self, IndexProgressInfoRoot* r)
 	{
-		IndexProgressInfo indexProgressInfo = Module1.GetIndexProgressInfoRootTarget(r);
+		IndexProgressInfo indexProgressInfo = GetIndexProgressInfoRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -233,7 +233,7 @@ internal partial class Module1
 
 	internal static unsafe IndexFileInfoRoot* AssignIndexFileInfoRoot(IndexFileInfoRoot* self, IndexFileInfoRoot* r)
 	{
-		IndexFileInfo indexFileInfo = Module1.GetIndexFileInfoRootTarget(r);
+		IndexFileInfo indexFileInfo = GetIndexFileInfoRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -258,7 +258,7 @@ internal partial class Module1
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
-		Module1.ResetJobStatusPtr(self);
+		ResetJobStatusPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -267,7 +267,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyJobStatusPtr(JobStatusPtr* self)
 	{
-		Module1.ResetJobStatusPtr(self);
+		ResetJobStatusPtr(self);
 	}
 
 	internal static unsafe InternalApiIndexJob.CJobStatus* GetJobStatus(JobStatusPtr* self)
@@ -302,8 +302,8 @@ internal partial class Module1
 			*(int*)self = 0;
 			if (ptr != null)
 			{
-				Module1.DestroyJobStatus(ptr);
-				Module1.delete(ptr);
+				DestroyJobStatus(ptr);
+				delete(ptr);
 			}
 		}
 		*(int*)self = 0;
@@ -316,7 +316,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe InternalApiIndexJob.CJobStatus* SetJobStatus(JobStatusPtr* self, InternalApiIndexJob.CJobStatus* p)
 	{
-		Module1.ResetJobStatusPtr(self);
+		ResetJobStatusPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -340,11 +340,11 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteJobStatus(InternalApiIndexJob.CJobStatus* self, uint flags)
 	{
-		Module1.DestroyJobStatus(self);
+		DestroyJobStatus(self);
 		bool flag = (flags & 1U) != 0U;
 		if (flag)
 		{
-			Module1.delete(self);
+			delete(self);
 		}
 		return self;
 	}
@@ -361,7 +361,7 @@ internal partial class Module1
 		*(int*)((nint)self + 16) = 0;
 		*(sbyte*)((nint)self + 20) = 0;
 		aSize = ((aSize >= 1) ? aSize : 1);
-		Module1.ReserveJobArray(self, aSize);
+		ReserveJobArray(self, aSize);
 		return self;
 	}
 
@@ -374,7 +374,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.DeleteArray((void*)num);
+			DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)self = 0;
@@ -387,13 +387,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int StringSetPropertyIndexOf(DStringSetProperty* self, sbyte* s)
 	{
-		bool flag = 0 < Module1.StringSetCount((DStringSet*)self);
+		bool flag = 0 < StringSetCount((DStringSet*)self);
 		if (flag)
 		{
 			int num = 0;
-			while (num < Module1.StringSetCount((DStringSet*)self))
+			while (num < StringSetCount((DStringSet*)self))
 			{
-				sbyte* ptr = Module1.StringSetAt((DStringSet*)self, num);
+				sbyte* ptr = StringSetAt((DStringSet*)self, num);
 				sbyte b = *s;
 				sbyte b2 = *ptr;
 				bool flag2 = b >= b2;
@@ -490,12 +490,12 @@ internal partial class Module1
 
 	internal static unsafe void SetStringPropertyText(DStringProperty* self, sbyte* s)
 	{
-		Module1.StringPropertyAssign(self, s);
+		StringPropertyAssign(self, s);
 	}
 
 	internal static unsafe void SetStringPropertyText(DStringProperty* self, char* ws)
 	{
-		Module1.StringPropertyAssignWide(self, ws);
+		StringPropertyAssignWide(self, ws);
 	}
 
 	/// <summary>
@@ -548,7 +548,7 @@ internal partial class Module1
 	{
 		*(sbyte*)((nint)self + 4) = 0;
 		*(int*)self = 0;
-		Module1.ResetOptionsPtr(self);
+		ResetOptionsPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -557,7 +557,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyOptionsPtr(OptionsPtr* self)
 	{
-		Module1.ResetOptionsPtr(self);
+		ResetOptionsPtr(self);
 	}
 
 	internal static unsafe DOptions* GetOptions(OptionsPtr* self)
@@ -577,8 +577,8 @@ internal partial class Module1
 			*(int*)self = 0;
 			if (ptr != null)
 			{
-				Module1.DestroyOptions(ptr);
-				Module1.delete(ptr);
+				DestroyOptions(ptr);
+				delete(ptr);
 			}
 		}
 		*(int*)self = 0;
@@ -590,7 +590,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe DOptions* SetOptions(OptionsPtr* self, DOptions* p)
 	{
-		Module1.ResetOptionsPtr(self);
+		ResetOptionsPtr(self);
 		*(int*)self = (int)p;
 		int num = (p != null) ? 1 : 0;
 		*(sbyte*)((nint)self + 4) = (sbyte)num;
@@ -627,7 +627,7 @@ internal partial class Module1
 		*(int*)((nint)self + 16) = 0;
 		*(sbyte*)((nint)self + 20) = 0;
 		aSize = ((aSize >= 1) ? aSize : 1);
-		Module1.ReserveUIntArray(self, aSize);
+		ReserveUIntArray(self, aSize);
 		return self;
 	}
 
@@ -636,7 +636,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.DeleteArray((void*)num);
+			DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)self = 0;
@@ -651,7 +651,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.DeleteArray((void*)num);
+			DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 	}
@@ -665,7 +665,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)((nint)self + 8));
 		if (num != 0U)
 		{
-			Module1.DeleteArray((void*)num);
+			DeleteArray((void*)num);
 			*(int*)((nint)self + 8) = 0;
 		}
 		*(int*)((nint)self + 8) = (int)tempNewArray;
@@ -843,7 +843,7 @@ internal partial class Module1
 
 	internal static unsafe void OnSearchJobMessage(NetSearchJob* self, dtsMessage* msg)
 	{
-		Module1.HandleSearchJobMessage((DSearchJob*)self, msg);
+		HandleSearchJobMessage((DSearchJob*)self, msg);
 	}
 
 	/// <summary>
@@ -857,16 +857,16 @@ internal partial class Module1
 		// The status handler's handle sits at offset 4048 and the result item's handle at offset
 		// 4052 within the job.
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
+		bool flag = GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
 			NetSearchJob* tempHandle2 = (NetSearchJob*)((nint)self + 4052);
-			Module1.AssignSearchResultsItemRoot((SearchResultsItemRoot*)tempHandle2, Converters.MakeResultsItem(item));
+			AssignSearchResultsItemRoot((SearchResultsItemRoot*)tempHandle2, Converters.MakeResultsItem(item));
 			// The veto flag is reset before each callback, so a veto from an earlier item does not
 			// carry over.
-			Module1.GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem = false;
-			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnFound(Module1.GetSearchResultsItemRootTarget((SearchResultsItemRoot*)tempHandle2));
-			bool vetoThisItem = Module1.GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem;
+			GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem = false;
+			GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnFound(GetSearchResultsItemRootTarget((SearchResultsItemRoot*)tempHandle2));
+			bool vetoThisItem = GetSearchResultsItemRootValue((SearchResultsItemRoot*)tempHandle2).VetoThisItem;
 			// A veto from the handler sets the byte at offset 3752. It is never cleared here, so
 			// later items do not undo it.
 			if (vetoThisItem)
@@ -882,20 +882,20 @@ internal partial class Module1
 	internal static unsafe void OnSearchingFile(NetSearchJob* self, sbyte* file, int toSearch, int searched)
 	{
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
+		bool flag = GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingFile(Module1.ToNetString(file));
+			GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingFile(ToNetString(file));
 		}
 	}
 
 	internal static unsafe void OnSearchingIndex(NetSearchJob* self, sbyte* indexPath)
 	{
 		NetSearchJob* tempHandle = (NetSearchJob*)((nint)self + 4048);
-		bool flag = Module1.GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
+		bool flag = GetSearchStatusHandlerRootTarget((SearchStatusHandlerRoot*)tempHandle) != null;
 		if (flag)
 		{
-			Module1.GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingIndex(Module1.ToNetString(indexPath));
+			GetSearchStatusHandlerRootValue((SearchStatusHandlerRoot*)tempHandle).OnSearchingIndex(ToNetString(indexPath));
 		}
 	}
 
@@ -952,7 +952,7 @@ internal partial class Module1
 
 	internal static unsafe SearchStatusHandlerRoot* AssignSearchStatusHandlerRoot(SearchStatusHandlerRoot* self, SearchStatusHandlerRoot* r)
 	{
-		ISearchStatusHandler searchStatusHandler = Module1.GetSearchStatusHandlerRootTarget(r);
+		ISearchStatusHandler searchStatusHandler = GetSearchStatusHandlerRootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
@@ -1080,7 +1080,7 @@ internal partial class Module1
 
 	internal static unsafe SearchStatusHandler2Root* AssignSearchStatusHandler2Root(SearchStatusHandler2Root* self, SearchStatusHandler2Root* r)
 	{
-		ISearchStatusHandler2 searchStatusHandler = Module1.GetSearchStatusHandler2RootTarget(r);
+		ISearchStatusHandler2 searchStatusHandler = GetSearchStatusHandler2RootTarget(r);
 		int num = *(int*)self;
 		IntPtr intPtr = new IntPtr(num);
 		GCHandle gCHandle = (GCHandle)intPtr;
