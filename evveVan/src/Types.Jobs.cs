@@ -406,7 +406,3 @@ namespace CrtImplementationDetails
         }
     }
 }
-
-namespace __Internal
-{
-}

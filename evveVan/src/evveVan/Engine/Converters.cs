@@ -1,5 +1,4 @@
 using System;
-using __Internal;
 
 namespace evveVan.Engine
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using __Internal;
 
 namespace evveVan.Engine
 {

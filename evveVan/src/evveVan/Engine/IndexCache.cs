@@ -1,4 +1,3 @@
-using __Internal;
 
 namespace evveVan.Engine
 {

@@ -1,5 +1,4 @@
 using System.Collections.Specialized;
-using __Internal;
 
 namespace evveVan.Engine
 {

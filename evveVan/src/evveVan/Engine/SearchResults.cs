@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using __Internal;
 using evveVan.Engine;
 
 namespace evveVan.Engine

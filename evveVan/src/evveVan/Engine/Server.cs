@@ -1,6 +1,5 @@
 using System;
 using evveVan.Engine;
-using __Internal;
 
 namespace evveVan.Engine
 {
